@@ -1,0 +1,76 @@
+/// <summary>
+/// The values are grouped in hundreds, so the hundreds digit sets the group. The _Zhao variants are
+/// 400 higher than their base, for example 205 becomes 605.
+/// </summary>
+public enum FishType
+{
+    Fish_XiaoZiYu = 0,
+    Fish_XiaoLvYu = 1,
+    Fish_XiaoHuangYu = 2,
+    Fish_XiaoHongYu = 3,
+    Fish_XiaoChouYu = 4,
+    Fish_XiaoCaoYu = 5,
+    Fish_HuDieYu = 6,
+    Fish_JinYu = 7,
+    Fish_HeTun = 8,
+    /// <summary>
+    /// There is a gap after 8. Values from 9 to 99 are not used.
+    /// </summary>
+    Fish_DengLongYu = 100,
+    Fish_HaiGui = 101,
+    Fish_HaiTun = 102,
+    Fish_JianYu = 103,
+    Fish_BianFuYu = 104,
+    Fish_ChuiTouSha = 105,
+    Fish_ShaYu = 106,
+    Fish_Hou = 107,
+    Fish_WuZei = 108,
+    Fish_PangXie = 109,
+    Fish_BianFuYuJin = 200,
+    Fish_ChuiTouShaJin = 201,
+    Fish_ShaYuHuang = 202,
+    Fish_ShuiMuJin = 203,
+    Fish_HeTunJin = 204,
+    Fish_MeiRenYu = 205,
+    Fish_HaiMa = 206,
+    Fish_JinGui = 207,
+    Fish_BaoXiang = 208,
+    Fish_JinChan = 209,
+    Fish_ZiJinHuLu = 210,
+    Fish_DengLongYuJin = 211,
+    Fish_JianYuJin = 212,
+    Fish_QianTing = 213,
+    Fish_JuBaoPen = 214,
+    Fish_ShenXianYu = 215,
+    Fish_DianMan = 300,
+    /// <summary>
+    /// The _Teshu entries are 300 higher than their base fish, for example 0 becomes 300+1? No:
+    /// XiaoZiYu is 0 and its _Teshu is 301, so here the offset is 301.
+    /// </summary>
+    Fish_XiaoZiYu_Teshu = 301,
+    Fish_XiaoLvYu_Teshu = 302,
+    Fish_XiaoHuangYu_Teshu = 303,
+    Fish_XiaoHongYu_Teshu = 304,
+    Fish_ZhangYu = 401,
+    Fish_CaiShen = 402,
+    Fish_ShiRenYu = 403,
+    Fish_BingLong = 404,
+    Fish_AnYeZhuZai = 405,
+    Fish_JixieBoss = 450,
+    Fish_xiaojixie = 451,
+    Fish_jinxiaojixie = 452,
+    Fish_BeiKe = 500,
+    Fish_HongBao = 501,
+    Fish_BianFuYuJin_Zhao = 600,
+    Fish_ChuiTouShaJin_Zhao = 601,
+    Fish_ShaYuHuang_Zhao = 602,
+    Fish_ShuiMuJin_Zhao = 603,
+    Fish_HeTunJin_Zhao = 604,
+    Fish_MeiRenYu_Zhao = 605,
+    Fish_HaiMa_Zhao = 606,
+    Fish_JinChan_Zhao = 609,
+    Fish_ZiJinHuLu_Zhao = 610,
+    Fish_DengLongYuJin_Zhao = 611,
+    Fish_JianYuJin_Zhao = 612,
+    Fish_ShenXianYu_Zhao = 615,
+}
