@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Demo.Lib;
 using Demo.Common.Protocal;
-using Demo.User;
 
 /// <summary>
 /// Model for the fish-kill goal activity: reward tiers are keyed by the kill count they need, and

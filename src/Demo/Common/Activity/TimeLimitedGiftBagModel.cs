@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Demo.Lib;
 using Demo.Common.Protocal;
-using Demo.User;
 
 namespace Demo.Common.Activity
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Demo.Common.Model;
 using Demo.Common.View;
-using Demo.PaTa.Model.User;
 using Demo.Buyu.View;
 using Demo.Lib;
 
