@@ -1,13 +1,11 @@
 using UnityEngine;
 using Demo.LongGong.View;
 using Demo.Common.View;
-using Demo.Buyu.Copy;
 using Demo.Common.Network;
 using Demo.Lib;
 using DG.Tweening;
 using System;
 using Demo.Common.Model;
-using Demo.UI;
 using Demo.LongGong.Network;
 using Demo.LongGong.Model;
 
@@ -54,9 +52,9 @@ public class EnterPanel : MonoBehaviour
 
         // The VIP label is filled only if the item room's game type has a config entry; otherwise
         // it keeps its prefab text.
-        if (GameConfig.GameConfigMap.ContainsKey((int)GameType.BOBING))
+        if (GameConfig.GameConfigMap.ContainsKey((int)GameType.LongGong_DaoJu))
         {
-            labelDaoJuVipLimit.text = "贵族" + GameConfig.GameConfigMap[(int)GameType.BOBING].NeedVipLevel+"及以上";
+            labelDaoJuVipLimit.text = "贵族" + GameConfig.GameConfigMap[(int)GameType.LongGong_DaoJu].NeedVipLevel+"及以上";
         }
     }
 
@@ -86,7 +84,7 @@ public class EnterPanel : MonoBehaviour
     {
         // Shows the wait overlay with a 5 s limit; ShowGameMain closes it once entry succeeds.
         Window_Waiting.Show(0.7f, string.Empty, 5f);
-        GameListPanel.enterGame((int)GameType.TIGEROLDJ);
+        GameListPanel.enterGame((int)GameType.LongGong_JinBi);
     }
 
     /// <summary>
@@ -96,7 +94,7 @@ public class EnterPanel : MonoBehaviour
     void onDaoJuChang(GameObject go)
     {
         Window_Waiting.Show(0.7f, string.Empty, 5f);
-        GameListPanel.enterGame((int)GameType.BOBING);
+        GameListPanel.enterGame((int)GameType.LongGong_DaoJu);
     }
 
     public void SetRequirement(int jinbiAlreadyTimes, int daojuAlreadyTimes)

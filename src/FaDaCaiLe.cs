@@ -3,6 +3,7 @@ using System.Collections;
 using UnityEngine;
 using Demo.Buyu.View;
 using Demo.Lib;
+using Demo.Common.Model;
 
 /// <summary>
 /// Big-win banner with a rolling counter, removed 4.5 s after Start.

@@ -1,8 +1,6 @@
 using System;
 using Demo.Common.Network;
 using Demo.Common.Model;
-using Demo.Common.Extern;
-using Demo.Common.Value;
 using Demo.Lib;
 using UnityEngine;
 using UnityEngine.SceneManagement;

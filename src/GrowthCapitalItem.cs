@@ -94,7 +94,7 @@ public class GrowthCapitalItem : MonoBehaviour
             //先判断元宝是否足够
             if (UserInfo.PCyuanbao < GrowthCapitalModel.GetOne(actId).costYBNum)
             {
-                MessageBox.Show("提示", "元宝不足是否立即获取?\n（1元=10元宝）", MessageBoxType.hasBackButton, "返回", null, null, "确定", OpenMall);
+                MessageBox.Show("提示", "元宝不足是否立即获取?\n（1元=10元宝）", 3, "返回", null, null, "确定", OpenMall);
             }
             else
             {

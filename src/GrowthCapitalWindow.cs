@@ -107,7 +107,7 @@ public class GrowthCapitalWindow : MonoBehaviour
         // held.
         if (Demo.Common.Model.UserInfo.PCyuanbao < GrowthCapitalModel.GetOne(modelId).costYBNum)
         {
-            MessageBox.Show("提示", "元宝不足是否立即获取?\n（1元=10元宝）", MessageBoxType.hasBackButton, "返回", null, null, "确定", OpenMall);
+            MessageBox.Show("提示", "元宝不足是否立即获取?\n（1元=10元宝）", 3, "返回", null, null, "确定", OpenMall);
         }
         else
         {

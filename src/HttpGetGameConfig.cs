@@ -1,14 +1,11 @@
 using System;
 using UnityEngine;
-using Demo.Lib.Ctrl;
-using Demo.Lib.Ctrl.Protocol;
 using Demo.Common.Model;
 using Demo.Common.View;
 using LitJson;
 using Demo.Lib;
 using SdkConnect;
 using Demo.Common.Network;
-using cpsSdkSingle;
 
 public class HttpGetGameConfig:MonoBehaviour {
 	public struct ServerInfo{

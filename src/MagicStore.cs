@@ -107,7 +107,7 @@ public class MagicStore : MonoBehaviour
         int money = Dic[goodsId].costJinbi;
         string name = Dic [goodsId].itemName;
 
-        int role_money = UserInfo.Role.Gold;
+        long role_money = UserInfo.Role.Gold;
         // With too little gold, the dialog offers to open the mall instead of buying.
         if (role_money < money) {
             MessageBox.Show("","金币不足，是否获取更多金币",2,"",null,null,"立即获取",openMall,null);

@@ -28,7 +28,7 @@ public class PaoGoods : MonoBehaviour {
 
 	private void notEnoughCallback3(GameObject button)
 	{
-		Window_Mall.AutoShow(Window_Mall.BuyType.Diamond);
+		Window_Mall.AutoShow(3);
 	}
 	private void OnBuyButton(GameObject go)
 	{
@@ -43,7 +43,7 @@ public class PaoGoods : MonoBehaviour {
 		else
 		{//打开窗口	
 			DebugLog.Info("打开面板");
-			MessageBox.Show("提示", "钻石不足", MessageBox.Type.Alert, "取消", null, null, "充值", notEnoughCallback3, null, string.Empty);
+			MessageBox.Show("提示", "钻石不足", 3, "取消", null, null, "充值", notEnoughCallback3, null, string.Empty);
 		}
 		// Closes the unlock panel on both paths, so it is gone before the server reply or the
 		// top-up window.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Demo.Common.Model;
 using Demo.Common.View;
-using Demo.Common.Utils;
 using Demo.Common.Network;
 using Demo.Lib;
 

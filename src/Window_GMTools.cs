@@ -6,7 +6,6 @@ using Demo.Common.Model;
 using Demo.Common;
 using Demo.Common.Network;
 using SdkConnect;
-using ZenFulcrum.EmbeddedBrowser;
 
 /// <summary>
 /// Admin window that looks up a player by nickname, then shows the four seats of that player's

@@ -4,7 +4,6 @@ using Demo.Common.Network;
 using Demo.Lib;
 using Demo.Common.View;
 using Demo.Common.Model;
-using Demo.Lib.ErrorCheck;
 
 /// <summary>
 /// Scrolling announcement bar. The notices list is a queue in which element 0 is the one now

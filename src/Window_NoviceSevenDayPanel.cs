@@ -4,7 +4,6 @@ using Demo.Lib;
 using Demo.Common.Model;
 using Demo.Common.Network;
 using Demo.Common.View;
-using Demo.Lib.ErrorCheck;
 
 //每日任务
 public class Window_NoviceSevenDayPanel : MonoBehaviour

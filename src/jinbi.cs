@@ -8,8 +8,9 @@ using Demo.Lib;
 
 /// <summary>
 /// Coin that flies from its spawn point to endPos. Up to 20 are kept for reuse, parked at x 3000.
+/// The component of the JinbiFrame prefab (ResKey.Buyu_JinbiPrefab_Jinbi_Frame).
 /// </summary>
-public class Jinbi : MonoBehaviour {
+public class JinbiFrame : MonoBehaviour {
 
     public static List<GameObject> JinbiPool = new List<GameObject>();
     public static void Clear()
@@ -24,6 +25,7 @@ public class Jinbi : MonoBehaviour {
 
 
     public Demo.Common.View.PlaySequenceFrame spriteJinbi;
+    public UILabel labelScore;
     protected float speed = 0;
     protected Vector3 offset;
     public Vector3 endPos;
@@ -77,7 +79,7 @@ public class Jinbi : MonoBehaviour {
 
 
 
-    public static void GetOne(Vector3 v, Vector3 endPos, Vector3 offset, bool isSelf = true, float delay = 0)
+    public static void GetOne(Vector3 v, Vector3 endPos, Vector3 offset, bool isSelf = true, float delay = 0, string scoreText = null)
     {
 
         bool newOne = false;
@@ -103,11 +105,17 @@ public class Jinbi : MonoBehaviour {
 
 
         jinbi.transform.localPosition = v;
-        var jinbiComponent = jinbi.GetComponent<Jinbi>();
+        var jinbiComponent = jinbi.GetComponent<JinbiFrame>();
         jinbiComponent.offset = offset;
         jinbiComponent.endPos = endPos;
         jinbiComponent.isSelf = isSelf;
         jinbiComponent.startDelay = delay;
+        // Only the coin that carries the catch shows the score label; pooled coins hide it again.
+        if (jinbiComponent.labelScore != null)
+        {
+            jinbiComponent.labelScore.text = string.IsNullOrEmpty(scoreText) ? string.Empty : scoreText;
+            jinbiComponent.labelScore.gameObject.SetActive(!string.IsNullOrEmpty(scoreText));
+        }
         if (!newOne)
         {
             jinbiComponent.Start();
@@ -125,9 +133,10 @@ public class Jinbi : MonoBehaviour {
     /// <summary>
     /// Points outside 0..1920 by 0..1080 are dropped. A nonzero solidNum sets the count exactly;
     /// otherwise num is clamped to 2..5. Each coin starts 0.25 s after the one before, so 4 coins
-    /// start at 0, 0.25, 0.5 and 0.75 s.
+    /// start at 0, 0.25, 0.5 and 0.75 s. With showScore and a positive score the last coin carries
+    /// the "+score" label.
     /// </summary>
-    public static void showCoin(Vector3 v, UnityEngine.Vector3 endPos, int num, bool isSelf = true, int solidNum = 0)
+    public static void showCoin(Vector3 v, UnityEngine.Vector3 endPos, int num, bool showScore, bool isSelf, int solidNum, long score)
     {
 
         if (v.x > 1920 || v.x < 0 || v.y > 1080 || v.y < 0)
@@ -148,7 +157,8 @@ public class Jinbi : MonoBehaviour {
         Vector3 offset = Vector3.zero;
         for (int i = 0; i < num; i++)
         {
-            GetOne(v, endPos, offset, isSelf, i*0.25f);
+            string scoreText = (showScore && score > 0 && i == num - 1) ? "+" + score : null;
+            GetOne(v, endPos, offset, isSelf, i*0.25f, scoreText);
         }
     }
 }

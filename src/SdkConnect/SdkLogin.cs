@@ -2,7 +2,6 @@ using UnityEngine;
 using Demo.Common.View;
 using LitJson;
 using Demo.Common.Controller;
-using UnityEngine.UI;
 using System.Security.Cryptography;
 using Demo.Common.Network;
 using Demo.Common.Model;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Demo.Common.Network;
-using Demo.Common.Network.Packet;
 using LitJson;
 using Demo.Lib;
 using System;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Demo.Common.Network;
-using Demo.Common.Network.Packet;
 using Demo.Common.Model;
 using Demo.Common.View;
 using LitJson;

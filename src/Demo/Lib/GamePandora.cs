@@ -189,9 +189,9 @@ namespace Demo.Lib
                         // The daily task window opens only when both the current tasks and the
                         // chest config are non-empty. Otherwise a message box explains how to
                         // unlock it.
-                        if (Window_TaskMeiRiData.CurrentTask.Count > 0 && Window_TaskMeiRiData.DaBaoXiangConfig.Count > 0)
+                        if (Window_TaskData.CurrentTask.Count > 0 && Window_TaskData.DaBaoXiangConfig.Count > 0)
                         {
-                            Window_TaskMeiRi.show(Window_TaskMeiRiData.CurrentTask, Window_TaskMeiRiData.DaBaoXiangConfig);
+                            Window_Task.show();
                         }
                         else
                         {

@@ -1,13 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Demo.Lib.Ctrl;
-using Demo.Lib.Ctrl.Protocol;
 using Demo.Lib;
-using Demo.Common.Lib;
 using LitJson;
 using SdkConnect;
 using Demo.Common.View;
-using Demo.Lib.SDK;
 using UnityEngine.SceneManagement;
 using Demo.Common.Model;
 

@@ -291,6 +291,14 @@ namespace Demo.Lib
         }
 
         /// <summary>
+        /// The Resources path (or path prefix) registered for resKey.
+        /// </summary>
+        public string GetPath(ResKey resKey)
+        {
+            return ResPathMap[resKey];
+        }
+
+        /// <summary>
         /// The number is appended in decimal. For example, a prefix plus 7 gives
         /// "Buyu/FishPrefab/Fish_7".
         /// </summary>

@@ -130,7 +130,7 @@ namespace Demo.Buyu.View
 				{
 					if(!isPushedBydjsLiBao && getPastTime () > 180)
 					{
-						Window_bydjsLiBao.Push(Window_bydjsLiBao.Type.CheckIn,BeiyongLibao.two);
+						Window_bydjsLiBao.Push(2, 2);
 						isPushedBydjsLiBao = true;
 					}
 					frame = 0;

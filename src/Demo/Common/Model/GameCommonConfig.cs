@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using Demo.Lib;
 using Demo.Common.Network;
-using Demo.Common.View.SmallGames.Xuanzhuan;
 using LitJson;
 
 namespace Demo.Common.Model

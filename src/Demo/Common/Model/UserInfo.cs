@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Demo.Common.Network;
 using Demo.Common.View;
-using Demo.Common.SM;
 using Newtonsoft.Json;
 
 namespace Demo.Common.Model

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Demo.Common.Controller;
-using Demo.Common.Helper;
 using Demo.Common.Model;
 using Demo.Lib;
 using SdkConnect;

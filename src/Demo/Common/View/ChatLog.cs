@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lib;
 
 namespace Demo.Common.View
 {

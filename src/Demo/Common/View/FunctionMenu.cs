@@ -8,19 +8,13 @@ using Demo.Common.Network;
 using DevelopEngine;
 using LitJson;
 using Demo.Common.Controller;
-using Activity;
 using Demo.Common;
 using Demo.Common.FriendAndChat;
 using Demo.Common.Model;
 using Demo.Common.MailBox;
 using Demo.Lib;
-using Demo.Common.MailBoxPanel;
-using Demo.Common.Rank;
-using UnityEngine.UI;
-using Demo.Common.Login;
 using Demo.Buyu.View;
 using Demo.Common.Activity;
-using UI.UIPackage.Main;
 #endregion
 
 namespace Demo.Common.View
@@ -358,8 +352,8 @@ namespace Demo.Common.View
 
             // The daily-task lists are reset before the task requests go out, so replies fill
             // fresh lists rather than adding to old data.
-            Window_TaskMeiRiData.CurrentTask = new List<DailyTaskConfig>();
-            Window_TaskMeiRiData.DaBaoXiangConfig = new List<CommonItemNum>();
+            Window_TaskData.CurrentTask = new List<DailyTaskConfig>();
+            Window_TaskData.DaBaoXiangConfig = new List<CommonItemNum>();
             PackSender.Send_CMD_TASK_CONFIG_FINISHALL_REQ();
             PackSender.Send_CMD_MULTIPLE_7DAYS_CONFIG_REQ();
             PackSender.Send_CMD_FESTIVAL_STATUS_REQ();

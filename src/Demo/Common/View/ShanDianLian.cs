@@ -1,4 +1,5 @@
 using Demo.Lib;
+using Demo.Common.Model;
 using UnityEngine;
 using System.Collections.Generic;
 

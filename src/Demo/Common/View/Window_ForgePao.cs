@@ -343,7 +343,7 @@ namespace Demo.Common.View
 			}
 			else
 			{
-				MessageBox.Show("提示", "您的龙晶不足100W，无法进行转换！", MessageBox.MODE.MB_YESNO, "确定", new UIEventListener.VoidDelegate(this.SetBtuStart), null, "返回", new UIEventListener.VoidDelegate(this.SetBtuStart), null, string.Empty);
+				MessageBox.Show("提示", "您的龙晶不足100W，无法进行转换！", 3, "确定", new UIEventListener.VoidDelegate(this.SetBtuStart), null, "返回", new UIEventListener.VoidDelegate(this.SetBtuStart), null, string.Empty);
 			}
 		}
 

@@ -108,7 +108,7 @@ namespace Demo.Common.View
                 else
                 {
                     //提示框
-                    MessageBox.Show("提示", "恭喜领取了"+result.rewardGold+"金币哦! 赶快进入游戏吧", MessageBox.scale.style3, "返回", null, null, "确认", FunctionMenu.onStartGame, null);
+                    MessageBox.Show("提示", "恭喜领取了"+result.rewardGold+"金币哦! 赶快进入游戏吧", 3, "返回", null, null, "确认", FunctionMenu.onStartGame, null);
                 }
                 //刷新自己的金子
                 PackSender.GetUserInfo();

@@ -230,7 +230,7 @@ namespace Demo.Common.View
                 // read and received and no single reward popup is shown.
                 if (getMailRep.id == 0)
                 {
-                    MessageBox.Show("提示", getMailRep.reason, MessageType.YES, "返回", null, null,
+                    MessageBox.Show("提示", getMailRep.reason, 2, "返回", null, null,
                             "确认", null, null, string.Empty);
                     #region 一键已领取
                     foreach (MailList mObj in Window_Mail.mailList)

@@ -54,7 +54,7 @@ namespace Demo.Common.View
                     // The flag is written before the box appears, so closing it with cancel still
                     // counts as today's reminder.
                     LocalStorage.SetInt(strKeyA, 1);
-                    MessageBox.Show("提示", "为了您的账户安全,请尽快绑定手机!", MessageType.OK_CANCEL, "取消", null, null,
+                    MessageBox.Show("提示", "为了您的账户安全,请尽快绑定手机!", 3, "取消", null, null,
                         "确定", BindPhone, null);
                 }
             }

@@ -510,26 +510,26 @@ namespace Demo.Common.View
 				{
 					// Shown when the player has too little currency. Confirming goes to the
 					// currency top-up flow, not to the purchase.
-					MessageBox.Show("提示", "元宝不足是否立即获取?\n（1元=10元宝）", MessageBox.MessageType.alertOkCancel, "返回", null, null, "确认", buyYuanBaoPre1, null, string.Empty, 10);
+					MessageBox.Show("提示", "元宝不足是否立即获取?\n（1元=10元宝）", 3, "返回", null, null, "确认", buyYuanBaoPre1, null, string.Empty, 10);
 				}
 				else if (Data.mallType == 27)
 				{
-					MessageBox.Show("再次签到", "是否花费" + Data.costNum + "元宝再次获得签到奖励？", MessageBox.MessageType.alertOnlyOk, string.Empty, null, null, "立即获得", OnBuy);
+					MessageBox.Show("再次签到", "是否花费" + Data.costNum + "元宝再次获得签到奖励？", 2, string.Empty, null, null, "立即获得", OnBuy);
 				}
 				else
 				{
-					MessageBox.Show("提示", "你确定购买" + Data.itemTitle, MessageBox.MessageType.alertOkCancel, "返回", null, null, "确认", OnBuy);
+					MessageBox.Show("提示", "你确定购买" + Data.itemTitle, 3, "返回", null, null, "确认", OnBuy);
 				}
 			}
 			else if (Data.costType == 27)
 			{
 				if (UserInfo.PCyuanbao < Data.costNum)
 				{
-					MessageBox.Show("提示", "元宝不足是否立即获取?\n（1元=10元宝）", MessageBox.MessageType.alertOkCancel, "返回", null, null, "确认", buyYuanBaoPre1, null, string.Empty, 10);
+					MessageBox.Show("提示", "元宝不足是否立即获取?\n（1元=10元宝）", 3, "返回", null, null, "确认", buyYuanBaoPre1, null, string.Empty, 10);
 				}
 				else
 				{
-					MessageBox.Show("提示", "你确定购买" + Data.itemTitle, MessageBox.MessageType.alertOkCancel, "返回", null, null, "确认", OnBuy);
+					MessageBox.Show("提示", "你确定购买" + Data.itemTitle, 3, "返回", null, null, "确认", OnBuy);
 				}
 			}
 			else if (Data.mallType == 8 && Data.costType == 3 && LocalStorage.GetInt("shopIsConfirm" + UserInfo.Role.Id) == 1)
@@ -539,7 +539,7 @@ namespace Demo.Common.View
 			}
 			else
 			{
-				MessageBox.Show("提示", "你确定购买" + Data.itemTitle, MessageBox.MessageType.alertOkCancel, "返回", null, null, "确认", OnBuy);
+				MessageBox.Show("提示", "你确定购买" + Data.itemTitle, 3, "返回", null, null, "确认", OnBuy);
 			}
 		}
 
@@ -712,7 +712,7 @@ namespace Demo.Common.View
 			}
 			else
 			{
-				MessageBox.Show("提示", "你购买的物品无法购买", MessageBox.MessageType.alertOnlyCancel, "返回", null, null, "确认");
+				MessageBox.Show("提示", "你购买的物品无法购买", 1, "返回", null, null, "确认");
 			}
 		}
 

@@ -83,9 +83,9 @@ namespace Demo.Common.View
 
 
                 // The daily window is redrawn only if it is open.
-                if(Window_TaskMeiRi.instance != null)
+                if(Window_Task.instance != null)
                 {
-                    Window_TaskMeiRi.show(CurrentTask, DaBaoXiangConfig);
+                    Window_Task.show();
                 }
             }
         }
@@ -108,9 +108,9 @@ namespace Demo.Common.View
                     tmp.completeNum = -2;
                     CurrentTask[i] = tmp;
                 }
-                if (Window_TaskMeiRi.instance != null)
+                if (Window_Task.instance != null)
                 {
-                    Window_TaskMeiRi.GetOne().OnClose(null);
+                    Window_Task.GetOne().OnClose(null);
                 }
             }
         }

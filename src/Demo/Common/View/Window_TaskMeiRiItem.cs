@@ -181,7 +181,7 @@ namespace Demo.Common.View
             // other type starts a game.
             if(taskType==6||taskType==8)
             {
-                Window_TaskMeiRi.OnClose();
+                Window_Task.OnClose();
                 HallController.GetOne().ShowJingJiChangPanel();
             }
             else

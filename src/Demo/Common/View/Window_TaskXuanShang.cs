@@ -3,7 +3,6 @@ using System.Security.Cryptography;
 using Demo.Lib;
 using Demo.Buyu.Model;
 using Demo.Buyu.View;
-using Demo.Common.Webservice;
 using System;
 using Demo.Common.Model;
 using Demo.Common.Network;

@@ -2,7 +2,6 @@ using Demo.Buyu.View;
 using Demo.Lib;
 using Demo.Common.Model;
 using Demo.Common.Network;
-using Demo.Common.Webservice;
 using System.Collections;
 using UnityEngine;
 namespace Demo.Common.View

@@ -258,7 +258,7 @@ namespace Demo.Common.View
 			if (UserInfo.Role.viplv < 1 && my_avatar > 12) {
 
 				MessageBox.Show ("贵族级别不足", "只有贵族用户才能使用这些头像", 4, "返回", null, null, "去充值", delegate(GameObject go) {
-					Window_Mall.show (MallTab.charge);
+					Window_Mall.show (2);
 				}, null, string.Empty, 0, 0);
 
 				return;
@@ -506,7 +506,7 @@ namespace Demo.Common.View
 
 		private void GoToCharge (GameObject button)
 		{
-			Window_Mall.AutoShow (MallTab.charge);
+			Window_Mall.AutoShow (2);
 			OnClose(button);
 		}
 

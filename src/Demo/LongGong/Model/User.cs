@@ -195,6 +195,7 @@ namespace Demo.LongGong.Model
             _userBaseInfo.viplv = userInfo.vipLevel;
             _score = userInfo.score;
             _seatId = userInfo.seatId;
+            SeatId = userInfo.seatId;
             _titleId = userInfo.titleId;
 
             // For the local player this also sets Role, the seat used for mapping, and the screen

@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using Demo.Common.Model;
 using Demo.LongGong.Network;
 using Demo.LongGong.Model;
-using Demo.UI;
 using LitJson;
 using Demo.Lib;
-using Demo.LongGong.Game;
 using Demo.Common.View;
 
 namespace Demo.LongGong.View

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Demo.Greedy.Model;
 using Demo.LongGong.Model;
 using Demo.Common.Model;
 using DG.Tweening;

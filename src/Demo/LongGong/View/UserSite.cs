@@ -4,7 +4,6 @@ using Demo.Common.Model;
 using System.Collections.Generic;
 using Demo.Lib;
 using Demo.UI;
-using Demo.LongGong.Game;
 using Demo.Common.Network;
 
 namespace Demo.LongGong.View

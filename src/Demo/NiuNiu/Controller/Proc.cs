@@ -5,7 +5,6 @@ using Demo.NiuNiu.Network;
 using Demo.NiuNiu.View;
 using System.Collections.Generic;
 using Demo.NiuNiu.Model;
-using Demo.NiuNiu.Model.User;
 
 namespace Demo.NiuNiu.Controller
 {

@@ -1,4 +1,5 @@
 using Demo.Lib;
+using Demo.Common.Network;
 
 namespace Demo.NiuNiu.Network
 {

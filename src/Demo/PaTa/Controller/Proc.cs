@@ -6,7 +6,6 @@ using Demo.Common.Model;
 using Demo.Common.Controller;
 using Demo.Common.Network;
 using Demo.Common.View;
-using Demo.Common.Config;
 using Demo.Buyu.View;
 
 using Demo.PaTa.Model;
@@ -178,7 +177,7 @@ namespace Demo.PaTa.Controller
                 // restores the previous value.
                 Singleton<PaTaGameModel>.Instance.RollbackLastLevel();
 
-                MessageBox.Show(string.Empty, resultResponse.reason, MessageBox.showStyle.OK_CANCEL_BUY, "取消", goout, null, "购买", notEnoughCallback3, null, string.Empty, 0, 1);
+                MessageBox.Show(string.Empty, resultResponse.reason, 3, "取消", goout, null, "购买", notEnoughCallback3, null, string.Empty, 0, 1);
 
                 return;
             }
@@ -251,7 +250,7 @@ namespace Demo.PaTa.Controller
             }
             else
             {
-                MessageBox.Show(string.Empty, resultResponse.reason, MessageBox.showStyle.OK_CANCEL_BUY, "取消", goout, null, "购买", notEnoughCallback3, null, string.Empty, 0, 1);
+                MessageBox.Show(string.Empty, resultResponse.reason, 3, "取消", goout, null, "购买", notEnoughCallback3, null, string.Empty, 0, 1);
             }
 
         }

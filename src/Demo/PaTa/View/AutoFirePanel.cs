@@ -3,9 +3,7 @@ using Demo.Buyu.View;
 using Demo.Lib;
 using Demo.Common.View;
 using Demo.Common.Model;
-using Demo.SmallGame.View;
 using Demo.Common.Network;
-using Demo.Common.Config;
 
 namespace Demo.PaTa.View
 {

@@ -1,25 +1,12 @@
 using UnityEngine;
-using Lib.Client;
-using Common.Net.Response;
-using Common.Const;
-using Common.Client.Const;
-using Common.Client.Net;
-using Common.Client.Config;
-using Common.Client.ManagerNet;
-using Common;
 using Demo.Common.Model;
 
 using Demo.Common.Network;
 using Demo.Common.View;
 using System.Collections.Generic;
 using Demo.Lib;
-using Demo.Lib.Const;
-using Demo.Lib.Manager;
-using Demo.Lib.Util;
-using Demo.PaTa.Const;
 using Demo.PaTa.Model;
 using Demo.PaTa.Network;
-using Lib.Util;
 using Spine.Unity;
 using Del = System.Diagnostics.Debug;
 

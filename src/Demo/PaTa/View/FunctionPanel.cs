@@ -3,6 +3,7 @@ using Demo.Common.Model;
 using Demo.Common.View;
 using Demo.Buyu.View;
 using Demo.Lib;
+using static Demo.PaTa.Model.User;
 
 namespace Demo.PaTa.View
 {
@@ -38,7 +39,7 @@ namespace Demo.PaTa.View
 		{
 			// Only the "退出" button stops the game and returns to the start screen; cancel does
 			// nothing.
-			MessageBox.Show(string.Empty, "确定要退出挑战吗?", MessageBox.MessageBoxFlags.OKCANCEL, "取消", null, null, "退出", delegate(GameObject aaa)
+			MessageBox.Show(string.Empty, "确定要退出挑战吗?", 3, "取消", null, null, "退出", delegate(GameObject aaa)
 			{
 				Director.Instance.StopGame(false);
 				Director.Instance.showStart();

@@ -53,7 +53,7 @@ namespace Demo.PaTa.View
 				if( (int)UserItems.GetCountById( (int)needItemMap[ level ] ) <= 0 )
 				{
 					int goodsId = Items.getItemById((int)needItemMap[ level ]).GoodsId;
-					MessageBox.Show(string.Empty, string.Format("您当前拥有的挑战券不足，是否前往购买？"), MessageBox.MessageBoxFlags.OKCANCEL, "放弃", null, null, "购买", delegate(GameObject aaa)
+					MessageBox.Show(string.Empty, string.Format("您当前拥有的挑战券不足，是否前往购买？"), 3, "放弃", null, null, "购买", delegate(GameObject aaa)
 					                {
 						Window_Mall.OnBuy(goodsId , 1);
 					}, null);
@@ -64,7 +64,7 @@ namespace Demo.PaTa.View
 					// will be given up.
 					if( PaTaGameModel.Instance.GetCurrLevel() >= 15 )
 					{
-						MessageBox.Show(string.Empty, string.Format("您当前正在挑战首领，要放弃当前挑战前往{0}层吗？", level), MessageBox.MessageBoxFlags.OKCANCEL, "放弃", null, null, "挑战", delegate(GameObject aaa)
+						MessageBox.Show(string.Empty, string.Format("您当前正在挑战首领，要放弃当前挑战前往{0}层吗？", level), 3, "放弃", null, null, "挑战", delegate(GameObject aaa)
 						                {
 							// Checked again on confirm, because the game may have ended while the
 							// dialog was open.
@@ -77,7 +77,7 @@ namespace Demo.PaTa.View
 					}
 					else
 					{
-						MessageBox.Show(string.Empty, string.Format("确定要消耗一个[FFEE00FF]{0}[-]进行挑战吗？",Items.getItemNameById((int)needItemMap[ level ] )), MessageBox.MessageBoxFlags.OKCANCEL, "放弃", null, null, "挑战", delegate(GameObject aaa)
+						MessageBox.Show(string.Empty, string.Format("确定要消耗一个[FFEE00FF]{0}[-]进行挑战吗？",Items.getItemNameById((int)needItemMap[ level ] )), 3, "放弃", null, null, "挑战", delegate(GameObject aaa)
 						                {
 							if(Director.Instance.isBuYuing)
 							{

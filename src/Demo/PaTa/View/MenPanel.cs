@@ -2,7 +2,6 @@ using UnityEngine;
 using Spine.Unity;
 using Spine;
 using Demo.PaTa.Network;
-using Demo.Common.Tools;
 using Demo.PaTa.Model;
 using Demo.Lib;
 using Demo.Common.View;
@@ -60,7 +59,7 @@ namespace Demo.PaTa.View
             MessageBox.Show(
                 string.Empty,
                 "确定要退出挑战吗?",
-                MessageBox.Buttons.YES_NO,
+                3,
                 "取消",
                 null,
                 null,

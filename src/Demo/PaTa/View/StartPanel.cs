@@ -5,8 +5,6 @@ using Demo.Lib;
 using Demo.PaTa.Model;
 using System.Collections.Generic;
 using Demo.Common.Model;
-using Demo.Common.Bag;
-using Demo.Common.Model.LingQu;
 
 namespace Demo.PaTa.View
 {
@@ -75,7 +73,7 @@ namespace Demo.PaTa.View
                 MessageBox.Show(
                        string.Empty,
                        string.Format("您当前拥有的挑战券不足，是否前往购买？"),
-                       MessageBox.Buttons.YES_NO,
+                       3,
                        "放弃",
                        null,
                        null,
@@ -95,7 +93,7 @@ namespace Demo.PaTa.View
                 MessageBox.Show(
                         string.Empty,
                         string.Format("确定要消耗一个[FFEE00FF]{0}[-]进行挑战吗？", Items.getItemNameById(needItemMap[level])),
-                        MessageBox.Buttons.YES_NO,
+                        3,
                         "放弃",
                         null,
                         null,
@@ -131,7 +129,7 @@ namespace Demo.PaTa.View
             MessageBox.Show(
                 string.Empty,
                 "确定要退出挑战吗?",
-                MessageBox.Buttons.YES_NO,
+                3,
                 "取消",
                 null,
                 null,

@@ -2,7 +2,6 @@ namespace Demo.ShuiHuZhuan.View
 {
 	using System.Collections;
 	using Demo.Common.View;
-	using Demo.Common.Tools;
 	using UnityEngine;
 
 	public class ResultPanel : MonoBehaviour

@@ -1,8 +1,6 @@
 using Demo.Common.Controller;
 using Demo.Common.View;
 using Demo.Lib;
-using Demo.Lib.Ctrl;
-using Demo.Lib.Ctrl.Protocol;
 using Demo.ShuiHuZhuan.Model;
 using Demo.ShuiHuZhuan.Network;
 using LitJson;

@@ -1,7 +1,7 @@
 using Demo.Common.Model;
 using Demo.Common.Network;
 using Demo.NiuNiu.Network;
-namespace Demo.NiuNiu.Model.User
+namespace Demo.NiuNiu.Model
 {
     /// <summary>
     /// Local player singleton for this game; gold is kept in the shared UserInfo.Role.

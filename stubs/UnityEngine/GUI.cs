@@ -1,0 +1,22 @@
+// Stand-in for the Unity engine: the immediate-mode GUI (GUI, GUIStyle). Nothing is drawn here;
+// a GUI button is never clicked (Button answers false).
+namespace UnityEngine
+{
+    public class GUIStyle
+    {
+        public string name { get; set; } = string.Empty;
+
+        public GUIStyle() { }
+        public GUIStyle(GUIStyle other) { if (other != null) name = other.name; }
+
+        /// <summary>A style named in the skin, as the engine lets a string stand for a style.</summary>
+        public static implicit operator GUIStyle(string str) => new GUIStyle { name = str ?? string.Empty };
+    }
+
+    public class GUI
+    {
+        public static bool Button(Rect position, string text) => false;
+        public static bool Button(Rect position, string text, GUIStyle style) => false;
+        public static void DrawTexture(Rect position, Texture image) { }
+    }
+}

@@ -1,0 +1,50 @@
+// Stand-in for the Unity engine: Random. One seeded generator for the whole program;
+// Range(int, int) excludes max, Range(float, float) includes it.
+namespace UnityEngine
+{
+    public static class Random
+    {
+        static System.Random s_Rng = new System.Random();
+        static int s_Seed = System.Environment.TickCount;
+        static readonly object s_Lock = new object();
+
+        public static void InitState(int seed)
+        {
+            lock (s_Lock) { s_Seed = seed; s_Rng = new System.Random(seed); }
+        }
+
+        public static int seed
+        {
+            get { return s_Seed; }
+            set { InitState(value); }
+        }
+
+        /// <summary>A float in [0, 1], both ends included.</summary>
+        public static float value
+        {
+            get { lock (s_Lock) return (float)(s_Rng.Next(0, 16777217) / 16777216.0); }
+        }
+
+        /// <summary>An int in [min, max); min when max &lt;= min.</summary>
+        public static int Range(int min, int max)
+        {
+            if (max <= min) return min;
+            lock (s_Lock) return s_Rng.Next(min, max);
+        }
+
+        /// <summary>A float in [min, max], both ends included.</summary>
+        public static float Range(float min, float max)
+        {
+            return min + (max - min) * value;
+        }
+
+        public static Vector2 insideUnitCircle
+        {
+            get
+            {
+                float a = Range(0f, Mathf.PI * 2f), r = Mathf.Sqrt(value);
+                return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r);
+            }
+        }
+    }
+}

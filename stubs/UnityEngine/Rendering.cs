@@ -1,0 +1,193 @@
+// Stand-in for the Unity engine: data-only holders for what would draw (Texture, Texture2D, Shader,
+// Material, Renderer, SkinnedMeshRenderer, LineRenderer). Nothing is drawn; each keeps the values
+// the code sets so it can read them back.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        internal int m_Width, m_Height;
+
+        public virtual int width { get => m_Width; set => m_Width = value; }
+        public virtual int height { get => m_Height; set => m_Height = value; }
+    }
+
+    public sealed class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { m_Width = width; m_Height = height; }
+
+        // For Resources.Load of a blank texture.
+        Texture2D() { }
+
+        /// <summary>
+        /// Takes the size from PNG or JPEG data; other data gives the engine's 8x8 "bad image"
+        /// texture and false.
+        /// </summary>
+        public bool LoadImage(byte[] data)
+        {
+            if (ImageSize(data, out int w, out int h)) { m_Width = w; m_Height = h; return true; }
+            m_Width = 8; m_Height = 8;
+            return false;
+        }
+
+        internal static bool ImageSize(byte[] d, out int w, out int h)
+        {
+            w = h = 0;
+            if (d == null) return false;
+            // PNG: signature, then the IHDR chunk with big-endian width and height.
+            if (d.Length >= 24 && d[0] == 0x89 && d[1] == 0x50 && d[2] == 0x4E && d[3] == 0x47)
+            {
+                w = (d[16] << 24) | (d[17] << 16) | (d[18] << 8) | d[19];
+                h = (d[20] << 24) | (d[21] << 16) | (d[22] << 8) | d[23];
+                return w > 0 && h > 0;
+            }
+            // JPEG: walk the segments to a start-of-frame marker.
+            if (d.Length >= 4 && d[0] == 0xFF && d[1] == 0xD8)
+            {
+                int i = 2;
+                while (i + 9 < d.Length)
+                {
+                    if (d[i] != 0xFF) { i++; continue; }
+                    byte m = d[i + 1];
+                    if (m == 0xFF) { i++; continue; }
+                    int len = (d[i + 2] << 8) | d[i + 3];
+                    if (m >= 0xC0 && m <= 0xCF && m != 0xC4 && m != 0xC8 && m != 0xCC)
+                    {
+                        h = (d[i + 5] << 8) | d[i + 6];
+                        w = (d[i + 7] << 8) | d[i + 8];
+                        return w > 0 && h > 0;
+                    }
+                    i += 2 + len;
+                }
+            }
+            return false;
+        }
+    }
+
+    public sealed class Shader : Object
+    {
+        Shader() { }
+
+        /// <summary>A shader by name: one blank shader per name.</summary>
+        public static Shader Find(string name)
+        {
+            lock (s_Shaders)
+            {
+                if (!s_Shaders.TryGetValue(name ?? "", out Shader s))
+                {
+                    s = new Shader { name = name ?? "" };
+                    s_Shaders[name ?? ""] = s;
+                }
+                return s;
+            }
+        }
+
+        static readonly Dictionary<string, Shader> s_Shaders = new Dictionary<string, Shader>();
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
+        readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
+        readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
+
+        // For Resources.Load of a blank material.
+        Material() { }
+
+        public Material(Shader shader) { this.shader = shader; }
+
+        public Material(Material source)
+        {
+            if (source == null) return;
+            shader = source.shader;
+            name = source.name;
+            foreach (var kv in source.m_Floats) m_Floats[kv.Key] = kv.Value;
+            foreach (var kv in source.m_Colors) m_Colors[kv.Key] = kv.Value;
+            foreach (var kv in source.m_Textures) m_Textures[kv.Key] = kv.Value;
+        }
+
+        public Shader shader { get; set; }
+
+        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+
+        public void SetFloat(string name, float value) { m_Floats[name] = value; }
+        public float GetFloat(string name) => m_Floats.TryGetValue(name, out float f) ? f : 0f;
+        public void SetColor(string name, Color value) { m_Colors[name] = value; }
+        public Color GetColor(string name) => m_Colors.TryGetValue(name, out Color c) ? c : (name == "_Color" ? Color.white : Color.clear);
+        public void SetTexture(string name, Texture value) { m_Textures[name] = value; }
+        public Texture GetTexture(string name) => m_Textures.TryGetValue(name, out Texture t) ? t : null;
+        public bool HasProperty(string name) => m_Floats.ContainsKey(name) || m_Colors.ContainsKey(name) || m_Textures.ContainsKey(name);
+    }
+
+    /// <summary>
+    /// A renderer keeps its material list. As in the engine, `material`/`materials` and
+    /// `sharedMaterial`/`sharedMaterials` read the same list here (no per-renderer copies are made).
+    /// </summary>
+    public class Renderer : Component
+    {
+        [SerializeField] Material[] m_Materials = new Material[0];
+
+        public bool enabled { get; set; } = true;
+        public bool isVisible => enabled && (object)gameObject != null && gameObject.activeInHierarchy;
+        public int sortingOrder { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public int sortingLayerID { get; set; }
+
+        public Material sharedMaterial
+        {
+            get => m_Materials.Length > 0 ? m_Materials[0] : null;
+            set
+            {
+                if (m_Materials.Length == 0) m_Materials = new Material[1];
+                m_Materials[0] = value;
+            }
+        }
+
+        public Material material { get => sharedMaterial; set => sharedMaterial = value; }
+
+        public Material[] sharedMaterials
+        {
+            get => (Material[])m_Materials.Clone();
+            set => m_Materials = value == null ? new Material[0] : (Material[])value.Clone();
+        }
+
+        public Material[] materials { get => sharedMaterials; set => sharedMaterials = value; }
+    }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+    }
+
+    public sealed class LineRenderer : Renderer
+    {
+        [SerializeField] Vector3[] m_Positions = new Vector3[2];
+
+        public bool useWorldSpace { get; set; } = true;
+        public float startWidth { get; set; } = 1f;
+        public float endWidth { get; set; } = 1f;
+        public Color startColor { get; set; } = Color.white;
+        public Color endColor { get; set; } = Color.white;
+
+        public int positionCount
+        {
+            get => m_Positions.Length;
+            set { if (value < 0) value = 0; Array.Resize(ref m_Positions, value); }
+        }
+
+        public void SetVertexCount(int count) { positionCount = count; }
+
+        public void SetPosition(int index, Vector3 position)
+        {
+            if (index < 0 || index >= m_Positions.Length) return;
+            m_Positions[index] = position;
+        }
+
+        public Vector3 GetPosition(int index) => index >= 0 && index < m_Positions.Length ? m_Positions[index] : Vector3.zero;
+
+        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+        public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+    }
+}

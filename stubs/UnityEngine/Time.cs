@@ -1,0 +1,29 @@
+// Stand-in for the Unity engine: Time. The frame loop (Engine.Step) sets the values.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static float s_Time, s_DeltaTime, s_UnscaledTime, s_UnscaledDeltaTime, s_LevelLoadTime;
+        internal static int s_FrameCount;
+        internal static float s_TimeScale = 1f;
+
+        public static float time => s_Time;
+        public static float deltaTime => s_DeltaTime;
+        public static float unscaledTime => s_UnscaledTime;
+        public static float unscaledDeltaTime => s_UnscaledDeltaTime;
+        public static float timeSinceLevelLoad => s_Time - s_LevelLoadTime;
+        /// <summary>Real seconds since start; with Engine.SimulatedDeltaTime set, the simulated (unscaled) time.</summary>
+        public static float realtimeSinceStartup => Engine.SimulatedDeltaTime > 0 ? s_UnscaledTime : (float)Engine.s_Clock.Elapsed.TotalSeconds;
+        public static int frameCount => s_FrameCount;
+        public static float timeScale { get => s_TimeScale; set => s_TimeScale = value < 0 ? 0 : value; }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float maximumDeltaTime { get; set; } = 0.3333333f;
+
+        internal static void Reset()
+        {
+            s_Time = s_DeltaTime = s_UnscaledTime = s_UnscaledDeltaTime = s_LevelLoadTime = 0;
+            s_FrameCount = 0;
+            s_TimeScale = 1f;
+        }
+    }
+}
