@@ -14,9 +14,9 @@ public class MallButtonSelecter : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        if (Demo.Common.View.Window_ZhiSheng.showZhiShengType() != alterZhiShengType)
+        if (Window_ZhiSheng.showZhiShengType() != alterZhiShengType)
         {
-            alterZhiShengType = Demo.Common.View.Window_ZhiSheng.showZhiShengType();
+            alterZhiShengType = Window_ZhiSheng.showZhiShengType();
         }
     }
 

@@ -4,7 +4,7 @@ using Demo.Buyu.Model;
 using Demo.Common.Model;
 using Demo.Buyu.View;
 using Demo.Buyu.Network;
-using GamePush.Send;
+using Demo.Common.Network;
 using Demo.Common.View;
 using Demo.Lib;
 using System;

@@ -72,7 +72,7 @@ public class TimeLimitedGiftBagItem : MonoBehaviour
     void OnSubmit(GameObject go)
     {
         int itemid = TimeLimitedGiftBagModel.GetOne(actId).GetItemrequirItem(prizeId);
-        Demo.Common.View.MessageBox.Show("提示", "确定要花费" + TimeLimitedGiftBagModel.GetOne(actId).GetItemrequirNum(prizeId) + Demo.Common.Model.Items.getItemNameById(itemid) + "购买该礼包?", Demo.Common.View.MessageBox.eNORMAL_STYLE.FIVE, "返回", null, null, "确认", SendBuyItem, null);
+        Demo.Common.View.MessageBox.Show("提示", "确定要花费" + TimeLimitedGiftBagModel.GetOne(actId).GetItemrequirNum(prizeId) + Demo.Common.Model.Items.getItemNameById(itemid) + "购买该礼包?", 3, "返回", null, null, "确认", SendBuyItem, null);
     }
 
     public void SendBuyItem(GameObject button)

@@ -3,18 +3,38 @@ using System;
 namespace Demo.Lib
 {
     /// <summary>
-    /// The receive buffer of the game link. The socket thread appends the bytes it reads, in any
+    /// A receive buffer of the game link. The socket thread appends the bytes it reads, in any
     /// cut; POPOnePacket hands back whole packages (head + body) in the order they arrived.
-    /// The buffer is one per process (RecvPool reads its length statically), guarded by a lock.
+    /// new BaseRecvData() works on the client's one buffer (RecvPool reads its length through the
+    /// static getDataLen and drops it with the static Clear); new BaseRecvData(true) has a buffer
+    /// of its own (one per connection on a server). Thread safe.
     /// </summary>
     public class BaseRecvData
     {
-        private static readonly object locker = new object();
-        private static byte[] buffer = new byte[GlobalSocket.MAX_BUFFER_LENGTH];
-        private static int dataLen = 0;
+        private class Store
+        {
+            public readonly object locker = new object();
+            public byte[] buffer = new byte[GlobalSocket.MAX_BUFFER_LENGTH];
+            public int dataLen = 0;
+        }
 
+        private static readonly Store shared = new Store();
+        private readonly Store store;
+
+        /// <summary>
+        /// On the client's buffer.
+        /// </summary>
         public BaseRecvData()
         {
+            store = shared;
+        }
+
+        /// <summary>
+        /// ownBuffer true: on a buffer of its own.
+        /// </summary>
+        public BaseRecvData(bool ownBuffer)
+        {
+            store = ownBuffer ? new Store() : shared;
         }
 
         /// <summary>
@@ -26,21 +46,21 @@ namespace Demo.Lib
             {
                 return;
             }
-            lock (locker)
+            lock (store.locker)
             {
-                if (dataLen + len > buffer.Length)
+                if (store.dataLen + len > store.buffer.Length)
                 {
-                    int size = buffer.Length;
-                    while (size < dataLen + len)
+                    int size = store.buffer.Length;
+                    while (size < store.dataLen + len)
                     {
                         size *= 2;
                     }
                     byte[] bigger = new byte[size];
-                    Buffer.BlockCopy(buffer, 0, bigger, 0, dataLen);
-                    buffer = bigger;
+                    Buffer.BlockCopy(store.buffer, 0, bigger, 0, store.dataLen);
+                    store.buffer = bigger;
                 }
-                Buffer.BlockCopy(data, 0, buffer, dataLen, len);
-                dataLen += len;
+                Buffer.BlockCopy(data, 0, store.buffer, store.dataLen, len);
+                store.dataLen += len;
             }
         }
 
@@ -51,45 +71,67 @@ namespace Demo.Lib
         public byte[] POPOnePacket()
         {
             int headLen = NetPackage.GetPackHeadLength();
-            lock (locker)
+            lock (store.locker)
             {
-                if (dataLen < headLen)
+                if (store.dataLen < headLen)
                 {
                     return null;
                 }
-                PackageHead head = (PackageHead)NetUtil.BytesToStruct(buffer, 0, typeof(PackageHead));
+                PackageHead head = (PackageHead)NetUtil.BytesToStruct(store.buffer, 0, typeof(PackageHead));
                 long total = (long)headLen + head.contentLength;
-                if (dataLen < total)
+                if (store.dataLen < total)
                 {
                     return null;
                 }
                 byte[] packet = new byte[total];
-                Buffer.BlockCopy(buffer, 0, packet, 0, (int)total);
-                dataLen -= (int)total;
-                Buffer.BlockCopy(buffer, (int)total, buffer, 0, dataLen);
+                Buffer.BlockCopy(store.buffer, 0, packet, 0, (int)total);
+                store.dataLen -= (int)total;
+                Buffer.BlockCopy(store.buffer, (int)total, store.buffer, 0, store.dataLen);
                 return packet;
             }
         }
 
         /// <summary>
-        /// Bytes buffered and not yet popped.
+        /// Bytes in this buffer not yet popped.
         /// </summary>
-        public static int getDataLen()
+        public int GetDataLen()
         {
-            lock (locker)
+            lock (store.locker)
             {
-                return dataLen;
+                return store.dataLen;
             }
         }
 
         /// <summary>
-        /// Drops everything buffered (a new link starts clean).
+        /// Drops everything in this buffer.
+        /// </summary>
+        public void ClearData()
+        {
+            lock (store.locker)
+            {
+                store.dataLen = 0;
+            }
+        }
+
+        /// <summary>
+        /// Bytes in the client's buffer not yet popped.
+        /// </summary>
+        public static int getDataLen()
+        {
+            lock (shared.locker)
+            {
+                return shared.dataLen;
+            }
+        }
+
+        /// <summary>
+        /// Drops everything in the client's buffer (a new link starts clean).
         /// </summary>
         public static void Clear()
         {
-            lock (locker)
+            lock (shared.locker)
             {
-                dataLen = 0;
+                shared.dataLen = 0;
             }
         }
     }

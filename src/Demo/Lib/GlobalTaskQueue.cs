@@ -63,7 +63,9 @@ namespace Demo.Lib{
 						break;
 					}
 					task=null;
-					long taskId=TaskIdList[0];
+					long taskId;
+					// AddTask may sort the list from the receive thread, so the head is read under its lock.
+					lock(TaskQueue){ taskId=TaskIdList[0]; }
 					// TaskIdList is kept sorted, so when the head is not yet due, no later task is
 					// either.
 					if(taskId<=DateTime.Now.Ticks){
@@ -91,6 +93,8 @@ namespace Demo.Lib{
 							UnityEngine.Debug.LogError("  --GlobalTaskQueue-task tips - "+TaskTipsMap[taskId]);
 						}
 					}
+					// The tips text is only needed while its task runs.
+					lock(TaskQueue){ TaskTipsMap.Remove(taskId); }
 				}
 			}
 		}

@@ -34,6 +34,8 @@ namespace Demo.Lib
         {
             ThreadStart sh = new ThreadStart(newThreadProcess);
             Thread myThread = new Thread(sh);
+            // A background thread, so the endless loop below does not keep the process alive after quit.
+            myThread.IsBackground = true;
             myThread.Start();
         }
 

@@ -70,7 +70,7 @@ namespace Demo.Lib
                 Ads.ShowOnce();
             }
 
-            if (global::Main.IsBuyuGaming())
+            if (Main.IsBuyuGaming())
             {
                 BossDead.Show(new Vector3(10000,0,0),1,true);
                 BossLaiXi.preInstantiate();

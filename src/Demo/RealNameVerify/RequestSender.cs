@@ -1,7 +1,6 @@
 using UnityEngine;
 namespace Demo.RealNameVerify
 {
-    using proto;
     using SdkConnect;
     using Demo.Lib;
     using Demo.Common.Network;

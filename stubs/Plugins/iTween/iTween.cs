@@ -154,7 +154,8 @@ public class iTween : MonoBehaviour
 
     void Update()
     {
-        if (mDisposed || mPaused) return;
+        // One put on an object other than by the calls above (a placeholder's) has nothing to run.
+        if (mDisposed || mPaused || mArgs == null) return;
         float dt = Time.deltaTime;
         if (!mStarted)
         {

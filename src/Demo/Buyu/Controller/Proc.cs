@@ -10,7 +10,6 @@ using System.Collections;
 using Demo.Buyu.Logic;
 using Demo.Buyu.Model;
 using Demo.Buyu.View;
-using Demo.Buyu.view;
 using Demo.Common.Network;
 using Demo.Common.Controller;
 using Demo.Common;
@@ -713,6 +712,7 @@ namespace Demo.Buyu.Controller
                 if (Game.GetOne().isPlayingDaJiangType() || Game.GetOne().isPlayingDuiKangType())
                 {
                     Pao.GetUserPao(cmd.userId).UpdateDiamond(cmd.leaveBulletCount);
+                    User.GetInstance(cmd.userId, false).LastBulletNum = cmd.leaveBulletCount;
                 }
             }
             else

@@ -21,14 +21,10 @@ namespace Demo.Buyu.Model
 
         private int _seatId = -1;
         private UserInfo _userBaseInfo = null;
-        private long _score = 0;
-        private int _titleId = 0;
 
         public int CurrBulletType = 0;      //当前炮弹类型(倍数下标)
         public int CurrCannonId = 1;        //当前炮台
         public int LastBulletNum = 0;       //比赛场剩余子弹 (其他玩家的钻石位显示)
-        public long OutsideCoin = 0;
-        public long OutsideDiamond = 0;
 
         //别人发的子弹, 按时间排队等待发射
         public List<CMDSSendBullet> WaitingBulletList = new List<CMDSSendBullet>();
@@ -127,22 +123,6 @@ namespace Demo.Buyu.Model
             }
         }
 
-        public long Score
-        {
-            get
-            {
-                return _score;
-            }
-        }
-
-        public int TitleId
-        {
-            get
-            {
-                return _titleId;
-            }
-        }
-
         /// <summary>
         /// 服务器座位号 0..3, -1 表示还没有座位.
         /// </summary>
@@ -190,9 +170,7 @@ namespace Demo.Buyu.Model
             _userBaseInfo.Gold = userInfo.gold;
             _userBaseInfo.shell = userInfo.Diamond;
             _userBaseInfo.viplv = userInfo.vipLevel;
-            _score = userInfo.score;
             _seatId = userInfo.seatId;
-            _titleId = userInfo.titleId;
 
             // For the local player this also sets Role, the seat used for mapping, and the screen
             // axis flips: seat 0 none, seat 1 Y, seat 2 both, seat 3 X.

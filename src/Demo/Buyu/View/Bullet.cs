@@ -10,7 +10,8 @@ namespace Demo.Buyu.View
 {
     /// <summary>
     /// 子弹: 从炮台位置沿开炮角度飞行, 碰到屏幕边反弹, 打中鱼时鱼闪红并消失.
-    /// 本机玩家的子弹打中鱼时向服务器报告 (271), 是否捕获由服务器决定 (219).
+    /// 本机玩家的子弹打中鱼时向服务器报告 (271), 是否捕获由服务器决定 (219); 爬塔里交给
+    /// 爬塔的 Director 判定.
     /// 坐标是鱼所在的屏幕坐标 (0..1920, 0..1080), 角度是本地弧度, 与 Pao.getHuduByPos 一致.
     /// </summary>
     public class Bullet : MonoBehaviour
@@ -224,8 +225,14 @@ namespace Demo.Buyu.View
         public static bool IsHit(FishBase fish, Vector3 pos)
         {
             Vector3 fishPos = fish.GetFishPos();
+            // The path heading is in server space; one seat flip mirrors the box on screen.
+            float rotation = fish.getFishRotation();
+            if (PositionUtil.GetTransformX() != PositionUtil.GetTransformY())
+            {
+                rotation = -rotation;
+            }
             return CalcUtil.ComputeCollision(fishPos.x, fishPos.y, fish.getFishWidth(), fish.getFishHeight(),
-                fish.getFishRotation(), pos.x, pos.y, Radius);
+                rotation, pos.x, pos.y, Radius);
         }
 
         private void SetDirection(float h)
@@ -328,7 +335,15 @@ namespace Demo.Buyu.View
         {
             fish.OnAttacked();
             fish.animateAttacked();
-            if (isSelf && fish.id != -1)
+            if (Game.GetOne().isPlayingPaTa())
+            {
+                // 爬塔没有服务器判定, 由爬塔自己决定是否打死.
+                if (Demo.PaTa.View.Director.Instance != null)
+                {
+                    Demo.PaTa.View.Director.Instance.OnBulletHitFish(fish);
+                }
+            }
+            else if (isSelf && fish.id != -1)
             {
                 RequestSender.Send_FISH_COLLISION_REQUEST(id, fish.id);
             }

@@ -1240,7 +1240,7 @@ namespace Demo.Buyu.View
         {
             if (userId == UserInfo.Role.Id)
             {
-                Window_BeginnersXuanShang.UpdateTask(Window_BeginnersXuanShang.taskType.killFish, (Demo.Buyu.Network.FishType)fishInfo.fishType);
+                Window_BeginnersXuanShang.UpdateTask(Window_BeginnersXuanShang.taskType.killFish, (FishType)fishInfo.fishType);
             }
             // The death sequence runs only on an active object, but the boss countdown for types
             // 404 and 405 is reset in any case.
@@ -1251,7 +1251,7 @@ namespace Demo.Buyu.View
 
             if (fishInfo.fishType == 405 || fishInfo.fishType == 404)
             {
-                Demo.Buyu.view.BossCountDownPanel.GetOne().SetEndTime(0);
+                Demo.Buyu.View.BossCountDownPanel.GetOne().SetEndTime(0);
             }
         }
 

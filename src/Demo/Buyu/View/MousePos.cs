@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Demo.Buyu.Common.Enum;
 using Demo.Buyu.Logic;
 using Demo.Buyu.Model;
 using Demo.Buyu.Controller;

@@ -1,12 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using com.belvaza.duoduo;
 using Demo.Buyu.Controller;
 using Demo.Buyu.Logic;
 using Demo.Buyu.Model;
 using Demo.Buyu.Network;
 using Demo.Common.Model;
+using Demo.Common.Network;
 using Demo.Common.View;
 using Demo.Lib;
 using DevelopEngine;

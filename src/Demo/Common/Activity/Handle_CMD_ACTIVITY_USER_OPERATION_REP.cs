@@ -89,7 +89,7 @@ namespace Demo.Common.Activity
 				else{
 					// Any failed MagicStore exchange shows the not-enough-gold prompt, whatever
 					// the server reason.
-					MessageBox.Show("提示", "金币不足是否获取更多金币？", MessageBox.Type.MB_OK_CANCEL,
+					MessageBox.Show("提示", "金币不足是否获取更多金币？", 3,
 					                "取消", null, null, "立即获取",
 					                (go) =>{
 						Window_Mall.AutoShow(3);

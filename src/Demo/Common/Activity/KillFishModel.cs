@@ -7,7 +7,6 @@ using Demo.Common.Network;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Demo.Lib;
-using Demo.Common.Protocal;
 
 /// <summary>
 /// Model for the fish-kill goal activity: reward tiers are keyed by the kill count they need, and

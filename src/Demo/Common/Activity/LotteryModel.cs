@@ -4,7 +4,6 @@ using Demo.Common.Network;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Demo.Lib;
-using Demo.Common.Protocal;
 using Demo.Common.Model;
 
 namespace Demo.Common.Activity

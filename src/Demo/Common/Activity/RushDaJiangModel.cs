@@ -5,7 +5,6 @@ using Demo.Common.Network;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Demo.Lib;
-using Demo.Common.Protocal;
 
 namespace Demo.Common.Activity
 {

@@ -4,7 +4,6 @@ using Demo.Common.View;
 using UnityEngine;
 using Demo.Common.Model;
 using Demo.Common.Network;
-using SimpleJson;
 using Demo.Buyu.View;
 
 
@@ -40,7 +39,7 @@ namespace Demo.Common.Controller
             // whether or not isSuccessed is set.
             ResultResponse result = (ResultResponse)NetUtil.BytesToStruct(np.GetContent(), 0, typeof(ResultResponse));
             DebugLog.Info("相关功能已关闭-返回->isSuccessed:" + result.isSuccessed + "->reason:" + result.reason);
-            MessageBox.Show("提示", result.reason, MessageBox.MessageBoxType.ONE, "返回", null, null, "确认", null);
+            MessageBox.Show("提示", result.reason, 1, "返回", null, null, "确认", null);
 
         }
     }

@@ -151,7 +151,7 @@ namespace Demo.Common.Controller
         {
 
             XuanshangConfigStart task = (XuanshangConfigStart)NetUtil.BytesToStruct(np.GetContent(), 0, typeof(XuanshangConfigStart));
-            Demo.Common.View.Window_DaJiangXuanShang.show(task);
+            Demo.Common.View.Window_TaskXuanShang.show(task);
         }
     }
     public class Handle_CMD_XUANSHANG_SINGLE_UPDATE : ProcAbs
@@ -163,7 +163,7 @@ namespace Demo.Common.Controller
         {
             
             XuanshangUpdate task = (XuanshangUpdate)NetUtil.BytesToStruct(np.GetContent(), 0, typeof(XuanshangUpdate));
-            Demo.Common.View.Window_DaJiangXuanShang.setTaskInfo(task);
+            Demo.Common.View.Window_TaskXuanShang.setTaskInfo(task);
         }
     }
     public class Handle_CMD_XUANSHANG_SINGLE_END : ProcAbs
@@ -174,7 +174,7 @@ namespace Demo.Common.Controller
         public override void Handle(NetPackage np)
         {
             XuanshangEnd task = (XuanshangEnd)NetUtil.BytesToStruct(np.GetContent(), 0, typeof(XuanshangEnd));
-            Demo.Common.View.Window_DaJiangXuanShang.someoneDone(task);
+            Demo.Common.View.Window_TaskXuanShang.someoneDone(task);
         }
     }
 }

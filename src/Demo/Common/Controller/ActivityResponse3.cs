@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Demo.Lib;
 using Demo.Common.Model;
-using Common.Model;
-using SimpleJson;
 using Demo.Common.View;
 using Demo.Common.Network;
 using Demo.Buyu.Network;

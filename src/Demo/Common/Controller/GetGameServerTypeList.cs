@@ -29,23 +29,23 @@ namespace Demo.Common.Controller
             else
             {
                 BossZhuanChangePanel.serverInfoList = gameServerList;
-                // Only the four boss game types ask for a second list; other types just keep the
-                // replaced list.
+                // Only the four boss game types ask for a second list, their password (Pwd)
+                // rooms, which is appended above; other types just keep the replaced list.
                 if (Game.GetOne().GetGameType() == GameType.BossZhuanChang)
                 {
-                    PackSender.sendGetGameTypeServerList((int)GameType.BossZhuanChang);
+                    PackSender.sendGetGameTypeServerList((int)GameType.BossZhuanChangPwd);
                 }
                 else if (Game.GetOne().GetGameType() == GameType.BossZhan)
                 {
-                    PackSender.sendGetGameTypeServerList((int)GameType.BossZhan);
+                    PackSender.sendGetGameTypeServerList((int)GameType.BossZhanPwd);
                 }
                 else if (Game.GetOne().GetGameType() == GameType.BossBaoJi)
                 {
-                    PackSender.sendGetGameTypeServerList((int)GameType.BossBaoJi);
+                    PackSender.sendGetGameTypeServerList((int)GameType.BossBaoJiPwd);
                 }
                 else if (Game.GetOne().GetGameType() == GameType.JuLong)
                 {
-                    PackSender.sendGetGameTypeServerList((int)GameType.JuLong);
+                    PackSender.sendGetGameTypeServerList((int)GameType.JuLongPwd);
                 }
             }
         }

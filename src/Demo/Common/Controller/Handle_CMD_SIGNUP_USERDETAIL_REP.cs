@@ -4,20 +4,8 @@ using Demo.Lib;
 using Demo.Common.Network;
 using Demo.Common.Model;
 using Demo.Common.View;
-using Demo.Common.Event;
-using Demo.Common.Sound;
-using Demo.Common.Data;
 using Demo.Common.Activity;
-using Demo.Common.SdkConnect;
-using Demo.Common.UserCrossPromot;
-using Demo.Common.Marquee;
 using Demo.Common.Controller;
-using Demo.Common.HallCenter;
-using Demo.Common.DBData;
-using Demo.Common.SmallGames.TimeAwardGame;
-using DragonSDK.Interface;
-using Demo.Common.SmallGames.LotteryGame;
-using com.tencent;
 namespace Demo.Common.Controller
 {
     public class Handle_CMD_SIGNUP_USERDETAIL_REP : ProcAbs

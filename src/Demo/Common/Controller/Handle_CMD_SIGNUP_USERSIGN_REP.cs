@@ -3,9 +3,7 @@ using Demo.Common;
 using Demo.Lib;
 using Demo.Common.Network;
 using Demo.Common.Model;
-using Demo.Common.Data;
 using Demo.Common.View;
-using Demo.Common.Event;
 
 
 namespace Demo.Common.Controller

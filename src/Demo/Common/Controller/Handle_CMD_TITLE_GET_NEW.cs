@@ -2,6 +2,7 @@ using DevelopEngine;
 using Demo.Common.Model;
 using Demo.Common.View;
 using Demo.Lib;
+using Demo.Common.Network;
 
 namespace Demo.Common.Controller
 {

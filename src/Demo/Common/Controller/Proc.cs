@@ -266,11 +266,11 @@ namespace Demo.Common.Controller
             if (rep.Rep_Type == 1)
             {
                 PackSender.SendGetBankInfo();
-                MessageBox msgBox = MessageBox.Show("存钱成功", rep.reason, 1, "返回", null, null, "确认");
+                MessageBox.Show("存钱成功", rep.reason, 1, "返回", null, null, "确认");
             }
             else
             {
-                MessageBox msgBox = MessageBox.Show("存钱失败", rep.reason, 1, "返回", null, null, "确认");
+                MessageBox.Show("存钱失败", rep.reason, 1, "返回", null, null, "确认");
             }
         }
     }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using Demo.Common.Network;
 using Demo.Lib;
+using Demo.Common.View;
 
 namespace Demo.Common.Controller
 {

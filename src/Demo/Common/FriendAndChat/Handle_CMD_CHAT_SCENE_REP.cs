@@ -1,7 +1,6 @@
 using Demo.Lib;
 using Demo.Common.Controller;
 using Demo.Common.Network;
-using Demo.Common.Fight;
 using Demo.Common.Model;
 using Demo.Common.View;
 

@@ -1,6 +1,5 @@
 using Demo.Lib;
 using Demo.Common.Network;
-using Demo.Common.Fight;
 using Demo.Common.Model;
 
 namespace Demo.Common.FriendAndChat

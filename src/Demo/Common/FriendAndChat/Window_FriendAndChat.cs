@@ -157,7 +157,7 @@ namespace Demo.Common.FriendAndChat
             {
                 case OpenType.onlineChat:
                     chatBtn.transform.Find("Current").gameObject.SetActive(true);
-                    onlineChatPanel.Show(OpenChatType.worldChat);
+                    onlineChatPanel.Show((int)OpenChatType.globalChat);
                     onlineChatPanel.clearLstBtn.SetActive(true);
                     onlineChatPanel.gameObject.SetActive(true);
                     break;

@@ -4,10 +4,8 @@ using DevelopEngine;
 using Demo.Common.View;
 using Demo.Common.Model;
 using Demo.Common;
-using Data.Mmo;
 using Demo.Common.Network;
 using Demo.Lib;
-using Mm;
 
 namespace Demo.Common.FriendAndChat
 {

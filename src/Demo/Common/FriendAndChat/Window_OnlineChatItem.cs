@@ -3,7 +3,6 @@ using Demo.Common.Model;
 using Demo.Common.View;
 using DevelopEngine;
 using Demo.Common;
-using Data.Mmo;
 using Demo.Common.Network;
 using Demo.Lib;
 

@@ -1,12 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Demo.Common.Model;
-using Data.Mmo;
 using DevelopEngine;
 using Demo.Common.View;
 using Demo.Lib;
 using Demo.Common.Network;
-using Mm;
 
 namespace Demo.Common.FriendAndChat
 {

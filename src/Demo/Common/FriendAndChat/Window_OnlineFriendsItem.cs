@@ -2,7 +2,6 @@ using Demo.Common.Model;
 using Demo.Common.Network;
 using Demo.Common.View;
 using Demo.Lib;
-using Mm;
 using UnityEngine;
 using DevelopEngine;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Demo.Common.Lib;
 using Demo.Common.Controller;
 using Demo.Common.Network;
 using Demo.Common.View;

@@ -9,7 +9,7 @@ namespace Demo.Common.Model
     public class FirstCharge7DayData : MonoSingleton<FirstCharge7DayData>
     {
         public bool isShowIcon;
-        public int remainSecTime;
+        public long remainSecTime;
         public string reward = string.Empty;
     }
 }

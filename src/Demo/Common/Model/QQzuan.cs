@@ -2,19 +2,12 @@ using UnityEngine;
 using Demo.Lib;
 using Demo.Common.Network;
 using Demo.Common.View;
-using DragonSDK.Common;
 using Demo.Common.Controller;
 using System.Collections.Generic;
 using SdkConnect;
 
 namespace Demo.Common.Model
 {
-    /// <summary>
-    /// Given a user id, the badge sprite name and the year-badge sprite name, both empty when they
-    /// do not apply.
-    /// </summary>
-    public delegate void FinishGetZuanDelegate(uint userId, string spriteString1, string spriteString2);
-
     /// <summary>
     /// 获取红蓝钻信息
     /// </summary>

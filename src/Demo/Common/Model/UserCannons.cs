@@ -46,11 +46,6 @@ namespace Demo.Common.Model
             }
         }
 
-        public static bool HasSkin(int skinId)
-        {
-            return skinList.Contains(skinId);
-        }
-
         /// <summary>
         /// 还能用的炮台里等级最高的一个.
         /// </summary>

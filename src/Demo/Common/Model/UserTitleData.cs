@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Demo.Lib;
+using Demo.Common.Network;
 
 namespace Demo.Common.Model
 {

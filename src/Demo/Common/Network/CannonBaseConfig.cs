@@ -39,4 +39,14 @@ namespace Demo.Common.Network
 		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
 		public SynCannonConfig[] sccs;
 	}
+
+	/// <summary>
+	/// One material of a cannon merge (合成): the item and how many of it.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+	public struct SynCannonConfig
+	{
+		public int itemId; // 材料道具ID
+		public int itemNum; // 需要数量
+	}
 }

@@ -24,29 +24,28 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 团购档位 (CMD_GROUPBUY_CONFIG_LIST_REP sends an array). Size is 4×3 + 100 = 112 bytes.
+    /// 团购档位 (CMD_GROUPBUY_CONFIG_LIST_REP sends an array). Size is 4 + 4 + 8 + 100 + 4 = 120
+    /// bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct GroupBuyConfig
     {
         public int id;                  //档位ID
-        public int needPerson;          //所需团购人数
-        public int needYuanBao;         //自己所需消费元宝
+        public int requirPerson;        //所需团购人数
+        public long requirYuanBao;      //自己所需消费元宝
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
         public string reward;           //奖励 "itemId:num|…"
+        public bool alreadyGet;         //是否已领取
     }
 
     /// <summary>
-    /// 团购信息 (CMD_GROUPBUY_GET_BUY_INFO_REP). rewardGet lists the claimed tier ids, "1|2". Size
-    /// is 4 + 8 + 100 = 112 bytes.
+    /// 团购信息 (CMD_GROUPBUY_GET_BUY_INFO_REP). Size is 4 + 8 = 12 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct GroupBuyInfo
     {
         public int person;              //团购人数
         public long selfBuyYuanBao;     //自己消费的元宝
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
-        public string rewardGet;        //已领取的档位
     }
 
     /// <summary>
@@ -102,8 +101,8 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 自己的蓝钻信息 (CMD_QQ_LANZUAN_USERINFO_REP). rewardStatus: 0 nothing to claim, 1 claimable,
-    /// 2 claimed. Size is 5×4 = 20 bytes.
+    /// 自己的蓝钻信息 (CMD_QQ_LANZUAN_USERINFO_REP). levelGet lists the exp levels whose gift was
+    /// claimed, "10|20". Size is 3×4 + 4 + 100 = 116 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct QQLanZuanUserInfo
@@ -111,12 +110,13 @@ namespace Demo.Common.Network
         public int is_blue;
         public int blue_level;
         public int is_year_blue;
-        public int is_super_blue;
-        public int rewardStatus;
+        public bool dailyGet;           //今天的礼包是否已领取
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
+        public string levelGet;
     }
 
     /// <summary>
-    /// 自己的黄钻信息 (CMD_QQ_HUANGZUAN_USERINFO_REP). Size is 20 bytes.
+    /// 自己的黄钻信息 (CMD_QQ_HUANGZUAN_USERINFO_REP). Size is 116 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct QQHuangZuanUserInfo
@@ -124,8 +124,9 @@ namespace Demo.Common.Network
         public int is_yellow;
         public int yellow_level;
         public int is_year_yellow;
-        public int is_super_yellow;
-        public int rewardStatus;
+        public bool dailyGet;           //今天的礼包是否已领取
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
+        public string levelGet;
     }
 
     /// <summary>
@@ -153,28 +154,32 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// YY 大厅奖励配置 (CMD_YY_REWARD_CONFIG_REP sends an array). rewardType: 1 new player, 2 daily
-    /// login, 3 YY level, 4 cannon multiple. Size is 4 + 4 + 100 = 108 bytes.
+    /// YY 大厅奖励配置 (CMD_YY_REWARD_CONFIG_REP sends an array). rewardType is a YYLobbyType value,
+    /// requir the level or multiple it needs. Size is 4 + 4 + 100 = 108 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct YYRewardConfig
     {
         public int rewardType;
-        public int requirNum;
+        public int requir;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
         public string reward;
     }
 
     /// <summary>
-    /// YY 个人信息 (CMD_YY_USERINFO_REP). rewardGet lists the claimed "type:requirNum" entries
-    /// separated by "|". Size is 4 + 200 = 204 bytes.
+    /// YY 个人信息 (CMD_YY_USERINFO_REP). multipleGet and yyLevelGet list the claimed requir values,
+    /// "100|200". Size is 4 + 4 + 4 + 100 + 100 = 212 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct YYUserInfo
     {
         public int yyLevel;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 100)]
-        public string rewardGet;
+        public bool newPlayerGet;
+        public bool loginGet;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
+        public string multipleGet;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
+        public string yyLevelGet;
     }
 
     /// <summary>
@@ -213,17 +218,17 @@ namespace Demo.Common.Network
 
     /// <summary>
     /// 今日排行 (CMD_RANK_TODAY_EXP_REP and CMD_RANK_TODAY_FISH_REP send an array, best first).
-    /// score is the exp gained or the fish gold won today. Size is 4 + 4 + 40 + 4 + 4 + 8 = 64 bytes.
+    /// value is the exp gained or the fish caught today. Size is 4 + 4 + 40 + 4 + 4 + 8 = 64 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
-    public struct RankInfo
+    public struct RankToday
     {
         public int rank;
         public uint userId;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
         public string nick;
-        public int headImg;
         public int vipLevel;
-        public long score;
+        public int headImg;
+        public long value;
     }
 }

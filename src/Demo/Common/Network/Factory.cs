@@ -78,10 +78,10 @@ namespace Demo.Common.Network
 				
 				// 下载游戏
 			case Message_First_CMD.CMD_USER_GOT_ALLGAMELIST:					return new GameList();
-			// Two different commands, the "continue the previous game" prompt and the reconnect
-			// reply, share the ContinueBefore handler. Changing that handler affects both flows.
+			// The "continue the previous game" prompt goes to ContinueBefore; the reconnect reply
+			// goes to ReconnectRes, which shows the reason of a refused reconnect.
 			case Message_First_CMD.CMD_USER_IS_GOON_BEFORE_GAME:				return new ContinueBefore();
-			case Message_First_CMD.CMD_USER_RECONNET_RES:						return new ContinueBefore();
+			case Message_First_CMD.CMD_USER_RECONNET_RES:						return new ReconnectRes();
 			// A closed game server gets its own handler, separate from the general disconnect
 			// command, which is dropped above.
 			case Message_First_CMD.CMD_GAMESERVER_CLOSE:						return new GameServerClose();
@@ -129,9 +129,9 @@ namespace Demo.Common.Network
 
 			// The four bank replies each have a dedicated handler. Deposit and withdraw are not
 			// merged.
-			case Message_First_CMD.CMD_BANK_SAVEIN_REP:							return new Handle_CMD_BANK_SAVEIN_REP();
-			case Message_First_CMD.CMD_BANK_TAKEOUT_REP:						return new Handle_CMD_BANK_TAKEOUT_REP();
-			case Message_First_CMD.CMD_BANK_GETINFO_REP:						return new Handle_CMD_BANK_GETINFO_REP();
+			case Message_First_CMD.CMD_BANK_SAVEIN_REP:							return new Proc_CMD_BANK_DEP_REP();
+			case Message_First_CMD.CMD_BANK_TAKEOUT_REP:						return new Proc_CMD_BANK_POPOUT_REP();
+			case Message_First_CMD.CMD_BANK_GETINFO_REP:						return new Proc_CMD_BANK_GETINFO_REP();
 			case Message_First_CMD.CMD_BANK_GETLOG_REP:							return new Handle_CMD_BANK_GETLOG_REP();
 
 			// These cannon cases cover config, the user's own state, sync, upgrades, multiples and

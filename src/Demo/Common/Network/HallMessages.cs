@@ -106,16 +106,22 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 使用物品回复 (CMD_ITEM_USE_REP, also the cannon level-up gift pushes). libaoContent is the
-    /// "itemId:num|…" the gift dialog shows. Size is 200 + 40 + 100 = 340 bytes.
+    /// 使用物品回复 (CMD_ITEM_USE_REP, also the cannon multiple-up gift pushes). libaoContent is
+    /// the "itemId:num|…" the gift dialog shows. Size is 4 + 4 + 8 + 100 + 40 + 200 + 100 = 456
+    /// bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UseItemRep
     {
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 100)]
-        public string libaoContent;     //礼包内容
+        public bool result;             //是否使用成功
+        public int itemId;              //使用的道具
+        public long itemNum;            //使用数量
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
+        public string reason;           //提示信息
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
         public string libaoName;        //礼包名称
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 100)]
+        public string libaoContent;     //礼包内容
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
         public string otherDescription; //其他说明
     }
@@ -152,5 +158,31 @@ namespace Demo.Common.Network
         public int prizeId;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
         public string reason;
+    }
+
+    /// <summary>
+    /// 玩家拥有的炮台 (CMD_GET_USERCANNON_REP sends an array). limitTime is unix seconds, 0 for a
+    /// permanent cannon. Size is 4 + 8 = 12 bytes.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct UserCannonInfo
+    {
+        public int cannonId;
+        public long limitTime;
+    }
+
+    /// <summary>
+    /// 炮倍数解锁配置 (CMD_GET_MULTIPLECONFIG_REP sends an array, read into UserCannonBeishu).
+    /// NeedCaiLiao is "itemId:num" (3 = diamonds). Size is 3×4 + 8 + 80 = 100 bytes.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct CannonMultipleConfig
+    {
+        public int Multiple;            //倍数
+        public int Pre;                 //上一档
+        public int Next;                //下一档, 最高档为自己
+        public long RewardGold;         //解锁奖励金币
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 40)]
+        public string NeedCaiLiao;      //解锁材料
     }
 }

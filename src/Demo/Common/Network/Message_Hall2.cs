@@ -45,14 +45,15 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// CMD_ITEM_USERSEND_REQ body: give itemNum of itemId to the user toUserId.
+    /// CMD_ITEM_USERSEND_REQ body: give itemNum of itemId to the player named userNick.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct itemUserSend
     {
-        public uint toUserId;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
+        public string userNick;
         public int itemId;
-        public long itemNum;
+        public int itemNum;
     }
 
     /// <summary>
@@ -75,21 +76,20 @@ namespace Demo.Common.Network
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct Liuyan
     {
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
-        public string contact;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 100)]
-        public string content;
+        public string liuyan;
     }
 
     /// <summary>
-    /// CMD_LOTTERY_SELCETNO_REQ body: the numbers picked for a lottery round.
+    /// CMD_LOTTERY_SELCETNO_REQ body: the numbers picked for a lottery round ("1,5,9...") and
+    /// the gold paid for them.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct NewNo
     {
-        public int lotteryId;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 7)]
-        public int[] no;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 30)]
+        public string No;
+        public long payGold;
     }
 
     /// <summary>
@@ -105,6 +105,96 @@ namespace Demo.Common.Network
         public int showArrow;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 100)]
         public string content;
+    }
+
+    /// <summary>
+    /// One shop item pushed by the server (CMD_SHOP_SINGLE_THINGS_REP / YUANBAO_SHOP_...).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct SShopItem
+    {
+        public int goodsId;
+        public long price;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 30)]
+        public string name;
+    }
+
+    /// <summary>
+    /// One system news line (CMD_NEWS_SYSTEM).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct SNewsSingleData
+    {
+        public int newsId;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 100)]
+        public string content;
+    }
+
+    /// <summary>
+    /// One mail of the old mail list.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct SMailInfo
+    {
+        public int mailId;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 30)]
+        public string title;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 100)]
+        public string content;
+    }
+
+    /// <summary>
+    /// CMD_BANK_GETINFO_REP body: the gold in the bank and in the pocket.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct SBankDepReq
+    {
+        public long bankGold;
+        public long gold;
+    }
+
+    /// <summary>
+    /// CMD_BANK_SAVEIN_REQ / CMD_BANK_TAKEOUT_REQ body: the gold and the bank password.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct UserGoldChangeReq
+    {
+        public long gold;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
+        public string Pwd;
+    }
+
+    /// <summary>
+    /// CMD_SYNCANNON_REQ / CMD_UPGRADECANNON_REQ body.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct SynCannonReq
+    {
+        public int cannonId;
+    }
+
+    /// <summary>
+    /// CMD_ASSETBUNDLEVERSIONINFO_REQ body.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct AssetBundleVersionInfoReq
+    {
+        public int platform;
+        public int cpsId;
+        public int clientVersion;
+    }
+
+    /// <summary>
+    /// Phone verification body (login check, phone bind and unbind): wKey the phone number
+    /// (empty when not binding), wCode the code.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct SVerifyPhoneReq
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
+        public string wKey;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 10)]
+        public string wCode;
     }
 }
 #endregion

@@ -3,18 +3,16 @@ using System.Runtime.InteropServices;
 namespace Demo.Common.Network
 {
     /// <summary>
-    /// 28天签到配置 (CMD_SIGNUP_CONFIG_REP sends an array, one per day): the reward of sign-in day
-    /// `days` and, when leijiReward is not empty, the extra reward for reaching `days` sign-ins in
-    /// total (claimed with CMD_SIGNUP_LEIJIREWARD_REQ(days)). Size is 4 + 100 + 100 = 204 bytes.
+    /// 累计签到奖励配置 (CMD_SIGNUP_CONFIG_REP sends an array, one per step): the reward for
+    /// reaching `days` sign-ins in the current cycle, claimed with CMD_SIGNUP_LEIJIREWARD_REQ(days).
+    /// Size is 4 + 100 = 104 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct LeiJiSignUpConfig
     {
-        public int days;                //第几天
+        public int days;                //累计签到天数
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
-        public string reward;           //当天签到奖励 "itemId:num|…"
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
-        public string leijiReward;      //累计签到奖励, 空为无
+        public string reward;           //奖励 "itemId:num|…"
     }
 
     /// <summary>

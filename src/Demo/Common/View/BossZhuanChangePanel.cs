@@ -356,14 +356,14 @@ namespace Demo.Common.View
             if (viplv < 6)
             {
                 MessageBox.Show("提示",
-                    "您当前不能设置加密房间，贵族6才可以设置密码噢", MessageBox.THEME.NORMAL, "返回",
+                    "您当前不能设置加密房间，贵族6才可以设置密码噢", 1, "返回",
                     null, null, "确认", null, null, String.Empty);
                 return;
             }
 
             if (go.transform.parent.Find("spStateMan").gameObject.activeInHierarchy)
             {
-                MessageBox.Show("提示", "房间已满，请选择其他房间加密！", MessageBox.THEME.NORMAL, "返回", null, null, "确认",
+                MessageBox.Show("提示", "房间已满，请选择其他房间加密！", 1, "返回", null, null, "确认",
                     null, null, String.Empty);
                 return;
             }
@@ -396,7 +396,7 @@ namespace Demo.Common.View
             }
             else
             {
-                MessageBox.Show("提示", result.reason, MessageBox.THEME.NORMAL, "返回", null, null, "确认",
+                MessageBox.Show("提示", result.reason, 1, "返回", null, null, "确认",
                     null, null, String.Empty);
             }
         }
@@ -428,7 +428,7 @@ namespace Demo.Common.View
             else
             {
                 createPwd.SetActive(false);
-                MessageBox.Show("提示", result.reason, MessageBox.THEME.NORMAL, "返回", null, null, "确认",
+                MessageBox.Show("提示", result.reason, 1, "返回", null, null, "确认",
                     null, null, String.Empty);
 
             }
@@ -488,7 +488,7 @@ namespace Demo.Common.View
             }
             else
             {
-                MessageBox.Show("提示", result.reason, MessageBox.THEME.NORMAL, "返回", null, null, "确认",
+                MessageBox.Show("提示", result.reason, 1, "返回", null, null, "确认",
                     null, null, String.Empty);
             }
         }
@@ -507,7 +507,7 @@ namespace Demo.Common.View
 
         private void OnEnable()
         {
-            int gameType = Game.GetOne().GetGameType();
+            GameType gameType = Game.GetOne().GetGameType();
             if (gameType == GameType.BossZhan || gameType == GameType.BossZhanPwd)
             {
                 labelTitle.text = "首领专场";

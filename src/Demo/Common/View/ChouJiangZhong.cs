@@ -3,7 +3,7 @@ namespace Demo.Common.View
 	using System.Collections;
 	using System.Collections.Generic;
 	using UnityEngine;
-	using Lib;
+	using Demo.Lib;
 	using Common.Network;
 
 	/// <summary>

@@ -5,8 +5,6 @@ using Demo.Common.Model;
 using Demo.Buyu.Network;
 using Demo.Common.Controller;
 using System;
-using Demo.Common.Lib;
-using Demo.Buyu.Lib;
 
 namespace Demo.Common.View
 {

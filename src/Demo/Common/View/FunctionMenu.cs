@@ -882,7 +882,7 @@ namespace Demo.Common.View
             // box shows and no click is committed.
             if (UserInfo.MyCurrentMaxPaoBeishu < 100)
             {
-                MessageBox.Show("提示", "解锁100倍炮开启日常任务", MessageBox.LayoutType.OneButton, "返回", null, null, "确认", null, null);
+                MessageBox.Show("提示", "解锁100倍炮开启日常任务", 1, "返回", null, null, "确认", null, null);
                 return;
             }
             // If the model says the list is not ready, the list is requested instead of opening

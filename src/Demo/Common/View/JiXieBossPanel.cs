@@ -1,5 +1,4 @@
 using UnityEngine;
-using Demo.Buyu.Network.Model;
 using Demo.Buyu.Model;
 using Demo.Buyu.Network;
 using Demo.Buyu.Logic;
@@ -7,8 +6,6 @@ using Demo.Buyu.View;
 using Demo.Lib;
 using System.Collections.Generic;
 using Demo.Common.Network;
-using Demo.Common.Network.EventArgs;
-using Demo.Common.Network.Event;
 using Demo.Common.Model;
 
 namespace Demo.Common.View

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Demo.Common.Model;
 
 
 namespace Demo.Common.View

@@ -11,7 +11,19 @@ namespace Demo.Common.View
     {
         public static GameObject Create(ResKey key)
         {
-            GameObject prefab = ResManager.getOne().Load(key, string.Empty) as GameObject;
+            return create(ResManager.getOne().Load(key, string.Empty) as GameObject);
+        }
+
+        /// <summary>
+        /// For windows that have no ResKey: a Resources path.
+        /// </summary>
+        public static GameObject Create(string resourcesPath)
+        {
+            return create(Resources.Load(resourcesPath) as GameObject);
+        }
+
+        static GameObject create(GameObject prefab)
+        {
             GameObject go = GameObject.Instantiate(prefab) as GameObject;
             go.transform.parent = GOManager.getOne().Get("UI Root/Resolution", string.Empty, true).transform;
             go.transform.localPosition = Vector3.zero;

@@ -269,13 +269,13 @@ namespace Demo.Common.View{
 
 			// The missile kill is staged: the target fish dies and the kill request goes out 1.2 s
 			// after the shot, and the follow-up UI appears after 4 s.
-			DanTou.Show(NewbieGuide.fishObj, UserInfo.Role.Id);
+			DanTou.Show(NewbieGuide.fishObj, UserInfo.Role.Id, 0);
 			GlobalTaskQueue.AddTask(() => {
 				//小鱼死
 				NewbieGuide.FishDead();
 			}, 1.2f);
 			GlobalTaskQueue.AddTask(() => {
-				RequestSender.Send_CLIENT_KILL_BOSS_REQUEST();
+				Demo.Buyu.Network.RequestSender.Send_CLIENT_KILL_BOSS_REQUEST();
 
 			}, 1.2f);
 

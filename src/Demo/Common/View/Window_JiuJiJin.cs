@@ -77,7 +77,12 @@ namespace Demo.Common.View
 
         public static void RefreshJJCState()
         {
-            GetOne().SendLifegoldReq(null);
+            // The widget exists only in a game scene; in the hall (a recharge there) there is
+            // nothing to refresh.
+            if (GetOne() != null)
+            {
+                GetOne().SendLifegoldReq(null);
+            }
         }
 
         /// <summary>

@@ -59,7 +59,7 @@ namespace Demo.Common.View
             return instance.GetComponent<Window_Loading>();
         }
 
-        public static void show(float jinDu, String Tips = "")
+        public static void show(float jinDu = 0f, String Tips = "")
         {
             scale = 2f / (float)1080;
             if (instance == null)

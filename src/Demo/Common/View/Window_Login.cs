@@ -205,6 +205,8 @@ namespace Demo.Common.View
                 MessageToast.Show("请输入用户名和密码", MessageToast.speed.normal);
                 return;
             }
+            Window_Login.userName = userName;   // the account logging in (UserInfo.Role.Name, changeLastLoginUsername)
+            userPass = password;
             userLoginType = 0;
             if (SdkConnect.SdkOthers.getsdkSP() == "torvotecPC")
             {

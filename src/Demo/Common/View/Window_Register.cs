@@ -408,13 +408,13 @@ namespace Demo.Common.View
                 Debug.LogError(" w.error  " + w.error);
                 MessageBox.Show("请求失败",
                                w.error,
-                               MessageBox.STYLE.NONE,
+                               1,
                                "返回",
                                null,
-                               MessageBox.NO_CALLBACK,
+                               null,
                                "确认",
                                null,
-                               MessageBox.NO_CALLBACK
+                               null
                                );
             }
             else
@@ -441,13 +441,13 @@ namespace Demo.Common.View
                 {
                     MessageBox.Show("未知错误",
                                     "未知错误 " + e.Message,
-                                    MessageBox.STYLE.NONE,
+                                    1,
                                     "返回",
                                     null,
-                                    MessageBox.NO_CALLBACK,
+                                    null,
                                     "确认",
                                     null,
-                                    MessageBox.NO_CALLBACK
+                                    null
                                     );
                 }
             }

@@ -3,7 +3,6 @@ using Demo.LongGong.Model;
 using Demo.Common.Model;
 using System.Collections.Generic;
 using Demo.Lib;
-using Demo.UI;
 using Demo.Common.Network;
 
 namespace Demo.LongGong.View

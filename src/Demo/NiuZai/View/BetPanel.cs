@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Demo.Lib;
 using UnityEngine;
 using Demo.NiuZai.Network;
 using Demo.NiuZai.Model;

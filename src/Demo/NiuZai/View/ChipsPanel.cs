@@ -1,4 +1,5 @@
 using UnityEngine;
+using Demo.Lib;
 using Demo.NiuZai.Model;
 
 namespace Demo.NiuZai.View

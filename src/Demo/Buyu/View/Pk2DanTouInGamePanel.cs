@@ -1,0 +1,115 @@
+using UnityEngine;
+using Demo.Lib;
+using Demo.Common.Model;
+using Demo.Common.View;
+using Demo.Buyu.Network;
+
+namespace Demo.Buyu.View
+{
+    /// <summary>
+    /// 对抗场 (弹头赛) 渔场里的面板: 总子弹数和比赛时长来自比赛信息 (4), 倒计时到 0 或服务器推
+    /// 比赛结束 (25) 后不能再打. 比赛中每隔几秒请求剩余时间和排行榜 (26/28).
+    /// </summary>
+    public class Pk2DanTouInGamePanel : MonoBehaviour
+    {
+        public static int TotalBulletNum = 0;   //每人子弹数
+        public static int TotalTime = 0;        //比赛时长(秒)
+
+        public UILabel labelBulletNum;
+        public UILabel labelTime;
+        public GameObject finishPanel;
+
+        public Pk2DanTouState raceState = Pk2DanTouState.normal;
+
+        public const float RefreshInterval = 5f;
+
+        private static Pk2DanTouInGamePanel instance = null;
+        private long startTick;
+        private int lastRemain = -1;
+
+        public static Pk2DanTouInGamePanel GetOne()
+        {
+            if (instance == null && Main.IsBuyuGaming() && Game.GetOne().isPlayingPk2DanTouType())
+            {
+                GameObject go = GOManager.getOne().Get("UI Root/Resolution/2DUI/Pk2DanTouInGamePanel");
+                if (go != null)
+                {
+                    instance = go.GetComponent<Pk2DanTouInGamePanel>();
+                }
+            }
+            return instance;
+        }
+
+        void Awake()
+        {
+            instance = this;
+            startTick = ServerTime.GetOne().GetLocalTimeTick();
+        }
+
+        void Start()
+        {
+            if (finishPanel != null)
+            {
+                finishPanel.SetActive(false);
+            }
+            if (labelBulletNum != null)
+            {
+                labelBulletNum.text = TotalBulletNum.ToString();
+            }
+            InvokeRepeating("RequestRaceState", 1f, RefreshInterval);
+        }
+
+        void OnDestroy()
+        {
+            if (instance == this)
+            {
+                instance = null;
+            }
+        }
+
+        /// <summary>
+        /// 本地倒计时的剩余秒数.
+        /// </summary>
+        public int GetRemainSeconds()
+        {
+            int passed = (int)((ServerTime.GetOne().GetLocalTimeTick() - startTick) / 10000000);
+            return Mathf.Max(0, TotalTime - passed);
+        }
+
+        void RequestRaceState()
+        {
+            if (raceState == Pk2DanTouState.normal)
+            {
+                RequestSender.Pk2Dantou_Send_GET_RACE_LEAVE_TIME_REQUEST();
+                RequestSender.Pk2Dantou_Send_GET_RACE_RANK_ARRAY_REQUEST();
+            }
+        }
+
+        void Update()
+        {
+            int remain = GetRemainSeconds();
+            if (remain != lastRemain)
+            {
+                lastRemain = remain;
+                if (labelTime != null)
+                {
+                    labelTime.text = TimeUtil.seconds2FormatStr(remain);
+                }
+            }
+            if (raceState == Pk2DanTouState.normal && TotalTime > 0 && remain == 0)
+            {
+                raceState = Pk2DanTouState.finished;
+            }
+            if (raceState == Pk2DanTouState.finished)
+            {
+                MousePos.SetAutoFire(false);
+                MousePos.SetLockAutoFire(false);
+                if (finishPanel != null && !finishPanel.activeSelf)
+                {
+                    finishPanel.SetActive(true);
+                }
+            }
+        }
+
+    }
+}

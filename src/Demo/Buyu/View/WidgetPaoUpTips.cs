@@ -1,0 +1,50 @@
+using UnityEngine;
+using Demo.Lib;
+using Demo.Common.View;
+
+namespace Demo.Buyu.View
+{
+    /// <summary>
+    /// 比赛里炮倍升到 10 档以上时的提示 (213): isPk2 为对抗场(弹头赛)的文字, 否则为比赛场的.
+    /// 几秒后自动关闭.
+    /// </summary>
+    public class WidgetPaoUpTips : MonoBehaviour
+    {
+        public GameObject tipsRace;     //比赛场
+        public GameObject tipsPk2;      //对抗场
+        public const float ShowTime = 3f;
+
+        private static GameObject instance = null;
+
+        public static void Show(bool isPk2)
+        {
+            if (instance == null)
+            {
+                GameObject prefab = ResManager.getOne().Load(ResKey.Common_Widget_WidgetPaoUpTips) as GameObject;
+                instance = Object.Instantiate(prefab) as GameObject;
+                instance.transform.parent = GOManager.getOne().Get("UI Root/Resolution").transform;
+                instance.transform.localPosition = Vector3.zero;
+                instance.transform.localScale = Vector3.one;
+                instance.transform.localEulerAngles = Vector3.zero;
+                instance.name = "WidgetPaoUpTips";
+            }
+            WidgetPaoUpTips tips = instance.GetComponent<WidgetPaoUpTips>();
+            if (tips.tipsRace != null)
+            {
+                tips.tipsRace.SetActive(!isPk2);
+            }
+            if (tips.tipsPk2 != null)
+            {
+                tips.tipsPk2.SetActive(isPk2);
+            }
+            tips.CancelInvoke("Close");
+            tips.Invoke("Close", ShowTime);
+        }
+
+        void Close()
+        {
+            instance = null;
+            Destroy(gameObject);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace Demo.Common.Controller {
+	using Demo.Lib;
+	using Demo.Common.Network;
+	using Demo.Common.View;
+	/// <summary>
+	/// 银行记录 (no window reads the log; only its size is logged)
+	/// </summary>
+	public class Handle_CMD_BANK_GETLOG_REP : ProcAbs
+	{
+		public Handle_CMD_BANK_GETLOG_REP () { }
+		
+		public override void Handle(NetPackage np)
+		{
+			DebugLog.Info("银行记录返回->长度:" + np.GetContent().Length);
+		}
+	}
+}

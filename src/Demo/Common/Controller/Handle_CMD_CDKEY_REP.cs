@@ -1,0 +1,24 @@
+namespace Demo.Common.Controller {
+	using Demo.Lib;
+	using Demo.Common.Network;
+	using Demo.Common.View;
+	/// <summary>
+	/// 兑换码返回
+	/// </summary>
+	public class Handle_CMD_CDKEY_REP : ProcAbs
+	{
+		public Handle_CMD_CDKEY_REP () { }
+		
+		public override void Handle(NetPackage np)
+		{
+			ResultResponse result = (ResultResponse)NetUtil.BytesToStruct(np.GetContent(), 0, typeof(ResultResponse));
+			MessageToast.Show(result.reason, MessageToast.speed.normal, "[73BDEE]");
+			if (result.isSuccessed)
+			{
+				// The code's reward goes straight into gold and the bag.
+				PackSender.GetUserInfo(true);
+				PackSender.Send_CMD_GET_BAGITEM_REQ();
+			}
+		}
+	}
+}

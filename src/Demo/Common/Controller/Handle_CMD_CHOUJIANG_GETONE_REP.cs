@@ -1,0 +1,23 @@
+namespace Demo.Common.Controller {
+	using Demo.Lib;
+	using Demo.Common.Network;
+	using Demo.Common.View;
+	/// <summary>
+	/// 抽奖返回: the reason names the prize
+	/// </summary>
+	public class Handle_CMD_CHOUJIANG_GETONE_REP : ProcAbs
+	{
+		public Handle_CMD_CHOUJIANG_GETONE_REP () { }
+		
+		public override void Handle(NetPackage np)
+		{
+			ResultResponse result = (ResultResponse)NetUtil.BytesToStruct(np.GetContent(), 0, typeof(ResultResponse));
+			MessageToast.Show(result.reason, MessageToast.speed.normal, "[73BDEE]");
+			if (result.isSuccessed)
+			{
+				PackSender.GetUserInfo(true);
+				PackSender.Send_CMD_GET_BAGITEM_REQ();
+			}
+		}
+	}
+}

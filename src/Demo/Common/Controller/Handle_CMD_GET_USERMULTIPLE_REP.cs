@@ -1,0 +1,18 @@
+namespace Demo.Common.Controller {
+	using Demo.Lib;
+	using Demo.Common.Network;
+	using Demo.Common.View;
+	using Demo.Common.Model;
+	/// <summary>
+	/// 玩家当前最高炮倍
+	/// </summary>
+	public class Handle_CMD_GET_USERMULTIPLE_REP : ProcAbs
+	{
+		public Handle_CMD_GET_USERMULTIPLE_REP () { }
+		
+		public override void Handle(NetPackage np)
+		{
+			UserInfo.MyCurrentMaxPaoBeishu = (int)NetUtil.BytesToStruct(np.GetContent(), 0, typeof(int));
+		}
+	}
+}

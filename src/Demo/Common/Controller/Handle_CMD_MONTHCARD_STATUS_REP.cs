@@ -1,0 +1,21 @@
+namespace Demo.Common.Controller {
+	using Demo.Lib;
+	using Demo.Common.Network;
+	using Demo.Common.View;
+	/// <summary>
+	/// 月卡状态
+	/// </summary>
+	public class Handle_CMD_MONTHCARD_STATUS_REP : ProcAbs
+	{
+		public Handle_CMD_MONTHCARD_STATUS_REP () { }
+		
+		public override void Handle(NetPackage np)
+		{
+			UserOtherInfo info = (UserOtherInfo)NetUtil.BytesToStruct(np.GetContent(), 0, typeof(UserOtherInfo));
+			window_YueKa.isOverdue = info.monthCardOverdue;
+			window_YueKa.MonthCardRewardGet = info.monthCardRewardGet;
+			window_YueKa.MonthCardLimitTime = info.monthCardLimitTime;
+			window_YueKa.setInfo();
+		}
+	}
+}

@@ -1,0 +1,19 @@
+namespace Demo.Common.Controller {
+	using Demo.Lib;
+	using Demo.Common.Network;
+	using Demo.Common.View;
+	using System.Collections.Generic;
+	/// <summary>
+	/// 每日任务大宝箱配置 (旧版)
+	/// </summary>
+	public class Handle_CMD_TASK_CONFIG_FINISHALL_REP : ProcAbs
+	{
+		public Handle_CMD_TASK_CONFIG_FINISHALL_REP () { }
+		
+		public override void Handle(NetPackage np)
+		{
+			List<CommonItemNum> list = NetUtil.BytesToStructs<CommonItemNum>(np.GetContent(), 0, typeof(CommonItemNum));
+			Window_TaskData.setDaBaoXiangConfig(list);
+		}
+	}
+}
