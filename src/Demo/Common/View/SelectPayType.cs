@@ -29,6 +29,8 @@ namespace Demo.Common.View
             if (instance == null)
             {
                 instance = WindowLoader.Create(ResKey.Common_Widget_SelectPayType);
+                // The picker's own component wires the buttons in Start.
+                instance.GetComponent<SelectPayType>();
             }
             else
             {

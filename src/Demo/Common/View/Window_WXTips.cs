@@ -25,6 +25,8 @@ namespace Demo.Common.View
             if (instance == null)
             {
                 instance = WindowLoader.Create(ResKey.Common_Window_WXTipsPanel);
+                // The tip's own component wires the buttons in Start.
+                instance.GetComponent<Window_WXTips>();
             }
             else
             {

@@ -1,0 +1,104 @@
+// Game server stand-in: one registered user and what the server keeps for it.
+using System.Collections.Generic;
+
+namespace GameServerStandIn
+{
+    public class Account
+    {
+        public uint Id;
+        public string Name;
+        public string Password;
+        public string Nick;
+        public string Phone = string.Empty;
+        public string Sex = "男";
+        public bool Guest;
+        public long Gold;
+        public long Diamond;
+        public long Pearl;
+        public long Score;
+        public long Exp;
+        public int VipLevel;
+        public int Avatar;
+        public int MaxMultiple;
+        public long CreateTicks;
+        public string SessionToken = string.Empty;
+        /// <summary>
+        /// Bag: item id -> count.
+        /// </summary>
+        public readonly Dictionary<int, long> Items = new Dictionary<int, long>();
+        public readonly List<Mail> Mails = new List<Mail>();
+        public readonly HashSet<uint> Friends = new HashSet<uint>();
+        /// <summary>
+        /// Users who asked to become this user's friend.
+        /// </summary>
+        public readonly HashSet<uint> FriendApplies = new HashSet<uint>();
+        public readonly HashSet<uint> Blacklist = new HashSet<uint>();
+        /// <summary>
+        /// Daily task progress by task type, rewards taken by task id, huoyue boxes taken.
+        /// </summary>
+        public readonly Dictionary<int, int> TaskProgress = new Dictionary<int, int>();
+        public readonly HashSet<int> TaskRewarded = new HashSet<int>();
+        public readonly HashSet<int> HuoyueRewarded = new HashSet<int>();
+        public int SignDays;
+        public long LastSignTicks;
+        public readonly HashSet<int> LeiJiTaken = new HashSet<int>();
+        /// <summary>
+        /// Fish caught by type (activities), shots fired.
+        /// </summary>
+        public readonly Dictionary<int, int> Caught = new Dictionary<int, int>();
+        public readonly Dictionary<int, string> ActivityRewardsTaken = new Dictionary<int, string>();
+        /// <summary>
+        /// Every pay request received; none completes.
+        /// </summary>
+        public readonly List<string> PayRequests = new List<string>();
+
+        public void AddItem(int itemId, long count)
+        {
+            if (itemId == 1) { Gold += count; return; }
+            if (itemId == 2) { Pearl += count; return; }
+            if (itemId == 3) { Diamond += count; return; }
+            long have;
+            Items.TryGetValue(itemId, out have);
+            Items[itemId] = have + count;
+        }
+
+        /// <summary>
+        /// Gives every "itemId:num|..." entry of a reward string.
+        /// </summary>
+        public void AddReward(string reward)
+        {
+            if (string.IsNullOrEmpty(reward)) return;
+            foreach (string part in reward.Split('|'))
+            {
+                string[] kv = part.Split(':');
+                int id;
+                long n;
+                if (kv.Length == 2 && int.TryParse(kv[0], out id) && long.TryParse(kv[1], out n)) AddItem(id, n);
+            }
+        }
+
+        public int Progress(int taskType)
+        {
+            int n;
+            TaskProgress.TryGetValue(taskType, out n);
+            return n;
+        }
+
+        public void AddProgress(int taskType, int n)
+        {
+            TaskProgress[taskType] = Progress(taskType) + n;
+        }
+    }
+
+    public class Mail
+    {
+        public int Id;
+        public int Type;
+        public string Title;
+        public string Text;
+        public string Items;
+        public long CreateTicks;
+        public bool Read;
+        public bool Received;
+    }
+}

@@ -1,0 +1,100 @@
+// Game server stand-in: the fixed game content (game list, fish, goods, VIP, items, tasks, sign-in,
+// activities, welcome mails, common config) read from content.json beside the program.
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace GameServerStandIn
+{
+    public class Content
+    {
+        public NewUserConfig newUser;
+        public int[] cannonMultiples;
+        public List<GameConfigEntry> games;
+        public List<FishConfig> fish;
+        public int fishMaxAlive = 20;
+        public int fishIntervalMs = 1000;
+        public double catchScale = 1.0;
+        public List<VipEntry> vip;
+        public List<ItemEntry> items;
+        public List<GoodsEntry> goods;
+        public JObject commonConfig;
+        public List<DailyTaskEntry> dailyTasks;
+        public List<HuoyueBoxEntry> huoyueBoxes;
+        public List<SignInEntry> signIn;
+        public List<JObject> activities;
+        public List<MailConfig> welcomeMails;
+        public string notice;
+
+        public static Content Load(string file)
+        {
+            return JsonConvert.DeserializeObject<Content>(File.ReadAllText(file));
+        }
+    }
+
+    public class NewUserConfig
+    {
+        public long gold, diamond, pearl;
+        public int vipLevel, avatar, maxMultiple;
+        public Dictionary<string, long> items;
+    }
+
+    public class GameConfigEntry
+    {
+        public int gameType, gameId;
+        public string name;
+        public int needVipLevel, needMinCannonMultiple, needMaxCannonMultiple;
+        public long needGold, signupGold;
+        public int baseGold, tables;
+    }
+
+    public class FishConfig
+    {
+        public int type, value, pathFrom, pathTo, weight;
+    }
+
+    public class VipEntry
+    {
+        public int vipLevel, needMoney;
+        public float chargeRate;
+        public string vipPresents;
+    }
+
+    public class ItemEntry
+    {
+        public int ID, ImgID, WorthGold, UseType, MaxCount, SortID;
+        public string Name, Description;
+    }
+
+    public class GoodsEntry
+    {
+        public int goodsId, mallType, itemId, costType, iconId, sortId;
+        public long itemNum, costNum;
+        public string itemTitle, detail, description;
+    }
+
+    public class DailyTaskEntry
+    {
+        public int taskId, taskType, requirNum, huoyue;
+        public string description, reward;
+    }
+
+    public class HuoyueBoxEntry
+    {
+        public int huoyueType, requirNum;
+        public string reward;
+    }
+
+    public class SignInEntry
+    {
+        public int days;
+        public string reward;
+    }
+
+    public class MailConfig
+    {
+        public int type;
+        public string title, contentText, itemList;
+    }
+}
