@@ -1,0 +1,544 @@
+// Game server stand-in: the fishing game (first cmd = the room's game id). Tables of 4 seats; fish are
+// spawned on the client's own path ids (Demo.Buyu.Model.FishPath, shared), each shot costs the cannon
+// multiple, a reported hit catches a fish with chance CatchScale/value and pays value x multiple.
+using System;
+using System.Collections.Generic;
+using Demo.Buyu.Model;
+using Demo.Buyu.Network;
+using Demo.Common.Network;
+using Demo.Lib;
+
+namespace GameServerStandIn
+{
+    public class FishSeat
+    {
+        public int SeatId;
+        public int BulletType;
+        public int CannonId = 1;
+        /// <summary>
+        /// Live bullets: bullet id -> cannon multiple paid.
+        /// </summary>
+        public readonly Dictionary<int, int> Bullets = new Dictionary<int, int>();
+        public readonly Queue<int> BulletOrder = new Queue<int>();
+        public int LockFishId = -1;
+    }
+
+    public class LiveFish
+    {
+        public int Id;
+        public int Type;
+        public int Value;
+        public int PathId;
+        public long StartTicks;
+        public long EndTicks;
+    }
+
+    public class FishRoom
+    {
+        public const int Seats = 4;
+        public const int MaxLiveBullets = 60;
+
+        public readonly GameServer Server;
+        public readonly GameConfigEntry Game;
+        public readonly int TableId;
+        public readonly Session[] Players = new Session[Seats];
+        public readonly Dictionary<int, LiveFish> Fish = new Dictionary<int, LiveFish>();
+        private int nextFishId = 1;
+
+        public FishRoom(GameServer server, GameConfigEntry game, int tableId)
+        {
+            Server = server;
+            Game = game;
+            TableId = tableId;
+        }
+
+        public int PlayerCount
+        {
+            get
+            {
+                int n = 0;
+                foreach (Session p in Players) if (p != null) n++;
+                return n;
+            }
+        }
+
+        private static long Key(int gameId, int tableId)
+        {
+            return ((long)gameId << 32) | (uint)tableId;
+        }
+
+        public static FishRoom Get(GameServer server, GameConfigEntry g, int tableId)
+        {
+            FishRoom r;
+            if (!server.FishRooms.TryGetValue(Key(g.gameId, tableId), out r))
+            {
+                r = new FishRoom(server, g, tableId);
+                server.FishRooms[Key(g.gameId, tableId)] = r;
+            }
+            return r;
+        }
+
+        private static int TableCount(GameConfigEntry g)
+        {
+            return g.tables > 0 ? g.tables : 20;
+        }
+
+        // ------------------------------------------------------------ requests
+
+        public static void Handle(Session s, uint sec, byte[] body)
+        {
+            GameServer server = s.Server;
+            FishRoom room = s.Room;
+            switch (sec)
+            {
+                case 1: // leave the game server
+                    if (room != null) room.Leave(s, true);
+                    s.SendGame(2, Ok(true, string.Empty));
+                    s.Game = null;
+                    return;
+                case 3: // table list: players per table (4 = full)
+                    {
+                        List<byte> fill = new List<byte>();
+                        for (int t = 0; t < TableCount(s.Game); t++)
+                        {
+                            FishRoom r;
+                            server.FishRooms.TryGetValue(Key(s.Game.gameId, t), out r);
+                            fill.Add((byte)(r == null ? 0 : r.PlayerCount));
+                        }
+                        s.SendGame(4, fill.ToArray());
+                    }
+                    return;
+                case 5: // enter a table
+                    Enter(s, Wire.Read<GameTableRequest>(body));
+                    return;
+                case 8: // leave the table
+                    if (room != null) room.Leave(s, true);
+                    s.SendGame(9, Ok(true, string.Empty));
+                    return;
+                case 203: // clock check
+                    {
+                        CMDSTimeCheck req = Wire.Read<CMDSTimeCheck>(body);
+                        CMDSTimeCheck rep = new CMDSTimeCheck();
+                        rep.clientTime = req.clientTime;
+                        rep.serverTime = DateTime.Now.Ticks;
+                        s.SendGame(204, rep);
+                    }
+                    return;
+                case 501: // GET_USER_COMMON_INFO_REQUEST
+                    s.SendGame(500, Hall.SelfInfo(s.Account));
+                    return;
+            }
+            if (room == null || s.Seat == null)
+            {
+                server.Log("   not at a table; dropped");
+                return;
+            }
+            room.HandleAtTable(s, sec, body);
+        }
+
+        private void HandleAtTable(Session s, uint sec, byte[] body)
+        {
+            FishSeat seat = s.Seat;
+            Account a = s.Account;
+            switch (sec)
+            {
+                case 208: // change cannon
+                    {
+                        int cannonId = body.Length >= 4 ? BitConverter.ToInt32(body, 0) : 1;
+                        seat.CannonId = cannonId <= 0 ? 1 : cannonId;
+                        s.SendGame(209, Ok(true, string.Empty));
+                        CMDSChangeCannon c = new CMDSChangeCannon();
+                        c.userId = a.Id;
+                        c.cannonId = seat.CannonId;
+                        Broadcast(210, c);
+                    }
+                    break;
+                case 211: // multiple +1 / -1
+                    {
+                        int step = body.Length >= 4 ? BitConverter.ToInt32(body, 0) : 1;
+                        int lo = MinIndex(), hi = MaxIndex();
+                        int next = seat.BulletType + (step >= 0 ? 1 : -1);
+                        // The +/- buttons wrap round inside the room's range.
+                        if (next > hi) next = lo;
+                        if (next < lo) next = hi;
+                        SetBulletType(s, next);
+                    }
+                    break;
+                case 240: // highest multiple the user may use here
+                case 241:
+                    SetBulletType(s, UsableMaxIndex(a));
+                    break;
+                case 242: // lowest multiple of the room
+                    SetBulletType(s, MinIndex());
+                    break;
+                case 214: // fire
+                    Fire(s, Wire.Read<CMDCFire>(body));
+                    break;
+                case 271: // a bullet of this user hit a fish
+                    Hit(s, Wire.Read<CMDCFishCollision>(body));
+                    break;
+                case 221: // lock a fish
+                    {
+                        int fishId = body.Length >= 4 ? BitConverter.ToInt32(body, 0) : -1;
+                        if (!Fish.ContainsKey(fishId)) fishId = BiggestFish();
+                        seat.LockFishId = fishId;
+                        LockFish l = new LockFish();
+                        l.userId = a.Id;
+                        l.fishId = fishId;
+                        l.lockType = 0;
+                        Broadcast(222, l);
+                    }
+                    break;
+                case 223: // unlock
+                    {
+                        seat.LockFishId = -1;
+                        LockFish l = new LockFish();
+                        l.userId = a.Id;
+                        l.fishId = -1;
+                        Broadcast(224, l);
+                    }
+                    break;
+                case 227: // use a lock item (96): takes one
+                    {
+                        int itemId = body.Length >= 4 ? BitConverter.ToInt32(body, 0) : 96;
+                        long have;
+                        a.Items.TryGetValue(itemId, out have);
+                        if (have <= 0)
+                        {
+                            s.SendGame(228, Ok(false, "道具不足"));
+                        }
+                        else
+                        {
+                            a.Items[itemId] = have - 1;
+                            s.SendGame(228, Ok(true, string.Empty));
+                            s.SendList(Message_First_CMD.CMD_GET_BAGITEM_REP, Hall.Bag(a));
+                        }
+                    }
+                    break;
+                default:
+                    Server.Log("   no answer for game " + Game.gameId + "/" + sec);
+                    break;
+            }
+        }
+
+        // ------------------------------------------------------------ enter / leave
+
+        private static void Enter(Session s, GameTableRequest req)
+        {
+            GameServer server = s.Server;
+            GameConfigEntry g = s.Game;
+            if (s.Room != null) s.Room.Leave(s, true);
+            FishRoom room = null;
+            int seatId = -1;
+            if (req.tableId >= 0 && req.tableId < TableCount(g))
+            {
+                room = Get(server, g, req.tableId);
+                seatId = room.FreeSeat(req.seatId);
+                if (seatId < 0)
+                {
+                    ResultResponse full = Ok(false, "房间已满");
+                    full.reasonCode = ResultFailedReason.ResultFailedReasonRoomIsFull;
+                    s.SendGame(6, full);
+                    return;
+                }
+            }
+            else
+            {
+                // -1 / -2: quick start, the first table with a free seat.
+                for (int t = 0; t < TableCount(g) && seatId < 0; t++)
+                {
+                    room = Get(server, g, t);
+                    seatId = room.FreeSeat(-1);
+                }
+                if (seatId < 0)
+                {
+                    ResultResponse full = Ok(false, "房间已满");
+                    full.reasonCode = ResultFailedReason.ResultFailedReasonRoomIsFull;
+                    s.SendGame(6, full);
+                    return;
+                }
+            }
+            room.Sit(s, seatId);
+        }
+
+        private int FreeSeat(int wanted)
+        {
+            if (wanted >= 0 && wanted < Seats && Players[wanted] == null) return wanted;
+            for (int i = 0; i < Seats; i++) if (Players[i] == null) return i;
+            return -1;
+        }
+
+        private void Sit(Session s, int seatId)
+        {
+            FishSeat seat = new FishSeat();
+            seat.SeatId = seatId;
+            seat.BulletType = UsableMaxIndex(s.Account);
+            Players[seatId] = s;
+            s.Room = this;
+            s.Seat = seat;
+            s.SendGame(6, Ok(true, string.Empty));
+            // The room's cannon table, then everyone at the table, then their cannons, then the fish.
+            EnterGameConfig cfg = new EnterGameConfig();
+            cfg.cannons = new int[EnterGameConfig.MaxCannons];
+            int[] m = Server.Content.cannonMultiples;
+            for (int i = 0; i < cfg.cannons.Length; i++) cfg.cannons[i] = m[Math.Min(i, m.Length - 1)];
+            cfg.baseGold = Game.baseGold;
+            cfg.wavePastTime = -1;
+            s.SendGame(202, cfg);
+            List<UserGameInfo> all = new List<UserGameInfo>();
+            foreach (Session p in Players) if (p != null) all.Add(Info(p));
+            s.SendGameList(200, all);
+            foreach (Session p in Players)
+            {
+                if (p == null) continue;
+                if (p != s) p.SendGame(201, Info(s));
+                CMDSChangeCannonBullet b = BulletTypeMsg(p);
+                s.SendGame(213, b);
+                if (p != s) p.SendGame(213, BulletTypeMsg(s));
+                CMDSChangeCannon c = new CMDSChangeCannon();
+                c.userId = p.Account.Id;
+                c.cannonId = p.Seat.CannonId;
+                s.SendGame(210, c);
+            }
+            long now = DateTime.Now.Ticks;
+            foreach (LiveFish f in Fish.Values) s.SendGame(207, FishMsg(f));
+            Server.Log("   user " + s.Account.Id + " sits at " + Game.gameId + "/" + TableId + " seat " + seatId);
+        }
+
+        /// <summary>
+        /// Takes s off its seat; everyone (s too when tellSelf) gets REPORT_USER_LEAVE_TABLE (10).
+        /// </summary>
+        public void Leave(Session s, bool tellSelf)
+        {
+            if (s.Seat == null || Players[s.Seat.SeatId] != s) { s.Room = null; s.Seat = null; return; }
+            UserMessage msg = new UserMessage();
+            msg.userId = s.Account != null ? s.Account.Id : 0;
+            if (tellSelf) s.SendGame(10, msg);
+            Players[s.Seat.SeatId] = null;
+            s.Room = null;
+            s.Seat = null;
+            Broadcast(10, msg);
+            if (PlayerCount == 0) Fish.Clear();
+        }
+
+        // ------------------------------------------------------------ shots and catches
+
+        private void Fire(Session s, CMDCFire fire)
+        {
+            Account a = s.Account;
+            FishSeat seat = s.Seat;
+            int multiple = Multiple(seat.BulletType);
+            if (a.Gold < multiple)
+            {
+                s.SendGame(215, Ok(false, "金币不足"));
+                return;
+            }
+            a.Gold -= multiple;
+            a.AddProgress(2, 1);
+            seat.Bullets[fire.bulletId] = multiple;
+            seat.BulletOrder.Enqueue(fire.bulletId);
+            while (seat.BulletOrder.Count > MaxLiveBullets)
+            {
+                seat.Bullets.Remove(seat.BulletOrder.Dequeue());
+            }
+            CMDSSendBullet b = new CMDSSendBullet();
+            b.userId = a.Id;
+            b.id = fire.bulletId;
+            b.bulletType = seat.BulletType;
+            b.rotation = fire.rotation;
+            b.time = fire.time;
+            b.userScore = a.Gold;
+            b.userJifen = a.Score;
+            b.leaveBulletCount = 0;
+            Broadcast(216, b);
+        }
+
+        private void Hit(Session s, CMDCFishCollision hit)
+        {
+            FishSeat seat = s.Seat;
+            int multiple;
+            if (!seat.Bullets.TryGetValue(hit.bulletId, out multiple))
+            {
+                Server.Log("   hit with unknown bullet " + hit.bulletId);
+                return;
+            }
+            seat.Bullets.Remove(hit.bulletId);
+            LiveFish f;
+            if (!Fish.TryGetValue(hit.fishId, out f)) return;
+            double chance = Server.CatchScale / Math.Max(1, f.Value);
+            if (Server.Rng.NextDouble() >= chance) return;
+            Catch(s, f, multiple);
+        }
+
+        /// <summary>
+        /// s catches f with a bullet of the given multiple: pays value x multiple, tells the table.
+        /// </summary>
+        public void Catch(Session s, LiveFish f, int multiple)
+        {
+            Account a = s.Account;
+            Fish.Remove(f.Id);
+            long gold = (long)f.Value * multiple;
+            a.Gold += gold;
+            a.Score += f.Value;
+            a.AddProgress(1, 1);
+            int have;
+            a.Caught.TryGetValue(f.Type, out have);
+            a.Caught[f.Type] = have + 1;
+            CMDSCatchFishGroup g = new CMDSCatchFishGroup();
+            g.userId = a.Id;
+            g.count = 1;
+            g.fishes = new CatchFish[CMDSCatchFishGroup.MaxFishes];
+            g.fishes[0].fishId = f.Id;
+            g.fishes[0].fishType = f.Type;
+            g.fishes[0].catchGold = gold;
+            g.fishes[0].drops = new CatchFishDrop[CatchFish.MaxDrops];
+            g.userScore = a.Gold;
+            g.userDiamond = a.Diamond;
+            Broadcast(219, g);
+            Server.Log("   user " + a.Id + " caught fish " + f.Id + " (type " + f.Type + ") for " + gold);
+        }
+
+        // ------------------------------------------------------------ fish
+
+        /// <summary>
+        /// Timer: drops fish past the end of their path, spawns one while below the cap.
+        /// </summary>
+        public void Tick()
+        {
+            if (PlayerCount == 0) return;
+            long now = DateTime.Now.Ticks;
+            List<int> gone = new List<int>();
+            foreach (LiveFish f in Fish.Values) if (f.EndTicks < now) gone.Add(f.Id);
+            foreach (int id in gone) Fish.Remove(id);
+            if (Fish.Count >= Server.Content.fishMaxAlive) return;
+            LiveFish nf = Spawn(now);
+            if (nf != null) Broadcast(207, FishMsg(nf));
+        }
+
+        public LiveFish Spawn(long now)
+        {
+            List<FishConfig> list = Server.Content.fish;
+            int total = 0;
+            foreach (FishConfig c in list) total += Math.Max(0, c.weight);
+            if (total <= 0) return null;
+            int pick = Server.Rng.Next(total);
+            FishConfig cfg = list[0];
+            foreach (FishConfig c in list)
+            {
+                if (pick < c.weight) { cfg = c; break; }
+                pick -= Math.Max(0, c.weight);
+            }
+            LiveFish f = new LiveFish();
+            f.Id = nextFishId++;
+            f.Type = cfg.type;
+            f.Value = cfg.value;
+            f.PathId = Server.Rng.Next(cfg.pathFrom, cfg.pathTo + 1);
+            f.StartTicks = now;
+            int points = FishPath.getPath(f.PathId).Count;
+            f.EndTicks = now + (long)(points * FishPath.PointInterval * TimeSpan.TicksPerSecond);
+            Fish[f.Id] = f;
+            return f;
+        }
+
+        private static CMDSSendFish FishMsg(LiveFish f)
+        {
+            CMDSSendFish m = new CMDSSendFish();
+            m.id = f.Id;
+            m.type = f.Type;
+            m.time = f.StartTicks;
+            m.pathId = f.PathId;
+            m.pathDelay = 0;
+            m.item = 0;
+            m.pathType = 0;
+            return m;
+        }
+
+        private int BiggestFish()
+        {
+            int best = -1, value = -1;
+            foreach (LiveFish f in Fish.Values) if (f.Value > value) { value = f.Value; best = f.Id; }
+            return best;
+        }
+
+        // ------------------------------------------------------------ cannon multiples
+
+        private int Multiple(int index)
+        {
+            int[] m = Server.Content.cannonMultiples;
+            return m[Math.Max(0, Math.Min(index, m.Length - 1))];
+        }
+
+        private int MinIndex()
+        {
+            int[] m = Server.Content.cannonMultiples;
+            for (int i = 0; i < m.Length; i++) if (m[i] >= Game.needMinCannonMultiple) return i;
+            return 0;
+        }
+
+        private int MaxIndex()
+        {
+            int[] m = Server.Content.cannonMultiples;
+            int max = Game.needMaxCannonMultiple > 0 ? Game.needMaxCannonMultiple : int.MaxValue;
+            int best = MinIndex();
+            for (int i = 0; i < m.Length; i++) if (m[i] <= max) best = Math.Max(best, i);
+            return best;
+        }
+
+        private int UsableMaxIndex(Account a)
+        {
+            int[] m = Server.Content.cannonMultiples;
+            int best = MinIndex();
+            for (int i = best; i <= MaxIndex(); i++) if (m[i] <= a.MaxMultiple) best = i;
+            return best;
+        }
+
+        private void SetBulletType(Session s, int index)
+        {
+            s.Seat.BulletType = Math.Max(MinIndex(), Math.Min(index, MaxIndex()));
+            s.SendGame(212, Ok(true, string.Empty));
+            Broadcast(213, BulletTypeMsg(s));
+        }
+
+        private CMDSChangeCannonBullet BulletTypeMsg(Session p)
+        {
+            CMDSChangeCannonBullet b = new CMDSChangeCannonBullet();
+            b.userId = p.Account.Id;
+            b.bulletType = p.Seat.BulletType;
+            b.isLock = Multiple(p.Seat.BulletType) > p.Account.MaxMultiple;
+            return b;
+        }
+
+        // ------------------------------------------------------------ helpers
+
+        private UserGameInfo Info(Session p)
+        {
+            Account a = p.Account;
+            UserGameInfo u = new UserGameInfo();
+            u.userId = a.Id;
+            u.nick = a.Nick;
+            u.title = string.Empty;
+            u.titleId = 0;
+            u.headImg = (uint)a.Avatar;
+            u.gold = a.Gold;
+            u.Diamond = a.Diamond;
+            u.score = a.Score;
+            u.seatId = p.Seat.SeatId;
+            u.vipLevel = a.VipLevel;
+            return u;
+        }
+
+        public void Broadcast(uint sec, object body)
+        {
+            foreach (Session p in Players) if (p != null) p.SendGame(sec, body);
+        }
+
+        public static ResultResponse Ok(bool ok, string reason)
+        {
+            ResultResponse r = new ResultResponse();
+            r.isSuccessed = ok;
+            r.reason = reason;
+            r.reasonCode = 0;
+            return r;
+        }
+    }
+}
