@@ -12,8 +12,10 @@
 // PATH is a hierarchy path such as "UI Root/Resolution/GuestPanel": the first part a root object
 // (else any active object of that name), the rest names children step by step. The console only
 // finds what is there: it makes no placeholder for a path that misses.
-// Empty lines and lines starting with '#' are skipped. Execute runs one line and returns what it
-// printed, so tests can drive the console without standard input.
+// Empty lines and lines starting with '#' are skipped. At the end of the input (the script file, or
+// standard input closed) the program quits. Execute runs one line and returns what it printed
+// (the line echoed after "> ", then a tree or what went wrong), so tests can drive the console
+// without standard input.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -89,7 +91,11 @@ namespace Host
             }
             if (m_Lines.TryDequeue(out var line))
             {
-                Write(Execute(line));
+                // the echo first, so that what the command sets off prints below it
+                string echo = Echo(line);
+                if (echo.Length == 0) return;
+                Write(echo);
+                Write(Run(line.Trim()));
                 return;
             }
             if (m_EndOfInput && m_QuitAtEnd)
@@ -108,12 +114,24 @@ namespace Host
 
         // ---------------- commands ----------------
 
-        /// <summary>Runs one console line and returns the text it printed.</summary>
+        /// <summary>Runs one console line and returns the text it printed: the line echoed after
+        /// "> ", then what the command printed (a tree, or what went wrong).</summary>
         public string Execute(string line)
         {
-            if (line == null) return "";
-            string l = line.Trim();
+            string echo = Echo(line);
+            if (echo.Length == 0) return "";
+            return echo + Run(line.Trim());
+        }
+
+        static string Echo(string line)
+        {
+            string l = (line ?? "").Trim();
             if (l.Length == 0 || l[0] == '#') return "";
+            return "> " + l + "\n";
+        }
+
+        string Run(string l)
+        {
             string cmd = l, rest = "";
             int sp = l.IndexOfAny(new[] { ' ', '\t' });
             if (sp > 0) { cmd = l.Substring(0, sp); rest = l.Substring(sp + 1).Trim(); }
@@ -127,7 +145,7 @@ namespace Host
                     case "key": return Key(rest);
                     case "wait": return Wait(rest);
                     case "tree": return Tree(rest);
-                    case "quit": Application.Quit(); return "> quit\n";
+                    case "quit": Application.Quit(); return "";
                     default: return "unknown command: " + cmd + " (click, type, mouse, key, wait, tree, quit)\n";
                 }
             }
@@ -142,10 +160,14 @@ namespace Host
             var go = Resolve(path, out string err);
             if (go == null) return "click: " + err + "\n";
             if (!go.activeInHierarchy) return "click: " + path + " is not active\n";
+            // the toolkit's camera only hits enabled colliders: a disabled button takes no click
+            var colliders = go.GetComponents<BoxCollider>();
+            if (colliders.Length > 0 && !colliders[0].enabled)
+                return "click: " + path + " has its collider switched off\n";
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            return "> click " + path + "\n";
+            return "";
         }
 
         string Type(string args)
@@ -164,7 +186,7 @@ namespace Host
                 UIInput input = go.GetComponent<UIInput>();
                 if (input == null) return "type: " + path + " has no UIInput\n";
                 input.value = text;
-                return "> type " + path + " \"" + text + "\"\n";
+                return "";
             }
             return "type: no object at the start of \"" + args + "\" (type PATH TEXT)\n";
         }
@@ -176,7 +198,7 @@ namespace Host
             float x = float.Parse(p[0], CultureInfo.InvariantCulture);
             float y = float.Parse(p[1], CultureInfo.InvariantCulture);
             Input.SetMousePosition(x, y);
-            return "> mouse " + x.ToString(CultureInfo.InvariantCulture) + " " + y.ToString(CultureInfo.InvariantCulture) + "\n";
+            return "";
         }
 
         static string Key(string name)
@@ -184,14 +206,14 @@ namespace Host
             if (name.Length == 0) return "key NAME\n";
             var k = Input.KeyFromName(name);
             Input.PressKey(k);
-            return "> key " + k + "\n";
+            return "";
         }
 
         static string Wait(string args)
         {
             float s = float.Parse(args, CultureInfo.InvariantCulture);
             if (s > 0) Engine.RunFor(s);
-            return "> wait " + s.ToString(CultureInfo.InvariantCulture) + "\n";
+            return "";
         }
 
         string Tree(string path)

@@ -1,4 +1,5 @@
 // Game server stand-in: one registered user and what the server keeps for it.
+using System;
 using System.Collections.Generic;
 
 namespace GameServerStandIn
@@ -41,6 +42,7 @@ namespace GameServerStandIn
         public readonly HashSet<int> HuoyueRewarded = new HashSet<int>();
         public int SignDays;
         public long LastSignTicks;
+        public long LastLoginTicks;
         public readonly HashSet<int> LeiJiTaken = new HashSet<int>();
         /// <summary>
         /// Fish caught by type (activities), shots fired.
@@ -51,6 +53,10 @@ namespace GameServerStandIn
         /// Every pay request received; none completes.
         /// </summary>
         public readonly List<string> PayRequests = new List<string>();
+        /// <summary>
+        /// Customer-service conversation (the user's messages and the desk's answers).
+        /// </summary>
+        public readonly List<Demo.Common.FriendAndChat.UserChat_Rep> ServiceChat = new List<Demo.Common.FriendAndChat.UserChat_Rep>();
 
         public void AddItem(int itemId, long count)
         {
@@ -77,8 +83,23 @@ namespace GameServerStandIn
             }
         }
 
+        /// <summary>
+        /// The day the daily task progress belongs to; a new day starts it again.
+        /// </summary>
+        public DateTime TaskDay = DateTime.Now.Date;
+
+        public void EnsureToday()
+        {
+            if (TaskDay == DateTime.Now.Date) return;
+            TaskDay = DateTime.Now.Date;
+            TaskProgress.Clear();
+            TaskRewarded.Clear();
+            HuoyueRewarded.Clear();
+        }
+
         public int Progress(int taskType)
         {
+            EnsureToday();
             int n;
             TaskProgress.TryGetValue(taskType, out n);
             return n;
@@ -86,6 +107,7 @@ namespace GameServerStandIn
 
         public void AddProgress(int taskType, int n)
         {
+            EnsureToday();
             TaskProgress[taskType] = Progress(taskType) + n;
         }
     }

@@ -43,6 +43,10 @@ namespace GameServerStandIn
         /// </summary>
         public readonly Dictionary<long, FishRoom> FishRooms = new Dictionary<long, FishRoom>();
         /// <summary>
+        /// Mini-game tables by game id.
+        /// </summary>
+        public readonly Dictionary<int, MiniGames.Table> MiniTables = new Dictionary<int, MiniGames.Table>();
+        /// <summary>
         /// Captcha text by verifyKey, SMS codes by phone number (nothing is sent: they are printed).
         /// </summary>
         public readonly Dictionary<string, string> Captchas = new Dictionary<string, string>();
@@ -135,6 +139,7 @@ namespace GameServerStandIn
                 {
                     try { room.Tick(); } catch (Exception e) { Log("room tick: " + e); }
                 }
+                try { MiniGames.Tick(this); } catch (Exception e) { Log("mini-game tick: " + e); }
             }
         }
 

@@ -183,6 +183,7 @@ namespace GameServerStandIn
         public void LeaveGame()
         {
             if (Room != null) Room.Leave(this, false);
+            if (Game != null && Game.gameType >= 10000) MiniGames.TableOf(server, Game).Leave(this);
             MiniRound = null;
             Game = null;
         }

@@ -1,7 +1,8 @@
-// Game server stand-in: the package framing of the game link, shared with the client through
-// Demo.Lib.PackageHead (one head definition for both sides). A package is the head followed by
-// the body; a body is one marshalled struct (Sequential, Pack=1, UTF-16 strings) or several of
-// the same type back to back, a primitive, or UTF-16 text.
+// Game server stand-in: the package framing of the game link, shared with the client: the head
+// (Demo.Lib.PackageHead), building and reading bodies (Demo.Lib.NetUtil) and the receive buffer
+// (Demo.Lib.BaseRecvData with a buffer of its own per connection, Demo.Lib.NetPackage). A package
+// is the head followed by the body; a body is one marshalled struct (Sequential, Pack=1, UTF-16
+// strings) or several of the same type back to back, a primitive, or UTF-16 text.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -12,20 +13,11 @@ namespace GameServerStandIn
 {
     public static class Wire
     {
-        public static readonly int HeadLength = Marshal.SizeOf(typeof(PackageHead));
+        public static int HeadLength { get { return NetPackage.GetPackHeadLength(); } }
 
         public static byte[] Pack(uint firstCmd, uint secCmd, byte[] body)
         {
-            if (body == null) body = new byte[0];
-            PackageHead head = new PackageHead();
-            head.firstCmd = firstCmd;
-            head.secondCmd = secCmd;
-            head.contentLength = (uint)body.Length;
-            byte[] h = ToBytes(head);
-            byte[] all = new byte[h.Length + body.Length];
-            Buffer.BlockCopy(h, 0, all, 0, h.Length);
-            Buffer.BlockCopy(body, 0, all, h.Length, body.Length);
-            return all;
+            return NetUtil.GetFullPackageMsgBytes(NetUtil.GetPackageHead(firstCmd, secCmd), body ?? new byte[0]);
         }
 
         /// <summary>
@@ -35,23 +27,8 @@ namespace GameServerStandIn
         public static byte[] ToBytes(object obj)
         {
             if (obj == null) return new byte[0];
-            if (obj is byte[] raw) return raw;
-            if (obj is string text) return Encoding.Unicode.GetBytes(text);
-            obj = FillArrays(obj);
-            int size = Marshal.SizeOf(obj.GetType());
-            byte[] bytes = new byte[size];
-            IntPtr ptr = Marshal.AllocHGlobal(size);
-            try
-            {
-                for (int i = 0; i < size; i++) Marshal.WriteByte(ptr, i, 0);
-                Marshal.StructureToPtr(obj, ptr, false);
-                Marshal.Copy(ptr, bytes, 0, size);
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(ptr);
-            }
-            return bytes;
+            if (obj is byte[] || obj is string) return NetUtil.StructToBytes(obj);
+            return NetUtil.StructToBytes(FillArrays(obj));
         }
 
         public static byte[] ListToBytes<T>(IEnumerable<T> items)
@@ -95,29 +72,12 @@ namespace GameServerStandIn
         /// </summary>
         public static T Read<T>(byte[] bytes, int offset = 0)
         {
-            Type type = typeof(T);
-            int size = Marshal.SizeOf(type);
-            IntPtr ptr = Marshal.AllocHGlobal(size);
-            try
-            {
-                for (int i = 0; i < size; i++) Marshal.WriteByte(ptr, i, 0);
-                int available = bytes == null ? 0 : Math.Min(size, bytes.Length - offset);
-                if (available > 0) Marshal.Copy(bytes, offset, ptr, available);
-                return (T)Marshal.PtrToStructure(ptr, type);
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(ptr);
-            }
+            return (T)NetUtil.BytesToStruct(bytes, offset, typeof(T));
         }
 
         public static List<T> ReadAll<T>(byte[] bytes)
         {
-            List<T> list = new List<T>();
-            int size = Marshal.SizeOf(typeof(T));
-            if (bytes == null) return list;
-            for (int pos = 0; pos + size <= bytes.Length; pos += size) list.Add(Read<T>(bytes, pos));
-            return list;
+            return NetUtil.BytesToStructs<T>(bytes, 0, typeof(T));
         }
 
         public static string Text(byte[] body)
@@ -141,34 +101,22 @@ namespace GameServerStandIn
     /// </summary>
     public class PacketReader
     {
-        private byte[] buffer = new byte[65536];
-        private int len;
+        private readonly BaseRecvData buffer = new BaseRecvData(true);
 
         public void Append(byte[] data, int count)
         {
-            if (len + count > buffer.Length)
-            {
-                int size = buffer.Length;
-                while (size < len + count) size *= 2;
-                Array.Resize(ref buffer, size);
-            }
-            Buffer.BlockCopy(data, 0, buffer, len, count);
-            len += count;
+            buffer.Append(data, count);
         }
 
         public Packet Pop()
         {
-            if (len < Wire.HeadLength) return null;
-            PackageHead head = Wire.Read<PackageHead>(buffer, 0);
-            long total = (long)Wire.HeadLength + head.contentLength;
-            if (len < total) return null;
+            byte[] bytes = buffer.POPOnePacket();
+            if (bytes == null) return null;
+            NetPackage np = new NetPackage(bytes);
             Packet p = new Packet();
-            p.First = head.firstCmd;
-            p.Second = head.secondCmd;
-            p.Body = new byte[head.contentLength];
-            Buffer.BlockCopy(buffer, Wire.HeadLength, p.Body, 0, (int)head.contentLength);
-            len -= (int)total;
-            Buffer.BlockCopy(buffer, (int)total, buffer, 0, len);
+            p.First = np.GetCmd();
+            p.Second = np.GetSecCmd();
+            p.Body = np.GetContent();
             return p;
         }
     }

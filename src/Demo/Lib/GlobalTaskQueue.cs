@@ -63,9 +63,7 @@ namespace Demo.Lib{
 						break;
 					}
 					task=null;
-					long taskId;
-					// AddTask may sort the list from the receive thread, so the head is read under its lock.
-					lock(TaskQueue){ taskId=TaskIdList[0]; }
+					long taskId=TaskIdList[0];
 					// TaskIdList is kept sorted, so when the head is not yet due, no later task is
 					// either.
 					if(taskId<=DateTime.Now.Ticks){
@@ -93,8 +91,6 @@ namespace Demo.Lib{
 							UnityEngine.Debug.LogError("  --GlobalTaskQueue-task tips - "+TaskTipsMap[taskId]);
 						}
 					}
-					// The tips text is only needed while its task runs.
-					lock(TaskQueue){ TaskTipsMap.Remove(taskId); }
 				}
 			}
 		}

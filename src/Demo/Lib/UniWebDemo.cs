@@ -5,10 +5,9 @@ namespace Demo.Lib
 {
     /// <summary>
     /// The in-game web page window (notice, agreement, pay pages): a frame with a title and a
-    /// close button over the page at url. This build has no browser engine, so the page is
-    /// handed to Application.OpenURL (the system browser) and the frame keeps its url and title.
-    /// One window at a time; OnOutClose closes it, enappear shows it again after another window
-    /// hid it.
+    /// close button around a web view (UniWebView) showing the page at url inside the frame's
+    /// margins. One window at a time; OnOutClose closes it, enappear shows it again after another
+    /// window hid it.
     /// </summary>
     public class UniWebDemo : MonoBehaviour
     {
@@ -21,6 +20,7 @@ namespace Demo.Lib
         public string url;
         public string title;
         public Vector4 insets;      // left, top, right, bottom margins of the page
+        public UniWebView webView;
 
         /// <summary>
         /// Opens url in the window: title on the title bar (shown when showTitle), the close
@@ -59,7 +59,14 @@ namespace Demo.Lib
                 web.buttonClose.SetActive(showClose);
                 UIEventListener.Get(web.buttonClose).onClick = OnClose;
             }
-            Application.OpenURL(url);
+            web.webView = instance.GetComponent<UniWebView>();
+            if (web.webView == null)
+            {
+                web.webView = instance.AddComponent<UniWebView>();
+            }
+            web.webView.insets = new UniWebViewEdgeInsets((int)insets.y, (int)insets.x, (int)insets.w, (int)insets.z);
+            web.webView.Load(url);
+            web.webView.Show();
         }
 
         static void OnClose(GameObject button)
@@ -87,6 +94,11 @@ namespace Demo.Lib
             if (instance != null)
             {
                 instance.SetActive(true);
+                UniWebView view = instance.GetComponent<UniWebDemo>().webView;
+                if (view != null)
+                {
+                    view.Show();
+                }
             }
         }
     }

@@ -391,6 +391,8 @@ namespace Demo.Buyu.View
             delay = (float)(tt1 / 10000000.0);
             //计算延时，矫正鱼的轨迹
 			int offsetStart = (int)(tt / 10000000.0 / 0.065f);
+			// GetFishCalcPos counts from index 0 of the cut list below, so the time base moves to its first point.
+			sendTime = ServerTime.GetOne().GetServerTimeTick() - tt + (long)(offsetStart * 0.065f * 10000000);
 			layer = GetFishLayer();
             
 			// Points before offsetStart are left out, so pathPos_offset and rotationList stay the
@@ -817,7 +819,7 @@ namespace Demo.Buyu.View
         public Vector3 GetFishCalcPos()
         {
             long Calctt = ServerTime.GetOne().GetServerTimeTick() - sendTime - (long)(delay * 10000000) - freezeDelay;
-            int index = (int)(Calctt / 10000000 / 0.065f);
+            int index = (int)(Calctt / 10000000.0 / 0.065f);
             if (index < pathPos_offset.Count && index >= 0)
             {
                 return pathPos_offset[index];
@@ -835,7 +837,7 @@ namespace Demo.Buyu.View
 		/// </summary>
 		public float GetFishCalcRotation(){
 			long Calctt = ServerTime.GetOne().GetServerTimeTick() - sendTime - (long)(delay * 10000000) - freezeDelay;
-			int index = (int)(Calctt / 10000000 / 0.065f);
+			int index = (int)(Calctt / 10000000.0 / 0.065f);
 			if (index < rotationList.Count && index >= 0)
 			{
 				return rotationList[index];
@@ -850,7 +852,7 @@ namespace Demo.Buyu.View
         public Vector3 GetFishFuturePos(User fisher)
         {
 			long Calctt = ServerTime.GetOne().GetServerTimeTick() - sendTime - (long)(delay * 10000000) - freezeDelay;
-			int index = (int)(Calctt / 10000000 / 0.065f);
+			int index = (int)(Calctt / 10000000.0 / 0.065f);
             Pao pao = Pao.GetUserPao(fisher.Id);
             Vector3 fishPos = GetFishPos();
             int testCalcTimes = 0;
