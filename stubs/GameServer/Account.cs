@@ -12,6 +12,42 @@ namespace GameServerStandIn
         public string Nick;
         public string Phone = string.Empty;
         public string Sex = "男";
+        public string RealName = string.Empty;
+        public string IdCard = string.Empty;
+        /// <summary>
+        /// Real-name state: 0 not given, 1 under review, 2 verified (RealNameVerifyState).
+        /// </summary>
+        public int RealNameState;
+        public long LastVipFreeGoldTicks;
+        /// <summary>
+        /// New-player bounty: index of the next task, and the catch counters when it was handed out.
+        /// </summary>
+        public int NewbieTaskIndex;
+        public int NewbieCatchMark, NewbieGoldCatchMark;
+        public int CatchCount, GoldCatchCount;
+        /// <summary>
+        /// LongGong entries today by game type, and the day they count for.
+        /// </summary>
+        public readonly Dictionary<int, int> LongGongEntries = new Dictionary<int, int>();
+        public DateTime LongGongDay = DateTime.Now.Date;
+        public readonly HashSet<int> SevenDaysTaken = new HashSet<int>();
+        public DateTime ReliefDay = DateTime.Now.Date;
+        public int ReliefTaken;
+        public long LastReliefTicks;
+        public readonly HashSet<string> UsedCdkeys = new HashSet<string>();
+        public long LastVipPresentTicks;
+        public uint Referrer;
+        public bool GuideDone;
+        public BigRaceResult LastBigRace;
+        public int BigRaceBest;
+
+        public int LongGongUsed(int gameType)
+        {
+            if (LongGongDay != DateTime.Now.Date) { LongGongDay = DateTime.Now.Date; LongGongEntries.Clear(); }
+            int n;
+            LongGongEntries.TryGetValue(gameType, out n);
+            return n;
+        }
         public bool Guest;
         public long Gold;
         public long Diamond;
@@ -110,6 +146,12 @@ namespace GameServerStandIn
             EnsureToday();
             TaskProgress[taskType] = Progress(taskType) + n;
         }
+    }
+
+    public class BigRaceResult
+    {
+        public int BaseScore, CannonRate, VipRate, FinalScore, Rank, RewardItem;
+        public long RewardNum;
     }
 
     public class Mail

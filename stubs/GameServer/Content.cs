@@ -26,6 +26,15 @@ namespace GameServerStandIn
         public List<JObject> activities;
         public List<MailConfig> welcomeMails;
         public string notice;
+        public JArray board;
+        public long vipFreeGold = 10000;
+        public string finishAllReward;
+        public List<NewbieTaskEntry> newbieTasks;
+        /// <summary>
+        /// Redeem codes: code -> reward "itemId:num|...".
+        /// </summary>
+        public Dictionary<string, string> cdkeys;
+        public RaceConfig race;
 
         public static Content Load(string file)
         {
@@ -84,6 +93,25 @@ namespace GameServerStandIn
     {
         public int huoyueType, requirNum;
         public string reward;
+    }
+
+    public class RaceConfig
+    {
+        public long signUpGold;
+        public int peopleNum, limitBulletCount, totalTime;
+        public List<RaceRewardEntry> rewards;
+    }
+
+    public class RaceRewardEntry
+    {
+        public int rankBegin, rankEnd, itemId;
+        public long itemNum;
+    }
+
+    public class NewbieTaskEntry
+    {
+        public int taskId, taskType, requirNum, needBullet, limitTime;
+        public string taskName, reward;
     }
 
     public class SignInEntry

@@ -29,6 +29,10 @@ namespace GameServerStandIn
             me.LastLoginTicks = DateTime.Now.Ticks;
             SendMails(s);
             s.SendList(Message_First_CMD.CMD_GET_BAGITEM_REP, Hall.Bag(s.Account));
+            // The cannon multiples: the table, the highest one this user has unlocked, the cannons owned.
+            s.SendList(Message_First_CMD.CMD_GET_MULTIPLECONFIG_REP, MultipleConfig(s.Server));
+            s.Send(Message_First_CMD.CMD_GET_USERMULTIPLE_REP, me.MaxMultiple);
+            s.SendList(Message_First_CMD.CMD_GET_USERCANNON_REP, new[] { new UserCannonInfo { cannonId = 1, limitTime = 0 } });
             // Friends who are online see this user come online.
             foreach (uint fid in s.Account.Friends)
             {
@@ -44,6 +48,7 @@ namespace GameServerStandIn
         {
             GameServer server = s.Server;
             Account a = s.Account;
+            if (HandleMore(s, cmd, body)) return true;
             switch (cmd)
             {
                 // ------------------------------------------------ mall
@@ -71,6 +76,108 @@ namespace GameServerStandIn
                     return true;
                 case Message_First_CMD.CMD_GET_FIRSTCHARGE_LIST_REQ:
                     s.Send(Message_First_CMD.CMD_GET_FIRSTCHARGE_LIST_REP, new byte[0]);
+                    return true;
+
+                case Message_First_CMD.CMD_REALNAME_VERIFY_REQ:
+                    {
+                        var req = Wire.Read<Demo.RealNameVerify.RealNameVerifyReq>(body);
+                        if (req.type == 2)
+                        {
+                            string name = (req.realName ?? string.Empty).Trim(), card = (req.idCardNo ?? string.Empty).Trim();
+                            if (name.Length > 0 && card.Length == 18)
+                            {
+                                a.RealName = name;
+                                a.IdCard = card;
+                                a.RealNameState = 2;
+                            }
+                        }
+                        s.Send(Message_First_CMD.CMD_REALNAME_VERIFY_REP, a.RealNameState);
+                    }
+                    return true;
+                case Message_First_CMD.CMD_VIP_DAYFREEGOLD_REQ:
+                    {
+                        // VIP players short of gold are topped up once a day; otherwise no answer.
+                        long top = server.Content.vipFreeGold;
+                        bool today = a.LastVipFreeGoldTicks != 0 && new DateTime(a.LastVipFreeGoldTicks).Date == DateTime.Now.Date;
+                        if (a.VipLevel >= 1 && a.Gold < top && !today)
+                        {
+                            a.Gold = top;
+                            a.LastVipFreeGoldTicks = DateTime.Now.Ticks;
+                            s.Send(Message_First_CMD.CMD_VIP_DAYFREEGOLD_REP, (int)top);
+                            s.Send(Message_First_CMD.CMD_GET_SELF_INFO_REP, Hall.SelfInfo(a));
+                        }
+                    }
+                    return true;
+                case Message_First_CMD.CMD_SHARE_STATUS_REQ:
+                    s.Send(Message_First_CMD.CMD_SHARE_STATUS_REP, new ShareStatus { canShare = false });
+                    return true;
+                case Message_First_CMD.CMD_TASK_CONFIG_FINISHALL_REQ:
+                    {
+                        List<CommonItemNum> list = new List<CommonItemNum>();
+                        foreach (string part in (server.Content.finishAllReward ?? string.Empty).Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+                        {
+                            string[] kv = part.Split(':');
+                            if (kv.Length == 2) list.Add(new CommonItemNum { itemId = int.Parse(kv[0]), itemNum = long.Parse(kv[1]) });
+                        }
+                        s.SendList(Message_First_CMD.CMD_TASK_CONFIG_FINISHALL_REP, list);
+                    }
+                    return true;
+
+                // ------------------------------------------------ cannon multiples
+                case Message_First_CMD.CMD_GET_MULTIPLECONFIG_REQ:
+                    s.SendList(Message_First_CMD.CMD_GET_MULTIPLECONFIG_REP, MultipleConfig(server));
+                    return true;
+                case Message_First_CMD.CMD_GET_USERMULTIPLE_REQ:
+                    s.Send(Message_First_CMD.CMD_GET_USERMULTIPLE_REP, a.MaxMultiple);
+                    return true;
+                case Message_First_CMD.CMD_GET_USERCANNON_REQ:
+                    s.SendList(Message_First_CMD.CMD_GET_USERCANNON_REP, new[] { new UserCannonInfo { cannonId = 1, limitTime = 0 } });
+                    return true;
+                case Message_First_CMD.CMD_BUY_CANNONMULTIPLE_REQ:
+                    {
+                        // Unlocks the next multiple for its diamonds and pays its reward gold.
+                        CannonMultipleConfig cur = MultipleConfig(server).FirstOrDefault(c => c.Multiple == a.MaxMultiple);
+                        ResultResponseWithInt rep = new ResultResponseWithInt();
+                        CannonMultipleConfig next = MultipleConfig(server).FirstOrDefault(c => c.Multiple == cur.Next);
+                        long cost = UnlockCost(next.Multiple);
+                        if (cur.Multiple == 0 || cur.Next == cur.Multiple) { rep.isSuccessed = false; rep.reason = "已是最高炮倍"; rep.value = a.MaxMultiple; }
+                        else if (a.Diamond < cost) { rep.isSuccessed = false; rep.reason = "钻石不足"; rep.value = a.MaxMultiple; }
+                        else
+                        {
+                            a.Diamond -= cost;
+                            a.MaxMultiple = next.Multiple;
+                            a.Gold += next.RewardGold;
+                            rep.isSuccessed = true;
+                            rep.reason = "解锁成功";
+                            rep.value = a.MaxMultiple;
+                        }
+                        s.Send(Message_First_CMD.CMD_BUY_CANNONMULTIPLE_REP, rep);
+                        s.Send(Message_First_CMD.CMD_GET_SELF_INFO_REP, Hall.SelfInfo(a));
+                    }
+                    return true;
+
+                // ------------------------------------------------ mini-game downloads and limits
+                case Message_First_CMD.CMD_ASSETBUNDLEVERSIONINFO_REQ:
+                    {
+                        List<AssetBundleVersionInfo> list = new List<AssetBundleVersionInfo>();
+                        foreach (GameType t in new[] { GameType.PaTa, GameType.LongGong_JinBi, GameType.LongGong_DaoJu })
+                        {
+                            list.Add(new AssetBundleVersionInfo
+                            {
+                                name = t.ToString(), downloadUrl = server.WebServiceRoot + "/ab/" + t + ".unity3d",
+                                assetName = t.ToString(), version = 1, clientVersion = 1,
+                            });
+                        }
+                        s.SendList(Message_First_CMD.CMD_ASSETBUNDLEVERSIONINFO_REP, list);
+                    }
+                    return true;
+                case Message_First_CMD.CMD_LONGGONG_CONGIF_REQ:
+                    {
+                        byte[] two = new byte[8];
+                        BitConverter.GetBytes(a.LongGongUsed((int)GameType.LongGong_JinBi)).CopyTo(two, 0);
+                        BitConverter.GetBytes(a.LongGongUsed((int)GameType.LongGong_DaoJu)).CopyTo(two, 4);
+                        s.Send(Message_First_CMD.CMD_LONGGONG_CONGIF_REP, two);
+                    }
                     return true;
 
                 // ------------------------------------------------ mail
@@ -168,6 +275,34 @@ namespace GameServerStandIn
                         taskType = t.taskType, huoyueNum = t.huoyue, reward = t.reward, taskName = t.description,
                     }));
                     return true;
+                case Message_First_CMD.CMD_TASK_LIST_DAILY_REQ:
+                    // The older daily task list: the same tasks.
+                    s.SendList(Message_First_CMD.CMD_TASK_LIST_DAILY_REP, server.Content.dailyTasks.Select(t => new DailyTaskConfig
+                    {
+                        taskId = t.taskId, requirNum = t.requirNum, completeNum = Math.Min(t.requirNum, a.Progress(t.taskType)),
+                        taskType = t.taskType, cannonMultiple = 0, reward = t.reward,
+                    }));
+                    return true;
+                case Message_First_CMD.CMD_TASK_REWARD_DAILY_REQ:
+                    {
+                        int taskType = body.Length >= 4 ? BitConverter.ToInt32(body, 0) : 0;
+                        DailyTaskEntry t = server.Content.dailyTasks.FirstOrDefault(x => x.taskType == taskType);
+                        NewPlayerTaskReward rep = new NewPlayerTaskReward();
+                        rep.taskId = t != null ? t.taskId : 0;
+                        if (t == null) { rep.result = false; rep.reason = "任务不存在"; }
+                        else if (a.TaskRewarded.Contains(t.taskId)) { rep.result = false; rep.reason = "已领取"; }
+                        else if (a.Progress(t.taskType) < t.requirNum) { rep.result = false; rep.reason = "任务未完成"; }
+                        else
+                        {
+                            a.TaskRewarded.Add(t.taskId);
+                            a.AddReward(t.reward);
+                            rep.result = true;
+                            rep.reason = t.reward;
+                        }
+                        s.Send(Message_First_CMD.CMD_TASK_REWARD_DAILY_REP, rep);
+                        if (rep.result) SendPurse(s);
+                    }
+                    return true;
                 case Message_First_CMD.CMD_DAILYTASK_HUOYUE_LIST_REQ:
                     s.SendList(Message_First_CMD.CMD_DAILYTASK_HUOYUE_LIST_REP, server.Content.huoyueBoxes.Select(b => new DailyTaskHuoyueConfig
                     {
@@ -213,6 +348,48 @@ namespace GameServerStandIn
                         }
                         s.Send(Message_First_CMD.CMD_DAILYTASK_HUOYUE_GETREWARD_REP, rep);
                         if (rep.isSuccess) SendPurse(s);
+                    }
+                    return true;
+
+                // ------------------------------------------------ new-player bounty
+                case Message_First_CMD.CMD_NEWPLAYERTASK_GETNEXT_REQ:
+                    {
+                        List<NewbieTaskEntry> tasks = server.Content.newbieTasks ?? new List<NewbieTaskEntry>();
+                        NewPlayerTaskConfig2 t = new NewPlayerTaskConfig2();
+                        if (a.NewbieTaskIndex < tasks.Count)
+                        {
+                            NewbieTaskEntry e = tasks[a.NewbieTaskIndex];
+                            t.taskId = e.taskId; t.taskType = e.taskType; t.requirNum = e.requirNum; t.needBullet = e.needBullet;
+                            t.limitTime = e.limitTime; t.taskName = e.taskName; t.reward = e.reward;
+                            a.NewbieCatchMark = a.CatchCount;
+                            a.NewbieGoldCatchMark = a.GoldCatchCount;
+                        }
+                        s.Send(Message_First_CMD.CMD_NEWPLAYERTASK_GETNEXT_REP, t);
+                    }
+                    return true;
+                case Message_First_CMD.CMD_NEWPLAYERTASK_GETREWARD_REQ:
+                    {
+                        int taskId = body.Length >= 4 ? BitConverter.ToInt32(body, 0) : 0;
+                        List<NewbieTaskEntry> tasks = server.Content.newbieTasks ?? new List<NewbieTaskEntry>();
+                        NewbieTaskEntry e = a.NewbieTaskIndex < tasks.Count ? tasks[a.NewbieTaskIndex] : null;
+                        ResultResponse rep;
+                        if (taskId == 0 || e == null || e.taskId != taskId) rep = FishRoom.Ok(false, "任务失败");
+                        else
+                        {
+                            int done = e.taskType == 1 ? a.CatchCount - a.NewbieCatchMark
+                                : e.taskType == 2 ? a.GoldCatchCount - a.NewbieGoldCatchMark
+                                : e.taskType == 3 ? a.MaxMultiple : e.requirNum;
+                            if (done < e.requirNum) rep = FishRoom.Ok(false, "任务未完成");
+                            else
+                            {
+                                a.AddReward(e.reward);
+                                a.NewbieTaskIndex++;
+                                rep = FishRoom.Ok(true, e.reward);
+                                rep.reasonCode = e.taskId;
+                            }
+                        }
+                        s.Send(Message_First_CMD.CMD_NEWPLAYERTASK_GETREWARD_REP, rep);
+                        if (rep.isSuccessed) SendPurse(s);
                     }
                     return true;
 
@@ -282,6 +459,32 @@ namespace GameServerStandIn
         }
 
         // ------------------------------------------------------------ helpers
+
+        public static long UnlockCost(int multiple)
+        {
+            return Math.Max(1, multiple / 10);
+        }
+
+        /// <summary>
+        /// The multiples of the content file as a chain (Pre / Next; the top one is its own Next),
+        /// each unlocked for UnlockCost diamonds and paying 10x its multiple in gold.
+        /// </summary>
+        public static List<CannonMultipleConfig> MultipleConfig(GameServer server)
+        {
+            int[] m = server.Content.cannonMultiples;
+            List<CannonMultipleConfig> list = new List<CannonMultipleConfig>();
+            for (int i = 0; i < m.Length; i++)
+            {
+                CannonMultipleConfig c = new CannonMultipleConfig();
+                c.Multiple = m[i];
+                c.Pre = m[Math.Max(0, i - 1)];
+                c.Next = m[Math.Min(m.Length - 1, i + 1)];
+                c.RewardGold = m[i] * 10L;
+                c.NeedCaiLiao = "3:" + UnlockCost(m[i]);
+                list.Add(c);
+            }
+            return list;
+        }
 
         /// <summary>
         /// Self info and bag after the purse changed.

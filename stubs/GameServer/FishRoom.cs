@@ -3,6 +3,7 @@
 // multiple, a reported hit catches a fish with chance CatchScale/value and pays value x multiple.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Demo.Buyu.Model;
 using Demo.Buyu.Network;
 using Demo.Common.Network;
@@ -21,6 +22,12 @@ namespace GameServerStandIn
         public readonly Dictionary<int, int> Bullets = new Dictionary<int, int>();
         public readonly Queue<int> BulletOrder = new Queue<int>();
         public int LockFishId = -1;
+        /// <summary>
+        /// DaJiang (big prize race): bullets left, race score, when the race ends for this seat.
+        /// </summary>
+        public int BulletsLeft;
+        public long Jifen;
+        public DateTime RaceOverAt = DateTime.MaxValue;
     }
 
     public class LiveFish
@@ -33,7 +40,7 @@ namespace GameServerStandIn
         public long EndTicks;
     }
 
-    public class FishRoom
+    public partial class FishRoom
     {
         public const int Seats = 4;
         public const int MaxLiveBullets = 60;
@@ -44,6 +51,11 @@ namespace GameServerStandIn
         public readonly Session[] Players = new Session[Seats];
         public readonly Dictionary<int, LiveFish> Fish = new Dictionary<int, LiveFish>();
         private int nextFishId = 1;
+        /// <summary>
+        /// Password rooms: the table's password once set (null = open), and who is setting one.
+        /// </summary>
+        public string Password;
+        public uint LockingUser;
 
         public FishRoom(GameServer server, GameConfigEntry game, int tableId)
         {
@@ -51,6 +63,22 @@ namespace GameServerStandIn
             Game = game;
             TableId = tableId;
         }
+
+        public const int DaJiangBullets = 2000;
+
+        /// <summary>
+        /// DaJiang rooms (game type 300): a shot costs a race bullet, a catch adds race score.
+        /// </summary>
+        public bool IsDaJiang { get { return Game.gameType == (int)Demo.Common.Model.GameType.DaJiang; } }
+        /// <summary>
+        /// Second codes that differ by mode: enter reply, someone left, leave-table reply.
+        /// </summary>
+        public static uint EnterReplySec(GameConfigEntry g) { return g.gameType == 300 ? 4u : IsRaceType(g) ? 15u : 6u; }
+        public uint LeftReportSec { get { return IsDaJiang ? 8u : IsRace ? 19u : 10u; } }
+        /// <summary>
+        /// Rooms where shots spend race bullets instead of gold and catches add race score.
+        /// </summary>
+        public bool UsesRaceBullets { get { return IsDaJiang || IsRace; } }
 
         public int PlayerCount
         {
@@ -89,6 +117,7 @@ namespace GameServerStandIn
         {
             GameServer server = s.Server;
             FishRoom room = s.Room;
+            if (IsRaceType(s.Game) && RaceHandle(s, sec, body)) return;
             switch (sec)
             {
                 case 1: // leave the game server
@@ -99,7 +128,8 @@ namespace GameServerStandIn
                 case 3: // table list: players per table (4 = full)
                     {
                         List<byte> fill = new List<byte>();
-                        for (int t = 0; t < TableCount(s.Game); t++)
+                        // Entry k is table k + 1: the client numbers its table rows from 1.
+                        for (int t = 1; t <= TableCount(s.Game); t++)
                         {
                             FishRoom r;
                             server.FishRooms.TryGetValue(Key(s.Game.gameId, t), out r);
@@ -112,8 +142,75 @@ namespace GameServerStandIn
                     Enter(s, Wire.Read<GameTableRequest>(body));
                     return;
                 case 8: // leave the table
+                case 6: // DaJiang: leave the table
+                    if (sec == 6 && s.Game.gameType != 300) break;
                     if (room != null) room.Leave(s, true);
-                    s.SendGame(9, Ok(true, string.Empty));
+                    s.SendGame(sec == 6 ? 7u : 9u, Ok(true, string.Empty));
+                    return;
+                case 12: // password rooms: the locked tables
+                    {
+                        List<TableLockState> list = new List<TableLockState>();
+                        for (int t = 1; t <= TableCount(s.Game); t++)
+                        {
+                            FishRoom r;
+                            server.FishRooms.TryGetValue(Key(s.Game.gameId, t), out r);
+                            if (r != null && r.Password != null) list.Add(new TableLockState { tableId = t, state = 1 });
+                        }
+                        s.SendGameList(13, list);
+                    }
+                    return;
+                case 15: // start (1) or give up (0) setting a password on an empty table
+                    {
+                        TableLockState req = Wire.Read<TableLockState>(body);
+                        if (req.tableId < 1 || req.tableId > TableCount(s.Game)) { s.SendGame(16, Ok(false, "桌子不存在")); return; }
+                        FishRoom r = Get(server, s.Game, req.tableId);
+                        ResultResponse rep;
+                        if (req.state == 0)
+                        {
+                            if (r.LockingUser == s.Account.Id) r.LockingUser = 0;
+                            rep = Ok(true, string.Empty);
+                        }
+                        else if (r.PlayerCount > 0 || r.Password != null || (r.LockingUser != 0 && r.LockingUser != s.Account.Id)) rep = Ok(false, "该桌不能加密");
+                        else
+                        {
+                            r.LockingUser = s.Account.Id;
+                            rep = Ok(true, string.Empty);
+                            rep.reasonCode = req.tableId;
+                        }
+                        s.SendGame(16, rep);
+                    }
+                    return;
+                case 17: // set the password (then the client enters with it)
+                    {
+                        TableLockPassword req = Wire.Read<TableLockPassword>(body);
+                        FishRoom r = req.tableId >= 1 && req.tableId <= TableCount(s.Game) ? Get(server, s.Game, req.tableId) : null;
+                        string pwd = (req.password ?? string.Empty).Trim();
+                        if (r == null || r.LockingUser != s.Account.Id) s.SendGame(18, Ok(false, "请先选择要加密的桌子"));
+                        else if (pwd.Length == 0) s.SendGame(18, Ok(false, "密码不能为空"));
+                        else
+                        {
+                            r.Password = pwd;
+                            r.LockingUser = 0;
+                            s.SendGame(18, Ok(true, string.Empty));
+                            r.TellLockState(1);
+                        }
+                    }
+                    return;
+                case 19: // enter a table with a password (empty for an open table)
+                    {
+                        TableLockPassword req = Wire.Read<TableLockPassword>(body);
+                        if (req.tableId < 1 || req.tableId > TableCount(s.Game)) { s.SendGame(20, Ok(false, "桌子不存在")); return; }
+                        FishRoom r = Get(server, s.Game, req.tableId);
+                        int seatId = r.FreeSeat(-1);
+                        if (r.Password != null && r.Password != (req.password ?? string.Empty).Trim()) s.SendGame(20, Ok(false, "密码错误"));
+                        else if (seatId < 0) s.SendGame(20, Ok(false, "房间已满"));
+                        else
+                        {
+                            if (room != null) room.Leave(s, true);
+                            s.SendGame(20, Ok(true, string.Empty));
+                            r.Sit(s, seatId);
+                        }
+                    }
                     return;
                 case 203: // clock check
                     {
@@ -180,7 +277,9 @@ namespace GameServerStandIn
                 case 221: // lock a fish
                     {
                         int fishId = body.Length >= 4 ? BitConverter.ToInt32(body, 0) : -1;
-                        if (!Fish.ContainsKey(fishId)) fishId = BiggestFish();
+                        // A fish this table sent is locked as asked (it may just be swimming off);
+                        // no fish named: the biggest one, or -1 when there is none.
+                        if (fishId <= 0 || fishId >= nextFishId) fishId = BiggestFish();
                         seat.LockFishId = fishId;
                         LockFish l = new LockFish();
                         l.userId = a.Id;
@@ -230,31 +329,37 @@ namespace GameServerStandIn
             if (s.Room != null) s.Room.Leave(s, true);
             FishRoom room = null;
             int seatId = -1;
-            if (req.tableId >= 0 && req.tableId < TableCount(g))
+            if (req.tableId >= 1 && req.tableId <= TableCount(g))
             {
                 room = Get(server, g, req.tableId);
+                if (room.Password != null)
+                {
+                    ResultResponse locked = Ok(false, "该桌已加密");
+                    s.SendGame(EnterReplySec(g), locked);
+                    return;
+                }
                 seatId = room.FreeSeat(req.seatId);
                 if (seatId < 0)
                 {
                     ResultResponse full = Ok(false, "房间已满");
                     full.reasonCode = ResultFailedReason.ResultFailedReasonRoomIsFull;
-                    s.SendGame(6, full);
+                    s.SendGame(EnterReplySec(g), full);
                     return;
                 }
             }
             else
             {
                 // -1 / -2: quick start, the first table with a free seat.
-                for (int t = 0; t < TableCount(g) && seatId < 0; t++)
+                for (int t = 1; t <= TableCount(g) && seatId < 0; t++)
                 {
                     room = Get(server, g, t);
-                    seatId = room.FreeSeat(-1);
+                    seatId = room.Password == null ? room.FreeSeat(-1) : -1;
                 }
                 if (seatId < 0)
                 {
                     ResultResponse full = Ok(false, "房间已满");
                     full.reasonCode = ResultFailedReason.ResultFailedReasonRoomIsFull;
-                    s.SendGame(6, full);
+                    s.SendGame(EnterReplySec(g), full);
                     return;
                 }
             }
@@ -276,7 +381,18 @@ namespace GameServerStandIn
             Players[seatId] = s;
             s.Room = this;
             s.Seat = seat;
-            s.SendGame(6, Ok(true, string.Empty));
+            if (IsDaJiang)
+            {
+                seat.BulletsLeft = DaJiangBullets;
+                seat.Jifen = 0;
+            }
+            if (IsRace)
+            {
+                seat.BulletsLeft = Server.Content.race.limitBulletCount;
+                seat.Jifen = 0;
+                if (RaceEndsAt == DateTime.MaxValue) RaceEndsAt = DateTime.Now.AddSeconds(Server.Content.race.totalTime);
+            }
+            s.SendGame(EnterReplySec(Game), Ok(true, string.Empty));
             // The room's cannon table, then everyone at the table, then their cannons, then the fish.
             EnterGameConfig cfg = new EnterGameConfig();
             cfg.cannons = new int[EnterGameConfig.MaxCannons];
@@ -301,6 +417,11 @@ namespace GameServerStandIn
                 s.SendGame(210, c);
             }
             long now = DateTime.Now.Ticks;
+            // A table that was empty starts with a first shoal, so there is something to shoot at once.
+            if (Fish.Count == 0)
+            {
+                for (int i = 0; i < Math.Min(6, Server.Content.fishMaxAlive); i++) Spawn(now);
+            }
             foreach (LiveFish f in Fish.Values) s.SendGame(207, FishMsg(f));
             Server.Log("   user " + s.Account.Id + " sits at " + Game.gameId + "/" + TableId + " seat " + seatId);
         }
@@ -313,12 +434,37 @@ namespace GameServerStandIn
             if (s.Seat == null || Players[s.Seat.SeatId] != s) { s.Room = null; s.Seat = null; return; }
             UserMessage msg = new UserMessage();
             msg.userId = s.Account != null ? s.Account.Id : 0;
-            if (tellSelf) s.SendGame(10, msg);
+            if (IsDaJiang) FinishRace(s, s.Seat);
+            if (IsRace) RaceLeave(s);
+            if (tellSelf) s.SendGame(LeftReportSec, msg);
             Players[s.Seat.SeatId] = null;
             s.Room = null;
             s.Seat = null;
-            Broadcast(10, msg);
-            if (PlayerCount == 0) Fish.Clear();
+            Broadcast(LeftReportSec, msg);
+            if (PlayerCount == 0)
+            {
+                Fish.Clear();
+                if (IsRace) ResetRaceIfEmpty();
+                // An empty password table opens again.
+                if (Password != null)
+                {
+                    Password = null;
+                    TellLockState(0);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Tells everyone in this game (in the hall's table list or at a table) that this table
+        /// was locked (1) or opened (0).
+        /// </summary>
+        public void TellLockState(int state)
+        {
+            TableLockState st = new TableLockState { tableId = TableId, state = state };
+            foreach (Session p in Server.Sessions)
+            {
+                if (p.Account != null && p.Game != null && p.Game.gameId == Game.gameId) p.SendGame(14, st);
+            }
         }
 
         // ------------------------------------------------------------ shots and catches
@@ -328,12 +474,23 @@ namespace GameServerStandIn
             Account a = s.Account;
             FishSeat seat = s.Seat;
             int multiple = Multiple(seat.BulletType);
-            if (a.Gold < multiple)
+            if (UsesRaceBullets)
+            {
+                if (seat.BulletsLeft <= 0)
+                {
+                    s.SendGame(215, Ok(false, "子弹已用完"));
+                    return;
+                }
+                seat.BulletsLeft--;
+                // The race ends a moment after the last bullet, so bullets in flight still count.
+                if (seat.BulletsLeft == 0) seat.RaceOverAt = DateTime.Now.AddSeconds(3);
+            }
+            else if (a.Gold < multiple)
             {
                 s.SendGame(215, Ok(false, "金币不足"));
                 return;
             }
-            a.Gold -= multiple;
+            else a.Gold -= multiple;
             a.AddProgress(2, 1);
             seat.Bullets[fire.bulletId] = multiple;
             seat.BulletOrder.Enqueue(fire.bulletId);
@@ -348,8 +505,8 @@ namespace GameServerStandIn
             b.rotation = fire.rotation;
             b.time = fire.time;
             b.userScore = a.Gold;
-            b.userJifen = a.Score;
-            b.leaveBulletCount = 0;
+            b.userJifen = UsesRaceBullets ? seat.Jifen : a.Score;
+            b.leaveBulletCount = UsesRaceBullets ? seat.BulletsLeft : 0;
             Broadcast(216, b);
         }
 
@@ -378,9 +535,12 @@ namespace GameServerStandIn
             Account a = s.Account;
             Fish.Remove(f.Id);
             long gold = (long)f.Value * multiple;
-            a.Gold += gold;
+            if (UsesRaceBullets) s.Seat.Jifen += gold;   // race score, not gold
+            else a.Gold += gold;
             a.Score += f.Value;
             a.AddProgress(1, 1);
+            a.CatchCount++;
+            if (f.Type >= 200) a.GoldCatchCount++;
             int have;
             a.Caught.TryGetValue(f.Type, out have);
             a.Caught[f.Type] = have + 1;
@@ -398,6 +558,27 @@ namespace GameServerStandIn
             Server.Log("   user " + a.Id + " caught fish " + f.Id + " (type " + f.Type + ") for " + gold);
         }
 
+        /// <summary>
+        /// Records the DaJiang result of this seat on the account (once per race) and pays the rank reward.
+        /// </summary>
+        private void FinishRace(Session p, FishSeat seat)
+        {
+            if (seat.BulletsLeft < 0) return;
+            Account a = p.Account;
+            int vipRate = a.VipLevel * 2;
+            int cannonRate = Math.Min(50, Multiple(seat.BulletType) / 20);
+            int final = (int)Math.Min(int.MaxValue, seat.Jifen * (100 + vipRate + cannonRate) / 100);
+            BigRaceResult r = new BigRaceResult { BaseScore = (int)Math.Min(int.MaxValue, seat.Jifen), CannonRate = cannonRate, VipRate = vipRate, FinalScore = final };
+            a.BigRaceBest = Math.Max(a.BigRaceBest, final);
+            r.Rank = 1 + Server.Accounts.Values.Count(x => x != a && x.BigRaceBest > a.BigRaceBest);
+            r.RewardItem = 1;
+            r.RewardNum = r.Rank == 1 ? 50000 : r.Rank <= 3 ? 20000 : 5000;
+            if (seat.Jifen > 0) a.AddItem(r.RewardItem, r.RewardNum);
+            else r.RewardNum = 0;
+            a.LastBigRace = r;
+            seat.BulletsLeft = -1;
+        }
+
         // ------------------------------------------------------------ fish
 
         /// <summary>
@@ -406,6 +587,19 @@ namespace GameServerStandIn
         public void Tick()
         {
             if (PlayerCount == 0) return;
+            if (IsRace) RaceTick();
+            if (IsDaJiang)
+            {
+                foreach (Session p in Players)
+                {
+                    if (p != null && p.Seat.RaceOverAt <= DateTime.Now)
+                    {
+                        p.Seat.RaceOverAt = DateTime.MaxValue;
+                        FinishRace(p, p.Seat);
+                        p.SendGame(243);
+                    }
+                }
+            }
             long now = DateTime.Now.Ticks;
             List<int> gone = new List<int>();
             foreach (LiveFish f in Fish.Values) if (f.EndTicks < now) gone.Add(f.Id);

@@ -29,6 +29,10 @@ namespace GameServerStandIn
         public Content Content { get; private set; }
         public int TcpPort { get; private set; }
         public int HttpPort { get; private set; }
+        /// <summary>
+        /// The web-service root handed out by the gateway (this server's HTTP port).
+        /// </summary>
+        public string WebServiceRoot { get { return http.WebServiceRoot; } }
 
         /// <summary>
         /// Accounts by id.
@@ -46,6 +50,10 @@ namespace GameServerStandIn
         /// Mini-game tables by game id.
         /// </summary>
         public readonly Dictionary<int, MiniGames.Table> MiniTables = new Dictionary<int, MiniGames.Table>();
+        /// <summary>
+        /// Race sign-ups by game id (user ids who paid the fee and wait to race).
+        /// </summary>
+        public readonly Dictionary<int, HashSet<uint>> RaceSignups = new Dictionary<int, HashSet<uint>>();
         /// <summary>
         /// Captcha text by verifyKey, SMS codes by phone number (nothing is sent: they are printed).
         /// </summary>
@@ -105,6 +113,14 @@ namespace GameServerStandIn
             List<Session> all;
             lock (Sync) { all = new List<Session>(Sessions); }
             foreach (Session s in all) s.Close();
+        }
+
+        /// <summary>
+        /// Reads the state under its lock (for tests: server.WithState(s => s.FindAccount("name").Gold)).
+        /// </summary>
+        public T WithState<T>(Func<GameServer, T> read)
+        {
+            lock (Sync) { return read(this); }
         }
 
         public void Log(string text)
@@ -270,6 +286,9 @@ namespace GameServerStandIn
             Console.WriteLine("start the client with HTTP_PROXY=http://127.0.0.1:" + server.HttpPort + "   (Ctrl-C or end of input stops)");
             ManualResetEvent done = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };
+            // kill (SIGTERM) stops it the same way.
+            System.Runtime.InteropServices.PosixSignalRegistration term = System.Runtime.InteropServices.PosixSignalRegistration.Create(
+                System.Runtime.InteropServices.PosixSignal.SIGTERM, ctx => { ctx.Cancel = true; done.Set(); });
             Thread input = new Thread(() =>
             {
                 try
@@ -287,6 +306,7 @@ namespace GameServerStandIn
             input.Start();
             done.WaitOne();
             server.Stop();
+            term.Dispose();
             return 0;
         }
 

@@ -53,8 +53,10 @@ namespace GameServerStandIn
                 case Message_First_CMD.CMD_GOT_GAMES_ONLINENUM_REQ:
                     {
                         List<OnLineUserCount> list = new List<OnLineUserCount>();
+                        HashSet<int> seen = new HashSet<int>();
                         foreach (GameConfigEntry g in server.Content.games)
                         {
+                            if (!seen.Add(g.gameType)) continue;
                             OnLineUserCount c = new OnLineUserCount();
                             c.gameType = g.gameType;
                             c.userCount = server.OnlineCount(g.gameType);
@@ -224,6 +226,9 @@ namespace GameServerStandIn
                 return;
             }
             Account a = server.CreateAccount(name, reg.password, name);
+            a.RealName = (reg.cRealName ?? string.Empty).Trim();
+            a.IdCard = (reg.ShenFenZheng ?? string.Empty).Trim();
+            if (a.RealName.Length > 0 && a.IdCard.Length == 18) a.RealNameState = 2;
             if (reg.RegType != 0)
             {
                 a.Phone = phone;
@@ -275,10 +280,28 @@ namespace GameServerStandIn
             if (a.VipLevel < g.needVipLevel) why = "VIP" + g.needVipLevel + "才能进入";
             else if (a.Gold < g.needGold) why = "金币不足" + g.needGold + ",不能进入";
             else if (g.needMinCannonMultiple > 0 && a.MaxMultiple < g.needMinCannonMultiple) why = "炮倍不足" + g.needMinCannonMultiple;
+            if (why == null && MiniGames.IsLongGong(g))
+            {
+                // LongGong: so many entries a day per VIP level (common config longgongJbTimes / longgongDjTimes).
+                string key = g.gameType == (int)Demo.Common.Model.GameType.LongGong_JinBi ? "longgongJbTimes" : "longgongDjTimes";
+                JToken times = s.Server.Content.commonConfig.SelectToken("data." + key + ".vip" + a.VipLevel + ".times");
+                if (times != null && a.LongGongUsed(g.gameType) >= (int)times) why = "今日进入次数已用完";
+                else a.LongGongEntries[g.gameType] = a.LongGongUsed(g.gameType) + 1;
+            }
             if (why != null)
             {
                 s.Send(Message_First_CMD.CMD_USER_SELECTGAMETYPE_REP_FALSE, why);
                 return;
+            }
+            // A race with a sign-up fee takes it on entry.
+            if (g.signupGold > 0)
+            {
+                if (a.Gold < g.signupGold)
+                {
+                    s.Send(Message_First_CMD.CMD_USER_SELECTGAMETYPE_REP_FALSE, "报名需要" + g.signupGold + "金币");
+                    return;
+                }
+                a.Gold -= g.signupGold;
             }
             // Leaving whatever game this link was in before.
             s.LeaveGame();
@@ -320,8 +343,11 @@ namespace GameServerStandIn
         public static List<GameTypeInfo> GameList(GameServer server)
         {
             List<GameTypeInfo> list = new List<GameTypeInfo>();
+            HashSet<int> seen = new HashSet<int>();
             foreach (GameConfigEntry g in server.Content.games)
             {
+                // One entry per game type (a type may have several servers / game ids).
+                if (!seen.Add(g.gameType)) continue;
                 GameTypeInfo t = new GameTypeInfo();
                 t.gameType = g.gameType;
                 t.NeedVipLevel = g.needVipLevel;

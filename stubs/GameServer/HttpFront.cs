@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -104,6 +105,7 @@ namespace GameServerStandIn
                             lock (server.Sync)
                             {
                                 server.HttpLog.Add(req.Method + " " + req.Target);
+                                if (server.HttpLog.Count > 20000) server.HttpLog.RemoveRange(0, 10000);
                                 res = Route(req);
                             }
                         }
@@ -246,6 +248,47 @@ namespace GameServerStandIn
 
         // ------------------------------------------------------------ pages
 
+        /// <summary>
+        /// The bind-phone page of the user named by userId + session: getcode makes an SMS code
+        /// (printed, not sent), submitcode binds the phone when the code matches. ret 0 = done.
+        /// </summary>
+        private Response BindPhone(Request r, bool getCode)
+        {
+            string uid, session, phone, code;
+            r.Args.TryGetValue("userId", out uid);
+            r.Args.TryGetValue("session", out session);
+            r.Args.TryGetValue("phone", out phone);
+            r.Args.TryGetValue("code", out code);
+            uint id;
+            Account a = uint.TryParse(uid, out id) ? server.FindAccount(id) : null;
+            JObject o = new JObject();
+            o["ret"] = 1;
+            if (a == null || string.IsNullOrEmpty(session) || a.SessionToken != session) o["msg"] = "请重新登录";
+            else if (string.IsNullOrEmpty(phone) || phone.Length != 11) o["msg"] = "请输入正确的手机号";
+            else if (server.Accounts.Values.Any(x => x.Phone == phone && x != a)) o["msg"] = "该手机号已被其他用户绑定";
+            else if (getCode)
+            {
+                string sms = server.Rng.Next(100000, 1000000).ToString();
+                server.PhoneCodes[phone] = sms;
+                server.Log("   SMS code for " + phone + " is " + sms + " (not sent anywhere)");
+                o["ret"] = 0;
+                o["msg"] = "验证码已发送";
+            }
+            else
+            {
+                string want;
+                if (!server.PhoneCodes.TryGetValue(phone, out want) || want != (code ?? string.Empty).Trim()) o["msg"] = "验证码不正确";
+                else
+                {
+                    server.PhoneCodes.Remove(phone);
+                    a.Phone = phone;
+                    o["ret"] = 0;
+                    o["msg"] = "绑定成功";
+                }
+            }
+            return Response.Text(o.ToString(Newtonsoft.Json.Formatting.None), "application/json; charset=utf-8");
+        }
+
         private Response Route(Request r)
         {
             string path = r.Path.TrimEnd('/');
@@ -314,6 +357,25 @@ namespace GameServerStandIn
             if (path.EndsWith("/home/news/bindphone"))
             {
                 return Response.Text("<html><body><h3>绑定手机</h3><p>请在游戏内绑定.</p></body></html>", "text/html; charset=utf-8");
+            }
+            if (path.EndsWith("/home/news/activities"))
+            {
+                JObject o = new JObject();
+                o["ret"] = 0;
+                o["list"] = server.Content.board != null ? (JArray)server.Content.board.DeepClone() : new JArray();
+                return Response.Text(o.ToString(Newtonsoft.Json.Formatting.None), "application/json; charset=utf-8");
+            }
+            if (path.EndsWith("/home/bindphone/getcode") || path.EndsWith("/home/bindphone/submitcode"))
+            {
+                return BindPhone(r, path.EndsWith("getcode"));
+            }
+            if (path.StartsWith("/ab/"))
+            {
+                // A mini-game's asset bundle: the scenes are the start's own, so any bytes do.
+                Response ab = new Response();
+                ab.ContentType = "application/octet-stream";
+                ab.Body = Encoding.UTF8.GetBytes("UnityFS stand-in bundle " + path.Substring(4));
+                return ab;
             }
             if (path.Contains("/home/device/add") || path.Contains("log"))
             {

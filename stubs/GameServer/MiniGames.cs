@@ -33,6 +33,10 @@ namespace GameServerStandIn
             public AwardPick PaTaAward;
             public int PaTaMulti = 1;
             public int Seat;
+            /// <summary>
+            /// LongGong: when this stay ends (the VIP level's keepTime of the common config).
+            /// </summary>
+            public DateTime KeepUntil = DateTime.MaxValue;
         }
 
         public class AwardPick
@@ -153,6 +157,9 @@ namespace GameServerStandIn
             {
                 if (!IsLongGong(Game)) return;
                 // LongGong seats up to 4: the roster (me included), the skill prices; the others hear of me.
+                string key = Game.gameType == (int)GameType.LongGong_JinBi ? "longgongJbTimes" : "longgongDjTimes";
+                Newtonsoft.Json.Linq.JToken keep = Server.Content.commonConfig.SelectToken("data." + key + ".vip" + s.Account.VipLevel + ".keepTime");
+                if (keep != null && (int)keep > 0) s.MiniRound.KeepUntil = DateTime.Now.AddSeconds((int)keep);
                 HashSet<int> used = new HashSet<int>(Players.Where(p => p != s && p.MiniRound != null).Select(p => p.MiniRound.Seat));
                 int seat = 0;
                 while (used.Contains(seat)) seat++;
@@ -161,6 +168,21 @@ namespace GameServerStandIn
                 s.SendGameList(200, all);
                 s.SendGame(202, new Demo.LongGong.Network.SkillPrice { price = LongGongPrices() });
                 foreach (Session p in Players) if (p != s) p.SendGame(201, SeatInfo(s));
+            }
+
+            /// <summary>
+            /// LongGong: a stay past its keepTime ends; the player hears REPORT_USER_LEAVE_TABLE with his id.
+            /// </summary>
+            public virtual void Tick()
+            {
+                if (!IsLongGong(Game)) return;
+                foreach (Session p in Players.ToList())
+                {
+                    if (p.MiniRound == null || p.MiniRound.KeepUntil > DateTime.Now) continue;
+                    uint id = p.Account.Id;
+                    Leave(p);
+                    p.SendGame(10, id);
+                }
             }
 
             protected virtual void OnLeave(Session s)
@@ -184,7 +206,6 @@ namespace GameServerStandIn
                 u.vipLevel = a.VipLevel;
                 return u;
             }
-            public virtual void Tick() { }
 
             public virtual void SendUserInfo(Session s)
             {
@@ -327,15 +348,32 @@ namespace GameServerStandIn
                 new[] { 10, 11, 7, 13, 14 }, new[] { 5, 11, 12, 13, 9 }, new[] { 5, 1, 2, 3, 9 },
             };
             /// <summary>
-            /// Line pay per symbol 0..8 for 3, 4, 5 in a row from the left (x bet per line); 9 is the
-            /// 水浒传 symbol: wild on lines, and 3 or more anywhere start the Mali bonus.
+            /// Line pay per symbol 0..7 for 3, 4, 5 in a row from the left (x bet per line). Symbol 8
+            /// is 水浒传: wild on the lines, and 3 or more anywhere start the Mali bonus (one Mali
+            /// turn more for each beyond 2). The client draws symbols 0..8 (result_0..result_8).
             /// </summary>
+            public const int ShzWild = 8;
             public static readonly int[][] ShzPay =
             {
                 new[] { 2, 5, 20 }, new[] { 3, 10, 40 }, new[] { 5, 15, 60 }, new[] { 7, 20, 100 }, new[] { 10, 30, 160 },
-                new[] { 15, 40, 200 }, new[] { 20, 80, 400 }, new[] { 50, 200, 1000 }, new[] { 0, 0, 0 },
+                new[] { 15, 40, 200 }, new[] { 20, 80, 400 }, new[] { 50, 200, 1000 },
             };
             public static readonly int[] MaliPay = { 2, 5, 10, 20, 50, 70, 100, 200 };
+            /// <summary>
+            /// Reel weights of symbols 0..8: the 水浒传 symbol (8) is the rare one.
+            /// </summary>
+            public static readonly int[] ShzWeights = { 10, 10, 10, 10, 10, 10, 10, 10, 4 };
+
+            public static int ShzSymbol(Random rng)
+            {
+                int pick = rng.Next(ShzWeights.Sum());
+                for (int i = 0; i < ShzWeights.Length; i++)
+                {
+                    if (pick < ShzWeights[i]) return i;
+                    pick -= ShzWeights[i];
+                }
+                return 0;
+            }
 
             private void ShuiHuZhuan(Session s, uint sec, byte[] body)
             {
@@ -357,7 +395,7 @@ namespace GameServerStandIn
                             r.Pending = 0;
                             r.LastBet = bet;
                             int[] icons = new int[15];
-                            for (int i = 0; i < 15; i++) icons[i] = Server.Rng.Next(10);
+                            for (int i = 0; i < 15; i++) icons[i] = ShzSymbol(Server.Rng);
                             List<Demo.ShuiHuZhuan.Network.SingleLine> lines = new List<Demo.ShuiHuZhuan.Network.SingleLine>();
                             long perLine = Math.Max(1, bet / ShzLines.Length);
                             long win = 0;
@@ -369,23 +407,25 @@ namespace GameServerStandIn
                                 foreach (int c in cells)
                                 {
                                     int v = icons[c];
-                                    if (sym < 0 && v != 9) sym = v;
-                                    if (v == 9 || v == sym) run++;
+                                    if (sym < 0 && v != ShzWild) sym = v;
+                                    if (v == ShzWild || v == sym) run++;
                                     else break;
                                 }
                                 if (sym < 0) sym = 7; // all wild: the top symbol
                                 if (run >= 3 && ShzPay[sym][run - 3] > 0)
                                 {
                                     win += perLine * ShzPay[sym][run - 3];
-                                    var line = new Demo.ShuiHuZhuan.Network.SingleLine { lineNo = l + 1, hightLightIndex = new int[5] };
+                                    // lineNo is the index of the line (0..8) in the client's line panel.
+                                    var line = new Demo.ShuiHuZhuan.Network.SingleLine { lineNo = l, hightLightIndex = new int[5] };
                                     for (int k = 0; k < 5; k++) line.hightLightIndex[k] = k < run ? cells[k] : -1;
                                     lines.Add(line);
                                 }
                             }
-                            int scatters = icons.Count(v => v == 9);
+                            int scatters = icons.Count(v => v == ShzWild);
                             int next = scatters >= 3 ? scatters - 2 : 0;
                             r.Pending = win;
                             r.MaliLeft = next;
+                            Server.Log("   spin " + string.Join("", icons) + " lines " + lines.Count + " win " + win + " bonus " + next);
                             r.MaliTotal = 0;
                             s.SendGame(201, new Demo.ShuiHuZhuan.Network.SHZResult { GameIcon = icons, NextScene = next, winGold = win });
                             s.SendGameList(202, lines);

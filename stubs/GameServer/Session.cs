@@ -57,6 +57,7 @@ namespace GameServerStandIn
                         lock (server.Sync)
                         {
                             server.PacketLog.Add(p.First + "/" + p.Second);
+                            if (server.PacketLog.Count > 20000) server.PacketLog.RemoveRange(0, 10000);
                             try
                             {
                                 Dispatch(p);

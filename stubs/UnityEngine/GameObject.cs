@@ -534,11 +534,13 @@ namespace UnityEngine
                 if (c.m_Destroyed) continue;
                 var m = Engine.FindMessageMethod(c.GetType(), methodName, value);
                 if (m == null) continue;
-                any = true;
                 var ps = m.GetParameters();
+                // as the engine: a message sent without a value does not reach a method that needs one
+                if (ps.Length == 1 && value == null) continue;
+                any = true;
                 object[] args;
                 if (ps.Length == 0) args = null;
-                else args = new[] { value ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
+                else args = new[] { value };
                 Engine.SafeInvoke(c, m, args);
             }
             return any;

@@ -41,10 +41,44 @@ namespace Game.Tests
         {
             Server = fixture.Server;
             Engine.Reset();
+            // the statics a new process starts with, as the program's logout (Window_Exit.OnFinish) resets them
+            Demo.Lib.GlobalSocket.isNormalPlaying = false;
+            Demo.Lib.GlobalSocket.GetInstance(false).close();
+            Demo.Lib.BaseRecvData.Clear();
+            Demo.Lib.Manager.Clear();
+            typeof(Demo.Lib.Define).Assembly.GetType("Demo.Common.Model.DragonBall_Old").GetMethod("clearBall").Invoke(null, null);
+            Demo.Common.Model.Game.GetOne().SetGameId(0);
+            Demo.Common.Model.Game.GetOne().SetGameType(Demo.Common.Model.GameType.NULL);
+            Demo.Common.View.HallController.needShowPanel = Demo.Common.View.ShowPanel.ShowPanel_None;
+            Demo.Lib.GlobalTaskQueue.RemoveAllTask();
+            FreshStart();
             Engine.SimulatedDeltaTime = 1f / 30f;
             Console.Output = TextWriter.Null;
             SceneTable.Register();
             UnityEngine.SceneManagement.SceneManager.LoadScene(scene ?? SceneTable.FirstScene);
+        }
+
+        // More statics a new process starts with (hall-jobs; one test process runs many clients):
+        // the login replies would open the hall at once (LoginSuccess.LoginAtLastTime) and the
+        // day's pop-ups run once a process (DragonBall_Old.pushNum/isPushing), held packages stay
+        // held (Manager.SetCanAddMessage), the old scene name and heartbeat time would count
+        // (Demo.Lib.SceneManager.CurrentScene: NetworkException.OnNetworkClose, Main.IsBuyuGaming;
+        // HeartBeatPackage.lastHeartBeatTime), a kick's "log in again" would fire on its own
+        // (Window_Guest.autoLogin) and a quit would go through without asking (Main.isForce).
+        static void FreshStart()
+        {
+            Type balls = typeof(Demo.Common.Model.UserInfo).Assembly.GetType("Demo.Common.Model.DragonBall_Old");
+            balls.GetField("pushNum").SetValue(null, 0);
+            balls.GetField("isPushing").SetValue(null, false);
+            Demo.Common.Controller.LoginSuccess.LoginAtLastTime = false;
+            Demo.Lib.GlobalTaskQueue.TriggerTaskList.Clear();
+            Demo.Lib.Manager.SetCanAddMessage(true);
+            typeof(Demo.Lib.SceneManager).GetField("CurrentScene", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, "main");
+            Demo.Common.Controller.HeartBeatPackage.lastHeartBeatTime = 0;
+            OfflineTips.needReconnect = true;
+            Demo.Common.Model.UserInfo.isChongLian = false;
+            Demo.Common.View.Window_Guest.autoLogin = false;
+            typeof(Demo.Main).GetField("isForce", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         }
 
         // One console line (click, type, tree ...); returns what it printed.
@@ -91,7 +125,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            try { Demo.Lib.GlobalSocket.GetInstance(false).close(); } catch (Exception) { }
+            Demo.Lib.GlobalSocket.GetInstance(false).close();
             Engine.Reset();
         }
     }

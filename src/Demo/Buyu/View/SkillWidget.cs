@@ -39,7 +39,7 @@ namespace Demo.Buyu.View
 
         void Start()
         {
-            UIEventListener.Get(gameObject).onClick += OnClick;
+            UIEventListener.Get(gameObject).onClick += OnItemClick;
             Refresh();
         }
 
@@ -83,7 +83,7 @@ namespace Demo.Buyu.View
             frame = 1;
         }
 
-        void OnClick(GameObject go)
+        void OnItemClick(GameObject go)
         {
             if (User.Role == null || NewbieGuide.newbieTips())
             {

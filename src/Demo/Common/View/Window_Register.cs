@@ -233,8 +233,10 @@ namespace Demo.Common.View
         {
             PackSender.sendRegister(userInfo);
             // Saves the entered credentials for the login window at the same time the packet is
-            // sent, before any server reply.
+            // sent, before any server reply, and makes them the account logging in (the server
+            // logs the new account in on this link: UserInfo.Role.Name).
             Window_Login.advanceUserNames(userInfo.userName, userInfo.password, 0);
+            Window_Login.getUserLoginInfo(userInfo.userName);
         }
 
 

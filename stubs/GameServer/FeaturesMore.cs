@@ -1,0 +1,294 @@
+// Game server stand-in: more hall features: novice 7-day tasks, profile and nickname, relief gold,
+// redeem codes, item use, VIP daily presents, month card (never bought: payment never completes),
+// switches the client asks for.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Demo.Common.Model;
+using Demo.Common.Network;
+
+namespace GameServerStandIn
+{
+    public static partial class Features
+    {
+        public const int RenameCardItem = 31;
+        public const long ReliefGold = 2000;
+        public const int ReliefTimesPerDay = 3;
+        public const int ReliefCooldownSeconds = 60;
+
+        /// <summary>
+        /// True when cmd was answered here (called by Handle).
+        /// </summary>
+        public static bool HandleMore(Session s, Message_First_CMD cmd, byte[] body)
+        {
+            GameServer server = s.Server;
+            Account a = s.Account;
+            switch (cmd)
+            {
+                // ------------------------------------------------ novice 7 days: day N asks for 10 x N fish
+                case Message_First_CMD.CMD_TASK_7DAYS_CONFIG_REQ:
+                    s.SendList(Message_First_CMD.CMD_TASK_7DAYS_CONFIG_REP, SevenDays(a));
+                    return true;
+                case Message_First_CMD.CMD_TASK_7DAYS_REWARD_REQ:
+                    {
+                        Task7days t = SevenDays(a).FirstOrDefault(x => !x.status && x.days <= x.daysFromReg && x.completeNum >= x.requirNum);
+                        ResultResponse rep;
+                        if (t.days == 0) rep = FishRoom.Ok(false, "没有可领取的奖励");
+                        else
+                        {
+                            a.SevenDaysTaken.Add(t.days);
+                            a.AddReward(t.rewardList);
+                            rep = FishRoom.Ok(true, t.rewardList);
+                            rep.reasonCode = t.days;
+                        }
+                        s.Send(Message_First_CMD.CMD_TASK_7DAYS_REWARD_REP, rep);
+                        s.SendList(Message_First_CMD.CMD_TASK_7DAYS_CONFIG_REP, SevenDays(a));
+                        if (rep.isSuccessed) SendPurse(s);
+                    }
+                    return true;
+
+                // ------------------------------------------------ profile
+                case Message_First_CMD.CMD_UPDATE_HEAD_PIC_NICK_REQ:
+                    {
+                        ChangeUserInfo_REQ req = Wire.Read<ChangeUserInfo_REQ>(body);
+                        BindPhone_REP rep = new BindPhone_REP();
+                        string nick = (req.nick ?? string.Empty).Trim();
+                        if (req.picid > 12 && a.VipLevel < 1) rep.reason = "VIP1才能使用该头像";
+                        else if (nick.Length > 0 && nick != a.Nick && server.FindAccount(nick) != null) rep.reason = "昵称已被使用";
+                        else
+                        {
+                            if (nick.Length > 0) a.Nick = nick;
+                            a.Avatar = (int)req.picid;
+                            if (!string.IsNullOrEmpty(req.Sex)) a.Sex = req.Sex;
+                            rep.isSuccessed = 1;
+                            rep.reason = "修改成功";
+                        }
+                        s.Send(Message_First_CMD.CMD_UPDATE_HEAD_PIC_NICK_REP, rep);
+                        s.Send(Message_First_CMD.CMD_GET_SELF_INFO_REP, Hall.SelfInfo(a));
+                    }
+                    return true;
+                case Message_First_CMD.CMD_UPDATE_NICK_PSW_REQ:
+                case Message_First_CMD.CMD_UPDATE_NICK_REQ:
+                    {
+                        // A new nickname takes a rename card (item 31); with a password it must be the account's.
+                        string nick, pwd = null;
+                        if (cmd == Message_First_CMD.CMD_UPDATE_NICK_PSW_REQ)
+                        {
+                            SUpdate_Nick_PSW req = Wire.Read<SUpdate_Nick_PSW>(body);
+                            nick = req.nick;
+                            pwd = req.PSW;
+                        }
+                        else nick = Wire.Read<SUpdate_Nick>(body).nick;
+                        nick = (nick ?? string.Empty).Trim();
+                        long cards;
+                        a.Items.TryGetValue(RenameCardItem, out cards);
+                        ResultResponse rep;
+                        if (nick.Length == 0) rep = FishRoom.Ok(false, "昵称不能为空");
+                        else if (server.FindAccount(nick) != null && nick != a.Nick) rep = FishRoom.Ok(false, "昵称已被使用");
+                        else if (pwd != null && pwd != a.Password) rep = FishRoom.Ok(false, "密码错误");
+                        else if (cards <= 0) rep = FishRoom.Ok(false, "改名卡不足");
+                        else
+                        {
+                            a.Items[RenameCardItem] = cards - 1;
+                            a.Nick = nick;
+                            rep = FishRoom.Ok(true, "修改成功");
+                        }
+                        s.Send(cmd == Message_First_CMD.CMD_UPDATE_NICK_PSW_REQ ? Message_First_CMD.CMD_UPDATE_NICK_PSW_REP : Message_First_CMD.CMD_UPDATE_NICK_REP, rep);
+                        if (rep.isSuccessed) SendPurse(s);
+                    }
+                    return true;
+
+                // ------------------------------------------------ relief gold: 0 asks, 1 takes
+                case Message_First_CMD.CMD_GAME_LIFEGOLD_REQ:
+                    {
+                        // Out of gold: ReliefGold up to ReliefTimesPerDay times a day, ReliefCooldownSeconds apart.
+                        // A reply that gives nothing names the amount waiting (rewardGold) and the seconds
+                        // until it can be taken (0 = now); rewardGold 0 means none: remainTimes 0 = used
+                        // up, -1 = come back tomorrow, more = not needed (gold left).
+                        int type = body.Length >= 4 ? BitConverter.ToInt32(body, 0) : 0;
+                        if (a.ReliefDay != DateTime.Now.Date) { a.ReliefDay = DateTime.Now.Date; a.ReliefTaken = 0; }
+                        LifeGoldRep rep = new LifeGoldRep();
+                        int wait = a.LastReliefTicks == 0 ? 0 : Math.Max(0, ReliefCooldownSeconds - (int)((DateTime.Now.Ticks - a.LastReliefTicks) / TimeSpan.TicksPerSecond));
+                        int left = ReliefTimesPerDay - a.ReliefTaken;
+                        if (type == 1 && a.Gold <= 0 && left > 0 && wait == 0)
+                        {
+                            a.Gold += ReliefGold;
+                            a.ReliefTaken++;
+                            a.LastReliefTicks = DateTime.Now.Ticks;
+                            rep.result = true;
+                            rep.rewardGold = ReliefGold;
+                            rep.remainTimes = left - 1;
+                            rep.remainSec = 0;
+                        }
+                        else if (a.Gold <= 0 && left > 0)
+                        {
+                            rep.result = false;
+                            rep.rewardGold = ReliefGold;
+                            rep.remainTimes = left;
+                            rep.remainSec = wait;
+                        }
+                        else
+                        {
+                            rep.result = false;
+                            rep.rewardGold = 0;
+                            rep.remainTimes = a.Gold > 0 ? Math.Max(1, left) : -1;
+                            rep.remainSec = 0;
+                        }
+                        s.Send(Message_First_CMD.CMD_GAME_LIFEGOLD_REP, rep);
+                        if (rep.result) s.Send(Message_First_CMD.CMD_GET_SELF_INFO_REP, Hall.SelfInfo(a));
+                    }
+                    return true;
+
+                // ------------------------------------------------ redeem code
+                case Message_First_CMD.CMD_CDKEY_REQ:
+                    {
+                        string code = (Wire.Read<CDkey>(body).cdkey ?? string.Empty).Trim();
+                        string reward;
+                        ResultResponse rep;
+                        if (server.Content.cdkeys == null || !server.Content.cdkeys.TryGetValue(code, out reward)) rep = FishRoom.Ok(false, "兑换码无效");
+                        else if (a.UsedCdkeys.Contains(code)) rep = FishRoom.Ok(false, "兑换码已使用");
+                        else
+                        {
+                            a.UsedCdkeys.Add(code);
+                            a.AddReward(reward);
+                            rep = FishRoom.Ok(true, "兑换成功");
+                        }
+                        s.Send(Message_First_CMD.CMD_CDKEY_REP, rep);
+                        if (rep.isSuccessed) SendPurse(s);
+                    }
+                    return true;
+
+                // ------------------------------------------------ use an item from the bag
+                case Message_First_CMD.CMD_ITEM_USE_REQ:
+                    {
+                        CommonItemNum req = Wire.Read<CommonItemNum>(body);
+                        long have;
+                        a.Items.TryGetValue(req.itemId, out have);
+                        long n = Math.Max(1, req.itemNum);
+                        UseItemRep rep = new UseItemRep();
+                        rep.itemId = req.itemId;
+                        rep.itemNum = n;
+                        ItemEntry item = server.Content.items.FirstOrDefault(x => x.ID == req.itemId);
+                        if (item == null || item.UseType == 0) rep.reason = "该物品不能使用";
+                        else if (have < n) rep.reason = "物品数量不足";
+                        else
+                        {
+                            a.Items[req.itemId] = have - n;
+                            rep.result = true;
+                            rep.reason = "使用成功";
+                        }
+                        s.Send(Message_First_CMD.CMD_ITEM_USE_REP, rep);
+                        if (rep.result) SendPurse(s);
+                    }
+                    return true;
+
+                // ------------------------------------------------ VIP and month card
+                case Message_First_CMD.CMD_VIP_DAILYPRESENTS_REQ:
+                    {
+                        VipEntry v = server.Content.vip.FirstOrDefault(x => x.vipLevel == a.VipLevel);
+                        bool today = a.LastVipPresentTicks != 0 && new DateTime(a.LastVipPresentTicks).Date == DateTime.Now.Date;
+                        ResultResponse rep;
+                        if (a.VipLevel < 1 || v == null) rep = FishRoom.Ok(false, "VIP1才能领取");
+                        else if (today) rep = FishRoom.Ok(false, "今天已经领取过了");
+                        else
+                        {
+                            a.LastVipPresentTicks = DateTime.Now.Ticks;
+                            a.AddReward(v.vipPresents);
+                            rep = FishRoom.Ok(true, v.vipPresents);
+                        }
+                        s.Send(Message_First_CMD.CMD_VIP_DAILYPRESENTS_REP, rep);
+                        if (rep.isSuccessed) SendPurse(s);
+                    }
+                    return true;
+                case Message_First_CMD.CMD_MONTHCARD_STATUS_REQ:
+                    s.Send(Message_First_CMD.CMD_MONTHCARD_STATUS_REP, Hall.OtherInfo(a));
+                    return true;
+                case Message_First_CMD.CMD_MONTHCARD_GETREWARD_REQ:
+                    s.Send(Message_First_CMD.CMD_MONTHCARD_GETREWARD_REP, FishRoom.Ok(false, "您还没有月卡"));
+                    return true;
+
+                // ------------------------------------------------ DaJiang (big prize race)
+                case Message_First_CMD.CMD_BIGRACE_BASEINFO_REQ:
+                    {
+                        GameConfigEntry g = server.GameByType((int)GameType.DaJiang);
+                        Account top = server.Accounts.Values.OrderByDescending(x => x.BigRaceBest).FirstOrDefault();
+                        BigRaceBaseInfo info = new BigRaceBaseInfo();
+                        info.score = a.BigRaceBest;
+                        info.rank = 1 + server.Accounts.Values.Count(x => x != a && x.BigRaceBest > a.BigRaceBest);
+                        info.newMatch = a.LastBigRace == null;
+                        info.matchCost = g != null ? (int)g.signupGold : 0;
+                        info.weekWinnerScore = top != null ? top.BigRaceBest : 0;
+                        info.BRIsDayReward = false;
+                        info.weekWinnerNick = top != null && top.BigRaceBest > 0 ? top.Nick : string.Empty;
+                        info.startTime = "08:00";
+                        info.endTime = "22:00";
+                        s.Send(Message_First_CMD.CMD_BIGRACE_BASEINFO_REP1, info);
+                        s.SendList(Message_First_CMD.CMD_BIGRACE_BASEINFO_REP2, new[]
+                        {
+                            new BigRaceBaseInfo2 { rankBegin = 1, rankEnd = 1, itemId = 1, itemNum = 50000 },
+                            new BigRaceBaseInfo2 { rankBegin = 2, rankEnd = 3, itemId = 1, itemNum = 20000 },
+                            new BigRaceBaseInfo2 { rankBegin = 4, rankEnd = 100, itemId = 1, itemNum = 5000 },
+                        });
+                    }
+                    return true;
+                case Message_First_CMD.CMD_BIGRACE_FINISHINFO_REQ:
+                    {
+                        BigRaceResult r = a.LastBigRace ?? new BigRaceResult();
+                        BigRaceFinishInfo info = new BigRaceFinishInfo();
+                        info.baseScore = r.BaseScore;
+                        info.cannonRate = r.CannonRate;
+                        info.vipRate = r.VipRate;
+                        info.resetRate = 0;
+                        info.finalScore = r.FinalScore;
+                        info.maxScore = a.BigRaceBest;
+                        info.rank = r.Rank;
+                        info.itemId = r.RewardItem;
+                        info.ItemNum = (int)r.RewardNum;
+                        info.endTime = "22:00";
+                        s.Send(Message_First_CMD.CMD_BIGRACE_FINISHINFO_REP, info);
+                        s.Send(Message_First_CMD.CMD_GET_SELF_INFO_REP, Hall.SelfInfo(a));
+                    }
+                    return true;
+
+                // ------------------------------------------------ switches and notes
+                case Message_First_CMD.CMD_GET_USERACTION_REQ:
+                    s.Send(Message_First_CMD.CMD_GET_USERACTION_REP, 0);
+                    return true;
+                case Message_First_CMD.CMD_BINDPHONE_STATUS_REQ:
+                    s.Send(Message_First_CMD.CMD_BINDPHONE_STATUS_REP, 1);
+                    return true;
+                case Message_First_CMD.CMD_XIAOYOUXI_STATUS_REQ:
+                    s.SendList(Message_First_CMD.CMD_XIAOYOUXI_STATUS_REP, server.Content.games.Where(g => g.gameType >= 10000).Select(g => g.gameType));
+                    return true;
+                case Message_First_CMD.CMD_SET_REFERRALS:
+                    a.Referrer = body.Length >= 4 ? BitConverter.ToUInt32(body, 0) : 0;
+                    return true;
+                case Message_First_CMD.CMD_USERGUIDE_REQ:
+                    a.GuideDone = true;
+                    return true;
+            }
+            return false;
+        }
+
+        public static List<Task7days> SevenDays(Account a)
+        {
+            int fromReg = (int)(DateTime.Now.Date - new DateTime(a.CreateTicks).Date).TotalDays + 1;
+            List<Task7days> list = new List<Task7days>();
+            for (int d = 1; d <= 7; d++)
+            {
+                Task7days t = new Task7days();
+                t.taskType = 1;
+                t.days = d;
+                t.daysFromReg = fromReg;
+                t.requirNum = 10 * d;
+                t.completeNum = Math.Min(t.requirNum, a.CatchCount);
+                t.description = "累计捕获" + t.requirNum + "条鱼";
+                t.rewardList = "1:" + (2000 * d);
+                t.status = a.SevenDaysTaken.Contains(d);
+                t.taskDate = new DateTime(a.CreateTicks).Date.AddDays(d - 1).Ticks;
+                list.Add(t);
+            }
+            return list;
+        }
+    }
+}
