@@ -33,6 +33,7 @@ namespace GameServerStandIn
             s.SendList(Message_First_CMD.CMD_GET_MULTIPLECONFIG_REP, MultipleConfig(s.Server));
             s.Send(Message_First_CMD.CMD_GET_USERMULTIPLE_REP, me.MaxMultiple);
             s.SendList(Message_First_CMD.CMD_GET_USERCANNON_REP, new[] { new UserCannonInfo { cannonId = 1, limitTime = 0 } });
+            s.SendList(Message_First_CMD.CMD_MULTIPLE1000_CONFIG_REP, ForgeConfig(s.Server));
             // Friends who are online see this user come online.
             foreach (uint fid in s.Account.Friends)
             {

@@ -250,6 +250,61 @@ namespace GameServerStandIn
                     }
                     return true;
 
+                // ------------------------------------------------ today's rankings: exp, fish caught (totals: no day counts kept)
+                case Message_First_CMD.CMD_RANK_TODAY_REQ:
+                    s.SendList(Message_First_CMD.CMD_RANK_TODAY_EXP_REP, Ranking(server, x => x.Exp));
+                    s.SendList(Message_First_CMD.CMD_RANK_TODAY_FISH_REP, Ranking(server, x => x.CatchCount));
+                    return true;
+
+                // ------------------------------------------------ forge (1000 and up): gold always works; gems and materials
+                // work with the catalyst, without it every other try fails and gives back one catalyst
+                case Message_First_CMD.CMD_MULTIPLE1000_CONFIG_REQ:
+                    s.SendList(Message_First_CMD.CMD_MULTIPLE1000_CONFIG_REP, ForgeConfig(server));
+                    return true;
+                case Message_First_CMD.CMD_MULTIPLE1000_GOLDBUY_REQ:
+                case Message_First_CMD.CMD_MULTIPLE1000_CAILIAOBUY_REQ:
+                    {
+                        bool gold = cmd == Message_First_CMD.CMD_MULTIPLE1000_GOLDBUY_REQ;
+                        bool catalyst = !gold && body.Length >= 4 && BitConverter.ToInt32(body, 0) == 1;
+                        CannonMultiple1000 c = ForgeConfig(server).FirstOrDefault(x => x.Pre == a.MaxMultiple);
+                        List<string> need = new List<string>();
+                        if (!gold)
+                        {
+                            need.Add("3:" + c.NeedZuanshi);
+                            if (c.Multiple != 0) need.AddRange(c.NeedCaiLiao.Split('|'));
+                            if (catalyst) need.Add(c.DefiniteSucCost);
+                        }
+                        BuyMultiple1000Rep rep = new BuyMultiple1000Rep();
+                        rep.failReward = string.Empty;
+                        if (c.Multiple == 0) rep.reason = "已是最高炮倍";
+                        else if (gold && a.Gold < c.CostGold) rep.reason = "金币不足";
+                        else if (need.Any(n => Have(a, n) < long.Parse(n.Split(':')[1]))) rep.reason = "材料不足";
+                        else
+                        {
+                            if (gold) a.Gold -= c.CostGold;
+                            foreach (string n in need) Take(a, n);
+                            int tries;
+                            forgeTries.TryGetValue(a.Id, out tries);
+                            forgeTries[a.Id] = tries + 1;
+                            if (gold || catalyst || tries % 2 == 1)
+                            {
+                                a.MaxMultiple = c.Multiple;
+                                rep.result = c.Multiple;
+                                rep.reason = "锻造成功";
+                            }
+                            else
+                            {
+                                rep.failReward = c.DefiniteSucCost.Split(':')[0] + ":1";
+                                a.AddReward(rep.failReward);
+                                rep.reason = "锻造失败";
+                            }
+                        }
+                        s.Send(gold ? Message_First_CMD.CMD_MULTIPLE1000_GOLDBUY_REP : Message_First_CMD.CMD_MULTIPLE1000_CAILIAOBUY_REP, rep);
+                        SendPurse(s);
+                        s.Send(Message_First_CMD.CMD_GET_USERMULTIPLE_REP, a.MaxMultiple);
+                    }
+                    return true;
+
                 // ------------------------------------------------ switches and notes
                 case Message_First_CMD.CMD_GET_USERACTION_REQ:
                     s.Send(Message_First_CMD.CMD_GET_USERACTION_REP, 0);
@@ -268,6 +323,69 @@ namespace GameServerStandIn
                     return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// The forge steps: each multiple of the content file from 2000 on, reached from the one before
+        /// it (from 1000), for 100 x multiple gold, or multiple / 10 diamonds and multiple / 1000 of
+        /// each material (龙鳞 16, 龙骨 17); as many 龙晶 (15) make it sure.
+        /// </summary>
+        public static List<CannonMultiple1000> ForgeConfig(GameServer server)
+        {
+            int[] m = server.Content.cannonMultiples;
+            List<CannonMultiple1000> list = new List<CannonMultiple1000>();
+            for (int i = 1; i < m.Length; i++)
+            {
+                if (m[i - 1] < 1000) continue;
+                int k = Math.Max(1, m[i] / 1000);
+                CannonMultiple1000 c = new CannonMultiple1000();
+                c.Multiple = m[i];
+                c.Pre = m[i - 1];
+                c.Next = m[Math.Min(m.Length - 1, i + 1)];
+                c.NeedZuanshi = UnlockCost(m[i]);
+                c.CostGold = m[i] * 100;
+                c.NeedCaiLiao = "16:" + k + "|17:" + k;
+                c.DefiniteSucCost = "15:" + k;
+                list.Add(c);
+            }
+            return list;
+        }
+
+        // "id:n" of the purse (3 diamonds) or the bag
+        static long Have(Account a, string idNum)
+        {
+            int id = int.Parse(idNum.Split(':')[0]);
+            if (id == 3) return a.Diamond;
+            long have;
+            a.Items.TryGetValue(id, out have);
+            return have;
+        }
+
+        static void Take(Account a, string idNum)
+        {
+            string[] kv = idNum.Split(':');
+            a.AddItem(int.Parse(kv[0]), -long.Parse(kv[1]));
+        }
+
+        // forges without the catalyst per account: every other one fails
+        static readonly Dictionary<uint, int> forgeTries = new Dictionary<uint, int>();
+
+        /// <summary>The first 20 accounts with some value, best first.</summary>
+        public static List<RankToday> Ranking(GameServer server, Func<Account, long> value)
+        {
+            List<RankToday> list = new List<RankToday>();
+            foreach (Account o in server.Accounts.Values.Where(x => value(x) > 0).OrderByDescending(value).ThenBy(x => x.Id).Take(20))
+            {
+                RankToday r = new RankToday();
+                r.rank = list.Count + 1;
+                r.userId = o.Id;
+                r.nick = o.Nick;
+                r.vipLevel = o.VipLevel;
+                r.headImg = o.Avatar;
+                r.value = value(o);
+                list.Add(r);
+            }
+            return list;
         }
 
         public static List<Task7days> SevenDays(Account a)

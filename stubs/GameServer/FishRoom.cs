@@ -1,6 +1,7 @@
 // Game server stand-in: the fishing game (first cmd = the room's game id). Tables of 4 seats; fish are
 // spawned on the client's own path ids (Demo.Buyu.Model.FishPath, shared), each shot costs the cannon
 // multiple, a reported hit catches a fish with chance CatchScale/value and pays value x multiple.
+// Items: lock (96), bomb (95: catches up to BombFish fish), freeze (97: FreezeSeconds, no spawns).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -314,10 +315,101 @@ namespace GameServerStandIn
                         }
                     }
                     break;
+                case 233: // bomb (item 95): catches the fish in the water, up to BombFish
+                    if (UseItem(s, 95, 234))
+                    {
+                        Broadcast(235, null);
+                        CatchGroup(s, BombFish);
+                    }
+                    break;
+                case 230: // freeze (item 97): the fish stop for FreezeSeconds
+                    if (UseItem(s, 97, 231))
+                    {
+                        long now = DateTime.Now.Ticks;
+                        long add = FreezeSeconds * TimeSpan.TicksPerSecond - Math.Max(0, FrozenUntil - now);
+                        foreach (LiveFish f in Fish.Values) f.EndTicks += add;
+                        FrozenUntil = now + FreezeSeconds * TimeSpan.TicksPerSecond;
+                        CMDSLockScreen lockScreen = new CMDSLockScreen();
+                        lockScreen.isLock = true;
+                        Broadcast(226, lockScreen);
+                    }
+                    break;
                 default:
                     Server.Log("   no answer for game " + Game.gameId + "/" + sec);
                     break;
             }
+        }
+
+        public const int BombFish = 10;
+        public const int FreezeSeconds = 10;
+        /// <summary>
+        /// Ticks when a freeze ends (0: none): no fish are spawned till then.
+        /// </summary>
+        public long FrozenUntil;
+
+        /// <summary>
+        /// Takes one of the item for a skill and answers replySec (ResultResponse, then the bag);
+        /// false when the user has none.
+        /// </summary>
+        private bool UseItem(Session s, int itemId, uint replySec)
+        {
+            long have;
+            s.Account.Items.TryGetValue(itemId, out have);
+            if (have <= 0)
+            {
+                s.SendGame(replySec, Ok(false, "道具不足"));
+                return false;
+            }
+            s.Account.Items[itemId] = have - 1;
+            s.SendGame(replySec, Ok(true, string.Empty));
+            s.SendList(Message_First_CMD.CMD_GET_BAGITEM_REP, Hall.Bag(s.Account));
+            return true;
+        }
+
+        /// <summary>
+        /// s's skill catches up to max live fish (oldest first), paid at s's cannon multiple:
+        /// 239 (type 1, the bomb's list) then one 219 for them all.
+        /// </summary>
+        private void CatchGroup(Session s, int max)
+        {
+            Account a = s.Account;
+            int multiple = Multiple(s.Seat.BulletType);
+            List<LiveFish> caught = new List<LiveFish>();
+            foreach (LiveFish f in Fish.Values)
+            {
+                if (caught.Count >= Math.Min(max, CMDSCatchFishGroup.MaxFishes)) break;
+                caught.Add(f);
+            }
+            SkillCatchFishList list = new SkillCatchFishList();
+            list.type = 1;
+            list.fishId = -1;
+            list.catchFishes = new int[SkillCatchFishList.MaxFishes];
+            CMDSCatchFishGroup g = new CMDSCatchFishGroup();
+            g.userId = a.Id;
+            g.fishes = new CatchFish[CMDSCatchFishGroup.MaxFishes];
+            foreach (LiveFish f in caught)
+            {
+                Fish.Remove(f.Id);
+                long gold = (long)f.Value * multiple;
+                a.Gold += gold;
+                a.Score += f.Value;
+                a.AddProgress(1, 1);
+                int have;
+                a.Caught.TryGetValue(f.Type, out have);
+                a.Caught[f.Type] = have + 1;
+                list.catchFishes[list.count++] = f.Id;
+                list.totalGold += gold;
+                g.fishes[g.count].fishId = f.Id;
+                g.fishes[g.count].fishType = f.Type;
+                g.fishes[g.count].catchGold = gold;
+                g.fishes[g.count].drops = new CatchFishDrop[CatchFish.MaxDrops];
+                g.count++;
+            }
+            g.userScore = a.Gold;
+            g.userDiamond = a.Diamond;
+            Broadcast(239, list);
+            Broadcast(219, g);
+            Server.Log("   user " + a.Id + " skill caught " + caught.Count + " fish for " + list.totalGold);
         }
 
         // ------------------------------------------------------------ enter / leave
@@ -601,6 +693,14 @@ namespace GameServerStandIn
                 }
             }
             long now = DateTime.Now.Ticks;
+            if (FrozenUntil != 0)
+            {
+                if (now < FrozenUntil) return;
+                FrozenUntil = 0;
+                CMDSLockScreen unlock = new CMDSLockScreen();
+                unlock.isLock = false;
+                Broadcast(226, unlock);
+            }
             List<int> gone = new List<int>();
             foreach (LiveFish f in Fish.Values) if (f.EndTicks < now) gone.Add(f.Id);
             foreach (int id in gone) Fish.Remove(id);

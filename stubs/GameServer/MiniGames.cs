@@ -95,6 +95,8 @@ namespace GameServerStandIn
                         t.Leave(s);
                         s.SendGame(9, FishRoom.Ok(true, string.Empty));
                         if (sayLeft) s.SendGame(10, id);
+                        // off the table the game is no longer running for this user (the arena's resume asks for it)
+                        s.Game = null;
                     }
                     return;
                 case 12:

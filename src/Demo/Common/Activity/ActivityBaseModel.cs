@@ -153,8 +153,10 @@ namespace Demo.Common.Activity
 		}
 		public  void ClearAll()
 		{
-			// Clears only the models; configMap entries stay, so GetTypeById still resolves ids.
+			// Clears the models and their configs together: the hub (Window_Activites) reads a model
+			// for every config, and the next listing may no longer hold an activity.
 			activityModelMap.Clear ();
+			configMap.Clear ();
 		}
 		//打开活动界面前必须先获取一次大菜单的列表数据
 		public Dictionary<int,Activity_Daily_Config> GetDicConfig()

@@ -1,0 +1,707 @@
+using System;
+using System.Linq;
+using Demo.Buyu.Model;
+using Demo.Buyu.View;
+using Demo.Common.Model;
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The fishing game's jobs, driven as the start joins them: hall -> classic room list -> "Buyu"
+    // scene, then the aim area, the cannon's buttons, the item buttons and the menu.
+    [Collection("engine")]
+    public class BuyuJobTests
+    {
+        const string Ui = "UI Root/Resolution/2DUI";
+        readonly ServerFixture fixture;
+
+        public BuyuJobTests(ServerFixture fixture)
+        {
+            this.fixture = fixture;
+            // a room's firing switches (statics), reset when the program leaves a room
+            // (Director.CollectAll); a test may end in a room
+            MousePos.autoFire = false;
+            MousePos.lockAutoFire = false;
+        }
+
+        // Asserts cond; on failure the message is what the screen shows and the server's last packets.
+        static void Sure(Client c, bool cond)
+        {
+            if (cond) return;
+            string packets;
+            lock (c.Server.Sync) { packets = string.Join(" ", c.Server.PacketLog.Skip(Math.Max(0, c.Server.PacketLog.Count - 20))); }
+            Assert.True(cond, c.Console.Execute("tree UI Root") + "packets: " + packets);
+        }
+
+        // A new account (setUp may change it first) logged in through the login panel.
+        static Account LoginNewAccount(Client c, string prefix, Action<Account> setUp = null)
+        {
+            string name = HallJobTests.NewName(prefix);
+            Account a;
+            lock (c.Server.Sync)
+            {
+                a = c.Server.CreateAccount(name, "pw123456", name + "n");
+                if (setUp != null) setUp(a);
+            }
+            HallJobTests.Login(c, name, "pw123456");
+            return a;
+        }
+
+        // Hall -> classic rooms -> the first room shown (a new account's multiple hides the
+        // newbie room, JingDianPanel.OnEnable) -> seated in "Buyu".
+        static Account EnterRoom(Client c, string prefix, Action<Account> setUp = null)
+        {
+            Account a = LoginNewAccount(c, prefix, setUp);
+            // the cannon multiple the hall checks rooms against comes after the login
+            Sure(c, c.Until(() => UserInfo.MyCurrentMaxPaoBeishu == a.MaxMultiple, 10f));
+            c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[0]");
+            c.Do("click UI Root/Resolution/jingDianPanel/Game1Transform/ButtonChuJi");
+            Sure(c, c.Until(() => RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id
+                && Label(RolePao().gameObject, "labelCurrGold") == a.Gold.ToString(), 30f));
+            c.Step(10);   // the seat's Start (its buttons) runs on the frame after it shows
+            return a;
+        }
+
+        static Pao RolePao()
+        {
+            return User.Role == null ? null : Pao.GetRolePao();
+        }
+
+        static string Seat()
+        {
+            return Ui + "/Scene/" + RolePao().gameObject.name;
+        }
+
+        static string Label(GameObject root, string child)
+        {
+            Transform t = root.transform.Find(child);
+            return t == null ? null : t.GetComponent<UILabel>().text;
+        }
+
+        // The log's length now: Count counts from here (the log holds every test's packets).
+        static int Mark(Client c)
+        {
+            lock (c.Server.Sync) { return c.Server.PacketLog.Count; }
+        }
+
+        static int Count(Client c, int mark, string packet)
+        {
+            lock (c.Server.Sync) { return c.Server.PacketLog.Skip(mark).Count(p => p == packet); }
+        }
+
+        static string Packet(int sec)
+        {
+            return Demo.Common.Model.Game.GetOne().GetGameId() + "/" + sec;
+        }
+
+        // Runs frames with a little real time in each, for what the server does on its own clock.
+        static bool Wait(Client c, Func<bool> cond, int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                if (cond()) return true;
+                c.Step(1);
+                System.Threading.Thread.Sleep(5);
+            }
+            return cond();
+        }
+
+        // A live fish well inside the screen, or null.
+        static FishBase FishOnScreen()
+        {
+            foreach (FishBase f in FishBase.fishMap.Values)
+            {
+                if (f == null || f.m_dead) continue;
+                Vector3 p = f.GetFishPos();
+                if (p.x > 300 && p.x < 1620 && p.y > 300 && p.y < 900) return f;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void EnteringAClassicRoomSeatsThePlayerWithTheServersPurseAndMultiple()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterRoom(c, "byin");
+                Session s;
+                lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
+                Assert.NotNull(s.Room);
+                Assert.Equal("Buyu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                GameObject seat = RolePao().gameObject;
+                Assert.Equal(a.Nick, RolePao().labelNick.text);
+                Assert.Equal(a.Diamond.ToString(), Label(seat, "labelCurrZuan"));
+                int multiple = c.Server.Content.cannonMultiples[s.Seat.BulletType];
+                Sure(c, c.Until(() => Label(seat, "paoTypeScore") == multiple.ToString(), 5f));
+                // the room's fish swim in the water, under the server's ids, along their paths
+                FishBase fish = null;
+                Sure(c, Wait(c, () => (fish = FishOnScreen()) != null, 5000));
+                lock (c.Server.Sync) { Assert.True(s.Room.Fish.ContainsKey(fish.id)); }
+                Vector3 from = fish.GetFishPos();
+                c.Step(10);
+                Assert.NotEqual(from, fish.GetFishPos());
+            }
+        }
+
+        [Fact]
+        public void AShotInThePlayAreaCostsTheMultipleAndTheLabelShowsTheServersGold()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 0))   // a stray hit pays nothing
+            {
+                Account a = EnterRoom(c, "byfire");
+                int mark = Mark(c);
+                long before = a.Gold;
+                int multiple = GameCommonMultiple();
+                c.Do("mouse 960 700");
+                Sure(c, Wait(c, () =>
+                {
+                    c.Do("click " + Ui + "/MousePos");
+                    return Count(c, mark, Packet(214)) > 0;
+                }, 3000));
+                Sure(c, Wait(c, () => a.Gold < before, 2000));
+                long after = before - multiple * Count(c, mark, Packet(214));
+                Assert.Equal(after, a.Gold);
+                Sure(c, c.Until(() => Label(RolePao().gameObject, "labelCurrGold") == after.ToString(), 5f));
+            }
+        }
+
+        [Fact]
+        public void ABulletThatHitsAFishCatchesItAndTheLabelShowsThePayout()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterRoom(c, "bycatch");
+                int mark = Mark(c);
+                using (Catching(c, 1e9))   // every reported hit catches
+                {
+                    // aim at a fish on screen and shoot until a bullet of ours hits one
+                    Sure(c, Wait(c, () =>
+                    {
+                        FishBase f = FishOnScreen();
+                        if (f != null)
+                        {
+                            Vector3 p = f.GetFishPos();
+                            c.Do("mouse " + (int)p.x + " " + (int)p.y);
+                            c.Do("click " + Ui + "/MousePos");
+                        }
+                        return a.Caught.Count > 0;
+                    }, 15000));
+                }
+                Assert.True(Count(c, mark, Packet(271)) > 0);
+                long paid = a.Gold - (c.Server.Content.newUser.gold - GameCommonMultiple() * Count(c, mark, Packet(214)));
+                Assert.True(paid > 0);
+                // the label follows the coins: the payout shows once they have flown (3 s)
+                Sure(c, Wait(c, () => Label(RolePao().gameObject, "labelCurrGold") == a.Gold.ToString(), 6000));
+            }
+        }
+
+        [Fact]
+        public void TheMinusButtonLowersTheMultipleAndTheNextShotCostsTheLowerOne()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 0))   // a stray hit pays nothing
+            {
+                Account a = EnterRoom(c, "bydec");
+                int mark = Mark(c);
+                int[] m = c.Server.Content.cannonMultiples;
+                int index = Array.IndexOf(m, GameCommonMultiple());
+                c.Do("click " + Seat() + "/buttonDecCannonBullet");
+                Sure(c, c.Until(() => Label(RolePao().gameObject, "paoTypeScore") == m[index - 1].ToString(), 5f));
+                long before = a.Gold;
+                c.Do("mouse 960 700");
+                Sure(c, Wait(c, () =>
+                {
+                    c.Do("click " + Ui + "/MousePos");
+                    return Count(c, mark, Packet(214)) > 0;
+                }, 3000));
+                Sure(c, Wait(c, () => a.Gold < before, 2000));
+                Assert.Equal(before - m[index - 1] * Count(c, mark, Packet(214)), a.Gold);
+            }
+        }
+
+        [Fact]
+        public void APlusPastTheUnlockedMultipleShowsTheUnlockTipAndHoldsFire()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterRoom(c, "byinc");
+                int mark = Mark(c);
+                // a new account has unlocked up to its MaxMultiple; the room goes higher
+                c.Do("click " + Seat() + "/buttonAddCannonBullet");
+                Sure(c, c.Until(() => UnlockCannonTipsPanel.isShowing(), 5f));
+                Assert.True(GameCommonMultiple() > a.MaxMultiple);
+                c.Do("mouse 960 700");
+                Wait(c, () => { c.Do("click " + Ui + "/MousePos"); return false; }, 600);
+                Assert.Equal(0, Count(c, mark, Packet(214)));
+                Assert.Equal(c.Server.Content.newUser.gold, a.Gold);
+            }
+        }
+
+        [Fact]
+        public void TheLockItemThenATapLocksThatFishAndTheCannonFiresAtItByItself()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 0))   // the locked fish stays
+            {
+                Account a = EnterRoom(c, "bylock");
+                int mark = Mark(c);
+                long items = a.Items[96];
+                c.Do("click " + Ui + "/SkillPanel/buttonSuoDing");
+                Sure(c, c.Until(() => User.Role.IsLocked, 5f));
+                Assert.Equal(items - 1, a.Items[96]);
+                Assert.Equal(0, Count(c, mark, Packet(221)));   // no fish chosen yet: pick mode
+                Sure(c, Wait(c, () =>
+                {
+                    FishBase fish = FishOnScreen();
+                    if (fish == null) return false;
+                    Vector3 p = fish.GetFishPos();
+                    c.Do("mouse " + (int)p.x + " " + (int)p.y);
+                    c.Do("click " + Ui + "/MousePos");
+                    return Count(c, mark, Packet(221)) > 0;
+                }, 8000));
+                Session s;
+                lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
+                Sure(c, c.Until(() => User.Role.lockFishId != -1, 5f));
+                Assert.Equal(s.Seat.LockFishId, User.Role.lockFishId);
+                // the fish under the tap (or the nearest one, FishBase.GetFishByPos), live on screen
+                Assert.NotNull(FishBase.GetOne(User.Role.lockFishId));
+                // with no more presses the cannon keeps firing at the locked fish
+                int shots = Count(c, mark, Packet(214));
+                Sure(c, Wait(c, () => Count(c, mark, Packet(214)) > shots + 2, 3000));
+            }
+        }
+
+        [Fact]
+        public void LeavingThroughTheMenuFreesTheSeatAndBringsBackTheHall()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterRoom(c, "byout");
+                Session s;
+                lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
+                c.Do("click " + Ui + "/MenuPanel/buttonBack");
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/MessageBox(Clone)/buttonConfirm"), 5f));
+                c.Do("click UI Root/Resolution/MessageBox(Clone)/buttonConfirm");
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/MainPanel"), 30f));
+                Assert.Null(s.Room);
+                Assert.Null(s.Seat);
+                Assert.Equal("main", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            }
+        }
+
+        [Fact]
+        public void AutoFireWithoutAMonthlyCardOpensTheCardWindowAndFiresNothing()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterRoom(c, "byauto");
+                int mark = Mark(c);
+                c.Do("click " + Ui + "/AutoFirePanel/buttonAutoFire");
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/YueKaPanel(Clone)"), 5f));
+                Assert.False(MousePos.autoFire);
+                c.Step(60);
+                Assert.Equal(0, Count(c, mark, Packet(214)));
+                Assert.Equal(c.Server.Content.newUser.gold, a.Gold);
+            }
+        }
+
+        [Fact]
+        public void TheLockButtonAgainUnlocksAndTheCannonStopsFiring()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 0))
+            {
+                Account a = EnterRoom(c, "byunlock");
+                int mark = Mark(c);
+                c.Do("click " + Ui + "/SkillPanel/buttonSuoDing");
+                Sure(c, c.Until(() => User.Role.IsLocked, 5f));
+                Sure(c, Wait(c, () =>
+                {
+                    FishBase fish = FishOnScreen();
+                    if (fish == null) return false;
+                    Vector3 p = fish.GetFishPos();
+                    c.Do("mouse " + (int)p.x + " " + (int)p.y);
+                    c.Do("click " + Ui + "/MousePos");
+                    return User.Role.lockFishId != -1;
+                }, 8000));
+                c.Do("click " + Ui + "/SkillPanel/buttonSuoDing");
+                Sure(c, c.Until(() => !User.Role.IsLocked && User.Role.lockFishId == -1, 5f));
+                Session s;
+                lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
+                Assert.Equal(-1, s.Seat.LockFishId);
+                Assert.False(MousePos.lockAutoFire);
+                // unlocking costs no item
+                Assert.Equal(c.Server.Content.newUser.items["96"] - 1, a.Items[96]);
+                Wait(c, () => false, 500);
+                int shots = Count(c, mark, Packet(214));
+                Wait(c, () => false, 1000);
+                Assert.Equal(shots, Count(c, mark, Packet(214)));
+            }
+        }
+
+        [Fact]
+        public void TheBombCatchesTheFishInTheWaterAndPaysThePlayer()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterRoom(c, "bybomb");
+                long items = a.Items[95], before = a.Gold;
+                Sure(c, Wait(c, () => FishOnScreen() != null, 5000));
+                // the bomb takes the oldest fish of the room (FishRoom.BombFish of them)
+                int[] oldest;
+                lock (c.Server.Sync) { oldest = c.Server.SessionOf(a.Id).Room.Fish.Keys.Take(FishRoom.BombFish).ToArray(); }
+                FishBase[] shown = oldest.Select(id => FishBase.GetOne(id)).Where(f => f != null && !f.m_dead).ToArray();
+                Assert.NotEmpty(shown);
+                c.Do("click " + Ui + "/SkillPanel/buttonZhaDan");
+                Sure(c, Wait(c, () => a.Gold > before, 3000));
+                Assert.Equal(items - 1, a.Items[95]);
+                // they die here; the payout shows once their coins have flown
+                Sure(c, Wait(c, () => shown.All(f => f.m_dead || !FishBase.fishMap.ContainsValue(f)), 3000));
+                Sure(c, Wait(c, () => Label(RolePao().gameObject, "labelCurrGold") == a.Gold.ToString(), 5000));
+                Sure(c, c.Until(() => c.Find(Ui + "/SkillPanel/buttonZhaDan").GetComponent<SkillWidget>().GetNum() == items - 1, 5f));
+            }
+        }
+
+        [Fact]
+        public void TheFreezeItemStopsEveryFish()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterRoom(c, "byfreeze", x => x.Items[97] = 1);
+                FishBase fish = null;
+                Sure(c, Wait(c, () => (fish = FishOnScreen()) != null, 5000));
+                Vector3 at = fish.GetFishPos();
+                c.Step(3);
+                Assert.NotEqual(at, fish.GetFishPos());
+                c.Do("click " + Ui + "/SkillPanel/buttonBingDong");
+                Sure(c, Wait(c, () => a.Items[97] == 0, 3000));
+                // once the freeze arrives the fish stays where it is
+                Sure(c, Wait(c, () => { at = fish.GetFishPos(); c.Step(3); return at == fish.GetFishPos(); }, 3000));
+                c.Step(15);
+                Assert.Equal(at, fish.GetFishPos());
+            }
+        }
+
+        [Fact]
+        public void TheBigPrizeRaceSeatsThePlayerWithItsBulletsAndAShotUsesOne()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = LoginNewAccount(c, "bydj");
+                long before = a.Gold;
+                c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[1]");
+                c.Do("click UI Root/Resolution/JingJiChangPanel/ButtonDaJiang");
+                c.Do("click UI Root/Resolution/DaJiangPanel/buttonStart");
+                Sure(c, c.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "BuyuDaJiang"
+                    && RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id, 30f));
+                c.Step(10);
+                int mark = Mark(c);
+                const string bullets = Ui + "/DaJiangInGamePanel/widgetBulletNum/labelCurrent";
+                Sure(c, c.Until(() => c.Find(bullets).GetComponent<UILabel>().text == "2000", 5f));
+                // the sign-up fee is the only gold it costs
+                Assert.Equal(before - c.Server.GameByType(300).signupGold, a.Gold);
+                c.Do("mouse 960 700");
+                Sure(c, Wait(c, () =>
+                {
+                    c.Do("click " + Ui + "/MousePos");
+                    return Count(c, mark, Packet(214)) > 0;
+                }, 3000));
+                Session s;
+                lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
+                Sure(c, Wait(c, () => c.Find(bullets).GetComponent<UILabel>().text == s.Seat.BulletsLeft.ToString(), 3000));
+                Assert.Equal(2000 - Count(c, mark, Packet(214)), s.Seat.BulletsLeft);
+                Assert.Equal(before - c.Server.GameByType(300).signupGold, a.Gold);
+            }
+        }
+
+        [Fact]
+        public void ABossRoomListsItsTablesWithTheirPlayersAndATapSitsAtThatTable()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = LoginNewAccount(c, "byboss");
+                using (Bot bot = new Bot(c, 4, 3))
+                {
+                    Sure(c, Wait(c, () => { lock (c.Server.Sync) { Session b = c.Server.SessionOf(bot.Account.Id); return b != null && b.Room != null; } }, 3000));
+                    c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[0]");
+                    c.Do("click UI Root/Resolution/jingDianPanel/ButtonBossDaoDan");
+                    // the row of table 3 shows its one player
+                    GameObject row = null;
+                    Sure(c, c.Until(() => (row = TableRow(c, "3")) != null && Label(row, "JinDuTiao/labelJinDu") == "1/4", 10f));
+                    // (the rows share one name: the console's click, sent to this one)
+                    row.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+                    row.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+                    row.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                    Sure(c, c.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Buyu"
+                        && RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id, 30f));
+                    Session s, b2;
+                    lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); b2 = c.Server.SessionOf(bot.Account.Id); }
+                    Assert.Equal(3, s.Room.TableId);
+                    Assert.Same(b2.Room, s.Room);
+                    Sure(c, c.Until(() => PaoOf(bot.Account.Id) != null && PaoOf(bot.Account.Id).gameObject.activeInHierarchy, 5f));
+                }
+            }
+        }
+
+        static GameObject TableRow(Client c, string deskId)
+        {
+            GameObject grid = c.Find("UI Root/Resolution/BossZhuanChangPanel/gridTable");
+            if (grid == null || !grid.activeInHierarchy) return null;
+            foreach (Transform row in grid.transform)
+            {
+                if (row.gameObject.activeInHierarchy && Label(row.gameObject, "LabelDeskId") == deskId) return row.gameObject;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void SigningUpForARaceSeatsThePlayerWithTheRacesBulletsAndAShotUsesOne()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 0))
+            {
+                Account a = LoginNewAccount(c, "byrace");
+                long before = a.Gold;
+                c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[1]");
+                c.Do("click UI Root/Resolution/JingJiChangPanel/Button8Ren");
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/BaoMingPanel/buttonSignUp")
+                    && c.Find("UI Root/Resolution/BaoMingPanel/labelSignUpGold").GetComponent<UILabel>().text == c.Server.Content.race.signUpGold.ToString(), 10f));
+                c.Do("click UI Root/Resolution/BaoMingPanel/buttonSignUp");
+                // one sign-up is enough here (content race.peopleNum): the race starts
+                Sure(c, c.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "BuyuRace"
+                    && RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id, 30f));
+                c.Step(10);
+                int mark = Mark(c);
+                int bullets = c.Server.Content.race.limitBulletCount;
+                const string label = Ui + "/RacePanel/labelBulletNum";
+                Sure(c, c.Until(() => c.Find(label).GetComponent<UILabel>().text == bullets + "/" + bullets, 5f));
+                Assert.Equal(before - c.Server.Content.race.signUpGold, a.Gold);
+                c.Do("mouse 960 700");
+                Sure(c, Wait(c, () =>
+                {
+                    c.Do("click " + Ui + "/MousePos");
+                    return Count(c, mark, Packet(214)) > 0;
+                }, 3000));
+                Session s;
+                lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
+                Sure(c, Wait(c, () => c.Find(label).GetComponent<UILabel>().text == s.Seat.BulletsLeft + "/" + bullets, 3000));
+                Assert.Equal(bullets - Count(c, mark, Packet(214)), s.Seat.BulletsLeft);
+                // the shots cost race bullets, not gold
+                Assert.Equal(before - c.Server.Content.race.signUpGold, a.Gold);
+            }
+        }
+
+        [Fact]
+        public void TheLockItemRefusedByTheServerToastsItsReasonAndLocksNothing()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterRoom(c, "bylock0");
+                // the bag the client holds still shows the items; the server has none left
+                lock (c.Server.Sync) { a.Items[96] = 0; }
+                c.Do("click " + Ui + "/SkillPanel/buttonSuoDing");
+                Sure(c, c.Until(() => c.Do("tree UI Root/Resolution").Contains("道具不足"), 5f));
+                Assert.False(User.Role.IsLocked);
+                // the bag is asked for again and the button shows what is left
+                Sure(c, c.Until(() => UserItems.GetCountById(96) == 0, 5f));
+                Sure(c, c.Until(() => c.Find(Ui + "/SkillPanel/buttonSuoDing").GetComponent<SkillWidget>().GetNum() == 0, 5f));
+            }
+        }
+
+        [Fact]
+        public void OutOfGoldTheCannonStopsAndOffersReliefGoldThatRefillsThePurse()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 0))   // the shots only spend
+            {
+                // just enough to enter the room, ten shots at its multiple
+                Account a = EnterRoom(c, "byrelief", x => x.Gold = 1000);
+                int mark = Mark(c);
+                c.Do("mouse 960 700");
+                Sure(c, Wait(c, () =>
+                {
+                    c.Do("click " + Ui + "/MousePos");
+                    return a.Gold == 0;
+                }, 8000));
+                Sure(c, c.Until(() => Label(RolePao().gameObject, "labelCurrGold") == "0", 5f));
+                int shots = Count(c, mark, Packet(214));
+                // the next press fires nothing and asks for the day's relief gold
+                c.Do("click " + Ui + "/MousePos");
+                Sure(c, Wait(c, () => c.Active(Ui + "/JiuJiJin/JiuJiJin"), 3000));
+                Assert.Equal(shots, Count(c, mark, Packet(214)));
+                c.Do("click " + Ui + "/JiuJiJin/JiuJiJin");
+                Sure(c, Wait(c, () => a.Gold > 0, 3000));
+                Sure(c, Wait(c, () => Label(RolePao().gameObject, "labelCurrGold") == a.Gold.ToString(), 5000));
+            }
+        }
+
+        // The server's catch chance for the test's length (shared server: put back after).
+        static IDisposable Catching(Client c, double scale)
+        {
+            double old = c.Server.CatchScale;
+            c.Server.CatchScale = scale;
+            return new Restore(() => c.Server.CatchScale = old);
+        }
+
+        sealed class Restore : IDisposable
+        {
+            readonly Action undo;
+            public Restore(Action undo) { this.undo = undo; }
+            public void Dispose() { undo(); }
+        }
+
+        [Fact]
+        public void AnotherPlayerSittingDownShowsOnASeatAndLeavingEmptiesIt()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterRoom(c, "byjoin");
+                using (Bot bot = SitBot(c, a))
+                {
+                    Sure(c, c.Until(() => PaoOf(bot.Account.Id) != null && PaoOf(bot.Account.Id).gameObject.activeInHierarchy
+                        && PaoOf(bot.Account.Id).labelNick.text == bot.Account.Nick, 5f));
+                    GameObject seat = PaoOf(bot.Account.Id).gameObject;
+                    Assert.NotEqual(RolePao().gameObject, seat);
+                    Assert.Equal(bot.Account.Gold.ToString(), Label(seat, "labelCurrGold"));
+                    bot.LeaveTable();
+                    Sure(c, c.Until(() => !seat.activeInHierarchy, 5f));
+                    Assert.Null(User.GetInstance(bot.Account.Id, false));
+                    Assert.True(RolePao().gameObject.activeInHierarchy);
+                }
+            }
+        }
+
+        [Fact]
+        public void AnotherPlayersShotFliesFromTheirCannonAndTheirGoldDrops()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 0))
+            {
+                Account a = EnterRoom(c, "byshot");
+                using (Bot bot = SitBot(c, a))
+                {
+                    Sure(c, c.Until(() => PaoOf(bot.Account.Id) != null && PaoOf(bot.Account.Id).gameObject.activeInHierarchy, 5f));
+                    long before = bot.Account.Gold;
+                    bot.Fire(1.2f, 7);
+                    Sure(c, Wait(c, () => Bullet.bulletMap.Values.Any(b => b.ownerId == bot.Account.Id && b.id == 7), 3000));
+                    Assert.True(bot.Account.Gold < before);
+                    Sure(c, c.Until(() => Label(PaoOf(bot.Account.Id).gameObject, "labelCurrGold") == bot.Account.Gold.ToString(), 5f));
+                    // the player's own purse is not touched
+                    Assert.Equal(a.Gold.ToString(), Label(RolePao().gameObject, "labelCurrGold"));
+                }
+            }
+        }
+
+        [Fact]
+        public void AnotherPlayersCatchKillsTheFishHereAndTheirPurseTakesThePayout()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 1e9))
+            {
+                Account a = EnterRoom(c, "bytheirs");
+                using (Bot bot = SitBot(c, a))
+                {
+                    FishBase fish = null;
+                    Sure(c, Wait(c, () => (fish = FishOnScreen()) != null && PaoOf(bot.Account.Id) != null, 5000));
+                    int id = fish.id;
+                    bot.Fire(1.2f, 3);
+                    bot.Hit(3, id);
+                    Sure(c, Wait(c, () => !FishBase.fishMap.ContainsKey(id) || FishBase.fishMap[id].m_dead, 3000));
+                    Assert.True(bot.Account.Caught.Count > 0);
+                    Sure(c, c.Until(() => User.GetInstance(bot.Account.Id, false).Gold == bot.Account.Gold, 5f));
+                    // the player's purse is not touched
+                    Assert.Equal(c.Server.Content.newUser.gold, a.Gold);
+                    Sure(c, Wait(c, () => Label(RolePao().gameObject, "labelCurrGold") == a.Gold.ToString(), 4000));
+                }
+            }
+        }
+
+        // A second player on its own link, speaking the protocol with the client's own framing.
+        sealed class Bot : IDisposable
+        {
+            readonly System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient();
+            public readonly Account Account;
+            readonly int gameId;
+
+            public Bot(Client c, int gameType, int tableId)
+            {
+                lock (c.Server.Sync)
+                {
+                    Account = c.Server.CreateAccount(HallJobTests.NewName("bot"), "pw123456", null);
+                    gameId = c.Server.GameByType(gameType).gameId;
+                }
+                tcp.Connect("127.0.0.1", c.Server.TcpPort);
+                var stream = tcp.GetStream();
+                new System.Threading.Thread(() => { try { byte[] b = new byte[65536]; while (stream.Read(b, 0, b.Length) > 0) { } } catch (Exception) { } }) { IsBackground = true }.Start();
+                Demo.Common.Network.SLoginInfo login = new Demo.Common.Network.SLoginInfo();
+                login.cAccount = Account.Name;
+                login.cPassword = Account.Password;
+                Send((uint)Demo.Common.Network.Message_First_CMD.CMD_LOGIN, 0, login);
+                Demo.Common.Network.SUserSelectGameType select = new Demo.Common.Network.SUserSelectGameType();
+                select.dwGameType = gameType;
+                Send((uint)Demo.Common.Network.Message_First_CMD.CMD_USER_SELECTGAMETYPE, 0, select);
+                Demo.Common.Network.GameTableRequest enter = new Demo.Common.Network.GameTableRequest();
+                enter.tableId = tableId;
+                enter.seatId = -1;
+                Send((uint)gameId, 5, enter);
+            }
+
+            public void Send<T>(uint first, uint second, T body)
+            {
+                byte[] bytes = Demo.Lib.NetUtil.GetFullPackageMsgBytes(Demo.Lib.NetUtil.GetPackageHead(first, second), body);
+                tcp.GetStream().Write(bytes, 0, bytes.Length);
+            }
+
+            public void Fire(float rotation, int bulletId)
+            {
+                Demo.Buyu.Network.CMDCFire fire = new Demo.Buyu.Network.CMDCFire();
+                fire.rotation = rotation;
+                fire.time = Demo.Lib.ServerTime.GetOne().GetServerTimeTick();
+                fire.bulletId = bulletId;
+                Send((uint)gameId, 214, fire);
+            }
+
+            public void Hit(int bulletId, int fishId)
+            {
+                Demo.Buyu.Network.CMDCFishCollision hit = new Demo.Buyu.Network.CMDCFishCollision();
+                hit.bulletId = bulletId;
+                hit.fishId = fishId;
+                Send((uint)gameId, 271, hit);
+            }
+
+            public void LeaveTable()
+            {
+                Send((uint)gameId, 8, new byte[0]);
+            }
+
+            public void Dispose()
+            {
+                tcp.Close();
+            }
+        }
+
+        // The bot sits at the table the player sits at.
+        static Bot SitBot(Client c, Account a)
+        {
+            Session s;
+            lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
+            Bot bot = new Bot(c, s.Game.gameType, s.Room.TableId);
+            Sure(c, Wait(c, () => { lock (c.Server.Sync) { Session b = c.Server.SessionOf(bot.Account.Id); return b != null && b.Room == s.Room; } }, 3000));
+            return bot;
+        }
+
+        static Pao PaoOf(uint userId)
+        {
+            return Pao.GetUserPao(userId);
+        }
+
+        static int GameCommonMultiple()
+        {
+            return Demo.Buyu.Logic.GameCommon.BulletTypeArray[User.Role.CurrBulletType];
+        }
+    }
+}

@@ -1,0 +1,498 @@
+using System;
+using System.Linq;
+using Demo.Common.Model;
+using Demo.Common.View;
+using GameServerStandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The six mini-games as the start joins them: log in, enter the game from the hall, the
+    // "SmallGame" scene shows the game's root, then bet / spin / fire and see the server's result.
+    [Collection("engine")]
+    public class MiniGameJobTests
+    {
+        const string Res = "UI Root/Resolution/";
+
+        readonly ServerFixture fixture;
+
+        public MiniGameJobTests(ServerFixture fixture)
+        {
+            this.fixture = fixture;
+            // the timed rounds (NiuNiu, NiuZai, ForestBall) run in real seconds on the server
+            MiniGames.BetSeconds = 2;
+            MiniGames.ResultSeconds = 3;
+        }
+
+        /// <summary>Logs a new account in and enters the mini-game of this type; waits for its root in "SmallGame".</summary>
+        static Account Enter(Client c, GameType type, string root)
+        {
+            Account a = HallJobTests.LoginNewAccount(c, HallJobTests.NewName("mg"));
+            c.Step(30);
+            c.Do("click " + Res + "MainPanel/GameListPanel/GameObjectList[2]");
+            Assert.True(c.Until(() => c.Active(Res + "SmallGamePanel"), 10f), "small-game panel not shown");
+            // the small-game panel's game buttons are not in the code: a button hands its type to enterGame
+            GameListPanel.enterGame((int)type);
+            Assert.True(c.Until(() => c.Active(Res + root), 30f), root + " not shown");
+            return a;
+        }
+
+        /// <summary>Runs frames until cond holds or realSeconds of wall time pass (the timed rounds are in real time).</summary>
+        static bool Wait(Client c, Func<bool> cond, double realSeconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(realSeconds);
+            while (DateTime.Now < end)
+            {
+                if (c.Until(cond, 1f)) return true;
+            }
+            return cond();
+        }
+
+        static long Gold(Client c, Account a)
+        {
+            lock (c.Server.Sync) return a.Gold;
+        }
+
+        static string Label(Client c, string path)
+        {
+            UnityEngine.GameObject go = c.Find(path);
+            return go == null ? null : go.GetComponent<UILabel>().text;
+        }
+
+        // ------------------------------------------------------------ NiuNiu
+
+        [Fact]
+        public void NiuNiuBetIsTakenAndTheRoundSettlesToTheServerGold()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.NiuNiu, "NiuNiu");
+                string nn = Res + "NiuNiu/";
+                Assert.True(Wait(c, () => Demo.NiuNiu.View.ChipsPanel.canBet, 10), "betting never opened");
+                c.Do("click " + nn + "chipsPanelGO/buttonBets[0]");
+                c.Do("click " + nn + "sitePanelGO/sites[1]/betArea");
+                Assert.True(c.Until(() => Label(c, nn + "sitePanelGO/sites[1]/labelMyBet") == "100", 10f), "bet not shown");
+                Assert.Equal(19900, Gold(c, a));
+                Assert.Equal("19900", Label(c, nn + "otherUIPanelGO/myGold"));
+                // deal and settlement: cards, win/lose flag of my area, the server's gold
+                Assert.True(Wait(c, () => c.Active(nn + "sitePanelGO/sites[1]/labelMultiple"), 10), "no result");
+                Assert.True(c.Until(() => UserInfo.Role.Gold == Gold(c, a), 10f));
+                Assert.Equal(Gold(c, a).ToString(), Label(c, nn + "otherUIPanelGO/myGold"));
+                // area 2 won against the banker exactly when the server paid more than the stake back
+                Assert.Equal(Gold(c, a) > 19900, c.Active(nn + "sitePanelGO/sites[1]/winFlag"));
+                // the banker's cards turn over (face down first)
+                Assert.True(c.Until(() => c.Find(nn + "sitePanelGO/sites[0]/pokers[0]").GetComponent<UISprite>().spriteName != "pai-beimian", 5f));
+                // once the coins of the four areas have flown, the round's summary
+                Assert.True(c.Until(() => c.Active(nn + "ResultPanelGO"), 20f), "no round summary");
+                Assert.Equal("100", Label(c, nn + "ResultPanelGO/labelBetGold"));
+                Assert.Equal(Gold(c, a).ToString(), Label(c, nn + "ResultPanelGO/labelMyGold"));
+                // the trend (走势) from the server's records: this round last, its first mark my area (site 2)
+                bool won = c.Active(nn + "sitePanelGO/sites[1]/winFlag");
+                c.Do("click " + nn + "functionMenuPanelGO/buttonZouShi");
+                Assert.True(c.Active(nn + "ZouShiPanelGO"), "trend not shown");
+                var rows = c.Find(nn + "ZouShiPanelGO/itemPrefab").transform.parent.GetComponentsInChildren<UnityEngine.Transform>()
+                    .Where(t => t.name == "itemPrefab(Clone)").ToList();
+                lock (c.Server.Sync) Assert.Equal(c.Server.MiniTables.Values.OfType<MiniGames.NiuNiuTable>().Single().Records.Count, rows.Count);
+                Assert.Equal(won ? "zoushi-sheng" : "zoushi-fu", rows.Last().Find("area1").GetComponent<UISprite>().spriteName);
+            }
+        }
+
+        /// <summary>Back in the hall's small-game panel with no game chosen; the server's table no longer holds me.</summary>
+        static void AssertBackInHall(Client c, Account a)
+        {
+            Assert.True(c.Until(() => c.Active(Res + "SmallGamePanel"), 30f), "not back in the small-game panel");
+            c.Until(() => Demo.Common.Model.Game.GetOne().GetGameType() == GameType.NULL, 5f);
+            Assert.Equal(GameType.NULL, Demo.Common.Model.Game.GetOne().GetGameType());
+            Assert.Equal(0, Demo.Common.Model.Game.GetOne().GetGameId());
+            lock (c.Server.Sync)
+            {
+                Assert.DoesNotContain(c.Server.MiniTables.Values.SelectMany(t => t.Players), p => p.Account == a);
+            }
+        }
+
+        [Fact]
+        public void NiuNiuExitLeavesTheTableForTheHallSmallGamePanel()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.NiuNiu, "NiuNiu");
+                c.Do("click " + Res + "NiuNiu/functionMenuPanelGO/buttonMore");
+                c.Do("click " + Res + "NiuNiu/functionMenuPanelGO/buttonExit");
+                AssertBackInHall(c, a);
+            }
+        }
+
+        // ------------------------------------------------------------ NiuZai
+
+        [Fact]
+        public void NiuZaiBetsOnRedAndTheHandTypesArePaidWhereTheAreasLightUp()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.NiuZai, "NiuZai");
+                string nz = Res + "NiuZai/";
+                Assert.True(Wait(c, () => Demo.NiuZai.View.ChipsPanel.canBet, 10), "betting never opened");
+                c.Do("click " + nz + "panelChips/buttonBets[0]");
+                // red (area 1) and the five hand-type areas (4..8)
+                int[] areas = { 0, 3, 4, 5, 6, 7 };
+                foreach (int i in areas) c.Do("click " + nz + "panelBet/betAreas[" + i + "]");
+                Assert.True(c.Until(() => areas.All(i => Label(c, nz + "panelBet/betAreas[" + i + "]/myBet") == "100"), 10f), "bets not shown");
+                Assert.Equal(19400, Gold(c, a));
+                Assert.Equal("19400", Label(c, nz + "panelUserInfo/labelGold"));
+                // the reveal: the red cards face up, one side and one hand type lit
+                Assert.True(Wait(c, () => c.Find(nz + "panelPoker/pokers[0]").GetComponent<UISprite>().spriteName != "pai-beimian", 10), "cards not turned");
+                Assert.True(c.Until(() => Enumerable.Range(0, 3).Any(i => c.Find(nz + "panelBet/betAreas[" + i + "]/win").activeSelf), 10f), "no winning side lit");
+                Func<int, bool> lit = i => c.Find(nz + "panelBet/betAreas[" + i + "]/win").activeSelf;
+                Assert.Single(Enumerable.Range(3, 5).Where(lit));
+                // the server paid exactly the lit areas I bet on (a tie hands the red bet back)
+                long paid = areas.Where(lit).Sum(i => (long)(100 * MiniGames.NiuZaiTable.AreaOdds[i + 1])) + (lit(1) ? 100 : 0);
+                Assert.Equal(19400 + paid, Gold(c, a));
+                Assert.Equal(Gold(c, a), UserInfo.Role.Gold);
+            }
+        }
+
+        [Fact]
+        public void NiuZaiExitLeavesTheTableForTheHallSmallGamePanel()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.NiuZai, "NiuZai");
+                c.Do("click " + Res + "NiuZai/panelFunctionMenu/buttonMore");
+                c.Do("click " + Res + "NiuZai/panelFunctionMenu/buttonExit");
+                AssertBackInHall(c, a);
+            }
+        }
+
+        // ------------------------------------------------------------ ShuiHuZhuan
+
+        const string Shz = Res + "ShuiHuZhuan/";
+
+        /// <summary>
+        /// Spins (stake 100) until the spin ends with this panel shown ("PanelRewardScore": a line
+        /// win, "PanelDragon": the Mali bonus); other wins are collected or played out on the way.
+        /// </summary>
+        static void SpinUntil(Client c, Account a, string panel)
+        {
+            var ctrl = Demo.ShuiHuZhuan.View.ShuiHuZhuanController.Instance;
+            // my info (GET_XYX_USER_INFO) first: it sets the gold the spins are taken from
+            Assert.True(c.Until(() => Label(c, Shz + "panelUI/labelNick") == a.Nick, 10f), "user info not shown");
+            for (int i = 0; i < 100; i++)
+            {
+                long before = Gold(c, a);
+                c.Do("click " + Shz + "panelUI/buttonStart");
+                Assert.True(ctrl.IsAllRunning, "the spin did not start");
+                Assert.True(c.Until(() => !ctrl.IsAllRunning, 30f), "the reels never stopped");
+                c.Step(2);
+                Assert.Equal(before - 100, Gold(c, a));
+                if (c.Active(Shz + panel)) return;
+                if (c.Active(Shz + "PanelRewardScore"))
+                {
+                    c.Do("click " + Shz + "PanelRewardScore/buttonGain");
+                }
+                else if (c.Active(Shz + "PanelDragon"))
+                {
+                    BonusPlaysOut(c);
+                }
+                Assert.True(c.Until(() => ctrl.OnceWorkDone && UserInfo.Role.Gold == Gold(c, a), 10f), "spin not settled");
+            }
+            throw new Exception("no " + panel + " in 100 spins");
+        }
+
+        /// <summary>The dragon opens the Mali bonus, which runs its turns and collects by itself.</summary>
+        static void BonusPlaysOut(Client c)
+        {
+            var ctrl = Demo.ShuiHuZhuan.View.ShuiHuZhuanController.Instance;
+            // the dragon waits 2 s of wall time (GlobalTaskQueue) before the bonus
+            Assert.True(Wait(c, () => c.Active(Shz + "panelBonusGame"), 10), "the bonus never opened");
+            Assert.True(Wait(c, () => ctrl.OnceWorkDone && !c.Active(Shz + "panelBonusGame"), 60), "the bonus never ended");
+        }
+
+        [Fact]
+        public void ShuiHuZhuanSpinShowsTheServerWinAndCollectingPaysIt()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.SHZ, "ShuiHuZhuan");
+                SpinUntil(c, a, "PanelRewardScore");
+                long win = Demo.ShuiHuZhuan.View.ShuiHuZhuanController.Instance.winGold;
+                long before = Gold(c, a);
+                Assert.True(win > 0);
+                Assert.Equal(Demo.Lib.NumberUtil.ToWan(win), Label(c, Shz + "PanelRewardScore/labelWinGold"));
+                c.Do("click " + Shz + "PanelRewardScore/buttonGain");
+                Assert.True(c.Until(() => Gold(c, a) == before + win && UserInfo.Role.Gold == before + win, 10f), "win not paid");
+                Assert.Equal(Demo.Lib.NumberUtil.ToWan(before + win), Label(c, Shz + "panelUI/labelGold"));
+                Assert.False(c.Active(Shz + "PanelRewardScore"));
+            }
+        }
+
+        [Fact]
+        public void ShuiHuZhuanDiceDoubleUpStakesTheWinOnTheServerDice()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.SHZ, "ShuiHuZhuan");
+                SpinUntil(c, a, "PanelRewardScore");
+                var ctrl = Demo.ShuiHuZhuan.View.ShuiHuZhuanController.Instance;
+                long win = ctrl.winGold;
+                long before = Gold(c, a);
+                string dice = Shz + "panelDiceGame/";
+                c.Do("click " + Shz + "PanelRewardScore/buttonBiBei");
+                Assert.True(c.Active(Shz + "panelDiceGame"), "dice screen not shown");
+                var game = Demo.ShuiHuZhuan.View.DiceGame.Instance;
+                Assert.Equal(win, game.DiceBetNum);
+                Assert.True(c.Until(() => game.canBetState, 10f), "betting never opened");
+                c.Do("click " + dice + "panelBet/buttonBetDa");
+                Assert.True(c.Until(() => c.Active(dice + "panelResult"), 10f), "no dice result");
+                var r = game.resultData;
+                // big is 8..12 on two dice; a win pays 2x (4x on a pair)
+                bool big = r.shaizi1 + r.shaizi2 > 7;
+                Assert.Equal(big ? win * (r.shaizi1 == r.shaizi2 ? 4 : 2) : 0, r.winGold);
+                if (big)
+                {
+                    Assert.Equal("+" + r.winGold, Label(c, dice + "panelResult/labelWin"));
+                    c.Step(90);
+                    c.Do("click " + dice + "panelMainUI/ButtonGain");
+                    Assert.True(c.Until(() => Gold(c, a) == before + r.winGold && UserInfo.Role.Gold == Gold(c, a), 10f), "the doubled win not paid");
+                }
+                else
+                {
+                    Assert.Equal("-" + win, Label(c, dice + "panelResult/labelLose"));
+                    Assert.True(ctrl.OnceWorkDone);
+                    c.Do("click " + Shz + "panelUI/buttonStart");
+                    Assert.True(ctrl.IsAllRunning, "no new spin after the lost double-up");
+                    Assert.Equal(before - 100, Gold(c, a));
+                }
+            }
+        }
+
+        [Fact]
+        public void ShuiHuZhuanBonusPaysTheLineWinAndTheMaliWins()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.SHZ, "ShuiHuZhuan");
+                SpinUntil(c, a, "PanelDragon");
+                long before = Gold(c, a);
+                long line = Demo.ShuiHuZhuan.View.ShuiHuZhuanController.Instance.winGold;
+                BonusPlaysOut(c);
+                var mali = Demo.ShuiHuZhuan.View.BonusLightPanel.instance.maliResult;
+                Assert.Equal(8, mali.resultIcon);
+                Assert.Equal(1, mali.leaveCount);
+                Assert.True(c.Until(() => Gold(c, a) == before + line + mali.totalWinGold && UserInfo.Role.Gold == Gold(c, a), 10f), "bonus not paid");
+            }
+        }
+
+        [Fact]
+        public void ShuiHuZhuanDoesNotSpinAgainWhileAWinIsUncollected()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.SHZ, "ShuiHuZhuan");
+                SpinUntil(c, a, "PanelRewardScore");
+                long win = Demo.ShuiHuZhuan.View.ShuiHuZhuanController.Instance.winGold;
+                long before = Gold(c, a);
+                // a new spin now would make the server drop the pending win
+                c.Do("click " + Shz + "panelUI/buttonStart");
+                Assert.False(Demo.ShuiHuZhuan.View.ShuiHuZhuanController.Instance.IsAllRunning);
+                c.Step(30);
+                Assert.Equal(before, Gold(c, a));
+                c.Do("click " + Shz + "PanelRewardScore/buttonGain");
+                Assert.True(c.Until(() => Gold(c, a) == before + win && UserInfo.Role.Gold == before + win, 10f), "win not paid");
+            }
+        }
+
+        [Fact]
+        public void ShuiHuZhuanExitLeavesTheTableForTheHallSmallGamePanel()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.SHZ, "ShuiHuZhuan");
+                c.Step(2);
+                c.Do("click " + Shz + "panelUI/buttonExit");
+                AssertBackInHall(c, a);
+            }
+        }
+
+        // ------------------------------------------------------------ ForestBall
+
+        [Fact]
+        public void ForestBallBetOnAnAnimalIsTakenAndTheSettlementShowsTheServerResult()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.ForestBall, "ForestBall");
+                string fb = Res + "ForestBall/";
+                var ctrl = Demo.ForestBall.View.ForestBallController.instance;
+                Assert.True(Wait(c, () => ctrl.betPanel.canBet, 10), "betting never opened");
+                c.Do("click " + fb + "betPanel/chipButtons[0]");
+                c.Do("click " + fb + "betPanel/animalBets[0]");
+                Assert.True(c.Until(() => Label(c, fb + "betPanel/animalBets[0]/myBet") == "100", 10f), "bet not shown");
+                Assert.Equal(19900, Gold(c, a));
+                Assert.Equal(19900, UserInfo.Role.Gold);
+                Assert.True(Wait(c, () => c.Active(fb + "resultPanel"), 15), "no settlement shown");
+                Assert.Equal("100", Label(c, fb + "resultPanel/labelMyBet"));
+                long win = Gold(c, a) - 19900 - 100;   // what came back less the stake
+                Assert.Equal((win > 0 ? "+" : "") + win, Label(c, fb + "resultPanel/labelMyWin"));
+                Assert.Equal(Gold(c, a), UserInfo.Role.Gold);
+            }
+        }
+
+        [Fact]
+        public void ForestBallRebetSendsLastRoundsBetsAgain()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.ForestBall, "ForestBall");
+                string fb = Res + "ForestBall/";
+                var ctrl = Demo.ForestBall.View.ForestBallController.instance;
+                Assert.True(Wait(c, () => ctrl.betPanel.canBet, 10), "betting never opened");
+                c.Do("click " + fb + "betPanel/chipButtons[0]");
+                c.Do("click " + fb + "betPanel/animalBets[5]");
+                c.Do("click " + fb + "betPanel/zxhBets[2]");
+                Assert.True(c.Until(() => Label(c, fb + "betPanel/zxhBets[2]/myBet") == "100", 10f), "bets not shown");
+                Assert.True(Wait(c, () => c.Active(fb + "resultPanel"), 15), "no settlement shown");
+                long afterRound = Gold(c, a);
+                // the next round: 续押 puts the same two bets on again
+                Assert.True(Wait(c, () => ctrl.betPanel.canBet, 10), "next round never opened");
+                Assert.Equal("", Label(c, fb + "betPanel/animalBets[5]/myBet"));
+                c.Do("click " + fb + "betPanel/buttonXuYa");
+                Assert.True(c.Until(() => Label(c, fb + "betPanel/animalBets[5]/myBet") == "100" && Label(c, fb + "betPanel/zxhBets[2]/myBet") == "100", 10f), "bets not repeated");
+                Assert.Equal(afterRound - 200, Gold(c, a));
+            }
+        }
+
+        [Fact]
+        public void ForestBallExitLeavesTheTableForTheHallSmallGamePanel()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.ForestBall, "ForestBall");
+                c.Step(2);
+                c.Do("click " + Res + "ForestBall/funcMenuPanel/buttonExit");
+                AssertBackInHall(c, a);
+            }
+        }
+
+        // ------------------------------------------------------------ LongGong
+
+        const string Lg = Res + "LongGong/";
+
+        /// <summary>Logs in with this much gold, opens the dragon palace from the hall's arena panel and enters the gold room.</summary>
+        static Account EnterLongGong(Client c, long gold)
+        {
+            Account a = HallJobTests.LoginNewAccount(c, HallJobTests.NewName("lg"));
+            lock (c.Server.Sync) a.Gold = gold;
+            c.Step(30);
+            c.Do("click " + Res + "MainPanel/GameListPanel/GameObjectList[1]");
+            c.Do("click " + Res + "JingJiChangPanel/ButtonLongGong");
+            Assert.True(c.Until(() => c.Active(Lg + "EnterPanel"), 30f), "room choice not shown");
+            c.Step(2);
+            c.Do("click " + Lg + "EnterPanel/buttonJinBiChang");
+            Assert.True(c.Until(() => c.Active(Lg + "LongGongGamePanel"), 30f), "game panel not shown");
+            Assert.True(c.Until(() => Label(c, Lg + "LongGongGamePanel/PaoPanel/userInfo[0]/labelNick") == a.Nick, 10f), "my seat not shown");
+            c.Step(2);   // the panel's buttons start the frame after it is shown
+            return a;
+        }
+
+        [Fact]
+        public void LongGongSkillCostsItsPriceAndTheSeatShowsTheServerGold()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterLongGong(c, 1000000);
+                Assert.Equal(GameType.LongGong_JinBi, Demo.Common.Model.Game.GetOne().GetGameType());
+                string seat = Lg + "LongGongGamePanel/PaoPanel/userInfo[0]/labelGold";
+                Assert.Equal("1000000", Label(c, seat));
+                c.Do("click " + Lg + "LongGongGamePanel/PaoPanel/skillButton[1]");
+                Assert.True(Wait(c, () => UserInfo.Role.Gold == Gold(c, a) && Gold(c, a) != 1000000, 5), "skill not answered");
+                // the seat shows the price spent at once (100000, the client's table) and what the
+                // skill won once the reward has flown (GlobalTaskQueue: 5.5 s of wall time)
+                Assert.Equal("900000", Label(c, seat));
+                Assert.True(Wait(c, () => Label(c, seat) == Gold(c, a).ToString(), 10), "seat gold not updated");
+            }
+        }
+
+        [Fact]
+        public void LongGongSkillBeyondTheGoldOpensTheMallAndSendsNothing()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterLongGong(c, 50000);
+                int sent;
+                lock (c.Server.Sync) sent = c.Server.PacketLog.Count;
+                c.Do("click " + Lg + "LongGongGamePanel/PaoPanel/skillButton[1]");
+                Assert.True(c.Until(() => c.Active(Res + "MallPanel(Clone)"), 5f), "mall not opened");
+                c.Step(30);
+                lock (c.Server.Sync) Assert.DoesNotContain(c.Server.PacketLog.Skip(sent), l => l == "45/209");
+                Assert.Equal(50000, Gold(c, a));
+            }
+        }
+
+        [Fact]
+        public void LongGongExitAfterConfirmingReturnsToTheHallAndEnteringAgainSeatsMeAlone()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterLongGong(c, 1000000);
+                c.Do("click " + Lg + "LongGongGamePanel/ExitButton");
+                Assert.True(c.Until(() => c.Active(Res + "MessageBox(Clone)"), 5f), "no confirmation asked");
+                c.Step(2);
+                c.Do("click " + Res + "MessageBox(Clone)/buttonConfirm");
+                Assert.True(c.Until(() => c.Active(Res + "MainPanel"), 30f), "not back in the hall");
+                Assert.True(c.Until(() => Demo.Common.Model.Game.GetOne().GetGameType() == GameType.NULL, 5f));
+                lock (c.Server.Sync) Assert.DoesNotContain(c.Server.MiniTables.Values.SelectMany(t => t.Players), p => p.Account == a);
+                // the same way in again: one seat, mine, and the skills work
+                c.Step(30);
+                c.Do("click " + Res + "MainPanel/GameListPanel/GameObjectList[1]");
+                c.Do("click " + Res + "JingJiChangPanel/ButtonLongGong");
+                Assert.True(c.Until(() => c.Active(Lg + "EnterPanel"), 30f), "room choice not shown again");
+                c.Step(2);
+                c.Do("click " + Lg + "EnterPanel/buttonJinBiChang");
+                Assert.True(c.Until(() => Label(c, Lg + "LongGongGamePanel/PaoPanel/userInfo[0]/labelNick") == a.Nick, 30f), "my seat not shown again");
+                c.Step(2);
+                for (int i = 1; i < 4; i++) Assert.False(c.Active(Lg + "LongGongGamePanel/PaoPanel/userInfo[" + i + "]"));
+                c.Do("click " + Lg + "LongGongGamePanel/PaoPanel/skillButton[1]");
+                Assert.True(Wait(c, () => UserInfo.Role.Gold == Gold(c, a) && Gold(c, a) != 1000000, 5), "skill not answered after entering again");
+            }
+        }
+
+        // ------------------------------------------------------------ PaTa
+
+        const string Pt = Res + "PaTa/";
+
+        [Fact]
+        public void PaTaStartPaysTheFloorFeeAndStartsTheFirstFloorRun()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.PaTa, "PaTa");
+                Assert.True(c.Until(() => c.Active(Pt + "panelStart"), 10f));
+                c.Step(2);
+                c.Do("click " + Pt + "panelStart/ButtonStart");
+                var director = Demo.PaTa.View.Director.Instance;
+                Assert.True(c.Until(() => director.isBuYuing, 10f), "the floor did not start");
+                Assert.False(c.Active(Pt + "panelStart"));
+                Assert.Equal(20000 - MiniGames.Table.PaTaCost(1), Gold(c, a));
+                Assert.True(c.Until(() => UserInfo.Role.Gold == Gold(c, a), 10f), "gold not taken from the server");
+            }
+        }
+
+        [Fact]
+        public void PaTaStartWithoutTheFeeIsRefusedAndStaysOnTheStartPanel()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.PaTa, "PaTa");
+                lock (c.Server.Sync) a.Gold = 1000;
+                Assert.True(c.Until(() => c.Active(Pt + "panelStart"), 10f));
+                c.Step(2);
+                c.Do("click " + Pt + "panelStart/ButtonStart");
+                Assert.True(c.Until(() => c.Active(Res + "MessageBoxA(Clone)"), 10f), "no refusal shown");
+                Assert.Equal("金币不足", Label(c, Res + "MessageBoxA(Clone)/labelContent"));
+                Assert.False(Demo.PaTa.View.Director.Instance.isBuYuing);
+                Assert.True(c.Active(Pt + "panelStart"));
+                Assert.Equal(1000, Gold(c, a));
+            }
+        }
+    }
+}
