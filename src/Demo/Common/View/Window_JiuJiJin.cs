@@ -77,12 +77,7 @@ namespace Demo.Common.View
 
         public static void RefreshJJCState()
         {
-            // The widget exists only in a game scene; in the hall (a recharge there) there is
-            // nothing to refresh.
-            if (GetOne() != null)
-            {
-                GetOne().SendLifegoldReq(null);
-            }
+            GetOne().SendLifegoldReq(null);
         }
 
         /// <summary>
