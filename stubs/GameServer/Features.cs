@@ -290,16 +290,7 @@ namespace GameServerStandIn
                         DailyTaskEntry t = server.Content.dailyTasks.FirstOrDefault(x => x.taskType == taskType);
                         NewPlayerTaskReward rep = new NewPlayerTaskReward();
                         rep.taskId = t != null ? t.taskId : 0;
-                        if (t == null) { rep.result = false; rep.reason = "任务不存在"; }
-                        else if (a.TaskRewarded.Contains(t.taskId)) { rep.result = false; rep.reason = "已领取"; }
-                        else if (a.Progress(t.taskType) < t.requirNum) { rep.result = false; rep.reason = "任务未完成"; }
-                        else
-                        {
-                            a.TaskRewarded.Add(t.taskId);
-                            a.AddReward(t.reward);
-                            rep.result = true;
-                            rep.reason = t.reward;
-                        }
+                        rep.result = ClaimDailyTask(a, t, out rep.reason);
                         s.Send(Message_First_CMD.CMD_TASK_REWARD_DAILY_REP, rep);
                         if (rep.result) SendPurse(s);
                     }
@@ -317,16 +308,7 @@ namespace GameServerStandIn
                         DailyTaskEntry t = server.Content.dailyTasks.FirstOrDefault(x => x.taskId == req.taskId);
                         DailyTaskGetRewardRep rep = new DailyTaskGetRewardRep();
                         rep.taskId = req.taskId;
-                        if (t == null) { rep.isSuccess = false; rep.reason = "任务不存在"; }
-                        else if (a.TaskRewarded.Contains(t.taskId)) { rep.isSuccess = false; rep.reason = "已领取"; }
-                        else if (a.Progress(t.taskType) < t.requirNum) { rep.isSuccess = false; rep.reason = "任务未完成"; }
-                        else
-                        {
-                            a.TaskRewarded.Add(t.taskId);
-                            a.AddReward(t.reward);
-                            rep.isSuccess = true;
-                            rep.reason = t.reward;
-                        }
+                        rep.isSuccess = ClaimDailyTask(a, t, out rep.reason);
                         s.Send(Message_First_CMD.CMD_DAILYTASK_GETREWARD_REP, rep);
                         if (rep.isSuccess) SendPurse(s);
                     }
@@ -720,6 +702,20 @@ namespace GameServerStandIn
         /// <summary>
         /// Activity points: the sum of the huoyue of finished daily tasks.
         /// </summary>
+        /// <summary>
+        /// Pays a finished daily task once: true with the reward string as reason, else false with why not.
+        /// </summary>
+        private static bool ClaimDailyTask(Account a, DailyTaskEntry t, out string reason)
+        {
+            if (t == null) { reason = "任务不存在"; return false; }
+            if (a.TaskRewarded.Contains(t.taskId)) { reason = "已领取"; return false; }
+            if (a.Progress(t.taskType) < t.requirNum) { reason = "任务未完成"; return false; }
+            a.TaskRewarded.Add(t.taskId);
+            a.AddReward(t.reward);
+            reason = t.reward;
+            return true;
+        }
+
         public static int Huoyue(GameServer server, Account a)
         {
             return server.Content.dailyTasks.Where(t => a.Progress(t.taskType) >= t.requirNum).Sum(t => t.huoyue);
