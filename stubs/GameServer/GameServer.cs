@@ -8,6 +8,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Demo.Common.Network;
 
 namespace GameServerStandIn
 {
@@ -298,6 +299,7 @@ namespace GameServerStandIn
                     {
                         if (line.Trim() == "quit") break;
                         if (line.Trim() == "state") server.PrintState();
+                        else if (line.Trim().Length > 0) Console.WriteLine(server.Operator(line.Trim()));
                     }
                     if (line != null || !Console.IsInputRedirected) done.Set();
                 }
@@ -315,6 +317,28 @@ namespace GameServerStandIn
             string v = Environment.GetEnvironmentVariable(name);
             int n;
             return int.TryParse(v, out n) ? n : def;
+        }
+
+        /// <summary>
+        /// A line typed on the console: what only the service's operator starts.
+        /// "window USER N": opens the client's window N (CMD_CLIENT_OPENWINDOW).
+        /// </summary>
+        public string Operator(string line)
+        {
+            string[] w = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            lock (Sync)
+            {
+                Account a = w.Length > 1 ? FindAccount(w[1]) : null;
+                Session s = a != null ? SessionOf(a.Id) : null;
+                if (s == null) return "no such user online";
+                int n;
+                if (w[0] == "window" && w.Length == 3 && int.TryParse(w[2], out n))
+                {
+                    s.Send(Message_First_CMD.CMD_CLIENT_OPENWINDOW, n);
+                    return "sent";
+                }
+                return "commands: state | window USER N | quit";
+            }
         }
 
         public void PrintState()
