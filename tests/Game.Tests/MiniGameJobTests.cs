@@ -31,8 +31,11 @@ namespace Game.Tests
             c.Step(30);
             c.Do("click " + Res + "MainPanel/GameListPanel/GameObjectList[2]");
             Assert.True(c.Until(() => c.Active(Res + "SmallGamePanel"), 10f), "small-game panel not shown");
-            // the small-game panel's game buttons are not in the code: a button hands its type to enterGame
-            GameListPanel.enterGame((int)type);
+            string button = type == GameType.NiuNiu ? "ButtonNiuNiu" : type == GameType.NiuZai ? "ButtonNiuZai"
+                : type == GameType.SHZ ? "ButtonShuiHuZhuan" : type == GameType.ForestBall ? "ButtonForestBall" : null;
+            c.Step(2);   // the panel's Start gives the buttons their handlers
+            if (button != null) c.Do("click " + Res + "SmallGamePanel/" + button);
+            else GameListPanel.enterGame((int)type);
             Assert.True(c.Until(() => c.Active(Res + root), 30f), root + " not shown");
             return a;
         }
@@ -119,6 +122,9 @@ namespace Game.Tests
                 c.Do("click " + Res + "NiuNiu/functionMenuPanelGO/buttonMore");
                 c.Do("click " + Res + "NiuNiu/functionMenuPanelGO/buttonExit");
                 AssertBackInHall(c, a);
+                c.Step(2);
+                c.Do("click " + Res + "SmallGamePanel/ButtonBack");
+                Assert.True(c.Active(Res + "MainPanel") && !c.Active(Res + "SmallGamePanel"), "the small-game panel's back did not open the main panel");
             }
         }
 
