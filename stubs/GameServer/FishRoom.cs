@@ -147,6 +147,8 @@ namespace GameServerStandIn
                     if (sec == 6 && s.Game.gameType != 300) break;
                     if (room != null) room.Leave(s, true);
                     s.SendGame(sec == 6 ? 7u : 9u, Ok(true, string.Empty));
+                    // off the table the game is no longer running for this user (the arena's resume asks for it)
+                    s.Game = null;
                     return;
                 case 12: // password rooms: the locked tables
                     {

@@ -44,6 +44,11 @@ namespace GameServerStandIn
         /// </summary>
         public readonly List<Session> Sessions = new List<Session>();
         /// <summary>
+        /// Links dropped in a fishing room by user id: the seat waits for a reconnect as long as the
+        /// client's offline tips try (20 s), then is left.
+        /// </summary>
+        public readonly Dictionary<uint, Session> Held = new Dictionary<uint, Session>();
+        /// <summary>
         /// Fishing tables by (gameId, tableId).
         /// </summary>
         public readonly Dictionary<long, FishRoom> FishRooms = new Dictionary<long, FishRoom>();
@@ -157,6 +162,12 @@ namespace GameServerStandIn
                     try { room.Tick(); } catch (Exception e) { Log("room tick: " + e); }
                 }
                 try { MiniGames.Tick(this); } catch (Exception e) { Log("mini-game tick: " + e); }
+                foreach (Session s in new List<Session>(Held.Values))
+                {
+                    if (s.DroppedAt.AddSeconds(20) > DateTime.Now) continue;
+                    Held.Remove(s.Account.Id);
+                    s.LeaveGame();
+                }
             }
         }
 

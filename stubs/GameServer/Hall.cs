@@ -175,6 +175,12 @@ namespace GameServerStandIn
                 old.LeaveGame();
                 old.Account = null;
             }
+            Session held;
+            if (server.Held.TryGetValue(a.Id, out held))
+            {
+                server.Held.Remove(a.Id);
+                held.LeaveGame();
+            }
             s.Account = a;
             a.SessionToken = Guid.NewGuid().ToString("N");
             s.Send(Message_First_CMD.CMD_LOGIN_SUCCESSFUL);
@@ -254,13 +260,14 @@ namespace GameServerStandIn
                 return;
             }
             Session old = server.SessionOf(a.Id);
+            if (old == null) server.Held.TryGetValue(a.Id, out old);
+            s.Account = a;
             if (old != null && old != s)
             {
-                old.LeaveGame();
+                s.TakeSeat(old);
                 old.Account = null;
                 old.Close();
             }
-            s.Account = a;
             rep.res = 1;
             rep.reason = string.Empty;
             s.Send(Message_First_CMD.CMD_USER_RECONNET_RES, rep);

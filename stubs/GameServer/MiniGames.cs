@@ -184,6 +184,7 @@ namespace GameServerStandIn
                     uint id = p.Account.Id;
                     Leave(p);
                     p.SendGame(10, id);
+                    p.Game = null;
                 }
             }
 

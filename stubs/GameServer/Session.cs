@@ -23,6 +23,7 @@ namespace GameServerStandIn
         public FishSeat Seat;
         public MiniGames.Round MiniRound;
         public bool Closed { get; private set; }
+        public DateTime DroppedAt;
 
         public Session(GameServer server, TcpClient client)
         {
@@ -167,7 +168,12 @@ namespace GameServerStandIn
             {
                 try
                 {
-                    LeaveGame();
+                    if (Room != null && Account != null)
+                    {
+                        DroppedAt = DateTime.Now;
+                        server.Held[Account.Id] = this;
+                    }
+                    else LeaveGame();
                 }
                 catch (Exception e)
                 {
@@ -176,6 +182,26 @@ namespace GameServerStandIn
             }
             server.Removed(this);
             server.Log("connection closed" + (Account != null ? " (user " + Account.Id + ")" : ""));
+        }
+
+        /// <summary>
+        /// A reconnect: this link takes the older link's game, room and seat.
+        /// </summary>
+        public void TakeSeat(Session old)
+        {
+            server.Held.Remove(Account.Id);
+            if (old.Room == null)
+            {
+                old.LeaveGame();
+                return;
+            }
+            Game = old.Game;
+            Room = old.Room;
+            Seat = old.Seat;
+            Room.Players[Seat.SeatId] = this;
+            old.Room = null;
+            old.Seat = null;
+            old.Game = null;
         }
 
         /// <summary>

@@ -442,6 +442,8 @@ namespace Game.Tests
                 lock (fixture.Server.Sync)
                 {
                     Assert.DoesNotContain(fixture.Server.FishRooms.Values, r => Array.Exists(r.Players, p => p != null && p.Account == a));
+                    // nothing left running: the arena's resume does not bring the room back
+                    Assert.Null(fixture.Server.SessionOf(a.Id).Game);
                 }
             }
         }
@@ -652,12 +654,20 @@ namespace Game.Tests
                 end = DateTime.Now.AddSeconds(15);
                 while (DateTime.Now < end && OfflineTips.isShowing()) c.Step(10);
                 Assert.False(OfflineTips.isShowing(), "the tips stayed" + Dump(c));
+                Session now;
                 lock (fixture.Server.Sync)
                 {
-                    Session now = fixture.Server.SessionOf(a.Id);
+                    now = fixture.Server.SessionOf(a.Id);
                     Assert.NotNull(now);
                     Assert.NotSame(old, now);
                 }
+                // the seat went with the link: a shot is still taken and paid for
+                Assert.NotNull(now.Room);
+                long before = a.Gold;
+                c.Do("mouse 960 700");
+                end = DateTime.Now.AddSeconds(10);
+                while (DateTime.Now < end && a.Gold == before) c.Do("click " + Res + "2DUI/MousePos");
+                Assert.True(a.Gold < before, "no shot after the reconnect" + Dump(c));
             }
         }
     }
