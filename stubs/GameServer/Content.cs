@@ -35,6 +35,13 @@ namespace GameServerStandIn
         /// </summary>
         public Dictionary<string, string> cdkeys;
         public RaceConfig race;
+        /// <summary>
+        /// Levels by experience (the client's own table, UserInfo.GetExpLevelConfig) with their rewards;
+        /// a catch worth noticeMinGold runs noticeText ({0} nick, {1} fish type, {2} gold) on the marquee.
+        /// </summary>
+        public List<ExpLevelEntry> expLevels;
+        public long noticeMinGold;
+        public string noticeText;
 
         public static Content Load(string file)
         {
@@ -56,6 +63,13 @@ namespace GameServerStandIn
         public int needVipLevel, needMinCannonMultiple, needMaxCannonMultiple;
         public long needGold, signupGold;
         public int baseGold, tables;
+    }
+
+    public class ExpLevelEntry
+    {
+        public int level;
+        public long exp;
+        public string reward;
     }
 
     public class FishConfig

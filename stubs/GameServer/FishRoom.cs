@@ -584,7 +584,11 @@ namespace GameServerStandIn
                 s.SendGame(215, Ok(false, "金币不足"));
                 return;
             }
-            else a.Gold -= multiple;
+            else
+            {
+                a.Gold -= multiple;
+                Pushes.AddExp(s, multiple);
+            }
             a.AddProgress(2, 1);
             seat.Bullets[fire.bulletId] = multiple;
             seat.BulletOrder.Enqueue(fire.bulletId);
@@ -650,6 +654,7 @@ namespace GameServerStandIn
             g.userDiamond = a.Diamond;
             Broadcast(219, g);
             Server.Log("   user " + a.Id + " caught fish " + f.Id + " (type " + f.Type + ") for " + gold);
+            Pushes.Caught(Server, a, f.Type, gold);
         }
 
         /// <summary>

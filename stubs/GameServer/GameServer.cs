@@ -8,7 +8,6 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using Demo.Common.Network;
 
 namespace GameServerStandIn
 {
@@ -331,25 +330,11 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// A line typed on the console: what only the service's operator starts.
-        /// "window USER N": opens the client's window N (CMD_CLIENT_OPENWINDOW).
+        /// A line typed on the console (Pushes.Operator).
         /// </summary>
         public string Operator(string line)
         {
-            string[] w = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-            lock (Sync)
-            {
-                Account a = w.Length > 1 ? FindAccount(w[1]) : null;
-                Session s = a != null ? SessionOf(a.Id) : null;
-                if (s == null) return "no such user online";
-                int n;
-                if (w[0] == "window" && w.Length == 3 && int.TryParse(w[2], out n))
-                {
-                    s.Send(Message_First_CMD.CMD_CLIENT_OPENWINDOW, n);
-                    return "sent";
-                }
-                return "commands: state | window USER N | quit";
-            }
+            lock (Sync) { return Pushes.Operator(this, line); }
         }
 
         public void PrintState()

@@ -196,6 +196,7 @@ namespace GameServerStandIn
             s.Send(Message_First_CMD.CMD_DAILY_TEHUI_STATUS_REP, 0);
             s.Send(Message_First_CMD.CMD_SYSTIME_GET_REP, DateTime.Now.Ticks);
             Features.AfterLogin(s);
+            Pushes.AfterLogin(s);
         }
 
         private static void Register(Session s, SRegUser reg)

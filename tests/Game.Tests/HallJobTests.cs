@@ -448,21 +448,57 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>True while an active label's text contains part.</summary>
+        static bool LabelShown(string part)
+        {
+            foreach (UILabel l in UnityEngine.Object.FindObjectsOfType<UILabel>())
+            {
+                if (l.gameObject.activeInHierarchy && l.text != null && l.text.Contains(part)) return true;
+            }
+            return false;
+        }
+
         [Fact]
-        public void ServerErrorMessageShowsInABox()
+        public void ServerPushesAtLoginAndFromTheOperatorShow()
         {
             using (Client c = new Client(fixture))
             {
                 Account a = LoginNewAccount(c, NewName("hx"));
-                SErrorMsg m = new SErrorMsg();
-                m.msg = "服务器维护中，请稍后再来";
-                lock (fixture.Server.Sync) fixture.Server.SessionOf(a.Id).Send(Message_First_CMD.CMD_ERR_MSGBOX, m);
+                // the welcome mail is unread: a tip in the hall says so
+                Assert.True(c.Until(() => LabelShown("封未读邮件"), 10f), "no unread-mail tip" + Dump(c));
+                Assert.Equal("sent", fixture.Server.Operator("notice 维护公告"));
+                Assert.True(c.Until(() => LabelShown("维护公告"), 10f), "no marquee" + Dump(c));
+                Assert.Equal("sent", fixture.Server.Operator("error " + a.Name + " 服务器维护中，请稍后再来"));
                 Assert.True(c.Until(() => MessageBox.instance != null, 10f), "no box");
                 Assert.Equal("|服务器维护中，请稍后再来", BoxText());
                 ClickBox(c, "buttonBack");
                 c.Step(2);
                 Assert.Null(MessageBox.instance);
                 Assert.True(c.Active(Res + "MainPanel"));
+            }
+        }
+
+        [Fact]
+        public void ExperienceFromShotsLevelsUpAndTheGameServerClosingBringsBackTheHall()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterClassicRoom(c, "hl");
+                long gold;
+                lock (fixture.Server.Sync)
+                {
+                    a.Exp = 1999;
+                    gold = a.Gold;
+                }
+                c.Do("mouse 960 700");
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (DateTime.Now < end && a.Exp < 2000) c.Do("click " + Res + "2DUI/MousePos");
+                Assert.True(c.Until(() => LabelShown("恭喜您升到 1 级"), 10f), "no level-up window" + Dump(c));
+                lock (fixture.Server.Sync) Assert.Equal(gold + 1000 - (a.Exp - 1999), a.Gold);
+
+                Assert.Equal("sent", fixture.Server.Operator("close " + a.Name));
+                Assert.True(c.Until(() => SceneName() == "main" && c.Active(Res + "MainPanel"), 30f), "not back in the hall" + Dump(c));
+                lock (fixture.Server.Sync) Assert.Null(fixture.Server.SessionOf(a.Id).Room);
             }
         }
 
