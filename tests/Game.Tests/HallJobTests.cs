@@ -222,6 +222,13 @@ namespace Game.Tests
                 Assert.False(c.Active(Res + "WindowRegister"));
                 // the login window remembers the new account first
                 Assert.Equal(name, Window_Login.LoginNamesList[0]);
+                // the first-login window is the day's first pop-up; closing it lets the next ones come
+                Assert.True(c.Until(() => c.Active(Res + "FirstLoginReward(Clone)"), 10f), "no first-login window" + Dump(c));
+                c.Step(2);
+                c.Do("click " + Res + "FirstLoginReward(Clone)/buttonReceive");
+                Assert.False(c.Active(Res + "FirstLoginReward(Clone)"));
+                Assert.False(Window_FirstLoginReward.getCanOpenBeginnersGuide());
+                Assert.False((bool)typeof(UserInfo).Assembly.GetType("Demo.Common.Model.DragonBall_Old").GetField("isPushing").GetValue(null));
             }
         }
 
