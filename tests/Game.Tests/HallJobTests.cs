@@ -343,6 +343,11 @@ namespace Game.Tests
             using (Client c = new Client(fixture))
             {
                 LoginNewAccount(c, NewName("hs"));
+                // settings and service wait for "more"; a new account has no forge, lucky bag or QQ buttons
+                foreach (string b in new[] { "ButtonSeting", "ButtonKeFu", "ButtonForgePao", "ButtonLuckyBag", "ButtonQQlanzuan", "ButtonQQhuangzuan" })
+                {
+                    Assert.False(c.Active(Res + "MainPanel/" + b), b);
+                }
                 c.Do("click " + Res + "MainPanel/ButtonMore");
                 c.Step(5);
                 c.Do("click " + Res + "MainPanel/ButtonSeting");
