@@ -233,18 +233,23 @@ namespace Host
             return sb.ToString();
         }
 
-        static void Dump(GameObject go, int depth, StringBuilder sb)
+        static void Dump(GameObject go, int depth, StringBuilder sb, string name = null)
         {
-            sb.Append(' ', depth * 2).Append(go.name);
+            sb.Append(' ', depth * 2).Append(name ?? go.name);
             foreach (var l in go.GetComponents<UILabel>()) sb.Append("  label=\"").Append(OneLine(l.text)).Append('"');
             foreach (var s in go.GetComponents<UISprite>()) sb.Append("  sprite=").Append(s.spriteName);
             foreach (var i in go.GetComponents<UIInput>()) sb.Append("  input=\"").Append(OneLine(i.value)).Append('"');
             sb.Append('\n');
             var t = go.transform;
+            var seen = new Dictionary<string, int>();
             for (int i = 0; i < t.childCount; i++)
             {
                 var c = t.GetChild(i).gameObject;
-                if (c != null && c.activeInHierarchy) Dump(c, depth + 1, sb);
+                if (c == null || !c.activeInHierarchy) continue;
+                // the Nth of several active children of one name shows as "name#N", as a path takes it
+                seen.TryGetValue(c.name, out int n);
+                seen[c.name] = ++n;
+                Dump(c, depth + 1, sb, n > 1 ? c.name + "#" + n : null);
             }
         }
 
@@ -254,8 +259,8 @@ namespace Host
 
         /// <summary>
         /// The object at a hierarchy path: the first part a root (an active one first), else any
-        /// active object of that name (GameObject.Find); then child by child, an active child first.
-        /// Makes nothing: a miss is null.
+        /// active object of that name (GameObject.Find); then child by child, an active child first;
+        /// "name#N" is the Nth active child of that name, as tree shows it. Makes nothing: a miss is null.
         /// </summary>
         public static GameObject Resolve(string path, out string error)
         {
@@ -271,15 +276,10 @@ namespace Host
             if (cur == null) { error = "no object named " + parts[0]; return null; }
             for (int i = 1; i < parts.Count; i++)
             {
-                Transform next = null;
-                var t = cur.transform;
-                for (int k = 0; k < t.childCount; k++)
-                {
-                    var c = t.GetChild(k);
-                    if (c.name != parts[i]) continue;
-                    if (c.gameObject.activeInHierarchy) { next = c; break; }
-                    if (next == null) next = c;
-                }
+                var next = Child(cur.transform, parts[i], 0);
+                int hash = parts[i].LastIndexOf('#');
+                if (next == null && hash > 0 && int.TryParse(parts[i].Substring(hash + 1), out int nth) && nth > 0)
+                    next = Child(cur.transform, parts[i].Substring(0, hash), nth);
                 if (next == null)
                 {
                     error = "no " + parts[i] + " below " + string.Join("/", parts.GetRange(0, i));
@@ -288,6 +288,20 @@ namespace Host
                 cur = next.gameObject;
             }
             return cur;
+        }
+
+        /// <summary>The child named name: the nth active one, or (nth 0) an active one first.</summary>
+        static Transform Child(Transform t, string name, int nth)
+        {
+            Transform found = null;
+            for (int k = 0; k < t.childCount; k++)
+            {
+                var c = t.GetChild(k);
+                if (c.name != name) continue;
+                if (c.gameObject.activeInHierarchy) { if (nth <= 1) return c; nth--; }
+                else if (found == null && nth == 0) found = c;
+            }
+            return found;
         }
 
         static GameObject FindActiveByName(GameObject[] roots, string name)

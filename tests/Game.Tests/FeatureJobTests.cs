@@ -282,7 +282,7 @@ namespace Game.Tests
         {
             using (Client c = new Client(fixture))
             {
-                Account a = Login(c, "mail");
+                Account a = Login(c, "mail", x => c.Server.AddMail(x, 1, "第二封", "...", string.Empty));
                 c.Do("click " + Menu + "ButtonMail");
                 Assert.True(c.Active(Mailbox));
                 Assert.Equal("欢迎来到捕鱼", Text(c, Mailbox + "mailItem(Clone)/mailTitle_L"));
@@ -297,6 +297,10 @@ namespace Game.Tests
                 Assert.Equal(60, a.Diamond);
                 Assert.True(c.Until(() => UserInfo.Role.Gold == 25000, 5f));
                 Assert.Equal("删除", Text(c, Mailbox + "singleBtnSp/Label"));
+                // rows of one name: the console takes the Nth as tree shows it
+                Assert.Contains("mailItem(Clone)#2", c.Do("tree " + Mailbox));
+                c.Do("click " + Mailbox + "mailItem(Clone)#2");
+                Assert.True(c.Until(() => a.Mails[1].Read, 2f), "the second mail was not opened");
             }
         }
 
