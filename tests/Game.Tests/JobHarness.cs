@@ -40,6 +40,7 @@ namespace Game.Tests
         public Client(ServerFixture fixture, string scene = null)
         {
             Server = fixture.Server;
+            GiveUpHeldSeats();
             Engine.Reset();
             // the statics a new process starts with, as the program's logout (Window_Exit.OnFinish) resets them
             Demo.Lib.GlobalSocket.isNormalPlaying = false;
@@ -127,6 +128,19 @@ namespace Game.Tests
         {
             Demo.Lib.GlobalSocket.GetInstance(false).close();
             Engine.Reset();
+            Thread.Sleep(50);
+            GiveUpHeldSeats();
+        }
+
+        // The server keeps a dropped link's fishing seat for a reconnect (GameServer.Held); the
+        // programs and bots of finished tests are gone for good.
+        void GiveUpHeldSeats()
+        {
+            lock (Server.Sync)
+            {
+                foreach (Session s in new System.Collections.Generic.List<Session>(Server.Held.Values)) s.LeaveGame();
+                Server.Held.Clear();
+            }
         }
     }
 }
