@@ -32,6 +32,10 @@ namespace GameServerStandIn
             public int PaTaLevel;
             public AwardPick PaTaAward;
             public int PaTaMulti = 1;
+            /// <summary>
+            /// PaTa: this floor's box was opened (the floor was cleared); a door may be taken.
+            /// </summary>
+            public bool PaTaCleared;
             public int Seat;
             /// <summary>
             /// LongGong: when this stay ends (the VIP level's keepTime of the common config).
@@ -282,15 +286,17 @@ namespace GameServerStandIn
                             msg.userId = a.Id;
                             msg.itemId = req.itemId;
                             msg.itemInfo = new Demo.LongGong.Network.LongGongItemInfo[4];
-                            // Returns between 0 and 2x the price, paid as gold (item 1) plus sometimes a missile (95).
+                            // Returns between 0 and 2x the price, paid as gold (item 1) plus sometimes a warhead
+                            // 99..102 (the chest drops the client shows, LongGong/View/BaoXiang.cs:140).
                             long back = (long)(cost * Server.Rng.NextDouble() * 2);
                             a.Gold += back;
                             msg.itemInfo[0].itemId = 1;
                             msg.itemInfo[0].itemCount = back;
                             if (Server.Rng.Next(10) == 0)
                             {
-                                a.AddItem(95, 1);
-                                msg.itemInfo[1].itemId = 95;
+                                int warhead = 99 + Server.Rng.Next(4);
+                                a.AddItem(warhead, 1);
+                                msg.itemInfo[1].itemId = warhead;
                                 msg.itemInfo[1].itemCount = 1;
                             }
                             msg.gold = a.Gold;
@@ -299,19 +305,20 @@ namespace GameServerStandIn
                             Broadcast(211, msg);
                         }
                         break;
-                    case 206: // a missile (item >= 95) from the bag
+                    case 206: // a missile: a warhead 99..102 from the bag (DanTou.cs:109-121), worth its item's WorthGold
                         {
                             var req = Wire.Read<Demo.LongGong.Network.LongGongItemInfo>(body);
                             long have;
                             a.Items.TryGetValue(req.itemId, out have);
                             long n = Math.Max(1, req.itemCount);
-                            if (req.itemId < 95 || have < n)
+                            ItemEntry item = Server.Content.items.FirstOrDefault(i => i.ID == req.itemId);
+                            if (req.itemId < 99 || req.itemId > 102 || item == null || have < n)
                             {
                                 s.SendGame(207, FishRoom.Ok(false, "导弹数量不足"));
                                 break;
                             }
                             a.Items[req.itemId] = have - n;
-                            long win = n * (req.itemId - 94) * 10000L;
+                            long win = n * item.WorthGold;
                             a.Gold += win;
                             s.SendGame(207, FishRoom.Ok(true, string.Empty));
                             Broadcast(208, new Demo.LongGong.Network.UseDaoDanMsg { userId = a.Id, itemId = req.itemId, gold = win });
@@ -351,7 +358,7 @@ namespace GameServerStandIn
             };
             /// <summary>
             /// Line pay per symbol 0..7 for 3, 4, 5 in a row from the left (x bet per line). Symbol 8
-            /// is 水浒传: wild on the lines, and 3 or more anywhere start the Mali bonus (one Mali
+            /// is 水浒传: wild on the lines, and 3 or more anywhere with a line win start the Mali bonus (one Mali
             /// turn more for each beyond 2). The client draws symbols 0..8 (result_0..result_8).
             /// </summary>
             public const int ShzWild = 8;
@@ -364,7 +371,7 @@ namespace GameServerStandIn
             /// <summary>
             /// Reel weights of symbols 0..8: the 水浒传 symbol (8) is the rare one.
             /// </summary>
-            public static readonly int[] ShzWeights = { 10, 10, 10, 10, 10, 10, 10, 10, 4 };
+            public static readonly int[] ShzWeights = { 10, 10, 10, 10, 10, 10, 10, 10, 6 };
 
             public static int ShzSymbol(Random rng)
             {
@@ -424,7 +431,8 @@ namespace GameServerStandIn
                                 }
                             }
                             int scatters = icons.Count(v => v == ShzWild);
-                            int next = scatters >= 3 ? scatters - 2 : 0;
+                            // the client opens the bonus only after a line win (ShuiHuZhuanController.cs DoIt: winGold > 0, then nextScene > 0)
+                            int next = win > 0 && scatters >= 3 ? scatters - 2 : 0;
                             r.Pending = win;
                             r.MaliLeft = next;
                             Server.Log("   spin " + string.Join("", icons) + " lines " + lines.Count + " win " + win + " bonus " + next);
@@ -525,6 +533,7 @@ namespace GameServerStandIn
                             a.Gold -= cost;
                             if (ticket > 0) a.Items[ticket] = have - 1;
                             r.PaTaLevel = level;
+                            r.PaTaCleared = false;
                             r.PaTaAward = null;
                             r.PaTaMulti = 1;
                             ResultResponse ok = FishRoom.Ok(true, string.Empty);
@@ -538,6 +547,7 @@ namespace GameServerStandIn
                             string[] parts = PaTaAward(Math.Max(1, r.PaTaLevel)).Split('|');
                             string[] kv = parts[Server.Rng.Next(parts.Length)].Split(':');
                             r.PaTaAward = new AwardPick { ItemId = int.Parse(kv[0]), Num = long.Parse(kv[1]) };
+                            r.PaTaCleared = r.PaTaLevel > 0;
                             r.PaTaMulti = 1;
                             s.SendGame(205, new Demo.PaTa.Network.AwardItem { itemId = r.PaTaAward.ItemId, itemNum = (int)r.PaTaAward.Num });
                         }
@@ -565,14 +575,22 @@ namespace GameServerStandIn
                             s.SendGame(209, new Demo.PaTa.Network.BetResponse { shaizi1 = d1, shaizi2 = d2, curMulti = r.PaTaMulti });
                         }
                         break;
-                    case 210: // a door: on to the next floor
+                    case 210: // a door of a cleared floor: up one floor, or one door in three down one
                         {
-                            if (r.PaTaLevel <= 0 || r.PaTaLevel >= PaTaLevels)
+                            // (the client shows a lower floor as a fall, PaTa/View/MenPanel.cs ShowTips)
+                            if (!r.PaTaCleared)
+                            {
+                                s.SendGame(211, FishRoom.Ok(false, "请先通过本关"));
+                                break;
+                            }
+                            if (r.PaTaLevel >= PaTaLevels)
                             {
                                 s.SendGame(211, FishRoom.Ok(false, "已是最高层"));
                                 break;
                             }
-                            r.PaTaLevel++;
+                            r.PaTaCleared = false;
+                            r.PaTaAward = null;
+                            r.PaTaLevel += r.PaTaLevel > 1 && Server.Rng.Next(3) == 0 ? -1 : 1;
                             ResultResponse ok = FishRoom.Ok(true, string.Empty);
                             ok.reasonCode = r.PaTaLevel;
                             s.SendGame(211, ok);

@@ -360,7 +360,13 @@ namespace GameServerStandIn
                         s.SendGame(215, Players.Count);
                         break;
                     case 216:
-                        s.SendGame(217, Wire.ListToBytes(Records.Cast<int>()));
+                        {
+                            // the client's nine dots read the list from its start, the newest last
+                            // (NiuZai/View/TrendPanel.cs:26-28, 47-56, 64-78): the last nine rounds, 0 (no dot) before them
+                            List<int> trend = Records.Cast<int>().Reverse().Take(9).Reverse().ToList();
+                            while (trend.Count < 9) trend.Insert(0, 0);
+                            s.SendGame(217, Wire.ListToBytes(trend));
+                        }
                         break;
                     default:
                         base.Request(s, sec, body);
@@ -414,8 +420,11 @@ namespace GameServerStandIn
 
         /// <summary>
         /// Spots: colour 0 red / 1 yellow / 2 green x animal 0..3 at the odds below, and 庄/闲/和
-        /// (colour 9, animal = zxh 0..2). The draw picks a colour, an animal and a zxh; a spot pays
-        /// bet x odds when both its colour and animal match (zxh: its type matches).
+        /// (colour 9, animal = zxh 0..2). The draw picks one of the client's four lights (colour
+        /// 0..3, 3 = 大三元: every colour) and, on a colour light, one of its five animal results
+        /// (0..3, 4 = 大四喜: every animal), and a zxh; both specials are not normal (isNormal 0,
+        /// ForestBall/View/RotatePanel.cs:84-100). A spot pays bet x odds when its colour and its
+        /// animal are in the result (zxh: its type matches).
         /// </summary>
         public class ForestBallTable : TimedTable
         {
@@ -494,10 +503,10 @@ namespace GameServerStandIn
             protected override void Settle()
             {
                 FB.GameResult r = new FB.GameResult();
-                r.colorType = Server.Rng.Next(3);
-                r.animalType = Server.Rng.Next(4);
+                r.colorType = Server.Rng.Next(4);
+                r.animalType = Server.Rng.Next(r.colorType == 3 ? 4 : 5);
                 r.zxhType = Server.Rng.Next(10) == 0 ? 2 : Server.Rng.Next(2);
-                r.isNormal = 1;
+                r.isNormal = r.colorType < 3 && r.animalType < 4 ? 1 : 0;
                 pending = r;
                 settleAt = DateTime.Now.AddSeconds(Math.Min(SettleDelaySeconds, Math.Max(0, ResultSeconds - 1)));
                 foreach (Session p in Players) p.SendGameList(208, new List<FB.GameResult> { r });
@@ -521,9 +530,9 @@ namespace GameServerStandIn
                         {
                             if (kv.Key - 100 == r.zxhType) paid += kv.Value * ZxhOdds[r.zxhType];
                         }
-                        else if (kv.Key / 4 == r.colorType && kv.Key % 4 == r.animalType)
+                        else if ((r.colorType == 3 || kv.Key / 4 == r.colorType) && (r.animalType == 4 || kv.Key % 4 == r.animalType))
                         {
-                            paid += kv.Value * Odds[r.colorType, r.animalType];
+                            paid += kv.Value * Odds[kv.Key / 4, kv.Key % 4];
                         }
                     }
                     a.Gold += paid;

@@ -11,7 +11,7 @@ namespace Demo.Common.View
     /// the dragon palace). GameListPanel sets the game type and turns the button's "Loading"
     /// child on; this then fetches the game's bundle (when the server listed one,
     /// SmallGamePanel.GetABVerInfo by the game type's name), showing the progress on that child,
-    /// and opens the small-game scene. Only one download runs at a time (isDownloading, cleared
+    /// and opens the small-game scene Only one download runs at a time (isDownloading, cleared
     /// when the scene has loaded).
     /// </summary>
     public class Downloader : MonoBehaviour
@@ -63,6 +63,15 @@ namespace Demo.Common.View
                 }
             }
             loading.SetActive(false);
+            if (type == GameType.PaTa)
+            {
+                // the tower is entered from here: its table reply opens the scene
+                // (PaTa/Controller/Proc.cs ENTER_GAME_TABLE_RESPONSE), whose start screen then asks
+                // for the player and the floors (PaTa/View/StartPanel.cs:27-28); the download is over
+                isDownloading = false;
+                GameListPanel.enterGame((int)type);
+                yield break;
+            }
             HallController.GetOne().ShowLongGongPanel();
         }
     }

@@ -5,7 +5,8 @@ namespace Demo.Common.View
     /// <summary>
     /// 奖励飞走的动画: 复制一份 go, 在原处停 delay 秒, 再用 time 秒飞到 toPos (go 父节点下的坐标),
     /// 同时从 fromScale 缩放到 toScale; isJump 时沿抛物线飞. 到达后复制品消失, 调用 callback.
-    /// depth 不是 -999 时设为复制品面板的深度.
+    /// depth 不是 -999 时设为复制品面板的深度. 复制品挂在 UI 根下飞, 原面板随后隐藏也不停
+    /// (PaTa AwardPanel.onGet/onBiBei 0.1 秒后隐藏自己).
     /// </summary>
     public class RewardMove : MonoBehaviour
     {
@@ -30,6 +31,9 @@ namespace Demo.Common.View
             clone.transform.localEulerAngles = go.transform.localEulerAngles;
             clone.transform.localScale = Vector3.one * fromScale;
             clone.name = go.name + "_move";
+            Transform root = go.transform.root;
+            toPos = root.InverseTransformPoint(go.transform.parent.TransformPoint(toPos));
+            clone.transform.parent = root;
             clone.SetActive(true);
             if (depth != -999 && clone.GetComponent<UIPanel>() != null)
             {
@@ -37,7 +41,7 @@ namespace Demo.Common.View
             }
 
             RewardMove move = clone.AddComponent<RewardMove>();
-            move.fromPos = go.transform.localPosition;
+            move.fromPos = clone.transform.localPosition;
             move.toPos = toPos;
             move.time = Mathf.Max(time, 0.01f);
             move.delay = delay;

@@ -229,11 +229,13 @@ namespace Demo.ShuiHuZhuan.View
 			{
 				yield return new WaitForSeconds(1);
 				// Auto play starts the next spin only after a loss; after a win the shown panel
-				// decides what happens next.
+				// decides what happens next. This spin is over first, and the new one keeps its state.
 				if (IsAutoState)
 				{
+					this.IsAllRunning = false;
 					panelUI.ChangeUIState(MainUIPanel.UIState.Normal);
 					panelUI.onStart(null);
+					yield break;
 				}
 			}
 			this.IsAllRunning = false;
