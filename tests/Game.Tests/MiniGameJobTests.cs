@@ -148,6 +148,9 @@ namespace Game.Tests
                 long paid = areas.Where(lit).Sum(i => (long)(100 * MiniGames.NiuZaiTable.AreaOdds[i + 1])) + (lit(1) ? 100 : 0);
                 Assert.Equal(19400 + paid, Gold(c, a));
                 Assert.Equal(Gold(c, a), UserInfo.Role.Gold);
+                // the trend's last (rightmost) dot is this round: red, blue, or none for a tie
+                string dot = lit(0) ? "niuzai-hongdian" : lit(2) ? "niuzai-landian" : "lanhongdi";
+                Assert.True(Wait(c, () => c.Find(nz + "panelTrend/trendGOList[8]").GetComponent<UISprite>().spriteName == dot, 10), "trend not shown");
             }
         }
 
@@ -302,6 +305,46 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ShuiHuZhuanAutoModeSpinsOnAfterALosingSpin()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.SHZ, "ShuiHuZhuan");
+                var ctrl = Demo.ShuiHuZhuan.View.ShuiHuZhuanController.Instance;
+                Assert.True(c.Until(() => Label(c, Shz + "panelUI/labelNick") == a.Nick, 10f), "user info not shown");
+                string spin = Demo.Common.Model.Game.GetOne().GetGameId() + "/200";
+                Func<int> spins = () => { lock (c.Server.Sync) return c.Server.PacketLog.Count(l => l == spin); };
+                int seen = spins();
+                c.Do("click " + Shz + "panelUI/buttonAuto");
+                // two spins started by the auto mode after a spin that won nothing
+                int afterLoss = 0;
+                for (int n = 0; afterLoss < 2; n++)
+                {
+                    Assert.True(n < 30, "too many winning spins");
+                    bool won = false;
+                    bool next = Wait(c, () =>
+                    {
+                        won |= c.Active(Shz + "PanelRewardScore") || c.Active(Shz + "PanelDragon");
+                        return spins() > seen + 1 || (spins() > seen && c.Active(Shz + "PanelDragon"));
+                    }, 20);
+                    Assert.True(next, "the auto mode stopped");
+                    if (c.Active(Shz + "PanelDragon"))
+                    {
+                        // the bonus turns the auto mode off; on again once it has played out
+                        BonusPlaysOut(c);
+                        Assert.False(ctrl.IsAutoState);
+                        c.Do("click " + Shz + "panelUI/buttonAuto");
+                        won = true;
+                    }
+                    if (!won) afterLoss++;
+                    seen++;
+                }
+                c.Do("click " + Shz + "panelUI/buttonAuto");
+                Assert.False(ctrl.IsAutoState);
+            }
+        }
+
+        [Fact]
         public void ShuiHuZhuanExitLeavesTheTableForTheHallSmallGamePanel()
         {
             using (Client c = new Client(fixture))
@@ -324,14 +367,15 @@ namespace Game.Tests
                 string fb = Res + "ForestBall/";
                 var ctrl = Demo.ForestBall.View.ForestBallController.instance;
                 Assert.True(Wait(c, () => ctrl.betPanel.canBet, 10), "betting never opened");
-                c.Do("click " + fb + "betPanel/chipButtons[0]");
+                // the stake is the chosen chip (five chips: 100 ... 1000000)
+                c.Do("click " + fb + "betPanel/chipButtons[1]");
                 c.Do("click " + fb + "betPanel/animalBets[0]");
-                Assert.True(c.Until(() => Label(c, fb + "betPanel/animalBets[0]/myBet") == "100", 10f), "bet not shown");
-                Assert.Equal(19900, Gold(c, a));
-                Assert.Equal(19900, UserInfo.Role.Gold);
+                Assert.True(c.Until(() => Label(c, fb + "betPanel/animalBets[0]/myBet") == "1000", 10f), "bet not shown");
+                Assert.Equal(19000, Gold(c, a));
+                Assert.Equal(19000, UserInfo.Role.Gold);
                 Assert.True(Wait(c, () => c.Active(fb + "resultPanel"), 15), "no settlement shown");
-                Assert.Equal("100", Label(c, fb + "resultPanel/labelMyBet"));
-                long win = Gold(c, a) - 19900 - 100;   // what came back less the stake
+                Assert.Equal("1000", Label(c, fb + "resultPanel/labelMyBet"));
+                long win = Gold(c, a) - 19000 - 1000;   // what came back less the stake
                 Assert.Equal((win > 0 ? "+" : "") + win, Label(c, fb + "resultPanel/labelMyWin"));
                 Assert.Equal(Gold(c, a), UserInfo.Role.Gold);
             }
@@ -413,6 +457,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LongGongMissileUsesAWarheadFromTheBagAndPaysItsWorth()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterLongGong(c, 1000000);
+                // the time-limit warning waits for the last 30 s
+                Assert.False(c.Active(Lg + "LongGongGamePanel/GetOutTips/tipPanel"));
+                long worth;
+                lock (c.Server.Sync)
+                {
+                    a.AddItem(100, 1);
+                    worth = c.Server.Content.items.Single(i => i.ID == 100).WorthGold;
+                }
+                Assert.True(worth > 0);
+                c.Do("click " + Lg + "LongGongGamePanel/PaoPanel/DanTouButton100");
+                Assert.True(c.Until(() => Gold(c, a) == 1000000 + worth, 5f), "missile not answered");
+                lock (c.Server.Sync) Assert.Equal(0, a.Items[100]);
+                // the seat shows the missile's gold once its coins have flown (4 s of wall time)
+                string seat = Lg + "LongGongGamePanel/PaoPanel/userInfo[0]/labelGold";
+                Assert.True(Wait(c, () => Label(c, seat) == (1000000 + worth).ToString(), 10), "seat gold not updated");
+                // no warhead left: refused, nothing paid
+                c.Do("click " + Lg + "LongGongGamePanel/PaoPanel/DanTouButton100");
+                c.Step(30);
+                Assert.Equal(1000000 + worth, Gold(c, a));
+            }
+        }
+
+        [Fact]
         public void LongGongSkillBeyondTheGoldOpensTheMallAndSendsNothing()
         {
             using (Client c = new Client(fixture))
@@ -474,6 +546,59 @@ namespace Game.Tests
                 Assert.False(c.Active(Pt + "panelStart"));
                 Assert.Equal(20000 - MiniGames.Table.PaTaCost(1), Gold(c, a));
                 Assert.True(c.Until(() => UserInfo.Role.Gold == Gold(c, a), 10f), "gold not taken from the server");
+            }
+        }
+
+        [Fact]
+        public void PaTaClearedFloorDoublesUpItsBoxAndADoorLeadsToTheNextFloor()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Enter(c, GameType.PaTa, "PaTa");
+                Assert.True(c.Until(() => c.Active(Pt + "panelStart"), 10f));
+                c.Step(2);
+                c.Do("click " + Pt + "panelStart/ButtonStart");
+                var director = Demo.PaTa.View.Director.Instance;
+                Assert.True(c.Until(() => director.isBuYuing, 10f), "the floor did not start");
+                // my gold on the cannon
+                Assert.True(c.Until(() => Label(c, Pt + "Pao/labelCurrGold") == Gold(c, a).ToString(), 5f), "gold not shown");
+                // the fishing run is the client's alone (no server): the task count stands for the fish shot
+                var asm = typeof(Demo.PaTa.View.Director).Assembly;
+                Func<string, object> model = n => asm.GetType(n).BaseType.GetProperty("Instance").GetValue(null);
+                object game = model("Demo.PaTa.Model.PaTaGameModel");
+                long goal = (long)model("Demo.PaTa.Model.PaTaConfigModel").GetType().GetMethod("GetTaskFishNum").Invoke(model("Demo.PaTa.Model.PaTaConfigModel"), new object[] { 0 });
+                game.GetType().GetMethod("SetTaskNum").Invoke(game, new object[] { (int)goal });
+                Assert.True(Wait(c, () => c.Active(Pt + "panelAward/itemPrefab(Clone)/SpriteBox"), 10), "no award boxes");
+                c.Do("click " + Pt + "panelAward/itemPrefab(Clone)/SpriteBox");
+                Assert.True(Wait(c, () => c.Active(Pt + "panelAward/ButtonBiBei"), 10), "box not opened");
+                MiniGames.AwardPick pick;
+                lock (c.Server.Sync) pick = c.Server.MiniTables.Values.SelectMany(t => t.Players).Single(p => p.Account == a).MiniRound.PaTaAward;
+                // 比倍: the box flies up and the dice open on it
+                c.Do("click " + Pt + "panelAward/ButtonBiBei");
+                Assert.True(Wait(c, () => c.Active(Pt + "panelBiBei/YaZhuButtons/buttonDa"), 10), "the double-up never opened");
+                Assert.Equal("+" + pick.Num, Label(c, Pt + "panelBiBei/labelNum"));
+                c.Do("click " + Pt + "panelBiBei/YaZhuButtons/buttonDa");
+                Assert.False(c.Active(Pt + "panelBiBei/YaZhuButtons"));
+                int multi = 0;
+                Assert.True(Wait(c, () =>
+                {
+                    lock (c.Server.Sync) multi = c.Server.MiniTables.Values.SelectMany(t => t.Players).Single(p => p.Account == a).MiniRound.PaTaMulti;
+                    return multi == 0 ? c.Active(Pt + "panelMen") : c.Active(Pt + "panelBiBei/buttonGet");
+                }, 15), "no double-up result");
+                if (multi > 0)
+                {
+                    // 领取: the doubled box is paid and the doors come
+                    Assert.Equal("+" + pick.Num * multi, Label(c, Pt + "panelBiBei/labelNum"));
+                    long before;
+                    lock (c.Server.Sync) before = pick.ItemId == 1 ? a.Gold : pick.ItemId == 3 ? a.Diamond : a.Items.TryGetValue(pick.ItemId, out long n) ? n : 0;
+                    c.Do("click " + Pt + "panelBiBei/buttonGet");
+                    Assert.True(Wait(c, () => c.Active(Pt + "panelMen"), 10), "no doors");
+                    lock (c.Server.Sync) Assert.Equal(before + pick.Num * multi, pick.ItemId == 1 ? a.Gold : pick.ItemId == 3 ? a.Diamond : a.Items[pick.ItemId]);
+                }
+                // a door: the server's next floor starts
+                c.Do("click " + Pt + "panelMen/menArray[1]");
+                Assert.True(Wait(c, () => director.isBuYuing, 10), "the next floor did not start");
+                Assert.Equal("第2层", Label(c, Pt + "panelTask/labelLevel"));
             }
         }
 
