@@ -2,7 +2,7 @@
 // natively. Stand-in only (no such class in Unity): the start program (host/) and the tests
 // drive the game with it.
 //   Engine.Step()                 one frame: time, pending scene load, Start, FixedUpdate, Update,
-//                                 invokes, coroutines, LateUpdate, end-of-frame coroutines,
+//                                 invokes, coroutines, LateUpdate, OnGUI, end-of-frame coroutines,
 //                                 deferred destroys, Application.Quit handling
 //   Engine.Run(betweenFrames)     frames until Application.Quit (betweenFrames runs before each)
 //   Engine.RunFor(seconds)        frames for that much game (unscaled) time
@@ -113,6 +113,7 @@ namespace UnityEngine
             RunInvokes();
             RunCoroutines(false);
             CallAll(s_Live.ToArray(), h => h.LateUpdate);
+            CallAll(s_Live.ToArray(), h => h.OnGUI);
             RunCoroutines(true);
             RunDestroys();
             if (s_Live.Count > 256 && s_Live.Count > 2 * CountAlive()) s_Live.RemoveAll(c => c.m_Destroyed);
@@ -331,7 +332,7 @@ namespace UnityEngine
 
         internal sealed class Hookset
         {
-            public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy,
+            public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, OnGUI, FixedUpdate, OnDisable, OnDestroy,
                 OnApplicationQuit, OnApplicationPause, OnApplicationFocus;
         }
 
@@ -369,6 +370,7 @@ namespace UnityEngine
                     Start = Hook(t, "Start", false),
                     Update = Hook(t, "Update", false),
                     LateUpdate = Hook(t, "LateUpdate", false),
+                    OnGUI = Hook(t, "OnGUI", false),
                     FixedUpdate = Hook(t, "FixedUpdate", false),
                     OnDisable = Hook(t, "OnDisable", false),
                     OnDestroy = Hook(t, "OnDestroy", false),

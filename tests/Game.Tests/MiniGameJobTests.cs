@@ -421,11 +421,18 @@ namespace Game.Tests
 
         const string Lg = Res + "LongGong/";
 
-        /// <summary>Logs in with this much gold, opens the dragon palace from the hall's arena panel and enters the gold room.</summary>
-        static Account EnterLongGong(Client c, long gold)
+        /// <summary>Logs in with this much gold (and a warhead of this item in the bag), opens the dragon palace from the hall's arena panel and enters the gold room.</summary>
+        static Account EnterLongGong(Client c, long gold, int warhead = 0)
         {
-            Account a = HallJobTests.LoginNewAccount(c, HallJobTests.NewName("lg"));
-            lock (c.Server.Sync) a.Gold = gold;
+            string name = HallJobTests.NewName("lg");
+            Account a;
+            lock (c.Server.Sync)
+            {
+                a = c.Server.CreateAccount(name, "pw123456", name);
+                a.Gold = gold;
+                if (warhead > 0) a.AddItem(warhead, 1);
+            }
+            HallJobTests.Login(c, name, "pw123456");
             c.Step(30);
             c.Do("click " + Res + "MainPanel/GameListPanel/GameObjectList[1]");
             c.Do("click " + Res + "JingJiChangPanel/ButtonLongGong");
@@ -461,24 +468,23 @@ namespace Game.Tests
         {
             using (Client c = new Client(fixture))
             {
-                Account a = EnterLongGong(c, 1000000);
+                Account a = EnterLongGong(c, 1000000, 100);
                 // the time-limit warning waits for the last 30 s
                 Assert.False(c.Active(Lg + "LongGongGamePanel/GetOutTips/tipPanel"));
                 long worth;
-                lock (c.Server.Sync)
-                {
-                    a.AddItem(100, 1);
-                    worth = c.Server.Content.items.Single(i => i.ID == 100).WorthGold;
-                }
+                lock (c.Server.Sync) worth = c.Server.Content.items.Single(i => i.ID == 100).WorthGold;
                 Assert.True(worth > 0);
-                c.Do("click " + Lg + "LongGongGamePanel/PaoPanel/DanTouButton100");
+                string button = Lg + "LongGongGamePanel/PaoPanel/DanTouButton100";
+                Assert.Equal("1", Label(c, button + "/labelNum"));
+                c.Do("click " + button);
                 Assert.True(c.Until(() => Gold(c, a) == 1000000 + worth, 5f), "missile not answered");
                 lock (c.Server.Sync) Assert.Equal(0, a.Items[100]);
                 // the seat shows the missile's gold once its coins have flown (4 s of wall time)
                 string seat = Lg + "LongGongGamePanel/PaoPanel/userInfo[0]/labelGold";
                 Assert.True(Wait(c, () => Label(c, seat) == (1000000 + worth).ToString(), 10), "seat gold not updated");
+                Assert.Equal("0", Label(c, button + "/labelNum"));
                 // no warhead left: refused, nothing paid
-                c.Do("click " + Lg + "LongGongGamePanel/PaoPanel/DanTouButton100");
+                c.Do("click " + button);
                 c.Step(30);
                 Assert.Equal(1000000 + worth, Gold(c, a));
             }
@@ -575,6 +581,9 @@ namespace Game.Tests
                 lock (c.Server.Sync) pick = c.Server.MiniTables.Values.SelectMany(t => t.Players).Single(p => p.Account == a).MiniRound.PaTaAward;
                 // 比倍: the box flies up and the dice open on it
                 c.Do("click " + Pt + "panelAward/ButtonBiBei");
+                // the award panel hides itself 0.1 s of wall time later (GlobalTaskQueue) while the box
+                // flies for 1 s of game time: the wall clock passes as the game's would
+                System.Threading.Thread.Sleep(150);
                 Assert.True(Wait(c, () => c.Active(Pt + "panelBiBei/YaZhuButtons/buttonDa"), 10), "the double-up never opened");
                 Assert.Equal("+" + pick.Num, Label(c, Pt + "panelBiBei/labelNum"));
                 c.Do("click " + Pt + "panelBiBei/YaZhuButtons/buttonDa");
