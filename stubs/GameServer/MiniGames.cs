@@ -513,16 +513,17 @@ namespace GameServerStandIn
                             s.SendGameList(201, list);
                         }
                         break;
-                    case 202: // start a floor; floor 1 costs the entry fee, boss floors 15-20 a ticket (56-62)
+                    case 202: // start a floor; floor 1 costs the entry fee, boss floors 15-20 open with a ticket
                         {
+                            // the tickets are the client's map (PaTa/View/StartPanel.cs:49-57: 56, 57, 58, 59, 61, 62)
                             int level = body.Length >= 4 ? BitConverter.ToInt32(body, 0) : 1;
                             string why = null;
                             long cost = PaTaCost(level);
-                            int ticket = level >= 15 ? 56 + (level - 15) : 0;
+                            int ticket = level >= 15 && level <= PaTaLevels ? new[] { 56, 57, 58, 59, 61, 62 }[level - 15] : 0;
                             long have = 0;
                             if (ticket > 0) a.Items.TryGetValue(ticket, out have);
                             if (level < 1 || level > PaTaLevels) why = "关卡不存在";
-                            else if (level > 1 && level != r.PaTaLevel) why = "请先通过上一关";
+                            else if (level > 1 && ticket == 0 && level != r.PaTaLevel) why = "请先通过上一关";
                             else if (a.Gold < cost) why = "金币不足";
                             else if (ticket > 0 && have <= 0) why = "缺少门票";
                             if (why != null)

@@ -24,10 +24,17 @@ namespace Game.Tests
             MiniGames.ResultSeconds = 3;
         }
 
-        /// <summary>Logs a new account in and enters the mini-game of this type; waits for its root in "SmallGame".</summary>
-        static Account Enter(Client c, GameType type, string root)
+        /// <summary>Logs a new account (with one of this item in the bag) in and enters the mini-game of this type; waits for its root in "SmallGame".</summary>
+        static Account Enter(Client c, GameType type, string root, int item = 0)
         {
-            Account a = HallJobTests.LoginNewAccount(c, HallJobTests.NewName("mg"));
+            string name = HallJobTests.NewName("mg");
+            Account a;
+            lock (c.Server.Sync)
+            {
+                a = c.Server.CreateAccount(name, "pw123456", name);
+                if (item > 0) a.AddItem(item, 1);
+            }
+            HallJobTests.Login(c, name, "pw123456");
             c.Step(30);
             c.Do("click " + Res + "MainPanel/GameListPanel/GameObjectList[2]");
             Assert.True(c.Until(() => c.Active(Res + "SmallGamePanel"), 10f), "small-game panel not shown");
@@ -608,6 +615,27 @@ namespace Game.Tests
                 c.Do("click " + Pt + "panelMen/menArray[1]");
                 Assert.True(Wait(c, () => director.isBuYuing, 10), "the next floor did not start");
                 Assert.Equal("第2层", Label(c, Pt + "panelTask/labelLevel"));
+            }
+        }
+
+        [Fact]
+        public void PaTaBossFloorOpensWithItsTicket()
+        {
+            using (Client c = new Client(fixture))
+            {
+                // floor 19's ticket is item 61 (the start panel's map)
+                Account a = Enter(c, GameType.PaTa, "PaTa", 61);
+                Assert.True(c.Until(() => c.Active(Pt + "panelStart"), 10f));
+                c.Step(2);
+                c.Do("click " + Pt + "panelStart/ButtonBossEnter[4]");
+                Assert.True(c.Until(() => c.Active(Res + "MessageBoxA(Clone)"), 5f), "no confirmation asked");
+                c.Step(2);
+                c.Do("click " + Res + "MessageBoxA(Clone)/buttonConfirm");
+                var director = Demo.PaTa.View.Director.Instance;
+                Assert.True(c.Until(() => director.isBuYuing, 10f), "the boss floor did not start");
+                Assert.Equal("第19层", Label(c, Pt + "panelTask/labelLevel"));
+                lock (c.Server.Sync) Assert.Equal(0, a.Items[61]);
+                Assert.Equal(20000, Gold(c, a));
             }
         }
 
