@@ -358,8 +358,8 @@ namespace GameServerStandIn
             };
             /// <summary>
             /// Line pay per symbol 0..7 for 3, 4, 5 in a row from the left (x bet per line). Symbol 8
-            /// is 水浒传: wild on the lines, and 3 or more anywhere with a line win start the Mali bonus (one Mali
-            /// turn more for each beyond 2). The client draws symbols 0..8 (result_0..result_8).
+            /// is 水浒传: wild on the lines, and 3 or more anywhere with a line win start the Mali bonus
+            /// (one Mali turn more for each beyond 2). The client draws symbols 0..8 (result_0..result_8).
             /// </summary>
             public const int ShzWild = 8;
             public static readonly int[][] ShzPay =

@@ -11,7 +11,7 @@ namespace Demo.Common.View
     /// the dragon palace). GameListPanel sets the game type and turns the button's "Loading"
     /// child on; this then fetches the game's bundle (when the server listed one,
     /// SmallGamePanel.GetABVerInfo by the game type's name), showing the progress on that child,
-    /// and opens the small-game scene Only one download runs at a time (isDownloading, cleared
+    /// and opens the small-game scene. Only one download runs at a time (isDownloading, cleared
     /// when the scene has loaded).
     /// </summary>
     public class Downloader : MonoBehaviour
