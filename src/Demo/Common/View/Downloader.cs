@@ -63,6 +63,15 @@ namespace Demo.Common.View
                 }
             }
             loading.SetActive(false);
+            if (type == GameType.PaTa)
+            {
+                // the tower is entered from here: its table reply opens the scene
+                // (PaTa/Controller/Proc.cs ENTER_GAME_TABLE_RESPONSE), whose start screen then asks
+                // for the player and the floors (PaTa/View/StartPanel.cs:27-28); the download is over
+                isDownloading = false;
+                GameListPanel.enterGame((int)type);
+                yield break;
+            }
             HallController.GetOne().ShowLongGongPanel();
         }
     }
