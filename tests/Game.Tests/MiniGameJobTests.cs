@@ -39,10 +39,9 @@ namespace Game.Tests
             c.Do("click " + Res + "MainPanel/GameListPanel/GameObjectList[2]");
             Assert.True(c.Until(() => c.Active(Res + "SmallGamePanel"), 10f), "small-game panel not shown");
             string button = type == GameType.NiuNiu ? "ButtonNiuNiu" : type == GameType.NiuZai ? "ButtonNiuZai"
-                : type == GameType.SHZ ? "ButtonShuiHuZhuan" : type == GameType.ForestBall ? "ButtonForestBall" : null;
+                : type == GameType.SHZ ? "ButtonShuiHuZhuan" : type == GameType.ForestBall ? "ButtonForestBall" : "ButtonPaTa";
             c.Step(2);   // the panel's Start gives the buttons their handlers
-            if (button != null) c.Do("click " + Res + "SmallGamePanel/" + button);
-            else GameListPanel.enterGame((int)type);
+            c.Do("click " + Res + "SmallGamePanel/" + button);
             Assert.True(c.Until(() => c.Active(Res + root), 30f), root + " not shown");
             return a;
         }
