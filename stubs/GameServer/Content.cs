@@ -35,6 +35,10 @@ namespace GameServerStandIn
         /// </summary>
         public Dictionary<string, string> cdkeys;
         public RaceConfig race;
+        public FishEventsConfig events;
+        public BigRaceConfig bigRace;
+        public Pk2Config pk2;
+        public PetRoomConfig petRoom;
 
         public static Content Load(string file)
         {
@@ -100,6 +104,64 @@ namespace GameServerStandIn
         public long signUpGold;
         public int peopleNum, limitBulletCount, totalTime;
         public List<RaceRewardEntry> rewards;
+    }
+
+    /// <summary>
+    /// The fishing rooms' timed events (seconds): fish tide, boss fish, mech-boss call window,
+    /// bounty.
+    /// </summary>
+    public class FishEventsConfig
+    {
+        public int tideSeconds, callWindowSeconds, bossSeconds, bountySeconds;
+        public List<BossFishConfig> bossFish;
+        public MechBossConfig mechBoss;
+        public BountyConfig bounty;
+    }
+
+    public class BossFishConfig : FishConfig
+    {
+        public string name;
+    }
+
+    public class MechBossConfig
+    {
+        public int hornItem, seconds, bossValue, minionValue;
+    }
+
+    public class BountyConfig
+    {
+        public int limitSec, itemId;
+        public long itemNum;
+        public string requir;
+    }
+
+    /// <summary>
+    /// DaJiang (big prize race): bullets a race, the daily opening hours ("HH:mm"), the rank rewards.
+    /// </summary>
+    public class BigRaceConfig
+    {
+        public int bullets;
+        public string startTime, endTime;
+        public List<RaceRewardEntry> rewards;
+    }
+
+    /// <summary>
+    /// Head-to-head (Pk2DanTou 500-503): bullets and seconds a round, tables, opening hours, rewards by rank.
+    /// </summary>
+    public class Pk2Config
+    {
+        public int bulletCount, totalTime, tables;
+        public string startTime, endTime;
+        public List<RaceRewardEntry> rewards;
+    }
+
+    /// <summary>
+    /// The pet room (JuLong 50/51): its purse is the dragon-crystal item; a warhead item exchanges for crystals.
+    /// </summary>
+    public class PetRoomConfig
+    {
+        public int crystalItem, warheadItem;
+        public long exchangeCrystals;
     }
 
     public class RaceRewardEntry

@@ -220,15 +220,11 @@ namespace GameServerStandIn
                         info.weekWinnerScore = top != null ? top.BigRaceBest : 0;
                         info.BRIsDayReward = false;
                         info.weekWinnerNick = top != null && top.BigRaceBest > 0 ? top.Nick : string.Empty;
-                        info.startTime = "08:00";
-                        info.endTime = "22:00";
+                        info.startTime = server.Content.bigRace.startTime;
+                        info.endTime = server.Content.bigRace.endTime;
                         s.Send(Message_First_CMD.CMD_BIGRACE_BASEINFO_REP1, info);
-                        s.SendList(Message_First_CMD.CMD_BIGRACE_BASEINFO_REP2, new[]
-                        {
-                            new BigRaceBaseInfo2 { rankBegin = 1, rankEnd = 1, itemId = 1, itemNum = 50000 },
-                            new BigRaceBaseInfo2 { rankBegin = 2, rankEnd = 3, itemId = 1, itemNum = 20000 },
-                            new BigRaceBaseInfo2 { rankBegin = 4, rankEnd = 100, itemId = 1, itemNum = 5000 },
-                        });
+                        s.SendList(Message_First_CMD.CMD_BIGRACE_BASEINFO_REP2, server.Content.bigRace.rewards.Select(x =>
+                            new BigRaceBaseInfo2 { rankBegin = x.rankBegin, rankEnd = x.rankEnd, itemId = x.itemId, itemNum = x.itemNum }));
                     }
                     return true;
                 case Message_First_CMD.CMD_BIGRACE_FINISHINFO_REQ:
@@ -244,7 +240,7 @@ namespace GameServerStandIn
                         info.rank = r.Rank;
                         info.itemId = r.RewardItem;
                         info.ItemNum = (int)r.RewardNum;
-                        info.endTime = "22:00";
+                        info.endTime = server.Content.bigRace.endTime;
                         s.Send(Message_First_CMD.CMD_BIGRACE_FINISHINFO_REP, info);
                         s.Send(Message_First_CMD.CMD_GET_SELF_INFO_REP, Hall.SelfInfo(a));
                     }

@@ -65,8 +65,6 @@ namespace GameServerStandIn
             TableId = tableId;
         }
 
-        public const int DaJiangBullets = 2000;
-
         /// <summary>
         /// DaJiang rooms (game type 300): a shot costs a race bullet, a catch adds race score.
         /// </summary>
@@ -74,12 +72,12 @@ namespace GameServerStandIn
         /// <summary>
         /// Second codes that differ by mode: enter reply, someone left, leave-table reply.
         /// </summary>
-        public static uint EnterReplySec(GameConfigEntry g) { return g.gameType == 300 ? 4u : IsRaceType(g) ? 15u : 6u; }
-        public uint LeftReportSec { get { return IsDaJiang ? 8u : IsRace ? 19u : 10u; } }
+        public static uint EnterReplySec(GameConfigEntry g) { return g.gameType == 300 ? 4u : IsRaceType(g) ? 15u : IsPk2Type(g) ? 16u : 6u; }
+        public uint LeftReportSec { get { return IsDaJiang ? 8u : IsRace ? 19u : IsPk2 ? 20u : 10u; } }
         /// <summary>
         /// Rooms where shots spend race bullets instead of gold and catches add race score.
         /// </summary>
-        public bool UsesRaceBullets { get { return IsDaJiang || IsRace; } }
+        public bool UsesRaceBullets { get { return IsDaJiang || IsRace || IsPk2; } }
 
         public int PlayerCount
         {
@@ -119,6 +117,7 @@ namespace GameServerStandIn
             GameServer server = s.Server;
             FishRoom room = s.Room;
             if (IsRaceType(s.Game) && RaceHandle(s, sec, body)) return;
+            if (IsPk2Type(s.Game) && Pk2Handle(s, sec, body)) return;
             switch (sec)
             {
                 case 1: // leave the game server
@@ -335,7 +334,7 @@ namespace GameServerStandIn
                     }
                     break;
                 default:
-                    Server.Log("   no answer for game " + Game.gameId + "/" + sec);
+                    if (!HandleModes(s, sec, body)) Server.Log("   no answer for game " + Game.gameId + "/" + sec);
                     break;
             }
         }
@@ -391,7 +390,7 @@ namespace GameServerStandIn
             {
                 Fish.Remove(f.Id);
                 long gold = (long)f.Value * multiple;
-                a.Gold += gold;
+                AddPurse(a, gold);
                 a.Score += f.Value;
                 a.AddProgress(1, 1);
                 int have;
@@ -405,7 +404,7 @@ namespace GameServerStandIn
                 g.fishes[g.count].drops = new CatchFishDrop[CatchFish.MaxDrops];
                 g.count++;
             }
-            g.userScore = a.Gold;
+            g.userScore = Purse(a);
             g.userDiamond = a.Diamond;
             Broadcast(239, list);
             Broadcast(219, g);
@@ -467,6 +466,7 @@ namespace GameServerStandIn
 
         private void Sit(Session s, int seatId)
         {
+            if (PlayerCount == 0) StartEvents();
             FishSeat seat = new FishSeat();
             seat.SeatId = seatId;
             seat.BulletType = UsableMaxIndex(s.Account);
@@ -475,7 +475,7 @@ namespace GameServerStandIn
             s.Seat = seat;
             if (IsDaJiang)
             {
-                seat.BulletsLeft = DaJiangBullets;
+                seat.BulletsLeft = Server.Content.bigRace.bullets;
                 seat.Jifen = 0;
             }
             if (IsRace)
@@ -484,6 +484,7 @@ namespace GameServerStandIn
                 seat.Jifen = 0;
                 if (RaceEndsAt == DateTime.MaxValue) RaceEndsAt = DateTime.Now.AddSeconds(Server.Content.race.totalTime);
             }
+            if (IsPk2) Pk2Seat(seat);
             s.SendGame(EnterReplySec(Game), Ok(true, string.Empty));
             // The room's cannon table, then everyone at the table, then their cannons, then the fish.
             EnterGameConfig cfg = new EnterGameConfig();
@@ -491,7 +492,7 @@ namespace GameServerStandIn
             int[] m = Server.Content.cannonMultiples;
             for (int i = 0; i < cfg.cannons.Length; i++) cfg.cannons[i] = m[Math.Min(i, m.Length - 1)];
             cfg.baseGold = Game.baseGold;
-            cfg.wavePastTime = -1;
+            cfg.wavePastTime = WavePastTime();
             s.SendGame(202, cfg);
             List<UserGameInfo> all = new List<UserGameInfo>();
             foreach (Session p in Players) if (p != null) all.Add(Info(p));
@@ -527,7 +528,7 @@ namespace GameServerStandIn
             UserMessage msg = new UserMessage();
             msg.userId = s.Account != null ? s.Account.Id : 0;
             if (IsDaJiang) FinishRace(s, s.Seat);
-            if (IsRace) RaceLeave(s);
+            if (IsRace || IsPk2) RaceLeave(s);
             if (tellSelf) s.SendGame(LeftReportSec, msg);
             Players[s.Seat.SeatId] = null;
             s.Room = null;
@@ -536,7 +537,7 @@ namespace GameServerStandIn
             if (PlayerCount == 0)
             {
                 Fish.Clear();
-                if (IsRace) ResetRaceIfEmpty();
+                if (IsRace || IsPk2) ResetRaceIfEmpty();
                 // An empty password table opens again.
                 if (Password != null)
                 {
@@ -577,12 +578,12 @@ namespace GameServerStandIn
                 // The race ends a moment after the last bullet, so bullets in flight still count.
                 if (seat.BulletsLeft == 0) seat.RaceOverAt = DateTime.Now.AddSeconds(3);
             }
-            else if (a.Gold < multiple)
+            else if (Purse(a) < multiple)
             {
                 s.SendGame(215, Ok(false, "金币不足"));
                 return;
             }
-            else a.Gold -= multiple;
+            else AddPurse(a, -multiple);
             a.AddProgress(2, 1);
             seat.Bullets[fire.bulletId] = multiple;
             seat.BulletOrder.Enqueue(fire.bulletId);
@@ -596,7 +597,7 @@ namespace GameServerStandIn
             b.bulletType = seat.BulletType;
             b.rotation = fire.rotation;
             b.time = fire.time;
-            b.userScore = a.Gold;
+            b.userScore = Purse(a);
             b.userJifen = UsesRaceBullets ? seat.Jifen : a.Score;
             b.leaveBulletCount = UsesRaceBullets ? seat.BulletsLeft : 0;
             Broadcast(216, b);
@@ -614,6 +615,7 @@ namespace GameServerStandIn
             seat.Bullets.Remove(hit.bulletId);
             LiveFish f;
             if (!Fish.TryGetValue(hit.fishId, out f)) return;
+            if (MinionHit(s, f, multiple)) return;
             double chance = Server.CatchScale / Math.Max(1, f.Value);
             if (Server.Rng.NextDouble() >= chance) return;
             Catch(s, f, multiple);
@@ -628,7 +630,7 @@ namespace GameServerStandIn
             Fish.Remove(f.Id);
             long gold = (long)f.Value * multiple;
             if (UsesRaceBullets) s.Seat.Jifen += gold;   // race score, not gold
-            else a.Gold += gold;
+            else AddPurse(a, gold);
             a.Score += f.Value;
             a.AddProgress(1, 1);
             a.CatchCount++;
@@ -644,10 +646,11 @@ namespace GameServerStandIn
             g.fishes[0].fishType = f.Type;
             g.fishes[0].catchGold = gold;
             g.fishes[0].drops = new CatchFishDrop[CatchFish.MaxDrops];
-            g.userScore = a.Gold;
+            g.userScore = Purse(a);
             g.userDiamond = a.Diamond;
             Broadcast(219, g);
             Server.Log("   user " + a.Id + " caught fish " + f.Id + " (type " + f.Type + ") for " + gold);
+            OnCaught(s, f);
         }
 
         /// <summary>
@@ -663,12 +666,14 @@ namespace GameServerStandIn
             BigRaceResult r = new BigRaceResult { BaseScore = (int)Math.Min(int.MaxValue, seat.Jifen), CannonRate = cannonRate, VipRate = vipRate, FinalScore = final };
             a.BigRaceBest = Math.Max(a.BigRaceBest, final);
             r.Rank = 1 + Server.Accounts.Values.Count(x => x != a && x.BigRaceBest > a.BigRaceBest);
-            r.RewardItem = 1;
-            r.RewardNum = r.Rank == 1 ? 50000 : r.Rank <= 3 ? 20000 : 5000;
-            if (seat.Jifen > 0) a.AddItem(r.RewardItem, r.RewardNum);
-            else r.RewardNum = 0;
+            RaceRewardEntry rw = Server.Content.bigRace.rewards.FirstOrDefault(x => r.Rank >= x.rankBegin && r.Rank <= x.rankEnd);
+            r.RewardItem = rw != null ? rw.itemId : 1;
+            r.RewardNum = rw != null && seat.Jifen > 0 ? rw.itemNum : 0;
+            if (r.RewardNum > 0) a.AddItem(r.RewardItem, r.RewardNum);
             a.LastBigRace = r;
             seat.BulletsLeft = -1;
+            // the reward is in the purse the hall shows (a player leaving early asks for no finish info)
+            if (r.RewardNum > 0) p.Send(Message_First_CMD.CMD_GET_SELF_INFO_REP, Hall.SelfInfo(a));
         }
 
         // ------------------------------------------------------------ fish
@@ -680,6 +685,8 @@ namespace GameServerStandIn
         {
             if (PlayerCount == 0) return;
             if (IsRace) RaceTick();
+            if (IsPk2) Pk2Tick();
+            EventsTick();
             if (IsDaJiang)
             {
                 foreach (Session p in Players)
@@ -813,7 +820,7 @@ namespace GameServerStandIn
             u.title = string.Empty;
             u.titleId = 0;
             u.headImg = (uint)a.Avatar;
-            u.gold = a.Gold;
+            u.gold = Purse(a);
             u.Diamond = a.Diamond;
             u.score = a.Score;
             u.seatId = p.Seat.SeatId;

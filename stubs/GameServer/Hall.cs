@@ -280,6 +280,7 @@ namespace GameServerStandIn
             if (a.VipLevel < g.needVipLevel) why = "VIP" + g.needVipLevel + "才能进入";
             else if (a.Gold < g.needGold) why = "金币不足" + g.needGold + ",不能进入";
             else if (g.needMinCannonMultiple > 0 && a.MaxMultiple < g.needMinCannonMultiple) why = "炮倍不足" + g.needMinCannonMultiple;
+            else why = FishRoom.ClosedNow(s.Server, g);
             if (why == null && MiniGames.IsLongGong(g))
             {
                 // LongGong: so many entries a day per VIP level (common config longgongJbTimes / longgongDjTimes).

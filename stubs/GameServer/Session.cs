@@ -184,6 +184,7 @@ namespace GameServerStandIn
         public void LeaveGame()
         {
             if (Room != null) Room.Leave(this, false);
+            if (FishRoom.IsPk2Type(Game)) FishRoom.Pk2Stand(this);
             if (Game != null && Game.gameType >= 10000) MiniGames.TableOf(server, Game).Leave(this);
             MiniRound = null;
             Game = null;

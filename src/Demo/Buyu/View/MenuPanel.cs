@@ -6,8 +6,8 @@ using Demo.Common.View;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 渔场里的菜单: 展开/收起按钮和离开渔场. 离开时按当前模式发离桌请求, 服务器推自己离桌后
-    /// 回到大厅 (Proc_REPORT_USER_LEAVE_TABLE 等).
+    /// 渔场里的菜单: 展开/收起按钮和离开渔场. 离开时按当前模式发离桌请求 (比赛场离开服务器),
+    /// 服务器推自己离桌 (或回 2) 后回到大厅 (Proc_REPORT_USER_LEAVE_TABLE 等).
     /// </summary>
     public class MenuPanel : MonoBehaviour
     {
@@ -97,11 +97,21 @@ namespace Demo.Buyu.View
             }
             else if (Game.GetOne().isPlayingDuiKangType())
             {
-                Network.RequestSender.Send_RACE_LEAVE_GAME_TABLE_REQUEST();
+                // the race leaves its server: the reply (2) brings back the hall (ProcGameBuYu.cs:81-86)
+                Network.RequestSender.Send_LEAVE_GAME_SERVER_REQUEST();
             }
             else if (Game.GetOne().isPlayingPk2DanTouType())
             {
-                Network.RequestSender.Pk2Dantou_Send_LEAVE_GAME_TABLE_REQUEST();
+                // a finished round leaves its server (2 brings back the hall, ProcGameBuYu.cs:87-92);
+                // a running one leaves the table (20 for oneself brings it back, Proc.cs:1728-1733)
+                if (Pk2DanTouInGamePanel.GetOne() != null && Pk2DanTouInGamePanel.GetOne().raceState == Pk2DanTouState.finished)
+                {
+                    Network.RequestSender.Send_LEAVE_GAME_SERVER_REQUEST();
+                }
+                else
+                {
+                    Network.RequestSender.Pk2Dantou_Send_LEAVE_GAME_TABLE_REQUEST();
+                }
             }
             else
             {
