@@ -620,6 +620,218 @@ namespace Game.Tests
             }
         }
 
+        static string SceneName()
+        {
+            return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+        }
+
+        // The console's click, sent to this object (table rows share one name).
+        static void Tap(GameObject go)
+        {
+            go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        }
+
+        // A room-list room (jingDianPanel's button): its first server's table 1.
+        static FishRoom EnterListedRoom(Client c, Account a, string button, string scene)
+        {
+            c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[0]");
+            c.Do("click UI Root/Resolution/jingDianPanel/" + button);
+            GameObject row = null;
+            Sure(c, c.Until(() => (row = TableRow(c, "1")) != null, 10f));
+            Tap(row);
+            Sure(c, c.Until(() => SceneName() == scene && RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id, 30f));
+            c.Step(10);
+            lock (c.Server.Sync) { return c.Server.SessionOf(a.Id).Room; }
+        }
+
+        static bool FishOfType(int type)
+        {
+            return FishBase.fishMap.Values.Any(f => f != null && !f.m_dead && f.fishType == type);
+        }
+
+        [Fact]
+        public void ABossRoomsBossFishComesWithItsTimeAndIsCaught_ATideOpensTheHornThatCallsTheMechBoss()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 1e9))
+            {
+                Account a = LoginNewAccount(c, "bybossfish", x => x.Items[105] = 1);
+                FishRoom room = EnterListedRoom(c, a, "ButtonBossDaoDan", "Buyu");
+                int mark = Mark(c);
+                using (Bot bot = SitBot(c, a))
+                {
+                    // the boss clock comes round (the content's list, here its 404 only)
+                    var list = c.Server.Content.events.bossFish;
+                    using (new Restore(() => c.Server.Content.events.bossFish = list))
+                    {
+                        lock (c.Server.Sync)
+                        {
+                            c.Server.Content.events.bossFish = list.Where(f => f.type == 404).ToList();
+                            room.NextBoss = DateTime.Now;
+                        }
+                        FishBase boss = null;
+                        Sure(c, Wait(c, () => (boss = FishBase.fishMap.Values.FirstOrDefault(f => f != null && f.fishType == 404)) != null, 4000));
+                        // its time left (279 -> 280) runs on the countdown
+                        Sure(c, Wait(c, () => BossCountDownPanel.GetOne() != null && BossCountDownPanel.GetOne().GetRestSeconds() > 0, 3000));
+                        Assert.True(Count(c, mark, Packet(279)) > 0);
+                        int id = boss.id;
+                        bot.Fire(1.2f, 9);
+                        bot.Hit(9, id);
+                        Sure(c, Wait(c, () => !FishBase.fishMap.ContainsKey(id) || FishBase.fishMap[id].m_dead, 3000));
+                        Assert.True(bot.Account.Caught.ContainsKey(404));
+                    }
+                    // a tide, then the horn's window
+                    lock (c.Server.Sync) { room.NextTide = DateTime.Now; }
+                    Sure(c, Wait(c, () => Demo.Buyu.View.WaterWave.isWaving() && Demo.Common.View.JiXieBossPanel.GetOne().CanCallBoss, 3000));
+                    c.Do("click " + Ui + "/JiXieBossPanel/buttonCallSRY");
+                    Sure(c, Wait(c, () => c.Active(Ui + "/JiXieBossPanel/JixieBossGameObjects") && FishOfType(450) && FishOfType(451), 4000));
+                    Assert.Equal(0, a.Items[105]);
+                    Assert.False(Demo.Common.View.JiXieBossPanel.GetOne().CanCallBoss);
+                    // its time is up: the boss and its minions go
+                    lock (c.Server.Sync) { room.MechBossUntil = DateTime.Now; }
+                    Sure(c, Wait(c, () => !c.Active(Ui + "/JiXieBossPanel/JixieBossGameObjects") && !FishOfType(451), 4000));
+                }
+            }
+        }
+
+        [Fact]
+        public void ARaceShowsItsRankingAndTimeAndItsAwardLeadsBackToTheHall()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 0))
+            {
+                Account a = LoginNewAccount(c, "byraceend");
+                c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[1]");
+                c.Do("click UI Root/Resolution/JingJiChangPanel/Button8Ren");
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/BaoMingPanel/buttonSignUp")
+                    && c.Find("UI Root/Resolution/BaoMingPanel/labelSignUpGold").GetComponent<UILabel>().text == c.Server.Content.race.signUpGold.ToString(), 10f));
+                c.Do("click UI Root/Resolution/BaoMingPanel/buttonSignUp");
+                Sure(c, c.Until(() => SceneName() == "BuyuRace" && RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id, 30f));
+                Session s;
+                lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
+                // the ranking and the time left, asked for while the race runs
+                Sure(c, Wait(c, () => c.Find(Ui + "/RankListPanel/labelMyRank").GetComponent<UILabel>().text == "1"
+                    && !string.IsNullOrEmpty(c.Find(Ui + "/RankListPanel/labelRemainTime").GetComponent<UILabel>().text), 8000));
+                long before = a.Gold;
+                lock (c.Server.Sync) { s.Room.RaceEndsAt = DateTime.Now; }
+                Sure(c, Wait(c, () => c.Active(Ui + "/RacePanel/raceAward"), 3000));
+                Assert.Equal("第1名", c.Find(Ui + "/RacePanel/raceAward/labelRank").GetComponent<UILabel>().text);
+                Assert.Equal(before + c.Server.Content.race.rewards[0].itemNum, a.Gold);
+                c.Do("click " + Ui + "/RacePanel/raceAward/buttonOk");
+                Sure(c, c.Until(() => SceneName() == "main" && c.Active("UI Root/Resolution/MainPanel"), 30f));
+                Assert.Null(s.Room);
+                Assert.Null(s.Game);
+                Sure(c, c.Until(() => UserInfo.Role.Gold == a.Gold, 5f));
+            }
+        }
+
+        [Fact]
+        public void TheHeadToHeadWindowSeatsTwoWhoPlayARoundOfBulletsAndTheBackLeadsToTheHall()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 0))
+            {
+                const string panel = "UI Root/Resolution/Pk2DanTouPanel";
+                Account a = LoginNewAccount(c, "bypk");
+                c.Server.Operator("window " + a.Name + " 31");
+                Sure(c, c.Until(() => c.Active(panel + "/tableGrid/table_1"), 10f));
+                using (Bot bot = new Bot(c, 500, 1))
+                {
+                    uint game = (uint)c.Server.GameByType(500).gameId;
+                    bot.Send(game, 9, new Demo.Common.Network.GameTableRequest { tableId = 1, seatId = 1 });
+                    bot.Send(game, 21, 1);
+                    c.Do("click " + panel + "/tableGrid/table_1/seat0");
+                    Sure(c, Wait(c, () => c.Active(panel + "/tableInfo") && Label(c.Find(panel), "labelTableInfo") != null
+                        && Label(c.Find(panel), "labelTableInfo").Contains(bot.Account.Nick + "  已准备"), 5000));
+                    c.Do("click " + panel + "/buttonReady");
+                    Sure(c, c.Until(() => SceneName() == "Buyu" && RolePao() != null && RolePao().gameObject.activeInHierarchy
+                        && PaoOf(bot.Account.Id) != null && PaoOf(bot.Account.Id).gameObject.activeInHierarchy, 30f));
+                    c.Step(10);
+                    Session s;
+                    lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
+                    int mark = Mark(c);
+                    long before = a.Gold;
+                    c.Do("mouse 960 700");
+                    Sure(c, Wait(c, () => { c.Do("click " + Ui + "/MousePos"); return Count(c, mark, Packet(214)) > 0; }, 3000));
+                    const string bullets = Ui + "/DaJiangInGamePanel/widgetBulletNum/labelCurrent";
+                    Sure(c, Wait(c, () => c.Find(bullets).GetComponent<UILabel>().text == s.Seat.BulletsLeft.ToString(), 3000));
+                    Assert.Equal(c.Server.Content.pk2.bulletCount - Count(c, mark, Packet(214)), s.Seat.BulletsLeft);
+                    Sure(c, c.Until(() => c.Find(Ui + "/Pk2DanTouRankListPanel/labelMyRank").GetComponent<UILabel>().text == "1", 10f));
+                    // the round's time is up: ranked (both 0: the first account wins), the rank reward paid
+                    lock (c.Server.Sync) { s.Room.RaceEndsAt = DateTime.Now; }
+                    Sure(c, Wait(c, () => Pk2DanTouInGamePanel.GetOne().raceState == Demo.Common.View.Pk2DanTouState.finished, 3000));
+                    Sure(c, Wait(c, () => a.Gold == before + c.Server.Content.pk2.rewards[0].itemNum, 3000));
+                    c.Do("click " + Ui + "/MenuPanel/buttonBack");
+                    Sure(c, c.Until(() => c.Active("UI Root/Resolution/MessageBox(Clone)/buttonConfirm"), 5f));
+                    c.Do("click UI Root/Resolution/MessageBox(Clone)/buttonConfirm");
+                    Sure(c, c.Until(() => SceneName() == "main" && c.Active("UI Root/Resolution/MainPanel"), 30f));
+                    Assert.Null(s.Room);
+                }
+            }
+        }
+
+        [Fact]
+        public void ABigPrizeRaceOfFewBulletsEndsAfterItsLastShotWithItsResultAndTheCloseLeadsToTheHall()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 1e9))
+            {
+                int bullets = c.Server.Content.bigRace.bullets;
+                using (new Restore(() => c.Server.Content.bigRace.bullets = bullets))
+                {
+                    c.Server.Content.bigRace.bullets = 3;
+                    Account a = LoginNewAccount(c, "bydjend");
+                    c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[1]");
+                    c.Do("click UI Root/Resolution/JingJiChangPanel/ButtonDaJiang");
+                    c.Do("click UI Root/Resolution/DaJiangPanel/buttonStart");
+                    Sure(c, c.Until(() => SceneName() == "BuyuDaJiang" && RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id, 30f));
+                    c.Step(10);
+                    int mark = Mark(c);
+                    Session s;
+                    lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
+                    // shots at the fish until the race's three bullets are spent
+                    Sure(c, Wait(c, () =>
+                    {
+                        FishBase f = FishOnScreen();
+                        if (f != null) c.Do("mouse " + (int)f.GetFishPos().x + " " + (int)f.GetFishPos().y);
+                        c.Do("click " + Ui + "/MousePos");
+                        return s.Seat == null || s.Seat.BulletsLeft <= 0;
+                    }, 8000));
+                    // a moment after the last shot: 243, the result window
+                    const string result = Ui + "/DaJiangInGamePanel/resultPanel";
+                    Sure(c, Wait(c, () => c.Active(result) && a.LastBigRace != null && Label(c.Find(result), "Labelrank") == a.LastBigRace.Rank.ToString()
+                        && Demo.Common.View.Window_DaJiangFinishInfo.instance != null, 8000));
+                    Assert.Equal(a.LastBigRace.FinalScore.ToString(), Label(c.Find(result), "LabelfinalScore"));
+                    c.Do("click " + result + "/buttonClose");
+                    Sure(c, c.Until(() => SceneName() == "main" && c.Active("UI Root/Resolution/MainPanel"), 30f));
+                    // the hall shows the purse with the rank reward
+                    Sure(c, c.Until(() => UserInfo.Role.Gold == a.Gold, 5f));
+                }
+            }
+        }
+
+        [Fact]
+        public void ThePetRoomSeatsThePlayerWithCrystalsAndAWarheadBuysMore()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 0))
+            {
+                Account a = LoginNewAccount(c, "bypet", x => { x.Items[15] = 0; x.Items[102] = 1; });
+                EnterListedRoom(c, a, "ButtonJuLong", "BuyuPet");
+                Assert.Equal("0", Label(RolePao().gameObject, "labelCurrGold"));
+                // no crystals to shoot with: the exchange window
+                c.Do("mouse 960 700");
+                Sure(c, Wait(c, () => { c.Do("click " + Ui + "/MousePos"); return Window_MoJingTransform.instance != null; }, 3000));
+                c.Do("click UI Root/Resolution/" + Window_MoJingTransform.instance.name + "/Btu_GuidedMissile");
+                Sure(c, Wait(c, () => MoJingModel.Instance.MoJingNum == c.Server.Content.petRoom.exchangeCrystals, 3000));
+                Assert.Equal(0, a.Items[102]);
+                Assert.Equal(c.Server.Content.petRoom.exchangeCrystals, a.Items[15]);
+                Assert.Equal(a.Items[15], User.Role.Gold);
+            }
+        }
+
         // A second player on its own link, speaking the protocol with the client's own framing.
         sealed class Bot : IDisposable
         {
