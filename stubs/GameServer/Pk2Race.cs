@@ -1,7 +1,7 @@
 // Game server stand-in: head-to-head (Pk2DanTou 500-503, content "pk2"). In the lobby two players
 // take the two seats of a table (9 -> 10, 11 to everyone in the game; 12 -> 13, 14), say ready
 // (21 -> 22, 23); when both are ready the round starts at that table (16 to each, the room's
-// entry pushes, 24). Each has the same bullets; catches add round score (26 -> 27 time left,
+// entry pushes, 17 for each player, 24). Each has the same bullets; catches add round score (26 -> 27 time left,
 // 28 -> 29 ranking). When both have spent their bullets or the time is up the round is ranked:
 // 25, 30 (results with the rewards paid), 31 (the purse). 18 -> 19 leaves the round table (20).
 using System;
@@ -162,6 +162,7 @@ namespace GameServerStandIn
             raceScores.Clear();
             RaceEndsAt = DateTime.Now.AddSeconds(Server.Content.pk2.totalTime);
             for (int i = 0; i < both.Length; i++) Sit(both[i], i);
+            foreach (Session p in both) Broadcast(17, new UserMessage { userId = p.Account.Id });
             Broadcast(24, null);
             Server.Log("   head-to-head round at " + Game.gameId + "/" + TableId);
         }

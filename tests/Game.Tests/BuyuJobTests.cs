@@ -673,6 +673,9 @@ namespace Game.Tests
                         }
                         FishBase boss = null;
                         Sure(c, Wait(c, () => (boss = FishBase.fishMap.Values.FirstOrDefault(f => f != null && f.fishType == 404)) != null, 4000));
+                        // with its notice (225)
+                        Sure(c, c.Until(() => c.Find("UI Root/Resolution/3DGameObject/Water").transform.Cast<Transform>()
+                            .Any(t => t.GetComponents<FishNotice>().Length > 0 && Label(t.gameObject, "labelFishName") == "冰龙"), 3f));
                         // its time left (279 -> 280) runs on the countdown
                         Sure(c, Wait(c, () => BossCountDownPanel.GetOne() != null && BossCountDownPanel.GetOne().GetRestSeconds() > 0, 3000));
                         Assert.True(Count(c, mark, Packet(279)) > 0);
@@ -682,9 +685,10 @@ namespace Game.Tests
                         Sure(c, Wait(c, () => !FishBase.fishMap.ContainsKey(id) || FishBase.fishMap[id].m_dead, 3000));
                         Assert.True(bot.Account.Caught.ContainsKey(404));
                     }
-                    // a tide, then the horn's window
-                    lock (c.Server.Sync) { room.NextTide = DateTime.Now; }
-                    Sure(c, Wait(c, () => Demo.Buyu.View.WaterWave.isWaving() && Demo.Common.View.JiXieBossPanel.GetOne().CanCallBoss, 3000));
+                    // a tide, then the horn's window; a bounty for the table
+                    lock (c.Server.Sync) { room.NextTide = DateTime.Now; room.NextBounty = DateTime.Now; }
+                    Sure(c, Wait(c, () => Demo.Buyu.View.WaterWave.isWaving() && Demo.Common.View.JiXieBossPanel.GetOne().CanCallBoss
+                        && c.Active(Ui + "/TaskXuanShang/step1"), 3000));
                     c.Do("click " + Ui + "/JiXieBossPanel/buttonCallSRY");
                     Sure(c, Wait(c, () => c.Active(Ui + "/JiXieBossPanel/JixieBossGameObjects") && FishOfType(450) && FishOfType(451), 4000));
                     Assert.Equal(0, a.Items[105]);
@@ -808,6 +812,58 @@ namespace Game.Tests
                     Sure(c, c.Until(() => SceneName() == "main" && c.Active("UI Root/Resolution/MainPanel"), 30f));
                     // the hall shows the purse with the rank reward
                     Sure(c, c.Until(() => UserInfo.Role.Gold == a.Gold, 5f));
+                }
+            }
+        }
+
+        [Fact]
+        public void LeavingABigPrizeRaceEarlyPaysItsRankRewardAndTheHallShowsIt()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 0))
+            {
+                Account a = LoginNewAccount(c, "bydjleave");
+                c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[1]");
+                c.Do("click UI Root/Resolution/JingJiChangPanel/ButtonDaJiang");
+                c.Do("click UI Root/Resolution/DaJiangPanel/buttonStart");
+                Sure(c, c.Until(() => SceneName() == "BuyuDaJiang" && RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id, 30f));
+                c.Step(10);
+                long before;
+                lock (c.Server.Sync)
+                {
+                    c.Server.SessionOf(a.Id).Seat.Jifen = 100;   // a score so far
+                    before = a.Gold;
+                }
+                c.Do("click " + Ui + "/MenuPanel/buttonBack");
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/MessageBox(Clone)/buttonConfirm"), 5f));
+                c.Do("click UI Root/Resolution/MessageBox(Clone)/buttonConfirm");
+                Sure(c, c.Until(() => SceneName() == "main" && c.Active("UI Root/Resolution/MainPanel"), 30f));
+                Assert.True(a.LastBigRace.RewardNum > 0);
+                Assert.Equal(before + a.LastBigRace.RewardNum, a.Gold);
+                Sure(c, Wait(c, () => UserInfo.Role.Gold == a.Gold, 3000));
+            }
+        }
+
+        [Fact]
+        public void OutsideItsOpeningHoursTheBigPrizeRaceTakesNoOneAndNoFee()
+        {
+            using (Client c = new Client(fixture))
+            {
+                string start = c.Server.Content.bigRace.startTime, end = c.Server.Content.bigRace.endTime;
+                using (new Restore(() => { c.Server.Content.bigRace.startTime = start; c.Server.Content.bigRace.endTime = end; }))
+                {
+                    c.Server.Content.bigRace.startTime = c.Server.Content.bigRace.endTime = "00:00";   // open no time of day
+                    Account a = LoginNewAccount(c, "bydjshut");
+                    long before = a.Gold;
+                    int mark = Mark(c);
+                    c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[1]");
+                    c.Do("click UI Root/Resolution/JingJiChangPanel/ButtonDaJiang");
+                    c.Do("click UI Root/Resolution/DaJiangPanel/buttonStart");
+                    Sure(c, Wait(c, () => Count(c, mark, "1371/0") > 0, 3000));
+                    c.Step(30);
+                    Assert.Equal("main", SceneName());
+                    Assert.Equal(before, a.Gold);
+                    lock (c.Server.Sync) { Assert.Null(c.Server.SessionOf(a.Id).Game); }
                 }
             }
         }
