@@ -1,9 +1,10 @@
 // Game server stand-in: head-to-head (Pk2DanTou 500-503, content "pk2"). In the lobby two players
 // take the two seats of a table (9 -> 10, 11 to everyone in the game; 12 -> 13, 14), say ready
 // (21 -> 22, 23); when both are ready the round starts at that table (16 to each, the room's
-// entry pushes, 17 for each player, 24). Each has the same bullets; catches add round score (26 -> 27 time left,
-// 28 -> 29 ranking). When both have spent their bullets or the time is up the round is ranked:
-// 25, 30 (results with the rewards paid), 31 (the purse). 18 -> 19 leaves the round table (20).
+// entry pushes, 17 for each player, 24). Each has the same bullets; catches add round score
+// (26 -> 27 time left, 28 -> 29 ranking). When both have spent their bullets or the time is up
+// the round is ranked: 25, 30 (results with the rewards paid), 31 (the purse). 18 -> 19 leaves
+// the round table (20).
 using System;
 using System.Collections.Generic;
 using System.Linq;
