@@ -40,6 +40,20 @@ namespace GameServerStandIn
         public bool GuideDone;
         public BigRaceResult LastBigRace;
         public int BigRaceBest;
+        // dragon crystals (龙晶) kept for the warhead exchange
+        public long LongJing;
+        // treasure draw: the prizes left in the pool (null = full), points earned
+        public List<int> DuoBaoPool;
+        public long DuoBaoPoints;
+        public readonly HashSet<int> TomorrowTaken = new HashSet<int>();
+        // titles owned: id -> limit (unix seconds); null until first asked
+        public Dictionary<int, long> Titles;
+        public int TitleId;
+        // coin goods whose first-purchase double was paid
+        public readonly HashSet<int> MallDoubled = new HashSet<int>();
+        // daily-task (by task id) and activity (by id) progress the client was last told
+        public readonly Dictionary<int, int> SentTaskProgress = new Dictionary<int, int>();
+        public readonly Dictionary<int, int> SentActivityProgress = new Dictionary<int, int>();
 
         public int LongGongUsed(int gameType)
         {

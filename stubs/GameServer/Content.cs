@@ -28,6 +28,8 @@ namespace GameServerStandIn
         public string notice;
         public JArray board;
         public long vipFreeGold = 10000;
+        /// <summary>Chance in percent that a forge without the catalyst works.</summary>
+        public int forgeChance = 50;
         public string finishAllReward;
         public List<NewbieTaskEntry> newbieTasks;
         /// <summary>
@@ -35,6 +37,13 @@ namespace GameServerStandIn
         /// </summary>
         public Dictionary<string, string> cdkeys;
         public RaceConfig race;
+        public DuoBaoConfig duobao;
+        public List<GoodsEntry> exchangeGoods;
+        /// <summary>The tomorrow gift of days 2..7.</summary>
+        public string[] tomorrowRewards;
+        public List<TitleEntry> titles;
+        /// <summary>How long the lucky bag is offered from the account's first day.</summary>
+        public long luckyBagSeconds;
 
         public static Content Load(string file)
         {
@@ -73,12 +82,16 @@ namespace GameServerStandIn
     public class ItemEntry
     {
         public int ID, ImgID, WorthGold, UseType, MaxCount, SortID;
+        public bool AllowTrade, AllowHecheng;
+        public int TradeLimitVip, TradeCount;
+        public string HechengCailiao;
         public string Name, Description;
     }
 
     public class GoodsEntry
     {
         public int goodsId, mallType, itemId, costType, iconId, sortId;
+        public int hotType, sendItemId, sendItemNum;
         public long itemNum, costNum;
         public string itemTitle, detail, description;
     }
@@ -124,5 +137,24 @@ namespace GameServerStandIn
     {
         public int type;
         public string title, contentText, itemList;
+    }
+
+    public class DuoBaoConfig
+    {
+        public string cost, baijinCost;
+        public List<DuoBaoPrize> prizes, baijinPrizes;
+    }
+
+    public class DuoBaoPrize
+    {
+        public int prizeId, itemId;
+        public long itemNum;
+        public string prizeName;
+    }
+
+    public class TitleEntry
+    {
+        public int type, sortId, titleId, requirNum, limitHours, imgId;
+        public string titleName, titleRequir;
     }
 }

@@ -34,6 +34,7 @@ namespace GameServerStandIn
             s.Send(Message_First_CMD.CMD_GET_USERMULTIPLE_REP, me.MaxMultiple);
             s.SendList(Message_First_CMD.CMD_GET_USERCANNON_REP, new[] { new UserCannonInfo { cannonId = 1, limitTime = 0 } });
             s.SendList(Message_First_CMD.CMD_MULTIPLE1000_CONFIG_REP, ForgeConfig(s.Server));
+            AfterLoginExtra(s);
             // Friends who are online see this user come online.
             foreach (uint fid in s.Account.Friends)
             {
@@ -49,7 +50,7 @@ namespace GameServerStandIn
         {
             GameServer server = s.Server;
             Account a = s.Account;
-            if (HandleMore(s, cmd, body)) return true;
+            if (HandleMore(s, cmd, body) || HandleExtra(s, cmd, body)) return true;
             switch (cmd)
             {
                 // ------------------------------------------------ mall
@@ -85,7 +86,8 @@ namespace GameServerStandIn
                         if (req.type == 2)
                         {
                             string name = (req.realName ?? string.Empty).Trim(), card = (req.idCardNo ?? string.Empty).Trim();
-                            if (name.Length > 0 && card.Length == 18)
+                            // the window's own checks (RealNameVerify/CompeleteUserInfo.cs:55-69)
+                            if (name.Length >= 2 && name.Length <= 8 && Demo.Lib.CalcUtil.CheckIDCard18(card))
                             {
                                 a.RealName = name;
                                 a.IdCard = card;
@@ -272,7 +274,8 @@ namespace GameServerStandIn
                 case Message_First_CMD.CMD_DAILYTASK_LIST_REQ:
                     s.SendList(Message_First_CMD.CMD_DAILYTASK_LIST_REP, server.Content.dailyTasks.Select(t => new DailyTaskConfigList
                     {
-                        taskId = t.taskId, requirNum = t.requirNum, completeNum = Math.Min(t.requirNum, a.Progress(t.taskType)),
+                        // requirNum -1 marks a claimed task (Model/TaskModel.cs, Window_TaskItem.SetTaskJinDuNum)
+                        taskId = t.taskId, requirNum = a.TaskRewarded.Contains(t.taskId) ? -1 : t.requirNum, completeNum = Math.Min(t.requirNum, a.Progress(t.taskType)),
                         taskType = t.taskType, huoyueNum = t.huoyue, reward = t.reward, taskName = t.description,
                     }));
                     return true;
@@ -484,6 +487,24 @@ namespace GameServerStandIn
             GoodsEntry g = s.Server.Content.goods.FirstOrDefault(x => x.goodsId == req.goodsId);
             int count = Math.Max(1, req.count);
             string why = null;
+            // exchange goods are paid with the item whose id is costType (Window_ExchangePanel.OnBuy)
+            GoodsEntry ex = g == null ? s.Server.Content.exchangeGoods.FirstOrDefault(x => x.goodsId == req.goodsId) : null;
+            if (ex != null)
+            {
+                long need = ex.costNum * count;
+                if ((ex.costType == 1 ? a.Gold : Have(a, ex.costType + ":0")) < need)
+                {
+                    s.Send(Message_First_CMD.CMD_MALL_BUY_REP, FishRoom.Ok(false, "兑换所需不足"));
+                    return;
+                }
+                a.AddItem(ex.costType, -need);
+                a.AddItem(ex.itemId, ex.itemNum * count);
+                ResultResponse done = FishRoom.Ok(true, "兑换成功");
+                done.reasonCode = ex.goodsId;
+                s.Send(Message_First_CMD.CMD_MALL_BUY_REP, done);
+                SendPurse(s);
+                return;
+            }
             if (g == null) why = "商品不存在";
             else if (g.costType == CostDiamond && a.Diamond < g.costNum * count) why = "钻石不足";
             else if (g.costType == CostGold && a.Gold < g.costNum * count) why = "金币不足";
@@ -496,6 +517,14 @@ namespace GameServerStandIn
             if (g.costType == CostDiamond) a.Diamond -= g.costNum * count;
             else a.Gold -= g.costNum * count;
             a.AddItem(g.itemId, g.itemNum * count);
+            // coin goods: the first purchase of each pays double, VIPs their level's chargeRate on
+            // top (Window_Mall.showYuanBaoList)
+            if (g.mallType == 12 || g.mallType == 25)
+            {
+                if (a.MallDoubled.Add(g.goodsId)) a.AddItem(g.itemId, g.itemNum);
+                VipEntry v = s.Server.Content.vip.FirstOrDefault(x => x.vipLevel == a.VipLevel);
+                if (a.VipLevel > 0 && v != null) a.AddItem(g.itemId, (long)(g.itemNum * count * (double)v.chargeRate));
+            }
             ResultResponse ok = FishRoom.Ok(true, "购买成功");
             ok.reasonCode = g.goodsId;
             s.Send(Message_First_CMD.CMD_MALL_BUY_REP, ok);
@@ -532,7 +561,7 @@ namespace GameServerStandIn
             f.exp = o.Exp;
             f.headImg = o.Avatar;
             f.vipLevel = o.VipLevel;
-            f.titleId = 0;
+            f.titleId = o.TitleId;
             f.onlineStatus = os == null ? 0 : os.Game != null ? 2 : 1;
             return f;
         }
@@ -700,9 +729,6 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// Activity points: the sum of the huoyue of finished daily tasks.
-        /// </summary>
-        /// <summary>
         /// Pays a finished daily task once: true with the reward string as reason, else false with why not.
         /// </summary>
         private static bool ClaimDailyTask(Account a, DailyTaskEntry t, out string reason)
@@ -716,9 +742,14 @@ namespace GameServerStandIn
             return true;
         }
 
+        /// <summary>
+        /// Activity points: the sum of the huoyue of claimed daily tasks (the client adds a task's
+        /// points when its claim succeeds, TaskModel.OnDailyTaskGetReward).
+        /// </summary>
         public static int Huoyue(GameServer server, Account a)
         {
-            return server.Content.dailyTasks.Where(t => a.Progress(t.taskType) >= t.requirNum).Sum(t => t.huoyue);
+            a.EnsureToday();
+            return server.Content.dailyTasks.Where(t => a.TaskRewarded.Contains(t.taskId)).Sum(t => t.huoyue);
         }
 
         // ------------------------------------------------------------ activities

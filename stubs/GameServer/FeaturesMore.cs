@@ -31,7 +31,8 @@ namespace GameServerStandIn
                     return true;
                 case Message_First_CMD.CMD_TASK_7DAYS_REWARD_REQ:
                     {
-                        Task7days t = SevenDays(a).FirstOrDefault(x => !x.status && x.days <= x.daysFromReg && x.completeNum >= x.requirNum);
+                        // only the current day's task: the days before show as run out (Window_NoviceSevenDayPanel.setSevenDayData)
+                        Task7days t = SevenDays(a).FirstOrDefault(x => !x.status && x.days == x.daysFromReg && x.completeNum >= x.requirNum);
                         ResultResponse rep;
                         if (t.days == 0) rep = FishRoom.Ok(false, "没有可领取的奖励");
                         else
@@ -257,7 +258,7 @@ namespace GameServerStandIn
                     return true;
 
                 // ------------------------------------------------ forge (1000 and up): gold always works; gems and materials
-                // work with the catalyst, without it every other try fails and gives back one catalyst
+                // work with the catalyst, without it at the content's chance (forgeChance %); a failure gives back one catalyst
                 case Message_First_CMD.CMD_MULTIPLE1000_CONFIG_REQ:
                     s.SendList(Message_First_CMD.CMD_MULTIPLE1000_CONFIG_REP, ForgeConfig(server));
                     return true;
@@ -283,10 +284,7 @@ namespace GameServerStandIn
                         {
                             if (gold) a.Gold -= c.CostGold;
                             foreach (string n in need) Take(a, n);
-                            int tries;
-                            forgeTries.TryGetValue(a.Id, out tries);
-                            forgeTries[a.Id] = tries + 1;
-                            if (gold || catalyst || tries % 2 == 1)
+                            if (gold || catalyst || forgeRandom.Next(100) < server.Content.forgeChance)
                             {
                                 a.MaxMultiple = c.Multiple;
                                 rep.result = c.Multiple;
@@ -367,8 +365,7 @@ namespace GameServerStandIn
             a.AddItem(int.Parse(kv[0]), -long.Parse(kv[1]));
         }
 
-        // forges without the catalyst per account: every other one fails
-        static readonly Dictionary<uint, int> forgeTries = new Dictionary<uint, int>();
+        static readonly Random forgeRandom = new Random();
 
         /// <summary>The first 20 accounts with some value, best first.</summary>
         public static List<RankToday> Ranking(GameServer server, Func<Account, long> value)
@@ -392,6 +389,8 @@ namespace GameServerStandIn
         {
             int fromReg = (int)(DateTime.Now.Date - new DateTime(a.CreateTicks).Date).TotalDays + 1;
             List<Task7days> list = new List<Task7days>();
+            // after the seventh day none: the hall hides the button (Window_NoviceSevenDayPanel.setData)
+            if (fromReg > 7) return list;
             for (int d = 1; d <= 7; d++)
             {
                 Task7days t = new Task7days();

@@ -2,6 +2,7 @@
 // self info, game list and online counts, common config, the hall's start-up pushes, choosing a game.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using Demo.Common.Controller;
 using Demo.Common.Network;
@@ -362,25 +363,28 @@ namespace GameServerStandIn
 
         public static List<MallConfig> MallList(GameServer server)
         {
-            List<MallConfig> list = new List<MallConfig>();
-            foreach (GoodsEntry g in server.Content.goods)
-            {
-                MallConfig m = new MallConfig();
-                m.goodsId = g.goodsId;
-                m.mallType = g.mallType;
-                m.itemId = g.itemId;
-                m.itemNum = g.itemNum;
-                m.iconId = g.iconId;
-                m.costType = g.costType;
-                m.costNum = g.costNum;
-                m.sortId = g.sortId;
-                m.maxBuyNum = 0;
-                m.itemTitle = g.itemTitle;
-                m.detail = g.detail;
-                m.description = g.description;
-                list.Add(m);
-            }
-            return list;
+            return server.Content.goods.Select(Mall).ToList();
+        }
+
+        public static MallConfig Mall(GoodsEntry g)
+        {
+            MallConfig m = new MallConfig();
+            m.goodsId = g.goodsId;
+            m.mallType = g.mallType;
+            m.itemId = g.itemId;
+            m.itemNum = g.itemNum;
+            m.iconId = g.iconId;
+            m.costType = g.costType;
+            m.costNum = g.costNum;
+            m.sortId = g.sortId;
+            m.maxBuyNum = 0;
+            m.hotType = g.hotType;
+            m.sendItemId = g.sendItemId;
+            m.sendItemNum = g.sendItemNum;
+            m.itemTitle = g.itemTitle;
+            m.detail = g.detail;
+            m.description = g.description;
+            return m;
         }
 
         public static List<VipConfig> VipList(GameServer server)
@@ -412,8 +416,12 @@ namespace GameServerStandIn
                 info.UseType = i.UseType;
                 info.MaxCount = i.MaxCount;
                 info.SortID = i.SortID;
+                info.AllowTrade = i.AllowTrade;
+                info.TradeLimitVip = i.TradeLimitVip;
+                info.TradeCount = i.TradeCount;
                 info.ResolveItem = string.Empty;
-                info.HechengCailiao = string.Empty;
+                info.AllowHecheng = i.AllowHecheng;
+                info.HechengCailiao = i.HechengCailiao ?? string.Empty;
                 info.ExJson = "{}";
                 list.Add(info);
             }

@@ -61,6 +61,7 @@ namespace GameServerStandIn
                             try
                             {
                                 Dispatch(p);
+                                Features.AfterPacket(this);
                             }
                             catch (Exception e)
                             {

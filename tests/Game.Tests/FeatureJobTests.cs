@@ -228,11 +228,16 @@ namespace Game.Tests
                 ClickWithText(c, Mall, "1000金币");
                 Assert.Equal("你确定购买1000金币", Text(c, Res + "MessageBox(Clone)/labelContent"));
                 c.Do("click " + Res + "MessageBox(Clone)/buttonConfirm");
+                // the first purchase of coin goods pays the double the row shows (Window_Mall.cs:387)
                 Assert.True(c.Until(() => Text(c, Mall + "/shellLabel") == "40", 5f));
-                Assert.Equal("21000", Text(c, Mall + "/goldLabel"));
+                Assert.Equal("22000", Text(c, Mall + "/goldLabel"));
                 Assert.Equal(40, a.Diamond);
-                Assert.Equal(21000, a.Gold);
+                Assert.Equal(22000, a.Gold);
                 Assert.True(HallJobTests.ToastShown("购买成功"));
+                ClickWithText(c, Mall, "1000金币");
+                c.Do("click " + Res + "MessageBox(Clone)/buttonConfirm");
+                Assert.True(c.Until(() => a.Diamond == 30, 5f));
+                Assert.Equal(23000, a.Gold);
             }
         }
 
@@ -744,7 +749,8 @@ namespace Game.Tests
         {
             using (Client c = new Client(fixture))
             {
-                Account a = LogInOnly(c, "signed", x => { x.SignDays = 3; x.LastSignTicks = DateTime.Now.Ticks; });
+                // past the novice seven days, whose panel comes before the month card (DragonBall_Old.showPush)
+                Account a = LogInOnly(c, "signed", x => { x.SignDays = 3; x.LastSignTicks = DateTime.Now.Ticks; x.CreateTicks = DateTime.Now.AddDays(-8).Ticks; });
                 // the day's popup is the month-card offer (no card bought), not the sign-in
                 Assert.True(Shown(c, YueKa, 30f));
                 Assert.False(c.Active(SignIn));
@@ -807,6 +813,288 @@ namespace Game.Tests
                 c.Do("click " + row + "privateChatBtn");
                 Assert.True(HallJobTests.ToastShown("该玩家不在线"));
                 Assert.False(c.Active(Chat + "privateChatPanel"));
+            }
+        }
+
+        // ------------------------------------------------------------ issue 13: more hall features
+
+        [Fact]
+        public void TheRealNameWindowSendsAValidIdAndTheBadgeShowsVerified()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Login(c, "shiming");
+                c.Do("click " + Menu + "UserRealNameVerify/OnVerify");
+                string win = Res + "CompeleteInfo(Clone)/";
+                Assert.True(Shown(c, win));
+                // a wrong check digit stays in the window
+                c.Do("type " + win + "inputRealName 张三");
+                c.Do("type " + win + "inputIdCardNo 110105194912310021");
+                c.Do("click " + win + "OnVerify");
+                Assert.True(HallJobTests.ToastShown("请输入正确的身份证号"));
+                Assert.True(c.Active(win));
+                c.Do("type " + win + "inputIdCardNo 11010519491231002X");
+                c.Do("click " + win + "OnVerify");
+                Assert.True(c.Until(() => c.Active(Menu + "UserRealNameVerify/stateFinish"), 5f));
+                Assert.False(c.Active(win));
+                Assert.Equal(2, a.RealNameState);
+                Assert.Equal("11010519491231002X", a.IdCard);
+            }
+        }
+
+        [Fact]
+        public void ForgingWithGemsAndMaterialsTakesThemAndTheWindowMovesToTheNextStep()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Login(c, "forgem", x =>
+                {
+                    x.MaxMultiple = 1000; x.Diamond = 300; x.LongJing = 1000000;
+                    x.Items[16] = 2; x.Items[17] = 3; x.Items[15] = 2;
+                });
+                Assert.True(c.Until(() => c.Active(Menu + "ButtonForgePao"), 10f));
+                c.Do("click " + Menu + "ButtonForgePao");
+                string forge = Res + "ForgePaoPanel(Clone)/";
+                Assert.True(Shown(c, forge));
+                c.Do("click " + forge + "BtnGem");
+                Assert.True(c.Until(() => Text(c, forge + "NeedCaiLiao[1]/num") == "[FFF272FF]3/2[-]", 5f));
+                Assert.Equal("[FFF272FF]2/2[-]", Text(c, forge + "NeedCaiLiao[0]/num"));
+                Assert.Equal("200", Text(c, forge + "NeedZuanshiNum"));
+                // enough catalyst: ticked, a sure forge
+                Assert.True(c.Active(forge + "CatalystNumCheckBox/Sprite"));
+                c.Do("click " + forge + "submit");
+                Assert.True(c.Until(() => c.Active(Res + "ForgePaoResultPane(Clone)"), 5f));
+                Assert.Equal(2000, a.MaxMultiple);
+                Assert.Equal(100, a.Diamond);
+                Assert.Equal(0, a.Items[16]);
+                Assert.Equal(1, a.Items[17]);
+                Assert.Equal(0, a.Items[15]);
+                // the window shows the next step with the new counts
+                Assert.True(c.Until(() => Text(c, forge + "BeiShu1") == "5000" && Text(c, forge + "NeedCaiLiao[1]/num") == "1/5", 5f));
+                // the dragon crystals on the pet tab make a platinum warhead
+                c.Do("click " + forge + "ButtonPet");
+                Assert.Equal("1000000", Text(c, forge + "MoJing/num"));
+                c.Do("click " + forge + "Btu_GuidedMissile");
+                // the request leaves a second later (a task of GlobalTaskQueue, which counts real time)
+                System.Threading.Thread.Sleep(1100);
+                Assert.True(c.Until(() => Text(c, forge + "MoJing/num") == "0" && Text(c, forge + "GuidedMissile/num") == "1", 5f));
+                Assert.Equal(1, a.Items[102]);
+                Assert.Equal(0, a.LongJing);
+            }
+        }
+
+        [Fact]
+        public void TheUserInfoWindowChangesTheTitleAndATakenNickIsRefused()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account b = OtherAccount(c, "占名");
+                Account a = Login(c, "title", x => x.Items[31] = 1);
+                c.Server.Operator("window " + a.Name + " 21");
+                string info = Res + "UserInfoPanel(Clone)/";
+                Assert.True(Shown(c, info));
+                c.Do("click " + info + "buttonChangeTitle");
+                string titles = Res + "UserTitlePanel(Clone)/";
+                Assert.True(Shown(c, titles));
+                Assert.Equal("注册即可获得", Text(c, titles + "Grid/userTiyleFab(Clone)/Label_Condition"));
+                c.Do("click " + titles + "Grid/userTiyleFab(Clone)/Button_Change");
+                Assert.True(c.Until(() => a.TitleId == 1 && UserInfo.Role.TitleId == 1, 5f));
+                Assert.True(HallJobTests.ToastShown("更换成功"));
+                c.Do("click " + titles + "ButtonClose");
+                // a nick another player has is refused by the server, the card kept
+                c.Server.Operator("window " + a.Name + " 21");
+                Assert.True(Shown(c, info));
+                c.Do("click " + info + "ButtonChangeNick");
+                string nick = Res + "ChangeNickPanel(Clone)/";
+                Assert.True(c.Active(nick));
+                c.Do("type " + nick + "InputUserName " + b.Nick);
+                c.Do("type " + nick + "InputPWD secret1");
+                c.Do("type " + nick + "InputPWD2 secret1");
+                c.Do("click " + nick + "SubmitBtn");
+                Assert.True(c.Until(() => HallJobTests.ToastShown("昵称已被使用"), 5f));
+                Assert.Equal(1, a.Items[31]);
+                Assert.NotEqual(b.Nick, a.Nick);
+            }
+        }
+
+        [Fact]
+        public void ComposingTurnsSixScalesAndSixBonesIntoADragonCrystal()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Login(c, "hecheng", x => { x.Items[16] = 13; x.Items[17] = 12; });
+                c.Server.Operator("window " + a.Name + " 22");
+                string win = Res + "HeChengPanel(Clone)/";
+                Assert.True(Shown(c, win));
+                Assert.True(c.Until(() => Text(c, win + "suipianNumGreen") == "13", 5f));
+                c.Do("click " + win + "SubmitBtn");
+                Assert.True(c.Until(() => a.Items.ContainsKey(15) && a.Items[15] == 2, 5f));
+                Assert.Equal(1, a.Items[16]);
+                Assert.Equal(0, a.Items[17]);
+                // the window counts again after its pause
+                Assert.True(c.Until(() => Text(c, win + "duobaokaNum") == "2", 8f));
+                Assert.True(HallJobTests.ToastShown("合成成功"));
+            }
+        }
+
+        [Fact]
+        public void TheTreasureDrawPaysAPrizeTakesItFromThePoolAndRanksThePoints()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Login(c, "duobao");
+                c.Do("click " + Menu + "ButtonChouJiang");
+                string win = Res + "chouJiang(Clone)/";
+                Assert.True(c.Until(() => c.Active(win + "prizePrefab(Clone)"), 5f));
+                c.Do("click " + win + "buttonDraw");
+                Assert.True(c.Until(() => c.Active(Res + "openGift(Clone)"), 5f));
+                // the cost taken, the prize paid (diamonds are a prize too)
+                DuoBaoPrize won = c.Server.Content.duobao.prizes.Single(p => !a.DuoBaoPool.Contains(p.prizeId));
+                Assert.Equal(40 + (won.itemId == 3 ? won.itemNum : 0), a.Diamond);
+                Assert.Equal(1, a.DuoBaoPoints);
+                Assert.Equal(9, a.DuoBaoPool.Count);
+                Assert.True(c.Until(() => Text(c, win + "labelJifen") == "1", 5f));
+                c.Do("click " + win + "tabButtons[2]");
+                Assert.True(c.Until(() => c.Find(win + "rankPrefab(Clone)") != null && c.Find(win + "rankPrefab(Clone)").GetComponentsInChildren<UILabel>().Any(l => l.text == a.Nick), 5f));
+            }
+        }
+
+        [Fact]
+        public void TheLuckyBagIsOfferedAtLoginAndShowsItsGoods()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Login(c, "fudai");
+                string bag = Res + "bydjsLuckyBagPanel(Clone)/";
+                Assert.True(c.Until(() => Window_bydjsLuckyBagPanel.isShow && c.Active(Menu + "ButtonLuckyBag"), 5f));
+                c.Do("click " + Menu + "ButtonLuckyBag");
+                Assert.True(c.Active(bag));
+                Assert.Contains("锁定", Text(c, bag + "iconNum[0]"));
+                Assert.Contains("x 10", Text(c, bag + "iconNum[0]"));
+                Assert.Equal("6", Text(c, bag + "iconNum[3]/FourNum"));
+                // buying it goes to the pay sign, which never pays
+                c.Do("click " + bag + "getBtn");
+                c.Do("click " + Res + "SelectPayType(Clone)/buttonAlipay");
+                Assert.True(c.Until(() => a.PayRequests.Any(r => r.StartsWith("goods 49")), 5f));
+                Assert.Equal(5, a.Items[96]);
+            }
+        }
+
+        [Fact]
+        public void TheExchangeListsItsGoodsAndExchangesGoldForThem()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Login(c, "duihuan");
+                c.Do("click " + Menu + "ButtonDuiHuan");
+                string win = Res + "ExchangePanel(Clone)";
+                Assert.True(c.Until(() => c.Active(win + "/goodsPrefab(Clone)"), 5f));
+                Assert.Equal("锁定x10", Text(c, win + "/goodsPrefab(Clone)/name"));
+                c.Do("click " + win + "/goodsPrefab(Clone)/ButtonBuy");
+                Assert.Equal("你确定购买锁定x10", Text(c, Res + "MessageBox(Clone)/labelContent"));
+                c.Do("click " + Res + "MessageBox(Clone)/buttonConfirm");
+                Assert.True(c.Until(() => Text(c, win + "/labelGold") == "0", 5f));
+                Assert.Equal(15, a.Items[96]);
+                Assert.True(HallJobTests.ToastShown("兑换成功"));
+            }
+        }
+
+        // The daily-task model (internal to the game's assembly): a method or field of Singleton<TaskModel>.Instance.
+        static object TaskModelCall(string method, params object[] args)
+        {
+            Type t = typeof(UserInfo).Assembly.GetType("Demo.Common.Model.TaskModel");
+            object model = typeof(Singleton<>).MakeGenericType(t).GetProperty("Instance").GetValue(null);
+            System.Reflection.MethodInfo m = t.GetMethod(method);
+            return m != null ? m.Invoke(model, args) : t.GetField(method).GetValue(model);
+        }
+
+        [Fact]
+        public void TaskProgressShowsAtOnceAClaimedTaskStaysClaimedAndItsPointsCountOnce()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Login(c, "taskp");
+                Assert.True(c.Until(() => { c.Do("click " + Menu + "ButtonTask"); return c.Active(Tasks); }, 5f));
+                c.Do("click " + Tasks + "/aaaaaa/TaskSubmit");
+                Assert.True(c.Until(() => (int)TaskModelCall("CurrentDailyActive") == 10, 5f));
+                Assert.Equal("10", Text(c, Tasks + "/labelDailyActivePointNum"));
+                // two shots: the progress comes with the server's push
+                lock (c.Server.Sync) a.AddProgress(2, 2);
+                PackSender.Send_CMD_GET_BAGITEM_REQ();
+                Assert.True(c.Until(() => (int)TaskModelCall("GetTaskCompleteNum", 2) == 2, 5f));
+                // the 20-point box is not yet reached
+                Assert.False((bool)TaskModelCall("boxCanReward", 20));
+            }
+            using (Client c = new Client(fixture))
+            {
+                Account a = c.Server.Accounts.Values.Last(x => x.Name.StartsWith("taskp"));
+                HallJobTests.SubmitLogin(c, a.Name, "secret1");
+                Assert.True(c.Until(() => UserInfo.Role != null && UserInfo.Role.Id == a.Id, 30f));
+                PackSender.Send_CMD_DAILYTASK_LIST_REQ();
+                Assert.True(c.Until(() => (bool)TaskModelCall("CanClickButton") && (int)TaskModelCall("CurrentDailyActive") == 10, 5f));
+                Assert.Equal(-1, (int)TaskModelCall("GetTaskRequirNum", 3));
+                Assert.Equal(2, (int)TaskModelCall("GetTaskCompleteNum", 2));
+            }
+        }
+
+        [Fact]
+        public void TheNoviceSevenDayTaskOfTheDayIsClaimedFromTheHall()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Login(c, "qiri", x => x.CatchCount = 10);
+                Assert.True(c.Until(() => c.Active(Menu + "ButtonQiRiKuangHuan") && Window_NoviceSevenDayPanel.hasNew, 5f));
+                c.Do("click " + Menu + "ButtonQiRiKuangHuan");
+                string win = Res + "NoviceSevenDayPanel(Clone)/";
+                Assert.True(Shown(c, win));
+                ClickWithText(c, win.TrimEnd('/'), "累计捕获10条鱼");
+                PackSender.Send_CMD_TASK_7DAYS_REWARD_REQ();
+                Assert.True(c.Until(() => c.Active(Res + "openGift(Clone)"), 5f));
+                Assert.Contains(1, a.SevenDaysTaken);
+                Assert.Equal(22000, a.Gold);
+                Assert.True(c.Until(() => !Window_NoviceSevenDayPanel.hasNew, 5f));
+            }
+        }
+
+        [Fact]
+        public void TheTomorrowGiftOfTheSecondDayIsClaimedFromTheHallWidget()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Login(c, "mingtian", x => x.CreateTicks = DateTime.Now.AddDays(-1).Ticks);
+                string win = Menu + "tomorrowReward(Clone)/";
+                Assert.True(c.Until(() => c.Active(win + "widget"), 5f));
+                c.Do("click " + win + "widget");
+                Assert.Equal("领取奖励", Text(c, win + "ButtonSubmit/Label"));
+                c.Do("click " + win + "ButtonSubmit");
+                Assert.True(c.Until(() => a.TomorrowTaken.Contains(2), 5f));
+                Assert.Equal(22000, a.Gold);
+                // the next is day 3's behind the countdown
+                Assert.True(c.Until(() => Text(c, win + "ButtonSubmit/Label") == "我知道了", 5f));
+            }
+        }
+
+        [Fact]
+        public void AnItemIsGivenToAFriendFromTheFriendsList()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account b = OtherAccount(c, "收礼");
+                Account a = Login(c, "songli", x => { x.Phone = "13800000000"; x.Friends.Add(b.Id); b.Friends.Add(x.Id); });
+                c.Do("click " + Menu + "ButtonFriendAndChat");
+                c.Do("click " + Chat + "friendsBtn");
+                Assert.True(c.Until(() => c.Active(Chat + "onlineFriendsPanel") && FriendRow(c, b) != null, 5f));
+                string row = FriendRow(c, b);
+                c.Do("click " + row + "operateFriendBtn");
+                c.Do("click " + row + "givaAwayBtn");
+                string give = Res + "giveThing(Clone)/";
+                Assert.True(Shown(c, give));
+                Assert.Equal(b.Nick, c.Find(give + "inputNick").GetComponent<UIInput>().value);
+                c.Do("type " + give + "inputNum 2");
+                c.Do("click " + give + "buttonSubmit");
+                Assert.True(c.Until(() => b.Items[95] == 5, 5f));
+                Assert.Equal(1, a.Items[95]);
+                Assert.True(c.Until(() => !c.Active(give), 5f));
             }
         }
     }

@@ -28,8 +28,9 @@ namespace Demo.Common.Controller {
 				}
 				UserItems.SetCount((int)thing.ID, (int)thing.Num);
 			}
-			// An open bag redraws with the new counts.
+			// An open bag and forge window redraw with the new counts (Window_ForgePao.GetBagItem).
 			Window_Bag.Refresh();
+			Window_ForgePao.refresh();
 		}
 	}
 }

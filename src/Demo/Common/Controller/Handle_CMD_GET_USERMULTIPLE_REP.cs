@@ -13,6 +13,8 @@ namespace Demo.Common.Controller {
 		public override void Handle(NetPackage np)
 		{
 			UserInfo.MyCurrentMaxPaoBeishu = (int)NetUtil.BytesToStruct(np.GetContent(), 0, typeof(int));
+			// an open forge window shows the step from the new multiple
+			Window_ForgePao.refresh();
 		}
 	}
 }

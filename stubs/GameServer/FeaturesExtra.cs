@@ -1,0 +1,312 @@
+// Game server stand-in: more hall features: dragon crystal, treasure draw (DuoBao), the exchange
+// goods, composing, giving an item to a player, the tomorrow gift, titles, the lucky-bag timer, and
+// the progress pushes of daily tasks and activities.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Demo.Common.Model;
+using Demo.Common.Network;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace GameServerStandIn
+{
+    public static partial class Features
+    {
+        public const long LongJingPerWarhead = 1000000;
+
+        /// <summary>
+        /// More pushes after a login (what nothing requests).
+        /// </summary>
+        public static void AfterLoginExtra(Session s)
+        {
+            Account a = s.Account;
+            GameServer server = s.Server;
+            s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.LongJing);
+            s.SendList(Message_First_CMD.CMD_TASK_7DAYS_CONFIG_REP, SevenDays(a));
+            s.Send(Message_First_CMD.CMD_ACTIVITY_HAPPYSEVENDAYS_CONFIG_REP, Tomorrow(server, a));
+            EnsureTitles(server, a);
+            s.SendList(Message_First_CMD.CMD_TITLE_CONFIG_REP, TitleList(server));
+            s.SendList(Message_First_CMD.CMD_TITLE_USERINFO_REP, a.Titles.Select(kv => new UserTitleInfo { titleId = kv.Key, limitTime = kv.Value }));
+            s.Send(Message_First_CMD.CMD_TITLE_USER_NOW_USE_REP, a.TitleId);
+            // The lucky bag is offered for luckyBagSeconds from the account's first day (the
+            // client opens it and counts down; -1 closes it).
+            long left = server.Content.luckyBagSeconds - (DateTime.Now.Ticks - a.CreateTicks) / TimeSpan.TicksPerSecond;
+            s.Send(Message_First_CMD.CMD_XINGYUNFUDAI_REMAINTIME_REP, left > 0 ? left : -1L);
+            // what the client now shows (the lists come fresh with its next requests)
+            a.SentTaskProgress.Clear();
+            foreach (DailyTaskEntry t in server.Content.dailyTasks) a.SentTaskProgress[t.taskId] = a.Progress(t.taskType);
+            a.SentActivityProgress.Clear();
+            foreach (JObject act in server.Content.activities) a.SentActivityProgress[(int)act["id"]] = ActivityProgress(a, act);
+        }
+
+        /// <summary>
+        /// After each package of the user: the daily-task and activity progress that changed
+        /// (CMD_DAILYTASK_COMPLETE, CMD_ACTIVITY_USER_PROGRESS_UPD).
+        /// </summary>
+        public static void AfterPacket(Session s)
+        {
+            Account a = s.Account;
+            if (a == null) return;
+            GameServer server = s.Server;
+            foreach (DailyTaskEntry t in server.Content.dailyTasks)
+            {
+                int now = Math.Min(t.requirNum, a.Progress(t.taskType)), sent;
+                if (a.SentTaskProgress.TryGetValue(t.taskId, out sent) && sent == now) continue;
+                a.SentTaskProgress[t.taskId] = now;
+                s.Send(Message_First_CMD.CMD_DAILYTASK_COMPLETE, new DailyTaskNewComplete { taskId = t.taskId, completeNum = now });
+            }
+            foreach (JObject act in server.Content.activities)
+            {
+                int id = (int)act["id"], now = ActivityProgress(a, act), sent;
+                if (a.SentActivityProgress.TryGetValue(id, out sent) && sent == now) continue;
+                a.SentActivityProgress[id] = now;
+                s.Send(Message_First_CMD.CMD_ACTIVITY_USER_PROGRESS_UPD, ActivityUser(a, act).ToString(Formatting.None));
+            }
+        }
+
+        /// <summary>
+        /// True when cmd was answered here (called by Handle).
+        /// </summary>
+        public static bool HandleExtra(Session s, Message_First_CMD cmd, byte[] body)
+        {
+            GameServer server = s.Server;
+            Account a = s.Account;
+            Content c = server.Content;
+            switch (cmd)
+            {
+                // ------------------------------------------------ dragon crystal: 1,000,000 make one platinum warhead
+                // (Window_ForgePao.OnBtuGuidedMissile, MoJingModel.BaiJinDaoDanItemId)
+                case Message_First_CMD.CMD_LONGJING_REMIAN_REQ:
+                    s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.LongJing);
+                    return true;
+                case Message_First_CMD.CMD_LONGJING_TO_DAODAN_REQ:
+                    if (a.LongJing < LongJingPerWarhead) s.Send(Message_First_CMD.CMD_LONGJING_TO_DAODAN_REP, FishRoom.Ok(false, "龙晶不足"));
+                    else
+                    {
+                        a.LongJing -= LongJingPerWarhead;
+                        a.AddItem(MoJingModel.BaiJinDaoDanItemId, 1);
+                        s.Send(Message_First_CMD.CMD_LONGJING_TO_DAODAN_REP, FishRoom.Ok(true, "兑换成功"));
+                    }
+                    return true;
+
+                // ------------------------------------------------ treasure draw: a pool of the prizes, each drawn once
+                // until the pool is reset; a draw costs duobao.cost and earns a point (chouJiang.cs)
+                case Message_First_CMD.CMD_DUOBAO_PRIZECONFIG_REQ:
+                    s.SendList(Message_First_CMD.CMD_DUOBAO_PRIZECONFIG_REP, c.duobao.prizes.Select(p => new DuoBaoDetailConfig { prizeId = p.prizeId, itemId = p.itemId, itemNum = p.itemNum, prizeName = p.prizeName }));
+                    return true;
+                case Message_First_CMD.CMD_DUOBAO_BAIJIN_PRIZECONFIG_REQ:
+                    s.SendList(Message_First_CMD.CMD_DUOBAO_BAIJIN_PRIZECONFIG_REP, c.duobao.baijinPrizes.Select(p => new DuoBaoBaijinDetailConfig { prizeId = p.prizeId, itemId = p.itemId, itemNum = p.itemNum, prizeName = p.prizeName }));
+                    return true;
+                case Message_First_CMD.CMD_DUOBAO_RESETPOOL_REQ:
+                    {
+                        // 0 reads the pool, 1 fills it again
+                        if (a.DuoBaoPool == null || (body.Length >= 4 && BitConverter.ToInt32(body, 0) == 1)) a.DuoBaoPool = c.duobao.prizes.Select(p => p.prizeId).ToList();
+                        s.Send(Message_First_CMD.CMD_DUOBAO_RESETPOOL_REP, new ResultResponseLong { isSuccessed = true, reason = string.Join("|", a.DuoBaoPool), value = a.DuoBaoPoints });
+                    }
+                    return true;
+                case Message_First_CMD.CMD_DUOBAO_START_REQ:
+                case Message_First_CMD.CMD_DUOBAO_BAIJIN_START_REQ:
+                    {
+                        bool baijin = cmd == Message_First_CMD.CMD_DUOBAO_BAIJIN_START_REQ;
+                        int n = Math.Max(1, body.Length >= 4 ? BitConverter.ToInt32(body, 0) : 1);
+                        string[] cost = (baijin ? c.duobao.baijinCost : c.duobao.cost).Split(':');
+                        string costOf = cost[0] + ":" + long.Parse(cost[1]) * n;
+                        if (a.DuoBaoPool == null) a.DuoBaoPool = c.duobao.prizes.Select(p => p.prizeId).ToList();
+                        List<DuoBaoPrize> from = baijin ? c.duobao.baijinPrizes : c.duobao.prizes.Where(p => a.DuoBaoPool.Contains(p.prizeId)).ToList();
+                        ResultResponseLong rep = new ResultResponseLong();
+                        if (from.Count < n) rep.reason = "奖池剩余奖品不足,请重置奖池";
+                        else if (Have(a, costOf) < long.Parse(costOf.Split(':')[1])) rep.reason = "夺宝所需不足";
+                        else
+                        {
+                            Take(a, costOf);
+                            List<string> names = new List<string>();
+                            for (int i = 0; i < n; i++)
+                            {
+                                DuoBaoPrize p = from[duobaoRandom.Next(from.Count)];
+                                if (!baijin)
+                                {
+                                    from.Remove(p);
+                                    a.DuoBaoPool.Remove(p.prizeId);
+                                }
+                                a.AddItem(p.itemId, p.itemNum);
+                                names.Add(p.prizeName);
+                                rep.value = p.prizeId;
+                            }
+                            a.DuoBaoPoints += n;
+                            rep.isSuccessed = true;
+                            rep.reason = string.Join(",", names);
+                        }
+                        s.Send(baijin ? Message_First_CMD.CMD_DUOBAO_BAIJIN_START_REP : Message_First_CMD.CMD_DUOBAO_START_REP, rep);
+                        if (rep.isSuccessed) SendPurse(s);
+                    }
+                    return true;
+                case Message_First_CMD.CMD_DUOBAO_RANK_REQ:
+                    {
+                        List<DuoBaoJifenRank> list = new List<DuoBaoJifenRank>();
+                        foreach (Account o in server.Accounts.Values.Where(x => x.DuoBaoPoints > 0).OrderByDescending(x => x.DuoBaoPoints).ThenBy(x => x.Id).Take(20))
+                        {
+                            list.Add(new DuoBaoJifenRank { rank = list.Count + 1, userId = o.Id, nick = o.Nick, jifen = o.DuoBaoPoints });
+                        }
+                        s.SendList(Message_First_CMD.CMD_DUOBAO_RANK_REP, list);
+                    }
+                    return true;
+
+                // ------------------------------------------------ the exchange goods (bought with CMD_MALL_BUY_REQ)
+                case Message_First_CMD.CMD_DUIHUANMALL_GETLIST_REQ:
+                    s.SendList(Message_First_CMD.CMD_DUIHUANMALL_GETLIST_REP, c.exchangeGoods.Select(Hall.Mall));
+                    return true;
+
+                // ------------------------------------------------ compose: the target item's HechengCailiao, per piece
+                case Message_First_CMD.CMD_ITEM_HECHENG_REQ:
+                    {
+                        hechengInfo req = Wire.Read<hechengInfo>(body);
+                        ItemEntry item = c.items.FirstOrDefault(x => x.ID == req.targetItemId);
+                        ResultResponse rep;
+                        if (item == null || !item.AllowHecheng || string.IsNullOrEmpty(item.HechengCailiao)) rep = FishRoom.Ok(false, "该物品不能合成");
+                        else if (req.targetCount <= 0) rep = FishRoom.Ok(false, "合成材料不足");
+                        else
+                        {
+                            List<string> need = item.HechengCailiao.Split('|').Select(p => p.Split(':')[0] + ":" + long.Parse(p.Split(':')[1]) * req.targetCount).ToList();
+                            if (need.Any(n => Have(a, n) < long.Parse(n.Split(':')[1]))) rep = FishRoom.Ok(false, "合成材料不足");
+                            else
+                            {
+                                foreach (string n in need) Take(a, n);
+                                a.AddItem(item.ID, req.targetCount);
+                                rep = FishRoom.Ok(true, "合成成功,获得" + item.Name + "x" + req.targetCount);
+                            }
+                        }
+                        s.Send(Message_First_CMD.CMD_ITEM_HECHENG_REP, rep);
+                    }
+                    return true;
+
+                // ------------------------------------------------ give an item to a player by nick (Window_giveThing);
+                // reasonCode 1 = bind a phone first (Handle_CMD_ITEM_USERSEND_REP)
+                case Message_First_CMD.CMD_ITEM_USERSEND_REQ:
+                    {
+                        itemUserSend req = Wire.Read<itemUserSend>(body);
+                        Account to = server.FindAccount((req.userNick ?? string.Empty).Trim());
+                        if (to == null) to = server.Accounts.Values.FirstOrDefault(x => x.Nick == (req.userNick ?? string.Empty).Trim());
+                        ItemEntry item = c.items.FirstOrDefault(x => x.ID == req.itemId);
+                        long have;
+                        a.Items.TryGetValue(req.itemId, out have);
+                        ResultResponse rep;
+                        if (string.IsNullOrEmpty(a.Phone)) { rep = FishRoom.Ok(false, "请先绑定手机"); rep.reasonCode = 1; }
+                        else if (to == null || to == a) rep = FishRoom.Ok(false, "玩家不存在");
+                        else if (item == null || !item.AllowTrade) rep = FishRoom.Ok(false, "该物品不能赠送");
+                        else if (req.itemNum <= 0 || have < req.itemNum) rep = FishRoom.Ok(false, "物品数量不足");
+                        else if (a.VipLevel < item.TradeLimitVip) rep = FishRoom.Ok(false, "贵族等级不足");
+                        else if (item.TradeCount > 0 && req.itemNum > item.TradeCount) rep = FishRoom.Ok(false, "超过单次赠送数量");
+                        else
+                        {
+                            a.AddItem(item.ID, -req.itemNum);
+                            to.AddItem(item.ID, req.itemNum);
+                            rep = FishRoom.Ok(true, "赠送成功");
+                            Session ts = server.SessionOf(to.Id);
+                            if (ts != null) SendPurse(ts);
+                        }
+                        s.Send(Message_First_CMD.CMD_ITEM_USERSEND_REP, rep);
+                    }
+                    return true;
+
+                // ------------------------------------------------ tomorrow gift: day N's gift (2..7) from day N on
+                case Message_First_CMD.CMD_ACTIVITY_HAPPYSEVENDAYS_CONFIG_REQ:
+                    s.Send(Message_First_CMD.CMD_ACTIVITY_HAPPYSEVENDAYS_CONFIG_REP, Tomorrow(server, a));
+                    return true;
+                case Message_First_CMD.CMD_ACTIVITY_HAPPYSEVENDAYS_REQ:
+                    {
+                        // reasonCode: seconds until the next gift, 0 = none left (Window_TomorrowReward.rewardResult)
+                        HappySevenDays t = Tomorrow(server, a);
+                        int day = t.daysFromReg;
+                        ResultResponse rep;
+                        if (day < 2 || day > 7 || a.TomorrowTaken.Contains(day)) rep = FishRoom.Ok(false, "还不能领取");
+                        else
+                        {
+                            a.TomorrowTaken.Add(day);
+                            a.AddReward(c.tomorrowRewards[day - 2]);
+                            rep = FishRoom.Ok(true, c.tomorrowRewards[day - 2]);
+                        }
+                        rep.reasonCode = day >= 7 && a.TomorrowTaken.Contains(7) ? 0 : t.NextSecond;
+                        s.Send(Message_First_CMD.CMD_ACTIVITY_HAPPYSEVENDAYS_REP, rep);
+                        if (rep.isSuccessed) SendPurse(s);
+                    }
+                    return true;
+
+                // ------------------------------------------------ titles
+                case Message_First_CMD.CMD_TITLE_CONFIG_REQ:
+                    s.SendList(Message_First_CMD.CMD_TITLE_CONFIG_REP, TitleList(server));
+                    return true;
+                case Message_First_CMD.CMD_TITLE_USERINFO_REQ:
+                    EnsureTitles(server, a);
+                    s.SendList(Message_First_CMD.CMD_TITLE_USERINFO_REP, a.Titles.Select(kv => new UserTitleInfo { titleId = kv.Key, limitTime = kv.Value }));
+                    return true;
+                case Message_First_CMD.CMD_TITLE_USER_NOW_USE_REQ:
+                    s.Send(Message_First_CMD.CMD_TITLE_USER_NOW_USE_REP, a.TitleId);
+                    return true;
+                case Message_First_CMD.CMD_TITLE_USER_CHANGE_REQ:
+                    {
+                        // a title owned and not run out (limitTime unix seconds); reasonCode = the title
+                        int id = body.Length >= 4 ? BitConverter.ToInt32(body, 0) : 0;
+                        EnsureTitles(server, a);
+                        long limit;
+                        ResultResponse rep;
+                        if (!a.Titles.TryGetValue(id, out limit) || limit < DateTimeOffset.Now.ToUnixTimeSeconds()) rep = FishRoom.Ok(false, "没有该称号");
+                        else
+                        {
+                            a.TitleId = id;
+                            rep = FishRoom.Ok(true, string.Empty);
+                            rep.reasonCode = id;
+                        }
+                        s.Send(Message_First_CMD.CMD_TITLE_USER_CHANGE_REP, rep);
+                    }
+                    return true;
+
+                // ------------------------------------------------ lucky bag
+                case Message_First_CMD.CMD_XINGYUNFUDAI_REMAINTIME_REQ:
+                    {
+                        long left = c.luckyBagSeconds - (DateTime.Now.Ticks - a.CreateTicks) / TimeSpan.TicksPerSecond;
+                        s.Send(Message_First_CMD.CMD_XINGYUNFUDAI_REMAINTIME_REP, left > 0 ? left : -1L);
+                    }
+                    return true;
+            }
+            return false;
+        }
+
+        static readonly Random duobaoRandom = new Random();
+
+        /// <summary>
+        /// The tomorrow gift: days since the account was made (day 1 = that day), seconds to the next
+        /// day, the days taken "2|3", each day's gift.
+        /// </summary>
+        public static HappySevenDays Tomorrow(GameServer server, Account a)
+        {
+            string[] r = server.Content.tomorrowRewards;
+            HappySevenDays t = new HappySevenDays();
+            t.daysFromReg = (int)(DateTime.Now.Date - new DateTime(a.CreateTicks).Date).TotalDays + 1;
+            t.NextSecond = (int)(DateTime.Now.Date.AddDays(1) - DateTime.Now).TotalSeconds;
+            t.alreadyGet = string.Join("|", a.TomorrowTaken.OrderBy(x => x));
+            t.dayReward_2 = r[0]; t.dayReward_3 = r[1]; t.dayReward_4 = r[2];
+            t.dayReward_5 = r[3]; t.dayReward_6 = r[4]; t.dayReward_7 = r[5];
+            return t;
+        }
+
+        static List<TitleConfig> TitleList(GameServer server)
+        {
+            return server.Content.titles.Select(t => new TitleConfig
+            {
+                type = t.type, sortId = t.sortId, titleId = t.titleId, requirNum = t.requirNum, limitHours = t.limitHours,
+                imgId = t.imgId, titleName = t.titleName, titleRequir = t.titleRequir,
+            }).ToList();
+        }
+
+        // A new account's titles: those of the content that ask for nothing (requirNum 0). A title
+        // for ever never runs out (the client drops those whose limitTime is past, UserTitleData.SetUserTitleInfo).
+        static void EnsureTitles(GameServer server, Account a)
+        {
+            if (a.Titles != null) return;
+            a.Titles = new Dictionary<int, long>();
+            long now = DateTimeOffset.Now.ToUnixTimeSeconds();
+            foreach (TitleEntry t in server.Content.titles.Where(x => x.requirNum == 0)) a.Titles[t.titleId] = t.limitHours > 0 ? now + t.limitHours * 3600L : long.MaxValue;
+        }
+    }
+}
