@@ -1047,8 +1047,9 @@ namespace Game.Tests
                 c.Do("click " + Menu + "ButtonQiRiKuangHuan");
                 string win = Res + "NoviceSevenDayPanel(Clone)/";
                 Assert.True(Shown(c, win));
-                ClickWithText(c, win.TrimEnd('/'), "累计捕获10条鱼");
-                PackSender.Send_CMD_TASK_7DAYS_REWARD_REQ();
+                Assert.True(Shown(c, win + "dayTaskItem(Clone)/submitComplete"));
+                Assert.Equal("累计捕获10条鱼", Text(c, win + "dayTaskItem(Clone)/taskDescription"));
+                c.Do("click " + win + "dayTaskItem(Clone)/submitComplete");
                 Assert.True(c.Until(() => c.Active(Res + "openGift(Clone)"), 5f));
                 Assert.Contains(1, a.SevenDaysTaken);
                 Assert.Equal(22000, a.Gold);
