@@ -764,7 +764,8 @@ namespace GameServerStandIn
 
         /// <summary>
         /// Progress of an activity: fish of its target types caught (KillFish), days since the
-        /// account was made (LoginReward), money paid (TotalRecharge: nothing is ever paid here).
+        /// account was made (LoginReward), money paid (TotalRecharge: nothing is ever paid here),
+        /// skills used (UseSKill: not counted here).
         /// </summary>
         public static int ActivityProgress(Account a, JObject act)
         {
@@ -781,6 +782,9 @@ namespace GameServerStandIn
                 return n;
             }
             if (type == 3) return (int)(DateTime.Now.Date - new DateTime(a.CreateTicks).Date).TotalDays + 1;
+            // RushDaJiang: the best big-prize race score; Lottery: fish caught (its tasks)
+            if (type == 13) return a.BigRaceBest;
+            if (type == 11) return a.CatchCount;
             return 0;
         }
 
@@ -800,6 +804,8 @@ namespace GameServerStandIn
 
         private static JObject ActivityUser(Account a, JObject act)
         {
+            JObject own = ActivityUserOf(a, act);
+            if (own != null) return own;
             int id = (int)act["id"];
             JObject o = new JObject();
             o["id"] = id;
@@ -827,6 +833,7 @@ namespace GameServerStandIn
             o["rewardId"] = key;
             string reason = null;
             string reward = null;
+            if (act != null && ActivityOperationOf(s, act, req, o)) return;
             if (act == null) reason = "活动不存在";
             else if (req.operationType != 1) reason = "不支持的操作";
             else

@@ -308,5 +308,139 @@ namespace GameServerStandIn
             long now = DateTimeOffset.Now.ToUnixTimeSeconds();
             foreach (TitleEntry t in server.Content.titles.Where(x => x.requirNum == 0)) a.Titles[t.titleId] = t.limitHours > 0 ? now + t.limitHours * 3600L : long.MaxValue;
         }
+        // ------------------------------------------------------------ activities with their own user data and operations
+
+        /// <summary>
+        /// The user data of MagicStore (4), Lottery (11), GrowthCapital (18) and TimeLimitedGiftBag
+        /// (19) in the form their models read; null for the others.
+        /// </summary>
+        static JObject ActivityUserOf(Account a, JObject act)
+        {
+            int id = (int)act["id"], type = (int)act["activityType"];
+            JToken cfg = JToken.Parse((string)act["config"]);
+            string taken;
+            a.ActivityRewardsTaken.TryGetValue(id, out taken);
+            List<string> got = string.IsNullOrEmpty(taken) ? new List<string>() : taken.Split('|').ToList();
+            JObject o = new JObject();
+            o["id"] = id;
+            o["activityType"] = type;
+            switch (type)
+            {
+                case 4:
+                    // the goods of the config, and those bought (MagicStoreModel.SetUserData)
+                    o["QuanBu"] = cfg["QuanBu"].DeepClone();
+                    o["Ygm"] = new JArray(got.Select(g => new JObject(new JProperty("goodsID", int.Parse(g)))));
+                    return o;
+                case 11:
+                    {
+                        // each task's progress; a task reached pays its reward once (rewardGetStatus)
+                        JArray tasks = new JArray();
+                        foreach (JToken t in cfg["task"])
+                        {
+                            int tid = (int)t["taskId"];
+                            bool done = a.CatchCount >= (int)t["requirNum"];
+                            if (done && !got.Contains(tid.ToString()))
+                            {
+                                got.Add(tid.ToString());
+                                a.ActivityRewardsTaken[id] = string.Join("|", got);
+                                a.AddReward((string)t["rewardList"]);
+                            }
+                            tasks.Add(new JObject(new JProperty("taskId", tid), new JProperty("targetNum", Math.Min(a.CatchCount, (int)t["requirNum"])), new JProperty("rewardGetStatus", done)));
+                        }
+                        o["config"] = tasks;
+                        return o;
+                    }
+                case 18:
+                    {
+                        // the growth fund is bought with yuanbao, which only a payment brings: never here
+                        o["alreadyBuy"] = false;
+                        o["buyDate"] = DateTime.Now.Date;
+                        o["curDay"] = 0;
+                        o["rewardGetStatus"] = taken ?? string.Empty;
+                        return o;
+                    }
+                case 19:
+                    o["rewardGetStatus"] = taken ?? string.Empty;
+                    return o;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The operations of those activities: MagicStore 1 buys goods otherRequir for its gold,
+        /// Lottery 1 spins for costItemNum of costItemId, GrowthCapital 1 buys (yuanbao) and 2 takes a
+        /// day, TimeLimitedGiftBag 1 buys pack otherRequir for its requirNum of requirItem. True when
+        /// answered here; o holds activityId, activityType, operationType.
+        /// </summary>
+        static bool ActivityOperationOf(Session s, JObject act, ActivityUserOperation req, JObject o)
+        {
+            Account a = s.Account;
+            int id = (int)act["id"], type = (int)act["activityType"];
+            if (type != 4 && type != 11 && type != 18 && type != 19) return false;
+            JToken cfg = JToken.Parse((string)act["config"]);
+            string taken;
+            a.ActivityRewardsTaken.TryGetValue(id, out taken);
+            List<string> got = string.IsNullOrEmpty(taken) ? new List<string>() : taken.Split('|').ToList();
+            int key;
+            int.TryParse(req.otherRequir, out key);
+            string reason = null;
+            if (type == 4)
+            {
+                JToken g = cfg["QuanBu"].FirstOrDefault(x => (int)x["goodsId"] == key);
+                if (g == null) reason = "商品不存在";
+                else if (got.Contains(key.ToString())) reason = "已购买";
+                else if (a.Gold < (long)g["costJinbi"]) reason = "金币不足";
+                else
+                {
+                    a.Gold -= (long)g["costJinbi"];
+                    a.AddItem((int)g["itemID"], (long)g["getNum"]);
+                    got.Add(key.ToString());
+                    o["cpid"] = g["itemID"];
+                    o["itemNum"] = g["getNum"];
+                    o["rewardId"] = key;
+                }
+            }
+            else if (type == 11)
+            {
+                if (req.operationType != 1) reason = "不支持的操作";
+                else if (Have(a, cfg["costItemId"] + ":0") < (long)cfg["costItemNum"]) reason = "抽奖次数不足";
+                else
+                {
+                    a.AddItem((int)cfg["costItemId"], -(long)cfg["costItemNum"]);
+                    JArray wheel = (JArray)cfg["zhuanpan"];
+                    JToken p = wheel[duobaoRandom.Next(wheel.Count)];
+                    a.AddItem((int)p["itemId"], (long)p["Num"]);
+                    o["ID"] = p["Id"];
+                    o["ItemId"] = p["itemId"];
+                    o["ItemNum"] = p["Num"];
+                }
+            }
+            else if (type == 18)
+            {
+                // never bought (see ActivityUserOf), so no day is ever due
+                reason = req.operationType == 1 ? "元宝不足" : "您还没有购买成长基金";
+                o["returnDay"] = key;
+            }
+            else
+            {
+                JToken pack = cfg.FirstOrDefault(x => (int)x["id"] == key);
+                o["itemId"] = key;
+                if (pack == null) reason = "礼包不存在";
+                else if (got.Contains(key.ToString())) reason = "已购买";
+                else if (Have(a, pack["requirItem"] + ":0") < (long)pack["requirNum"]) reason = "道具不足";
+                else
+                {
+                    a.AddItem((int)pack["requirItem"], -(long)pack["requirNum"]);
+                    a.AddReward((string)pack["rewardList"]);
+                    got.Add(key.ToString());
+                }
+            }
+            if (reason == null) a.ActivityRewardsTaken[id] = string.Join("|", got);
+            o["isSuccess"] = reason == null ? 1 : 0;
+            o["reason"] = reason ?? string.Empty;
+            s.Send(Message_First_CMD.CMD_ACTIVITY_USER_OPERATION_REP, o.ToString(Formatting.None));
+            if (reason == null) SendPurse(s);
+            return true;
+        }
     }
 }

@@ -466,9 +466,11 @@ namespace Game.Tests
                 string act = Res + "ActivitiesPanel(Clone)/";
                 Assert.True(Shown(c, act + "ContentBg/LoginReward(Clone)/0a/TaskSubmit"));
                 GameObject grid = c.Find(act + "Grid");
-                Assert.Equal(new[] { "登录有礼", "捕鱼达人", "兑换码" }, Enumerable.Range(0, grid.transform.childCount)
+                string[] shown = Enumerable.Range(0, grid.transform.childCount)
                     .Select(i => grid.transform.GetChild(i).gameObject).Where(g => g.activeSelf)
-                    .Select(g => g.transform.Find("Label").GetComponent<UILabel>().text).ToArray());
+                    .Select(g => g.transform.Find("Label").GetComponent<UILabel>().text).ToArray();
+                Assert.Equal(new[] { "登录有礼", "捕鱼达人" }, shown.Take(2));
+                Assert.Equal(c.Server.Content.activities.Select(x => (string)x["title"]).OrderBy(t => t), shown.OrderBy(t => t));
                 c.Do("click " + act + "ContentBg/LoginReward(Clone)/0a/TaskSubmit");
                 Assert.True(c.Until(() => a.Gold == 21000, 5f));
                 Assert.Equal("1", a.ActivityRewardsTaken[3]);
@@ -771,7 +773,7 @@ namespace Game.Tests
             using (Client c = new Client(fixture))
             {
                 Login(c, "act1");
-                Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.Count == 3, 5f));
+                Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.Count == c.Server.Content.activities.Count, 5f));
             }
             JObject killFish;
             lock (fixture.Server.Sync)
@@ -1096,6 +1098,114 @@ namespace Game.Tests
                 Assert.True(c.Until(() => b.Items[95] == 5, 5f));
                 Assert.Equal(1, a.Items[95]);
                 Assert.True(c.Until(() => !c.Active(give), 5f));
+            }
+        }
+
+        // The activity hub on the activity id's button (the hub's buttons carry their ids).
+        static void OpenActivity(Client c, int id)
+        {
+            GameObject grid = c.Find(Res + "ActivitiesPanel(Clone)/Grid");
+            GameObject button = Enumerable.Range(0, grid.transform.childCount).Select(i => grid.transform.GetChild(i).gameObject)
+                .First(g => g.activeSelf && GameObjectData.Get(g).Data is int && (int)GameObjectData.Get(g).Data == id);
+            button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            c.Step(2);
+        }
+
+        [Fact]
+        public void EveryActivityOfTheContentOpensItsPanelInTheHub()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Login(c, "acts");
+                Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.Count == c.Server.Content.activities.Count, 5f));
+                c.Do("click " + Menu + "ButtonFestivalActivity");
+                string content = Res + "ActivitiesPanel(Clone)/ContentBg";
+                Assert.True(Shown(c, content));
+                foreach (JObject act in c.Server.Content.activities)
+                {
+                    OpenActivity(c, (int)act["id"]);
+                    Assert.True(c.Until(() => c.Find(content).transform.childCount > 0, 2f), "no panel for activity " + act["id"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void KillFishProgressIsPushedAsTheFishAreCaught()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Login(c, "killp");
+                Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.ContainsKey(1), 5f));
+                lock (c.Server.Sync) a.Caught[205] = 3;
+                PackSender.Send_CMD_GET_BAGITEM_REQ();
+                Assert.True(c.Until(() => ((KillFishModel)Singleton<ActivityBaseModel>.Instance.activityModelMap[1]).GetTargetNum() == 3, 5f));
+            }
+        }
+
+        [Fact]
+        public void TheMagicStoreSellsAnItemForGoldOnce()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Login(c, "magic");
+                Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.ContainsKey(4), 5f));
+                c.Do("click " + Menu + "ButtonFestivalActivity");
+                Assert.True(Shown(c, Res + "ActivitiesPanel(Clone)/ContentBg"));
+                OpenActivity(c, 4);
+                string store = Res + "ActivitiesPanel(Clone)/ContentBg/MagicStore(Clone)";
+                Assert.True(Shown(c, store + "/jiangpinItem(Clone)"));
+                ClickWithText(c, store, "冰冻");
+                Assert.Equal("确定要花费5000金币兑换冰冻吗？", Text(c, Res + "MessageBox(Clone)/labelContent"));
+                c.Do("click " + Res + "MessageBox(Clone)/buttonConfirm");
+                Assert.True(c.Until(() => c.Active(Res + "openGift(Clone)"), 5f));
+                Assert.Equal(15000, a.Gold);
+                Assert.Equal(8, a.Items[95]);
+                Assert.Equal("2", a.ActivityRewardsTaken[4]);
+            }
+        }
+
+        [Fact]
+        public void TheLuckyWheelSpinsForADragonCrystalAndPaysItsPrize()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Login(c, "zhuan", x => x.Items[15] = 1);
+                Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.ContainsKey(11), 5f));
+                c.Do("click " + Menu + "ButtonFestivalActivity");
+                Assert.True(Shown(c, Res + "ActivitiesPanel(Clone)/ContentBg"));
+                OpenActivity(c, 11);
+                string wheel = Res + "ActivitiesPanel(Clone)/ContentBg/Lottery(Clone)/";
+                Assert.True(Shown(c, wheel + "CJBtn"));
+                Func<long> worth = () => a.Gold + a.Diamond + a.Items.Where(kv => kv.Key != 15).Sum(kv => kv.Value);
+                long before = worth();
+                c.Do("click " + wheel + "CJBtn");
+                Assert.True(c.Until(() => a.Items[15] == 0, 5f));
+                // the prize of the wheel's stop is paid (gold, diamonds or an item)
+                Assert.True(worth() > before);
+            }
+        }
+
+        [Fact]
+        public void ATimeLimitedGiftBagIsBoughtWithDragonCrystals()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = Login(c, "libao", x => x.Items[15] = 3);
+                Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.ContainsKey(19), 5f));
+                c.Do("click " + Menu + "ButtonFestivalActivity");
+                Assert.True(Shown(c, Res + "ActivitiesPanel(Clone)/ContentBg"));
+                OpenActivity(c, 19);
+                string bag = Res + "ActivitiesPanel(Clone)/ContentBg/TimeLimitedGiftBagPanel(Clone)/";
+                // each pack's row is named by its state and id (TimeLimitedGiftBagItem.SetData)
+                Assert.True(Shown(c, bag + "0c1/UngetedLable"));
+                c.Do("click " + bag + "0c1/UngetedLable");
+                Assert.Equal("确定要花费2龙晶购买该礼包?", Text(c, Res + "MessageBox(Clone)/labelContent"));
+                c.Do("click " + Res + "MessageBox(Clone)/buttonConfirm");
+                Assert.True(c.Until(() => a.Items[15] == 1, 5f));
+                Assert.Equal(10, a.Items[96]);
+                Assert.Equal(8, a.Items[95]);
+                Assert.Equal("1", a.ActivityRewardsTaken[19]);
+                Assert.True(c.Until(() => c.Active(Res + "openGift(Clone)"), 5f));
             }
         }
     }
