@@ -28,7 +28,6 @@ namespace GameServerStandIn
             EnsureTitles(server, a);
             s.SendList(Message_First_CMD.CMD_TITLE_CONFIG_REP, TitleList(server));
             s.SendList(Message_First_CMD.CMD_TITLE_USERINFO_REP, a.Titles.Select(kv => new UserTitleInfo { titleId = kv.Key, limitTime = kv.Value }));
-            s.Send(Message_First_CMD.CMD_TITLE_USER_NOW_USE_REP, a.TitleId);
             // The lucky bag is offered for luckyBagSeconds from the account's first day (the
             // client opens it and counts down; -1 closes it).
             long left = server.Content.luckyBagSeconds - (DateTime.Now.Ticks - a.CreateTicks) / TimeSpan.TicksPerSecond;

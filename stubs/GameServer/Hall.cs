@@ -229,7 +229,7 @@ namespace GameServerStandIn
             Account a = server.CreateAccount(name, reg.password, name);
             a.RealName = (reg.cRealName ?? string.Empty).Trim();
             a.IdCard = (reg.ShenFenZheng ?? string.Empty).Trim();
-            if (a.RealName.Length > 0 && a.IdCard.Length == 18) a.RealNameState = 2;
+            if (a.RealName.Length >= 2 && a.RealName.Length <= 8 && Demo.Lib.CalcUtil.CheckIDCard18(a.IdCard)) a.RealNameState = 2;
             if (reg.RegType != 0)
             {
                 a.Phone = phone;
