@@ -60,7 +60,17 @@ namespace GameServerStandIn
                 int id = (int)act["id"], now = ActivityProgress(a, act), sent;
                 if (a.SentActivityProgress.TryGetValue(id, out sent) && sent == now) continue;
                 a.SentActivityProgress[id] = now;
-                s.Send(Message_First_CMD.CMD_ACTIVITY_USER_PROGRESS_UPD, ActivityUser(a, act).ToString(Formatting.None));
+                JObject user = ActivityUser(a, act);
+                if ((int)act["activityType"] != 11) s.Send(Message_First_CMD.CMD_ACTIVITY_USER_PROGRESS_UPD, user.ToString(Formatting.None));
+                else
+                {
+                    // the lottery's progress comes one task at a time (LotteryModel.SetProgressData)
+                    foreach (JObject t in user["config"])
+                    {
+                        t["id"] = id;
+                        s.Send(Message_First_CMD.CMD_ACTIVITY_USER_PROGRESS_UPD, t.ToString(Formatting.None));
+                    }
+                }
             }
         }
 
@@ -307,6 +317,7 @@ namespace GameServerStandIn
             long now = DateTimeOffset.Now.ToUnixTimeSeconds();
             foreach (TitleEntry t in server.Content.titles.Where(x => x.requirNum == 0)) a.Titles[t.titleId] = t.limitHours > 0 ? now + t.limitHours * 3600L : long.MaxValue;
         }
+
         // ------------------------------------------------------------ activities with their own user data and operations
 
         /// <summary>

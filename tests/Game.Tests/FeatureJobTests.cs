@@ -1130,15 +1130,17 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void KillFishProgressIsPushedAsTheFishAreCaught()
+        public void ActivityProgressIsPushedAsTheFishAreCaught()
         {
             using (Client c = new Client(fixture))
             {
                 Account a = Login(c, "killp");
                 Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.ContainsKey(1), 5f));
-                lock (c.Server.Sync) a.Caught[205] = 3;
+                lock (c.Server.Sync) { a.Caught[205] = 3; a.CatchCount = 3; }
                 PackSender.Send_CMD_GET_BAGITEM_REQ();
                 Assert.True(c.Until(() => ((KillFishModel)Singleton<ActivityBaseModel>.Instance.activityModelMap[1]).GetTargetNum() == 3, 5f));
+                // the lucky wheel's tasks count the fish too, one task a push
+                Assert.True(c.Until(() => LotteryModel.GetOne(11).GetDicTaskInfo().Values.All(t => t.targetNum == 3), 5f));
             }
         }
 
