@@ -62,6 +62,7 @@ namespace GameServerStandIn
                             try
                             {
                                 Dispatch(p);
+                                Features.AfterPacket(this);
                             }
                             catch (Exception e)
                             {

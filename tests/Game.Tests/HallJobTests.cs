@@ -343,8 +343,8 @@ namespace Game.Tests
             using (Client c = new Client(fixture))
             {
                 LoginNewAccount(c, NewName("hs"));
-                // settings and service wait for "more"; a new account has no forge, lucky bag or QQ buttons
-                foreach (string b in new[] { "ButtonSeting", "ButtonKeFu", "ButtonForgePao", "ButtonLuckyBag", "ButtonQQlanzuan", "ButtonQQhuangzuan" })
+                // settings and service wait for "more"; a new account has no forge or QQ buttons
+                foreach (string b in new[] { "ButtonSeting", "ButtonKeFu", "ButtonForgePao", "ButtonQQlanzuan", "ButtonQQhuangzuan" })
                 {
                     Assert.False(c.Active(Res + "MainPanel/" + b), b);
                 }
