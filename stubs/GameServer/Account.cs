@@ -38,6 +38,19 @@ namespace GameServerStandIn
         public long LastVipPresentTicks;
         public uint Referrer;
         public bool GuideDone;
+        /// <summary>
+        /// Newbie guide in a room: its fish kills paid so far, its warhead kill paid.
+        /// </summary>
+        public int NewbieKills;
+        public bool NewbieBossPaid;
+        /// <summary>
+        /// Cannons owned (cannon id -> expiry in Unix seconds, 0 forever; the default cannon 1 always),
+        /// the one in use; cannon skins owned, the one in use (0 none).
+        /// </summary>
+        public readonly Dictionary<int, long> Cannons = new Dictionary<int, long> { { 1, 0 } };
+        public int CannonId = 1;
+        public readonly HashSet<int> Skins = new HashSet<int>();
+        public int SkinId;
         public BigRaceResult LastBigRace;
         public int BigRaceBest;
 

@@ -35,6 +35,16 @@ namespace GameServerStandIn
         /// </summary>
         public Dictionary<string, string> cdkeys;
         public RaceConfig race;
+        public NewbieGuideConfig newbieGuide;
+        /// <summary>
+        /// Cannons (bought for NoLimitWorth diamonds, giving NoLimitReward gold) and cannon skins.
+        /// </summary>
+        public List<Demo.Common.Network.CannonBaseConfig> cannons;
+        public List<Demo.Common.Network.CannonSkinConfig> skins;
+        /// <summary>
+        /// Energy cannon: on for seconds after every catches catches of a seat.
+        /// </summary>
+        public EnergyCannonConfig energyCannon;
 
         public static Content Load(string file)
         {
@@ -49,6 +59,20 @@ namespace GameServerStandIn
         public Dictionary<string, long> items;
     }
 
+    /// <summary>
+    /// Gold for the newbie guide's kills in a room: each guided fish (258, in order), the warhead kill (275).
+    /// </summary>
+    public class NewbieGuideConfig
+    {
+        public long[] fishGold;
+        public long bossGold;
+    }
+
+    public class EnergyCannonConfig
+    {
+        public int catches, seconds;
+    }
+
     public class GameConfigEntry
     {
         public int gameType, gameId;
@@ -61,6 +85,10 @@ namespace GameServerStandIn
     public class FishConfig
     {
         public int type, value, pathFrom, pathTo, weight;
+        /// <summary>
+        /// What a catch of this fish drops: "itemId:count|..." (empty: nothing).
+        /// </summary>
+        public string drops;
     }
 
     public class VipEntry

@@ -32,7 +32,10 @@ namespace GameServerStandIn
             // The cannon multiples: the table, the highest one this user has unlocked, the cannons owned.
             s.SendList(Message_First_CMD.CMD_GET_MULTIPLECONFIG_REP, MultipleConfig(s.Server));
             s.Send(Message_First_CMD.CMD_GET_USERMULTIPLE_REP, me.MaxMultiple);
-            s.SendList(Message_First_CMD.CMD_GET_USERCANNON_REP, new[] { new UserCannonInfo { cannonId = 1, limitTime = 0 } });
+            s.SendList(Message_First_CMD.CMD_GET_CANNONCONFIG_REP, CannonConfig(s.Server));
+            s.SendList(Message_First_CMD.CMD_GET_CANNONSKIN_CONFIG_REP, s.Server.Content.skins ?? new List<CannonSkinConfig>());
+            s.SendList(Message_First_CMD.CMD_GET_USERCANNON_REP, OwnedCannons(me));
+            s.SendList(Message_First_CMD.CMD_CLIENT_REPORT_CANNONSKIN, me.Skins.Select(id => new Demo.Buyu.Network.UserSkin { userId = me.Id, skinId = id }));
             s.SendList(Message_First_CMD.CMD_MULTIPLE1000_CONFIG_REP, ForgeConfig(s.Server));
             // Friends who are online see this user come online.
             foreach (uint fid in s.Account.Friends)
@@ -132,7 +135,16 @@ namespace GameServerStandIn
                     s.Send(Message_First_CMD.CMD_GET_USERMULTIPLE_REP, a.MaxMultiple);
                     return true;
                 case Message_First_CMD.CMD_GET_USERCANNON_REQ:
-                    s.SendList(Message_First_CMD.CMD_GET_USERCANNON_REP, new[] { new UserCannonInfo { cannonId = 1, limitTime = 0 } });
+                    s.SendList(Message_First_CMD.CMD_GET_USERCANNON_REP, OwnedCannons(a));
+                    return true;
+                case Message_First_CMD.CMD_GET_CANNONCONFIG_REQ:
+                    s.SendList(Message_First_CMD.CMD_GET_CANNONCONFIG_REP, CannonConfig(server));
+                    return true;
+                case Message_First_CMD.CMD_GET_CANNONSKIN_CONFIG_REQ:
+                    s.SendList(Message_First_CMD.CMD_GET_CANNONSKIN_CONFIG_REP, server.Content.skins ?? new List<CannonSkinConfig>());
+                    return true;
+                case Message_First_CMD.CMD_BUY_NOLIMITCANNON_REQ:
+                    BuyCannon(s, body.Length >= 4 ? BitConverter.ToInt32(body, 0) : 0);
                     return true;
                 case Message_First_CMD.CMD_BUY_CANNONMULTIPLE_REQ:
                     {

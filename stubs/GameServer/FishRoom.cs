@@ -24,6 +24,14 @@ namespace GameServerStandIn
         public readonly Queue<int> BulletOrder = new Queue<int>();
         public int LockFishId = -1;
         /// <summary>
+        /// The lock item in use (0: the plain lock 96; 103/104 power locks), the armed warhead item
+        /// (0: none), catches toward the energy cannon and when it goes off (MaxValue: off).
+        /// </summary>
+        public int LockType;
+        public int ReadyDanTou;
+        public int Catches;
+        public DateTime EnergyUntil = DateTime.MaxValue;
+        /// <summary>
         /// DaJiang (big prize race): bullets left, race score, when the race ends for this seat.
         /// </summary>
         public int BulletsLeft;
@@ -243,7 +251,14 @@ namespace GameServerStandIn
                 case 208: // change cannon
                     {
                         int cannonId = body.Length >= 4 ? BitConverter.ToInt32(body, 0) : 1;
-                        seat.CannonId = cannonId <= 0 ? 1 : cannonId;
+                        // only a cannon the user owns (and has not outlived)
+                        long until;
+                        if (!a.Cannons.TryGetValue(cannonId, out until) || (until != 0 && until < DateTimeOffset.UtcNow.ToUnixTimeSeconds()))
+                        {
+                            s.SendGame(209, Ok(false, "没有这个炮台"));
+                            break;
+                        }
+                        seat.CannonId = a.CannonId = cannonId;
                         s.SendGame(209, Ok(true, string.Empty));
                         CMDSChangeCannon c = new CMDSChangeCannon();
                         c.userId = a.Id;
@@ -285,13 +300,14 @@ namespace GameServerStandIn
                         LockFish l = new LockFish();
                         l.userId = a.Id;
                         l.fishId = fishId;
-                        l.lockType = 0;
+                        l.lockType = seat.LockType;
                         Broadcast(222, l);
                     }
                     break;
                 case 223: // unlock
                     {
                         seat.LockFishId = -1;
+                        seat.LockType = 0;
                         LockFish l = new LockFish();
                         l.userId = a.Id;
                         l.fishId = -1;
@@ -310,6 +326,8 @@ namespace GameServerStandIn
                         else
                         {
                             a.Items[itemId] = have - 1;
+                            // a power lock (103/104) goes with the locks that follow (222 lockType)
+                            seat.LockType = itemId == 103 || itemId == 104 ? itemId : 0;
                             s.SendGame(228, Ok(true, string.Empty));
                             s.SendList(Message_First_CMD.CMD_GET_BAGITEM_REP, Hall.Bag(a));
                         }
@@ -335,6 +353,7 @@ namespace GameServerStandIn
                     }
                     break;
                 default:
+                    if (HandleSkill(s, sec, body)) break;
                     Server.Log("   no answer for game " + Game.gameId + "/" + sec);
                     break;
             }
@@ -374,41 +393,18 @@ namespace GameServerStandIn
         {
             Account a = s.Account;
             int multiple = Multiple(s.Seat.BulletType);
-            List<LiveFish> caught = new List<LiveFish>();
-            foreach (LiveFish f in Fish.Values)
-            {
-                if (caught.Count >= Math.Min(max, CMDSCatchFishGroup.MaxFishes)) break;
-                caught.Add(f);
-            }
+            List<LiveFish> caught = Fish.Values.Take(Math.Min(max, CMDSCatchFishGroup.MaxFishes)).ToList();
             SkillCatchFishList list = new SkillCatchFishList();
             list.type = 1;
             list.fishId = -1;
             list.catchFishes = new int[SkillCatchFishList.MaxFishes];
-            CMDSCatchFishGroup g = new CMDSCatchFishGroup();
-            g.userId = a.Id;
-            g.fishes = new CatchFish[CMDSCatchFishGroup.MaxFishes];
             foreach (LiveFish f in caught)
             {
-                Fish.Remove(f.Id);
-                long gold = (long)f.Value * multiple;
-                a.Gold += gold;
-                a.Score += f.Value;
-                a.AddProgress(1, 1);
-                int have;
-                a.Caught.TryGetValue(f.Type, out have);
-                a.Caught[f.Type] = have + 1;
                 list.catchFishes[list.count++] = f.Id;
-                list.totalGold += gold;
-                g.fishes[g.count].fishId = f.Id;
-                g.fishes[g.count].fishType = f.Type;
-                g.fishes[g.count].catchGold = gold;
-                g.fishes[g.count].drops = new CatchFishDrop[CatchFish.MaxDrops];
-                g.count++;
+                list.totalGold += (long)f.Value * multiple;
             }
-            g.userScore = a.Gold;
-            g.userDiamond = a.Diamond;
             Broadcast(239, list);
-            Broadcast(219, g);
+            PayCatch(s, caught, caught.Select(f => (long)f.Value * multiple).ToList());
             Server.Log("   user " + a.Id + " skill caught " + caught.Count + " fish for " + list.totalGold);
         }
 
@@ -470,6 +466,7 @@ namespace GameServerStandIn
             FishSeat seat = new FishSeat();
             seat.SeatId = seatId;
             seat.BulletType = UsableMaxIndex(s.Account);
+            seat.CannonId = s.Account.CannonId;
             Players[seatId] = s;
             s.Room = this;
             s.Seat = seat;
@@ -508,6 +505,7 @@ namespace GameServerStandIn
                 c.cannonId = p.Seat.CannonId;
                 s.SendGame(210, c);
             }
+            SendSkins(s);
             long now = DateTime.Now.Ticks;
             // A table that was empty starts with a first shoal, so there is something to shoot at once.
             if (Fish.Count == 0)
@@ -565,7 +563,7 @@ namespace GameServerStandIn
         {
             Account a = s.Account;
             FishSeat seat = s.Seat;
-            int multiple = Multiple(seat.BulletType);
+            int multiple = Multiple(seat.BulletType) * LockFactor(seat);
             if (UsesRaceBullets)
             {
                 if (seat.BulletsLeft <= 0)
@@ -624,30 +622,23 @@ namespace GameServerStandIn
         /// </summary>
         public void Catch(Session s, LiveFish f, int multiple)
         {
-            Account a = s.Account;
-            Fish.Remove(f.Id);
-            long gold = (long)f.Value * multiple;
-            if (UsesRaceBullets) s.Seat.Jifen += gold;   // race score, not gold
-            else a.Gold += gold;
-            a.Score += f.Value;
-            a.AddProgress(1, 1);
-            a.CatchCount++;
-            if (f.Type >= 200) a.GoldCatchCount++;
-            int have;
-            a.Caught.TryGetValue(f.Type, out have);
-            a.Caught[f.Type] = have + 1;
-            CMDSCatchFishGroup g = new CMDSCatchFishGroup();
-            g.userId = a.Id;
-            g.count = 1;
-            g.fishes = new CatchFish[CMDSCatchFishGroup.MaxFishes];
-            g.fishes[0].fishId = f.Id;
-            g.fishes[0].fishType = f.Type;
-            g.fishes[0].catchGold = gold;
-            g.fishes[0].drops = new CatchFishDrop[CatchFish.MaxDrops];
-            g.userScore = a.Gold;
-            g.userDiamond = a.Diamond;
-            Broadcast(219, g);
-            Server.Log("   user " + a.Id + " caught fish " + f.Id + " (type " + f.Type + ") for " + gold);
+            int chainType;
+            List<LiveFish> caught = new List<LiveFish> { f };
+            caught.AddRange(ChainOf(f, out chainType));
+            List<long> gold = caught.Select(x => (long)x.Value * multiple).ToList();
+            if (chainType != 0)
+            {
+                SkillCatchFishList list = new SkillCatchFishList();
+                list.type = chainType;
+                list.fishId = f.Id;
+                list.totalGold = gold.Sum();
+                list.catchFishes = new int[SkillCatchFishList.MaxFishes];
+                for (int i = 0; i < list.catchFishes.Length; i++) list.catchFishes[i] = i + 1 < caught.Count ? caught[i + 1].Id : -1;
+                list.count = caught.Count - 1;
+                Broadcast(239, list);
+            }
+            PayCatch(s, caught, gold);
+            Server.Log("   user " + s.Account.Id + " caught fish " + f.Id + " (type " + f.Type + ") for " + gold.Sum());
         }
 
         /// <summary>
@@ -680,6 +671,7 @@ namespace GameServerStandIn
         {
             if (PlayerCount == 0) return;
             if (IsRace) RaceTick();
+            EnergyTick();
             if (IsDaJiang)
             {
                 foreach (Session p in Players)
@@ -722,9 +714,17 @@ namespace GameServerStandIn
                 if (pick < c.weight) { cfg = c; break; }
                 pick -= Math.Max(0, c.weight);
             }
+            return SpawnAs(cfg, cfg.type, now);
+        }
+
+        /// <summary>
+        /// A fish of cfg's value and paths, of the given type (a summoned form differs from cfg's).
+        /// </summary>
+        public LiveFish SpawnAs(FishConfig cfg, int type, long now)
+        {
             LiveFish f = new LiveFish();
             f.Id = nextFishId++;
-            f.Type = cfg.type;
+            f.Type = type;
             f.Value = cfg.value;
             f.PathId = Server.Rng.Next(cfg.pathFrom, cfg.pathTo + 1);
             f.StartTicks = now;

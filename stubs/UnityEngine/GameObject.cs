@@ -12,7 +12,7 @@
 //    (Resources.RegisterPrefab) gets its empty inspector fields (public or [SerializeField], not
 //    [HideInInspector], declared in the project's own types) of GameObject or Component type, or
 //    arrays/List<> of them, filled with placeholder children named after the field ("field",
-//    "field[0]", ...). Arrays get PlaceholderArrayCount elements; SetPlaceholderField overrides
+//    "field[0]", ...), and Material fields with blank materials. Arrays get PlaceholderArrayCount elements; SetPlaceholderField overrides
 //    the count per field (0 leaves the field empty).
 // Objects made by code (new GameObject outside a scene build, AddComponent at run time) behave
 // as in the engine: a miss is null.
@@ -343,7 +343,7 @@ namespace UnityEngine
             }
         }
 
-        static bool IsRefType(Type t) => t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
+        static bool IsRefType(Type t) => t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) || t == typeof(Material);
 
         static int FieldCount(Type componentType, FieldInfo f, int dflt)
         {
@@ -391,6 +391,8 @@ namespace UnityEngine
 
         Object MakeFieldObject(string childName, Type t)
         {
+            // a material is an asset, not a child: a blank one, as the prefab would reference
+            if (t == typeof(Material)) return new Material((Shader)null) { name = childName };
             Transform child = m_Transform.FindDirect(childName);
             if (child == null)
             {

@@ -9,7 +9,8 @@ namespace Demo.Buyu.View
 {
     /// <summary>
     /// 换炮窗口: "炮台" 页列出拥有的炮台 (默认炮台 1 加 UserCannons), 选中发 208; "皮肤" 页列出
-    /// 拥有的皮肤 (261 的列表), 选中发 264. 结果由服务器推 210 / 266 到炮台上.
+    /// 拥有的皮肤 (261 的列表), 选中发 264. 结果由服务器推 210 / 266 到炮台上. 解锁按钮打开炮台商店
+    /// (UnlockPaoPanel) 买没有的炮台.
     /// </summary>
     public class PaoChange : MonoBehaviour
     {
@@ -22,6 +23,7 @@ namespace Demo.Buyu.View
         public GameObject buttonVipTab;
         public GameObject buttonSkinTab;
         public GameObject buttonClose;
+        public GameObject buttonUnlock;
         public GameObject itemTemplate;     //一行, 子节点 LabelName
         public GameObject grid;
 
@@ -59,6 +61,13 @@ namespace Demo.Buyu.View
             UIEventListener.Get(buttonVipTab).onClick = go => ShowType(PaoType.vipPao);
             UIEventListener.Get(buttonSkinTab).onClick = go => ShowType(PaoType.skinPao);
             UIEventListener.Get(buttonClose).onClick = OnClose;
+            UIEventListener.Get(buttonUnlock).onClick = OnUnlock;
+        }
+
+        void OnUnlock(GameObject go)
+        {
+            OnClose(null);
+            UnlockPaoPanel.Show();
         }
 
         void OnClose(GameObject go)

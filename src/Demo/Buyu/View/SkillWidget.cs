@@ -22,17 +22,19 @@ namespace Demo.Buyu.View
         private int frame = 0;
 
         /// <summary>
-        /// 弹头道具ID对应的弹头类型 (DanTou.Show 的 type).
+        /// 弹头道具的弹头类型 (244/247 的 dantouType, User.readyDanTouType): 就是道具ID, 因为 0 表示
+        /// 没准备弹头 (MousePos, Pao.SendFireCMD); 不是弹头时 -1.
         /// </summary>
         public static int GetDanTouType(int itemId)
         {
             switch (itemId)
             {
-                case Item.Id.dantou: return 0;
-                case Item.Id.qingtongdantou: return 1;
-                case Item.Id.baiyindantou: return 2;
-                case Item.Id.huangjindantou: return 3;
-                case Item.Id.baijindantou: return 4;
+                case Item.Id.dantou:
+                case Item.Id.qingtongdantou:
+                case Item.Id.baiyindantou:
+                case Item.Id.huangjindantou:
+                case Item.Id.baijindantou:
+                    return itemId;
                 default: return -1;
             }
         }

@@ -48,9 +48,13 @@ namespace Demo.Common.Model
             return gameType != GameType.NULL && (int)gameType < (int)GameType.NiuNiu;
         }
 
+        /// <summary>
+        /// The gold rooms of the classic panel: classic 1-3 and the boss rooms 4/6/7 with their Pwd
+        /// forms 8-10 (shots cost gold, Pao.SendFireCMD).
+        /// </summary>
         public bool isPlayingJingDianType()
         {
-            return gameType == GameType.JingDian_1 || gameType == GameType.JingDian_2 || gameType == GameType.JingDian_3;
+            return gameType >= GameType.JingDian_1 && gameType <= GameType.BossBaoJiPwd;
         }
 
         public bool isPlayingJuLong()
