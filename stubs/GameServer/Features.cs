@@ -166,6 +166,7 @@ namespace GameServerStandIn
                         }
                         s.Send(Message_First_CMD.CMD_BUY_CANNONMULTIPLE_REP, rep);
                         s.Send(Message_First_CMD.CMD_GET_SELF_INFO_REP, Hall.SelfInfo(a));
+                        TellRoom(s);
                     }
                     return true;
 
@@ -488,6 +489,7 @@ namespace GameServerStandIn
         {
             s.Send(Message_First_CMD.CMD_GET_SELF_INFO_REP, Hall.SelfInfo(s.Account));
             s.SendList(Message_First_CMD.CMD_GET_BAGITEM_REP, Hall.Bag(s.Account));
+            TellRoom(s);
         }
 
         private static void MallBuy(Session s, MallBuyReq req)

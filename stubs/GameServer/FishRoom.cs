@@ -734,7 +734,7 @@ namespace GameServerStandIn
             return f;
         }
 
-        private static CMDSSendFish FishMsg(LiveFish f)
+        public static CMDSSendFish FishMsg(LiveFish f)
         {
             CMDSSendFish m = new CMDSSendFish();
             m.id = f.Id;

@@ -251,6 +251,15 @@ namespace GameServerStandIn
             return list;
         }
 
+        /// <summary>
+        /// A purse changed by a hall request while the user sits at a table: the table's seats show
+        /// it from the room's own push (500).
+        /// </summary>
+        public static void TellRoom(Session s)
+        {
+            if (s.Room != null && s.Seat != null) s.Room.Broadcast(500, Hall.SelfInfo(s.Account));
+        }
+
         public static List<UserCannonInfo> OwnedCannons(Account a)
         {
             return a.Cannons.Select(p => new UserCannonInfo { cannonId = p.Key, limitTime = p.Value }).ToList();
@@ -276,6 +285,7 @@ namespace GameServerStandIn
             a.Gold += c.NoLimitReward;
             a.Cannons[cannonId] = 0;
             s.Send(Message_First_CMD.CMD_BUY_NOLIMITCANNON_REP, FishRoom.Ok(true, "购买成功"));
+            TellRoom(s);
         }
     }
 }

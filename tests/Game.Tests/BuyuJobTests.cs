@@ -3,6 +3,7 @@ using System.Linq;
 using Demo.Buyu.Model;
 using Demo.Buyu.View;
 using Demo.Common.Model;
+using Demo.Common.View;
 using GameServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -35,7 +36,8 @@ namespace Game.Tests
             Assert.True(cond, c.Console.Execute("tree UI Root") + "packets: " + packets);
         }
 
-        // A new account (setUp may change it first) logged in through the login panel.
+        // An account past the newbie room (multiple 100; setUp may change it first) logged in
+        // through the login panel.
         static Account LoginNewAccount(Client c, string prefix, Action<Account> setUp = null)
         {
             string name = HallJobTests.NewName(prefix);
@@ -43,14 +45,15 @@ namespace Game.Tests
             lock (c.Server.Sync)
             {
                 a = c.Server.CreateAccount(name, "pw123456", name + "n");
+                a.MaxMultiple = 100;
                 if (setUp != null) setUp(a);
             }
             HallJobTests.Login(c, name, "pw123456");
             return a;
         }
 
-        // Hall -> classic rooms -> the first room shown (a new account's multiple hides the
-        // newbie room, JingDianPanel.OnEnable) -> seated in "Buyu".
+        // Hall -> classic rooms -> the first room shown (multiple 100 hides the newbie room,
+        // JingDianPanel.OnEnable) -> seated in "Buyu".
         static Account EnterRoom(Client c, string prefix, Action<Account> setUp = null)
         {
             Account a = LoginNewAccount(c, prefix, setUp);
@@ -443,6 +446,21 @@ namespace Game.Tests
                     Assert.Equal(3, s.Room.TableId);
                     Assert.Same(b2.Room, s.Room);
                     Sure(c, c.Until(() => PaoOf(bot.Account.Id) != null && PaoOf(bot.Account.Id).gameObject.activeInHierarchy, 5f));
+                    // a shot here costs the multiple as in the classic rooms
+                    c.Step(10);
+                    int mark = Mark(c);
+                    long before = a.Gold;
+                    using (Catching(c, 0))
+                    {
+                        c.Do("mouse 960 700");
+                        Sure(c, Wait(c, () =>
+                        {
+                            c.Do("click " + Ui + "/MousePos");
+                            return Count(c, mark, Packet(214)) > 0;
+                        }, 3000));
+                        Sure(c, Wait(c, () => a.Gold < before, 2000));
+                        Assert.Equal(before - GameCommonMultiple() * Count(c, mark, Packet(214)), a.Gold);
+                    }
                 }
             }
         }
@@ -529,13 +547,177 @@ namespace Game.Tests
                 }, 8000));
                 Sure(c, c.Until(() => Label(RolePao().gameObject, "labelCurrGold") == "0", 5f));
                 int shots = Count(c, mark, Packet(214));
-                // the next press fires nothing and asks for the day's relief gold
+                // once the shots are gone, the next press fires nothing, offers the gift packs and
+                // asks for the day's relief gold
+                Sure(c, Wait(c, () => User.Role.getBulletNum() == 0, 5000));
                 c.Do("click " + Ui + "/MousePos");
+                Sure(c, c.Until(() => Window_bydjsLiBao.instance != null, 3f));
                 Sure(c, Wait(c, () => c.Active(Ui + "/JiuJiJin/JiuJiJin"), 3000));
                 Assert.Equal(shots, Count(c, mark, Packet(214)));
                 c.Do("click " + Ui + "/JiuJiJin/JiuJiJin");
                 Sure(c, Wait(c, () => a.Gold > 0, 3000));
                 Sure(c, Wait(c, () => Label(RolePao().gameObject, "labelCurrGold") == a.Gold.ToString(), 5000));
+                // and the cannon fires again
+                Sure(c, Wait(c, () =>
+                {
+                    c.Do("click " + Ui + "/MousePos");
+                    return Count(c, mark, Packet(214)) > shots;
+                }, 3000));
+            }
+        }
+
+        [Fact]
+        public void AWarheadArmedFromItsPanelThenATapOnAGoldFishKillsItForTheWarheadsWorth()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 0))
+            {
+                Account a = EnterRoom(c, "byhead", x => x.Items[94] = 1);
+                Session s;
+                lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
+                // the warhead panel opens on its toggle and shows its five warheads
+                c.Do("click " + Ui + "/DanTouPanel/buttonToggle");
+                Sure(c, c.Until(() => c.Active(Ui + "/DanTouPanel/dantous[0]"), 5f));
+                c.Do("click " + Ui + "/DanTouPanel/dantous[0]");   // 94, the plain warhead
+                Sure(c, c.Until(() => User.Role.readyDanTouType == 94 && s.Seat.ReadyDanTou == 94, 5f));
+                // a gold fish (type 202) swims in; a tap on it fires the warhead
+                LiveFish gold;
+                lock (c.Server.Sync)
+                {
+                    gold = s.Room.SpawnAs(c.Server.Content.fish.First(f => f.type == 202), 202, DateTime.Now.Ticks);
+                    s.Room.Broadcast(207, FishRoom.FishMsg(gold));
+                }
+                long before = a.Gold, diamonds = a.Diamond;
+                int mark = Mark(c);
+                Sure(c, Wait(c, () =>
+                {
+                    FishBase f = FishBase.GetOne(gold.Id);
+                    if (f != null && !f.m_dead)
+                    {
+                        Vector3 p = f.GetFishPos();
+                        c.Do("mouse " + (int)p.x + " " + (int)p.y);
+                        c.Do("click " + Ui + "/MousePos");
+                    }
+                    return a.Items[94] == 0;
+                }, 8000));
+                Assert.Equal(0, Count(c, mark, Packet(214)));   // the taps fired no bullet
+                Sure(c, c.Until(() => User.Role.readyDanTouType == 0, 5f));
+                long worth = c.Server.Content.items.First(i => i.ID == 94).WorthGold;
+                Assert.Equal(before + worth, a.Gold);
+                // a gold fish drops a diamond (content fish drops)
+                Assert.Equal(diamonds + 1, a.Diamond);
+                Sure(c, Wait(c, () => FishBase.GetOne(gold.Id) == null || FishBase.GetOne(gold.Id).m_dead, 3000));
+                Sure(c, Wait(c, () => Label(RolePao().gameObject, "labelCurrGold") == a.Gold.ToString(), 6000));
+            }
+        }
+
+        [Fact]
+        public void TheSummonItemBringsAGoldFishInItsSummonedForm()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterRoom(c, "bysummon", x => x.Items[98] = 1);
+                c.Do("click " + Ui + "/SkillPanel/buttonZhaoHuan");
+                Sure(c, Wait(c, () => FishBase.fishMap.Values.Any(f => f.fishType >= 600 && f.fishType <= 615), 3000));
+                Assert.Equal(0, a.Items[98]);
+                Assert.Equal(a.Id, FishBase.lastCallFishUserId);
+            }
+        }
+
+        [Fact]
+        public void TheCannonShopSellsACannonForDiamondsAndTheChangeWindowPutsItOn()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterRoom(c, "bycannon", x => x.Diamond = 100);
+                var cannon = c.Server.Content.cannons.First(x => x.cannonId == 100);
+                long gold = a.Gold;
+                // cannon change window -> its unlock button -> the shop, one row per cannon on sale
+                c.Do("click " + Ui + "/ButtonPanel/ChangePaoButton");
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/PaoChange/buttonUnlock"), 5f));
+                c.Step(2);
+                c.Do("click UI Root/Resolution/PaoChange/buttonUnlock");
+                PaoGoods row = null;
+                Sure(c, c.Until(() => (row = UnityEngine.Object.FindObjectsOfType<PaoGoods>().FirstOrDefault(g => g.paoId == 100)) != null, 5f));
+                c.Step(2);
+                row.BuyButton.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                Sure(c, c.Until(() => Demo.Common.Model.UserCannons.cannonMap.ContainsKey(100), 5f));
+                Assert.Equal(100 - cannon.NoLimitWorth, a.Diamond);
+                Assert.Equal(gold + cannon.NoLimitReward, a.Gold);
+                // the room's labels follow the purse
+                Sure(c, c.Until(() => Label(RolePao().gameObject, "labelCurrZuan") == a.Diamond.ToString(), 5f));
+                // the change window lists it now; choosing it puts it on the cannon
+                c.Do("click " + Ui + "/ButtonPanel/ChangePaoButton");
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/PaoChange/grid/pao_100"), 5f));
+                c.Do("click UI Root/Resolution/PaoChange/grid/pao_100");
+                Sure(c, c.Until(() => RolePao().cannonId == 100, 5f));
+                Assert.Equal(100, a.CannonId);
+            }
+        }
+
+        [Fact]
+        public void TheSkinTabPutsAnOwnedSkinOnTheCannon()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterRoom(c, "byskin", x => x.Skins.Add(84));
+                Sure(c, c.Until(() => Demo.Common.Model.UserCannons.skinList.Contains(84), 5f));
+                c.Do("click " + Ui + "/ButtonPanel/ChangePaoButton");
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/PaoChange/buttonSkinTab"), 5f));
+                c.Step(2);
+                c.Do("click UI Root/Resolution/PaoChange/buttonSkinTab");
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/PaoChange/grid/skin_84"), 5f));
+                c.Do("click UI Root/Resolution/PaoChange/grid/skin_84");
+                Sure(c, c.Until(() => RolePao().skinId == 84, 5f));
+                Assert.Equal(84, a.SkinId);
+            }
+        }
+
+        [Fact]
+        public void ANewAccountsNewbieRoomRunsTheGuideToItsEnd()
+        {
+            using (Client c = new Client(fixture))
+            {
+                // a new account from the register window has the newbie room and its guide
+                string name = HallJobTests.NewName("bynew");
+                HallJobTests.FillAccountRegister(c, name, "pass123", "pass123");
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/MainPanel"), 30f));
+                Account a;
+                lock (c.Server.Sync) { a = c.Server.FindAccount(name); }
+                Sure(c, c.Until(() => UserInfo.MyCurrentMaxPaoBeishu == a.MaxMultiple, 10f));
+                Sure(c, c.Until(() =>
+                {
+                    c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[0]");
+                    return c.Active("UI Root/Resolution/jingDianPanel/ButtonXinShou");
+                }, 10f));
+                c.Do("click UI Root/Resolution/jingDianPanel/ButtonXinShou");
+                const string guide = "UI Root/Resolution/BeginnersGuide(Clone)/";
+                // each step's panel (some come on the real clock, GlobalTaskQueue), then its button
+                Action<int> step = n =>
+                {
+                    Sure(c, Wait(c, () => c.Active(guide + "step" + n), 10000));
+                    c.Step(2);   // a new guide window wires its buttons in Start
+                    c.Do("click " + guide + "step" + n + "Button");
+                };
+                step(1);   // shoot the guide's fish: 258 -> 259 pays it
+                Sure(c, c.Until(() => c.Find(guide + "tipsLabel").GetComponent<UILabel>().text.Length > 0, 10f));
+                step(2);   // unlock the next multiple
+                step(3);   // the gold fish: lock
+                step(4);   // tap it: locked fire, 258 -> 259
+                step(5);   // the bonus draw, closed again
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/JiangJinYuPanel(Clone)/buttonClose"), 10f));
+                c.Step(2);
+                c.Do("click UI Root/Resolution/JiangJinYuPanel(Clone)/buttonClose");
+                step(6);   // the warhead guide
+                step(7);
+                step(8);   // 275 -> 276 ends it
+                Sure(c, Wait(c, () => !NewbieGuide.GetNewbieState() && Window_BeginnerGuide.instance == null, 8000));
+                Assert.Equal(10, a.MaxMultiple);
+                Assert.Equal(2, a.NewbieKills);
+                Assert.True(a.NewbieBossPaid);
+                // the room's buttons answer again
+                c.Do("click " + Ui + "/ButtonPanel/ChangePaoButton");
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/PaoChange"), 5f));
             }
         }
 
@@ -632,6 +814,7 @@ namespace Game.Tests
                 lock (c.Server.Sync)
                 {
                     Account = c.Server.CreateAccount(HallJobTests.NewName("bot"), "pw123456", null);
+                    Account.MaxMultiple = 100;   // past the newbie room
                     gameId = c.Server.GameByType(gameType).gameId;
                 }
                 tcp.Connect("127.0.0.1", c.Server.TcpPort);

@@ -189,7 +189,7 @@ namespace Game.Tests
 
         // The default channel opens the register window on its phone tab; the account tab asks
         // for a real name and an 18-digit id card number as well.
-        static void FillAccountRegister(Client c, string name, string pw, string confirm)
+        internal static void FillAccountRegister(Client c, string name, string pw, string confirm)
         {
             Assert.True(c.Until(() => c.Active(Res + "GuestPanel"), 30f));
             Assert.True(c.Until(() => Define.serverPort == c.Server.TcpPort, 10f));

@@ -49,6 +49,7 @@ namespace Demo.Buyu.View
         private static int fishId = 0;
         private static int fishSeq = 0;
         private static int startBeishu = 0;
+        private static bool beishuTipShown = false;          //升级提示只出一次 (解锁后 NextBeishuPanel 收起时还会调 Step2)
         private static NewbieGuide runner = null;
 
         public static bool GetNewbieState()
@@ -173,10 +174,11 @@ namespace Demo.Buyu.View
         /// </summary>
         public static void Step2()
         {
-            if (!newbieState || phase != Phase.WaitBeishu || Window_BeginnerGuide.needUserClick)
+            if (!newbieState || phase != Phase.WaitBeishu || beishuTipShown || Window_BeginnerGuide.needUserClick)
             {
                 return;
             }
+            beishuTipShown = true;
             Window_BeginnerGuide.showTips2();
         }
 
@@ -224,6 +226,7 @@ namespace Demo.Buyu.View
             {
                 KillGuideFish(gold);
                 startBeishu = UserInfo.MyCurrentMaxPaoBeishu;
+                beishuTipShown = false;
                 SetPhase(Phase.WaitBeishu);
                 NextBeishuPanel next = NextBeishuPanel.GetOne();
                 if (next != null)
