@@ -412,7 +412,7 @@ namespace Game.Tests
         {
             using (Client c = new Client(fixture))
             {
-                Account a = Login(c, "task");
+                Account a = Login(c, "task", x => x.MaxMultiple = 100);   // daily tasks open at multiple 100 (FunctionMenu.onTask)
                 // the first click asks for the lists, a click once they are in opens the window
                 c.Do("click " + Menu + "ButtonTask");
                 Assert.False(c.Active(Tasks));
@@ -479,7 +479,7 @@ namespace Game.Tests
                 c.Do("click " + Menu + "ButtonBag");
                 string bag = Res + "BagPanel(Clone)/";
                 Assert.True(c.Until(() => c.Active(bag + "cellPrefab(Clone)"), 5f));
-                Assert.Equal("冰冻", Text(c, bag + "labelName"));
+                Assert.Equal("炸弹", Text(c, bag + "labelName"));
                 Assert.Equal("3", Text(c, bag + "labelCount"));
                 c.Do("click " + bag + "buttonUse");
                 Assert.True(c.Until(() => Text(c, bag + "labelCount") == "2", 5f));

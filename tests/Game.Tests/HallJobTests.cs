@@ -61,6 +61,7 @@ namespace Game.Tests
             lock (c.Server.Sync)
             {
                 a = c.Server.CreateAccount(name, "pw123456", name);
+                a.MaxMultiple = 100;   // past the newbie room
             }
             Login(c, name, "pw123456");
             return a;
@@ -281,6 +282,7 @@ namespace Game.Tests
                 {
                     a = fixture.Server.CreateAccount(name, "pw123456", name);
                     a.Gold = 5000;
+                    a.MaxMultiple = 100;
                 }
                 Login(c, name, "pw123456");
                 int sent = Count(c, Message_First_CMD.CMD_USER_SELECTGAMETYPE);
@@ -589,7 +591,7 @@ namespace Game.Tests
                 LoginNewAccount(c, NewName("hc"));
                 // another player sits in classic room 2
                 string other = NewName("hc");
-                lock (fixture.Server.Sync) fixture.Server.CreateAccount(other, "pw123456", other);
+                lock (fixture.Server.Sync) fixture.Server.CreateAccount(other, "pw123456", other).MaxMultiple = 100;
                 using (System.Net.Sockets.TcpClient link = OtherDevice(fixture, other))
                 {
                     SUserSelectGameType sel = new SUserSelectGameType();
