@@ -241,6 +241,10 @@ namespace Game.Tests
                 Wait(c, () => { c.Do("click " + Ui + "/MousePos"); return false; }, 600);
                 Assert.Equal(0, Count(c, mark, Packet(214)));
                 Assert.Equal(c.Server.Content.newUser.gold, a.Gold);
+                // the tip's close button goes back to the highest unlocked multiple
+                c.Step(2);
+                c.Do("click UI Root/Resolution/UnlockCannonTipsPanel/buttonClose");
+                Sure(c, c.Until(() => !UnlockCannonTipsPanel.isShowing() && GameCommonMultiple() == a.MaxMultiple, 5f));
             }
         }
 
