@@ -55,6 +55,16 @@ namespace GameServerStandIn
         public List<TitleEntry> titles;
         /// <summary>How long the lucky bag is offered from the account's first day.</summary>
         public long luckyBagSeconds;
+        public NewbieGuideConfig newbieGuide;
+        /// <summary>
+        /// Cannons (bought for NoLimitWorth diamonds, giving NoLimitReward gold) and cannon skins.
+        /// </summary>
+        public List<Demo.Common.Network.CannonBaseConfig> cannons;
+        public List<Demo.Common.Network.CannonSkinConfig> skins;
+        /// <summary>
+        /// Energy cannon: on for seconds after every catches catches of a seat.
+        /// </summary>
+        public EnergyCannonConfig energyCannon;
 
         public static Content Load(string file)
         {
@@ -67,6 +77,20 @@ namespace GameServerStandIn
         public long gold, diamond, pearl;
         public int vipLevel, avatar, maxMultiple;
         public Dictionary<string, long> items;
+    }
+
+    /// <summary>
+    /// Gold for the newbie guide's kills in a room: each guided fish (258, in order), the warhead kill (275).
+    /// </summary>
+    public class NewbieGuideConfig
+    {
+        public long[] fishGold;
+        public long bossGold;
+    }
+
+    public class EnergyCannonConfig
+    {
+        public int catches, seconds;
     }
 
     public class GameConfigEntry
@@ -88,6 +112,10 @@ namespace GameServerStandIn
     public class FishConfig
     {
         public int type, value, pathFrom, pathTo, weight;
+        /// <summary>
+        /// What a catch of this fish drops: "itemId:count|..." (empty: nothing).
+        /// </summary>
+        public string drops;
     }
 
     public class VipEntry
