@@ -17,20 +17,29 @@ public class TypewriterEffect : MonoBehaviour
     int mCurrentOffset = 0;
     float mNextChar = 0f;
     bool mActive = false;
+    bool mReset = false;
 
+    // the label's text is taken on the next frame, not here: a label may get its text after this
     void OnEnable()
     {
+        mReset = true;
+        mActive = true;
+    }
+
+    void TakeText()
+    {
+        mReset = false;
         mLabel = GetComponent<UILabel>();
         if (mLabel == null) return;
         mFullText = mLabel.text;
         mCurrentOffset = 0;
         mNextChar = 0f;
-        mActive = true;
         mLabel.text = "";
     }
 
     void Update()
     {
+        if (mActive && mReset) TakeText();
         if (!mActive || mLabel == null) return;
         mNextChar += Time.deltaTime * Mathf.Max(1, charsPerSecond);
         while (mNextChar >= 1f && mCurrentOffset < mFullText.Length)
@@ -52,6 +61,7 @@ public class TypewriterEffect : MonoBehaviour
     public void Finish()
     {
         if (!mActive) return;
+        if (mReset) TakeText();
         mCurrentOffset = mFullText.Length;
         if (mLabel != null) mLabel.text = mFullText;
         Done();

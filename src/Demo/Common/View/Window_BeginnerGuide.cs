@@ -161,14 +161,13 @@ namespace Demo.Common.View{
 		}
 
 		/// <summary>
-		/// The old TypewriterEffect is destroyed (at once: a deferred Destroy would leave it on the
-		/// label, enabled again with it and typing over the new text) and a new one is added while
-		/// the label is inactive. This restarts typing from the first character rather than
-		/// continuing the previous text.
+		/// The old TypewriterEffect is destroyed and a new one is added while the label is
+		/// inactive. This restarts typing from the first character rather than continuing the
+		/// previous text.
 		/// </summary>
 		void showTips(string s) {
 			if (tipsLabel.GetComponent<TypewriterEffect>() != null) {
-				DestroyImmediate(tipsLabel.GetComponent<TypewriterEffect>());
+				Destroy(tipsLabel.GetComponent<TypewriterEffect>());
 			}
 			tipsLabel.SetActive(false);
 			tipsLabel.GetComponent<UILabel>().text = s;
