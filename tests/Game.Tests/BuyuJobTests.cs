@@ -683,7 +683,7 @@ namespace Game.Tests
             using (Client c = new Client(fixture))
             {
                 // a new account from the register window has the newbie room and its guide
-                string name = HallJobTests.NewName("bynew");
+                string name = HallJobTests.NewName("bn");   // the register window takes 1-11 characters
                 HallJobTests.FillAccountRegister(c, name, "pass123", "pass123");
                 Sure(c, c.Until(() => c.Active("UI Root/Resolution/MainPanel"), 30f));
                 Account a;
