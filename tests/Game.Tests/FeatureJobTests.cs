@@ -316,11 +316,12 @@ namespace Game.Tests
             {
                 Account b = OtherAccount(c, "好友乙");
                 Login(c, "fl", a => { a.Friends.Add(b.Id); b.Friends.Add(a.Id); });
+                // the list the login asked for has come
+                Assert.True(c.Until(() => MonoSingleton<FriendAndChatModel>.Instance.friendsListDic.ContainsKey(b.Id), 10f));
                 c.Do("click " + Menu + "ButtonFriendAndChat");
                 c.Do("click " + Chat + "friendsBtn");
                 Assert.True(c.Until(() => c.Active(Chat + "onlineFriendsPanel"), 2f));
                 Assert.Equal("好友数量：1/10", Text(c, Chat + "onlineFriendsPanel/friendsNumPercent"));
-                Assert.True(MonoSingleton<FriendAndChatModel>.Instance.friendsListDic.ContainsKey(b.Id));
                 Assert.NotNull(FriendRow(c, b));
                 Assert.Equal("离线", Text(c, FriendRow(c, b) + "friendGameStatus"));
             }
