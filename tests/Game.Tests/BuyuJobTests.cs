@@ -179,6 +179,9 @@ namespace Game.Tests
             {
                 Account a = EnterRoom(c, "bycatch");
                 int mark = Mark(c);
+                long big = c.Server.Content.noticeMinGold;
+                c.Server.Content.noticeMinGold = 1;   // any catch is big enough for the notice marquee
+                using (new Restore(() => c.Server.Content.noticeMinGold = big))
                 using (Catching(c, 1e9))   // every reported hit catches
                 {
                     // aim at a fish on screen and shoot until a bullet of ours hits one
@@ -195,6 +198,9 @@ namespace Game.Tests
                     }, 15000));
                 }
                 Assert.True(Count(c, mark, Packet(271)) > 0);
+                // the catch runs on the notice marquee
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/NoticePanel(Clone)")
+                    && c.Do("tree UI Root/Resolution/NoticePanel(Clone)").Contains("恭喜" + a.Nick), 5f));
                 long paid = a.Gold - (c.Server.Content.newUser.gold - GameCommonMultiple() * Count(c, mark, Packet(214)));
                 Assert.True(paid > 0);
                 // the label follows the coins: the payout shows once they have flown (3 s)
