@@ -67,6 +67,9 @@ namespace GameServerStandIn
         // daily-task (by task id) and activity (by id) progress the client was last told
         public readonly Dictionary<int, int> SentTaskProgress = new Dictionary<int, int>();
         public readonly Dictionary<int, int> SentActivityProgress = new Dictionary<int, int>();
+        // bonus fish caught toward the next draw and their pooled catch gold (Caijin.cs)
+        public int CaijinFishNum;
+        public long CaijinFishGold;
 
         public int LongGongUsed(int gameType)
         {

@@ -65,6 +65,7 @@ namespace GameServerStandIn
         /// Energy cannon: on for seconds after every catches catches of a seat.
         /// </summary>
         public EnergyCannonConfig energyCannon;
+        public CaijinContent caijin;
 
         public static Content Load(string file)
         {

@@ -53,7 +53,7 @@ namespace GameServerStandIn
         {
             GameServer server = s.Server;
             Account a = s.Account;
-            if (HandleMore(s, cmd, body) || HandleExtra(s, cmd, body)) return true;
+            if (HandleMore(s, cmd, body) || HandleExtra(s, cmd, body) || Caijin.Handle(s, cmd, body)) return true;
             switch (cmd)
             {
                 // ------------------------------------------------ mall

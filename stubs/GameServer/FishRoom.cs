@@ -509,6 +509,7 @@ namespace GameServerStandIn
                 s.SendGame(210, c);
             }
             SendSkins(s);
+            Caijin.Enter(s);
             long now = DateTime.Now.Ticks;
             // A table that was empty starts with a first shoal, so there is something to shoot at once.
             if (Fish.Count == 0)

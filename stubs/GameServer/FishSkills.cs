@@ -202,6 +202,7 @@ namespace GameServerStandIn
             {
                 Pushes.Caught(Server, a, caught[i].Type, gold[i]);
                 OnCaught(s, caught[i]);
+                Caijin.Caught(s, caught[i], gold[i]);
             }
             if (items) s.SendList(Message_First_CMD.CMD_GET_BAGITEM_REP, Hall.Bag(a));
             EnergyCannonConfig e = Server.Content.energyCannon;

@@ -725,6 +725,70 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void BonusFishFillTheDrawWhosePrizeIsPaidAndShownToTheTable()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Account a = EnterRoom(c, "bycaijin");
+                CaijinContent cj = c.Server.Content.caijin;
+                int need = cj.configs.Min(x => x.needCaijinFishNum);
+                // the table sends the draw's tiers and the count: the room's button shows 0 of need
+                const string button = Ui + "/JiangJinYuButton/";
+                Sure(c, c.Until(() => c.Active(button + "widgetJinDuTiao") && !c.Active(button + "labelTips"), 5f));
+                // one short, the player catches a gold fish the client does not name a bonus fish
+                // (206 "海马"), then one it does (200 "奖金蝙蝠鱼")
+                lock (c.Server.Sync)
+                {
+                    a.CaijinFishNum = need - 1;
+                    Session s = c.Server.SessionOf(a.Id);
+                    foreach (int type in new[] { 206, 200 })
+                    {
+                        LiveFish f = s.Room.SpawnAs(c.Server.Content.fish.First(x => x.type == type), type, DateTime.Now.Ticks);
+                        s.Room.Broadcast(207, FishRoom.FishMsg(f));
+                        s.Room.Catch(s, f, 10);
+                        Assert.Equal(type == 200 ? need : need - 1, a.CaijinFishNum);
+                    }
+                }
+                Sure(c, c.Until(() => c.Active(button + "labelTips"), 5f));
+                // full: the button shows the pooled catch gold
+                Assert.Equal(need, a.CaijinFishNum);
+                Assert.True(a.CaijinFishGold > 0);
+                Sure(c, c.Until(() => Label(c.Find(Ui + "/JiangJinYuButton"), "labelJiangchi") == a.CaijinFishGold.ToString(), 5f));
+                // the room's button opens the window; its first button draws tier 1
+                c.Do("click " + Ui + "/JiangJinYuButton/buttonOpenPanel");
+                const string panel = "UI Root/Resolution/JiangJinYuPanel(Clone)/";
+                Sure(c, c.Until(() => c.Active(panel + "drawButtons[0]"), 5f));
+                c.Step(2);
+                Func<int, long> have = id => { lock (c.Server.Sync) { long n; a.Items.TryGetValue(id, out n); return id == 1 ? a.Gold : id == 3 ? a.Diamond : n; } };
+                long[] before = cj.details.Select(d => have(d.itemId)).ToArray();
+                c.Do("click " + panel + "drawButtons[0]");
+                const string egg = "UI Root/Resolution/JiangJinYuDongHuaJinDan(Clone)/";
+                Sure(c, c.Until(() => c.Active(egg + "prize"), 5f));
+                string shown = c.Find(egg + "labelPrize").GetComponent<UILabel>().text;
+                int won = cj.details.FindIndex(d => d.caijinType == 1 && Demo.Lib.FormatOutput.GetItemShow(d.itemId, d.itemNum) == shown);
+                Assert.True(won >= 0, shown);
+                Assert.Equal(before[won] + cj.details[won].itemNum, have(cj.details[won].itemId));
+                Sure(c, c.Until(() => !c.Active(button + "labelTips"), 5f));
+                Assert.True(ChouJiangZhong.instance == null);
+                // another player at the table draws: the room shows it at their seat, then the prize
+                using (Bot bot = SitBot(c, a))
+                {
+                    Sure(c, c.Until(() => PaoOf(bot.Account.Id) != null && PaoOf(bot.Account.Id).gameObject.activeInHierarchy, 5f));
+                    lock (c.Server.Sync) { bot.Account.CaijinFishNum = need; }
+                    bot.Send((uint)Demo.Common.Network.Message_First_CMD.CMD_CAIJIN_CHOUJIANG_REQ, 0, 1);
+                    Sure(c, Wait(c, () => ChouJiangZhong.instance != null, 3000));
+                    ChouJiangZhong shows = ChouJiangZhong.instance.GetComponent<ChouJiangZhong>();
+                    // "drawing" at first, the prize after delaySeconds
+                    Sure(c, c.Until(() => !string.IsNullOrEmpty(shows.labelNum.text), 2f));
+                    Assert.True(shows.LabelShow.activeSelf && !shows.AwardItem.activeSelf);
+                    Sure(c, Wait(c, () => shows.AwardItem.activeSelf, 1000 + cj.delaySeconds * 1000));
+                    Assert.Contains(cj.details, d => d.caijinType == 1 && Demo.Lib.FormatOutput.GetItemShow(d.itemId, d.itemNum) == shows.labelNum.text);
+                    Assert.Equal(0, bot.Account.CaijinFishNum);
+                }
+            }
+        }
+
         // The server's catch chance for the test's length (shared server: put back after).
         static IDisposable Catching(Client c, double scale)
         {
