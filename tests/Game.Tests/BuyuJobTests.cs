@@ -683,7 +683,8 @@ namespace Game.Tests
             using (Client c = new Client(fixture))
             {
                 // a new account from the register window has the newbie room and its guide
-                string name = HallJobTests.NewName("bynew");
+                // (a short prefix: the window takes names of up to 11 characters, Window_Register.cs:321)
+                string name = HallJobTests.NewName("bn");
                 HallJobTests.FillAccountRegister(c, name, "pass123", "pass123");
                 Sure(c, c.Until(() => c.Active("UI Root/Resolution/MainPanel"), 30f));
                 Account a;
