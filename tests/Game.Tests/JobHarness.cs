@@ -80,6 +80,8 @@ namespace Game.Tests
             Demo.Common.Model.UserInfo.isChongLian = false;
             Demo.Common.View.Window_Guest.autoLogin = false;
             typeof(Demo.Main).GetField("isForce", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+            // a test may end in a fishing room: its pooled fish go as leaving the room empties the pool (Director.CollectAll)
+            Demo.Buyu.View.FishBase.fishPool.Clear();
         }
 
         // One console line (click, type, tree ...); returns what it printed.
