@@ -72,14 +72,22 @@ namespace GameServerStandIn
         public static string Operator(GameServer server, string line)
         {
             string[] w = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            int n;
             if (w[0] == "notice" && w.Length > 1)
             {
                 Notice(server, line.Substring(line.IndexOf(' ') + 1));
                 return "sent";
             }
+            if (w[0] == "activityclose" && w.Length == 2 && int.TryParse(w[1], out n))
+            {
+                foreach (Session p in server.Sessions)
+                {
+                    if (p.Account != null && !p.Closed) p.Send(Message_First_CMD.CMD_ACTIVITY_CLOSE, n);
+                }
+                return "sent";
+            }
             Account a = w.Length > 1 ? server.FindAccount(w[1]) : null;
             Session s = a != null ? server.SessionOf(a.Id) : null;
-            int n;
             if (s == null) return "no such user online";
             if (w[0] == "window" && w.Length == 3 && int.TryParse(w[2], out n))
             {
@@ -88,6 +96,14 @@ namespace GameServerStandIn
             else if (w[0] == "error" && w.Length == 3)
             {
                 s.Send(Message_First_CMD.CMD_ERR_MSGBOX, new SErrorMsg { msg = w[2] });
+            }
+            else if (w[0] == "fangchenmi" && w.Length == 3)
+            {
+                s.Send(Message_First_CMD.CMD_FANGCHENMI_NOTE, w[2]);
+            }
+            else if (w[0] == "buttonsoff" && w.Length == 3)
+            {
+                s.Send(Message_First_CMD.CMD_BUTTONS_OFF_REP, new ResultResponse { isSuccessed = false, reason = w[2] });
             }
             else if (w[0] == "close")
             {
@@ -99,6 +115,7 @@ namespace GameServerStandIn
             return "sent";
         }
 
-        public const string Usage = "commands: state | window USER N | error USER TEXT | close USER | notice TEXT | quit";
+        public const string Usage = "commands: state | window USER N | error USER TEXT | fangchenmi USER TEXT | buttonsoff USER TEXT"
+            + " | close USER | notice TEXT | activityclose ID | quit";
     }
 }

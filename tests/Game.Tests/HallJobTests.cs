@@ -489,6 +489,14 @@ namespace Game.Tests
                 c.Step(2);
                 Assert.Null(MessageBox.instance);
                 Assert.True(c.Active(Res + "MainPanel"));
+                Assert.Equal("sent", fixture.Server.Operator("fangchenmi " + a.Name + " 您已累计游戏3小时"));
+                Assert.True(c.Until(() => BoxText() == "防沉迷提示|您已累计游戏3小时", 10f), "no anti-addiction box" + Dump(c));
+                ClickBox(c, "buttonBack");
+                // an activity the operator closes is closed in the hall
+                var activities = Singleton<Demo.Common.Activity.ActivityBaseModel>.Instance.activityModelMap;
+                Assert.True(c.Until(() => activities.ContainsKey(3), 5f));
+                Assert.Equal("sent", fixture.Server.Operator("activityclose 3"));
+                Assert.True(c.Until(() => activities[3].isForceClosed, 5f));
             }
         }
 
