@@ -146,20 +146,20 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// Ranks everyone who raced at this table, pays the rewards of the race config, tells the seated players.
+        /// Ends the race: ranks everyone who raced at this table by score and pays the rewards of their ranks.
         /// </summary>
-        private void FinishRaceTable()
+        private List<SReportRaceResult> RankRace(List<RaceRewardEntry> rewards)
         {
             raceOver = true;
             foreach (Session p in Players) if (p != null) raceScores[p.Account.Id] = p.Seat.Jifen;
-            List<KeyValuePair<uint, long>> order = raceScores.OrderByDescending(x => x.Value).ThenBy(x => x.Key).ToList();
             List<SReportRaceResult> results = new List<SReportRaceResult>();
-            for (int i = 0; i < order.Count; i++)
+            int rank = 0;
+            foreach (KeyValuePair<uint, long> kv in raceScores.OrderByDescending(x => x.Value).ThenBy(x => x.Key))
             {
-                int rank = i + 1;
-                RaceRewardEntry rw = Server.Content.race.rewards.FirstOrDefault(x => rank >= x.rankBegin && rank <= x.rankEnd);
-                SReportRaceResult r = new SReportRaceResult { rank = rank, userId = order[i].Key, raceGold = order[i].Value };
-                Account acc = Server.FindAccount(order[i].Key);
+                rank++;
+                SReportRaceResult r = new SReportRaceResult { rank = rank, userId = kv.Key, raceGold = kv.Value };
+                RaceRewardEntry rw = rewards.FirstOrDefault(x => r.rank >= x.rankBegin && r.rank <= x.rankEnd);
+                Account acc = Server.FindAccount(kv.Key);
                 if (rw != null && acc != null)
                 {
                     r.itemId = rw.itemId;
@@ -168,6 +168,15 @@ namespace GameServerStandIn
                 }
                 results.Add(r);
             }
+            return results;
+        }
+
+        /// <summary>
+        /// Ranks everyone who raced at this table, pays the rewards of the race config, tells the seated players.
+        /// </summary>
+        private void FinishRaceTable()
+        {
+            List<SReportRaceResult> results = RankRace(Server.Content.race.rewards);
             foreach (Session p in Players)
             {
                 if (p == null) continue;

@@ -183,24 +183,7 @@ namespace GameServerStandIn
             DateTime now = DateTime.Now;
             bool allSpent = Players.Where(p => p != null).All(p => p.Seat.BulletsLeft <= 0 && p.Seat.RaceOverAt <= now);
             if (!allSpent && now < RaceEndsAt) return;
-            raceOver = true;
-            foreach (Session p in Players) if (p != null) raceScores[p.Account.Id] = p.Seat.Jifen;
-            List<SReportRaceResult> results = new List<SReportRaceResult>();
-            int rank = 0;
-            foreach (KeyValuePair<uint, long> kv in raceScores.OrderByDescending(x => x.Value).ThenBy(x => x.Key))
-            {
-                rank++;
-                SReportRaceResult r = new SReportRaceResult { rank = rank, userId = kv.Key, raceGold = kv.Value };
-                RaceRewardEntry rw = Server.Content.pk2.rewards.FirstOrDefault(x => r.rank >= x.rankBegin && r.rank <= x.rankEnd);
-                Account acc = Server.FindAccount(kv.Key);
-                if (rw != null && acc != null)
-                {
-                    r.itemId = rw.itemId;
-                    r.itemNum = rw.itemNum;
-                    acc.AddItem(rw.itemId, rw.itemNum);
-                }
-                results.Add(r);
-            }
+            List<SReportRaceResult> results = RankRace(Server.Content.pk2.rewards);
             foreach (Session p in Players)
             {
                 if (p == null) continue;
