@@ -52,7 +52,7 @@ public class DanTou : MonoBehaviour
         Destroy (gameObject);
 	}
 
-    public static void Show(GameObject fish, uint userId, int type = 0)
+    public static void Show(GameObject fish, uint userId, int type)
     {
         Pao pao = Pao.GetUserPao(userId);
         GameObject resPrefab = ResManager.getOne().Load(ResKey.Buyu_FX_DanTou) as GameObject;

@@ -2,7 +2,6 @@ using UnityEngine;
 using LitJson;
 using System.Collections.Generic;
 using Demo.Common.Model;
-using Demo.Common.Network;
 
 /// <summary>
 /// Lists the permanent or time-limited titles and lets the player switch the shown one. Only one

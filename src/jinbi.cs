@@ -25,7 +25,6 @@ public class JinbiFrame : MonoBehaviour {
 
 
     public Demo.Common.View.PlaySequenceFrame spriteJinbi;
-    public UILabel labelScore;
     protected float speed = 0;
     protected Vector3 offset;
     public Vector3 endPos;
@@ -79,7 +78,7 @@ public class JinbiFrame : MonoBehaviour {
 
 
 
-    public static void GetOne(Vector3 v, Vector3 endPos, Vector3 offset, bool isSelf = true, float delay = 0, string scoreText = null)
+    public static void GetOne(Vector3 v, Vector3 endPos, Vector3 offset, bool isSelf = true, float delay = 0)
     {
 
         bool newOne = false;
@@ -110,12 +109,6 @@ public class JinbiFrame : MonoBehaviour {
         jinbiComponent.endPos = endPos;
         jinbiComponent.isSelf = isSelf;
         jinbiComponent.startDelay = delay;
-        // Only the coin that carries the catch shows the score label; pooled coins hide it again.
-        if (jinbiComponent.labelScore != null)
-        {
-            jinbiComponent.labelScore.text = string.IsNullOrEmpty(scoreText) ? string.Empty : scoreText;
-            jinbiComponent.labelScore.gameObject.SetActive(!string.IsNullOrEmpty(scoreText));
-        }
         if (!newOne)
         {
             jinbiComponent.Start();
@@ -133,8 +126,7 @@ public class JinbiFrame : MonoBehaviour {
     /// <summary>
     /// Points outside 0..1920 by 0..1080 are dropped. A nonzero solidNum sets the count exactly;
     /// otherwise num is clamped to 2..5. Each coin starts 0.25 s after the one before, so 4 coins
-    /// start at 0, 0.25, 0.5 and 0.75 s. With showScore and a positive score the last coin carries
-    /// the "+score" label.
+    /// start at 0, 0.25, 0.5 and 0.75 s.
     /// </summary>
     public static void showCoin(Vector3 v, UnityEngine.Vector3 endPos, int num, bool showScore, bool isSelf, int solidNum, long score)
     {
@@ -157,8 +149,7 @@ public class JinbiFrame : MonoBehaviour {
         Vector3 offset = Vector3.zero;
         for (int i = 0; i < num; i++)
         {
-            string scoreText = (showScore && score > 0 && i == num - 1) ? "+" + score : null;
-            GetOne(v, endPos, offset, isSelf, i*0.25f, scoreText);
+            GetOne(v, endPos, offset, isSelf, i*0.25f);
         }
     }
 }

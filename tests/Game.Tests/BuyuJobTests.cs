@@ -150,7 +150,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AShotInThePlayAreaCostsTheMultipleAndTheLabelShowsTheServersGold()
+        public void AShotCostsTheMultipleTheLabelShowsTheServersGoldAndMinusLowersTheCost()
         {
             using (Client c = new Client(fixture))
             using (Catching(c, 0))   // a stray hit pays nothing
@@ -169,6 +169,20 @@ namespace Game.Tests
                 long after = before - multiple * Count(c, mark, Packet(214));
                 Assert.Equal(after, a.Gold);
                 Sure(c, c.Until(() => Label(RolePao().gameObject, "labelCurrGold") == after.ToString(), 5f));
+                // the minus button lowers the multiple, and the next shot costs the lower one
+                int[] m = c.Server.Content.cannonMultiples;
+                int index = Array.IndexOf(m, multiple);
+                c.Do("click " + Seat() + "/buttonDecCannonBullet");
+                Sure(c, c.Until(() => Label(RolePao().gameObject, "paoTypeScore") == m[index - 1].ToString(), 5f));
+                mark = Mark(c);
+                c.Do("mouse 960 700");
+                Sure(c, Wait(c, () =>
+                {
+                    c.Do("click " + Ui + "/MousePos");
+                    return Count(c, mark, Packet(214)) > 0;
+                }, 3000));
+                Sure(c, Wait(c, () => a.Gold < after, 2000));
+                Assert.Equal(after - m[index - 1] * Count(c, mark, Packet(214)), a.Gold);
             }
         }
 
@@ -205,30 +219,6 @@ namespace Game.Tests
                 Assert.True(paid > 0);
                 // the label follows the coins: the payout shows once they have flown (3 s)
                 Sure(c, Wait(c, () => Label(RolePao().gameObject, "labelCurrGold") == a.Gold.ToString(), 6000));
-            }
-        }
-
-        [Fact]
-        public void TheMinusButtonLowersTheMultipleAndTheNextShotCostsTheLowerOne()
-        {
-            using (Client c = new Client(fixture))
-            using (Catching(c, 0))   // a stray hit pays nothing
-            {
-                Account a = EnterRoom(c, "bydec");
-                int mark = Mark(c);
-                int[] m = c.Server.Content.cannonMultiples;
-                int index = Array.IndexOf(m, GameCommonMultiple());
-                c.Do("click " + Seat() + "/buttonDecCannonBullet");
-                Sure(c, c.Until(() => Label(RolePao().gameObject, "paoTypeScore") == m[index - 1].ToString(), 5f));
-                long before = a.Gold;
-                c.Do("mouse 960 700");
-                Sure(c, Wait(c, () =>
-                {
-                    c.Do("click " + Ui + "/MousePos");
-                    return Count(c, mark, Packet(214)) > 0;
-                }, 3000));
-                Sure(c, Wait(c, () => a.Gold < before, 2000));
-                Assert.Equal(before - m[index - 1] * Count(c, mark, Packet(214)), a.Gold);
             }
         }
 

@@ -11,8 +11,7 @@ using Xunit;
 namespace Game.Tests
 {
     // Hall activities: the listing JSON (ActivityBaseModel.SetCommonData) makes the per-type model, whose
-    // SetData reads the config and SetUserData the player's state; one case per JSON shape. Reward strings
-    // "itemId:num|..." become items (ArrayUtil.GetItemList).
+    // SetData reads the config and SetUserData the player's state; one case per JSON shape.
     [Collection("engine")]
     public class FeatureRuleTests
     {
@@ -165,14 +164,6 @@ namespace Game.Tests
             Assert.True(m.canShowRedDot);
             m.SetInfo7DayConfig(user.Replace("GOLD", "true"));
             Assert.False(m.canShowRedDot);
-        }
-
-        [Fact]
-        public void RewardStringIsReadIntoItemsInOrder()
-        {
-            List<CommonItemNum> items = ArrayUtil.GetItemList("2:3000000000|84:24|1:5000");
-            Assert.Equal(new[] { "2:3000000000", "84:24", "1:5000" }, items.Select(i => i.itemId + ":" + i.itemNum));
-            Assert.Empty(ArrayUtil.GetItemList(string.Empty));
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Game.Tests
             data.Append(Slice(p, cut, p.Length - cut), p.Length - cut);
             byte[] whole = data.POPOnePacket();
             Assert.Equal(p, whole);
-            Assert.Equal(0, data.GetDataLen());
+            Assert.Null(data.POPOnePacket());
         }
 
         [Fact]
@@ -53,20 +53,6 @@ namespace Game.Tests
             Assert.Equal(2u, second.GetSecCmd());
             SLoginInfo s = (SLoginInfo)NetUtil.BytesToStruct(second.GetContent(), typeof(SLoginInfo));
             Assert.Equal("second", s.cAccount);
-        }
-
-        [Fact]
-        public void StructRoundTripsThroughPackage()
-        {
-            NetPackage pack = new NetPackage(Package((uint)Message_First_CMD.CMD_LOGIN, 0, "acc"));
-            Assert.Equal((uint)Message_First_CMD.CMD_LOGIN, pack.GetCmd());
-            SLoginInfo s = (SLoginInfo)NetUtil.BytesToStruct(pack.GetContent(), 0, typeof(SLoginInfo));
-            Assert.Equal(2, s.LoginType);
-            Assert.Equal("acc", s.cAccount);
-            Assert.Equal("pw", s.cPassword);
-            Assert.Equal(7, s.cpsID);
-            Assert.Equal((short)50, s.versionNoLittle);
-            Assert.Equal(pack.GetContentLength(), System.Runtime.InteropServices.Marshal.SizeOf(typeof(SLoginInfo)));
         }
 
         [Fact]

@@ -92,28 +92,6 @@ namespace Demo.Lib
         }
 
         /// <summary>
-        /// Bytes in this buffer not yet popped.
-        /// </summary>
-        public int GetDataLen()
-        {
-            lock (store.locker)
-            {
-                return store.dataLen;
-            }
-        }
-
-        /// <summary>
-        /// Drops everything in this buffer.
-        /// </summary>
-        public void ClearData()
-        {
-            lock (store.locker)
-            {
-                store.dataLen = 0;
-            }
-        }
-
-        /// <summary>
         /// Bytes in the client's buffer not yet popped.
         /// </summary>
         public static int getDataLen()

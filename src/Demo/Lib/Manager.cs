@@ -43,22 +43,6 @@ namespace Demo.Lib
             canAddMessage = canAdd;
         }
 
-        public static bool GetCanAddMessage()
-        {
-            return canAddMessage;
-        }
-
-        /// <summary>
-        /// Number of packages waiting for Process.
-        /// </summary>
-        public static int GetWaitingCount()
-        {
-            lock (packages)
-            {
-                return packages.Count;
-            }
-        }
-
         /// <summary>
         /// Runs action in the next Process call, on the main thread.
         /// </summary>

@@ -32,11 +32,6 @@ namespace Demo.Lib
             Buffer.BlockCopy(bytes, headLength, content, 0, len);
         }
 
-        public PackageHead GetHead()
-        {
-            return head;
-        }
-
         public uint GetCmd()
         {
             return head.firstCmd;

@@ -93,21 +93,6 @@ namespace Demo.Buyu.Model
         }
 
         /// <summary>
-        /// 鱼在轨迹 pathId 上出发 seconds 秒后的位置 (不含偏移和座位翻转). 还没出发或已经走完时
-        /// 返回 (-10000, -10000), 与 FishBase.GetFishCalcPos 一样在屏幕外.
-        /// </summary>
-        public static Vector3 GetPosition(int pathId, double seconds)
-        {
-            List<FishPathPoint> path = getPath(pathId);
-            int index = GetPointIndex(seconds);
-            if (seconds < 0 || index >= path.Count)
-            {
-                return new Vector3(-10000, -10000, 0);
-            }
-            return path[index].pos;
-        }
-
-        /// <summary>
         /// 轨迹号的百位决定速度 (小鱼快, boss 慢), 个位决定形状: 0/5 直线, 1/6 正弦, 2/7 弧线,
         /// 3/8 斜线, 4/9 S 形; 十位的奇偶决定从左往右还是从右往左. 起点和终点的高度由轨迹号
         /// 做种子的随机数确定.

@@ -167,19 +167,6 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 屏幕格子号, 与 FishBase.CalcQuYu 相同: 4 列 x 2 行, 每格 480x540, 从 1 开始;
-        /// 屏幕外返回 0.
-        /// </summary>
-        public static int GetQuYuIndex(float x, float y)
-        {
-            if (x < 0 || y < 0 || x >= ScreenWidth || y >= ScreenHeight)
-            {
-                return 0;
-            }
-            return ((int)y / half_screen_h) * 4 + (int)x / quarter_screen_w + 1;
-        }
-
-        /// <summary>
         /// 子弹在 pos 处打中的鱼: 只看 pos 周围格子里登记的鱼 (FishBase.g_fishQuYuMap), 用鱼的
         /// 旋转碰撞框与半径 Radius 的圆相交判断. lockFishId 不是 -1 时只认这条鱼. 没打中返回 null.
         /// </summary>

@@ -12,8 +12,8 @@ namespace Demo.Common.Activity
         {
             // Cached activity models are cleared before asking for the list, so the reply rebuilds
             // them from scratch.
-            Demo.Lib.Singleton<ActivityBaseModel>.Instance.ClearAll();
-            Demo.Lib.NetUtil.SendGameRequest(Message_First_CMD.CMD_ACTIVITY_AVAILABLE_LIST_REQ);
+            Lib.Singleton<ActivityBaseModel>.Instance.ClearAll();
+            Lib.NetUtil.SendGameRequest(Message_First_CMD.CMD_ACTIVITY_AVAILABLE_LIST_REQ);
         }
 
         /// <summary>
@@ -26,8 +26,8 @@ namespace Demo.Common.Activity
             request.activityId = id;
             // Type is looked up from the cached models, so the activity list must have arrived
             // before any per-activity request.
-            request.activityType = (int)Demo.Lib.Singleton<ActivityBaseModel>.Instance.GetTypeById(id);
-            Demo.Lib.NetUtil.SendGameRequest(Message_First_CMD.CMD_ACTIVITY_USERINFO_REQ, request);
+            request.activityType = (int)Lib.Singleton<ActivityBaseModel>.Instance.GetTypeById(id);
+            Lib.NetUtil.SendGameRequest(Message_First_CMD.CMD_ACTIVITY_USERINFO_REQ, request);
         }
 
         /// <summary>
@@ -41,10 +41,10 @@ namespace Demo.Common.Activity
             // otherRequir carries the tier id as text.
             var request = new ActivityUserOperation();
             request.activityId = id;
-            request.activityType = (int)Demo.Lib.Singleton<ActivityBaseModel>.Instance.GetTypeById(id);
+            request.activityType = (int)Lib.Singleton<ActivityBaseModel>.Instance.GetTypeById(id);
             request.operationType = actionType;
             request.otherRequir = actionParm;
-            Demo.Lib.NetUtil.SendGameRequest<ActivityUserOperation>(Message_First_CMD.CMD_ACTIVITY_USER_OPERATION_REQ, request);
+            Lib.NetUtil.SendGameRequest<ActivityUserOperation>(Message_First_CMD.CMD_ACTIVITY_USER_OPERATION_REQ, request);
         }
     }
 }

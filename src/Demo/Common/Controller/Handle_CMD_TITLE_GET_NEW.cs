@@ -2,7 +2,6 @@ using DevelopEngine;
 using Demo.Common.Model;
 using Demo.Common.View;
 using Demo.Lib;
-using Demo.Common.Network;
 
 namespace Demo.Common.Controller
 {

@@ -2,7 +2,6 @@ using Demo.Common.View;
 using Demo.Lib;
 using DevelopEngine;
 using Demo.Common.Network;
-using Demo.Common.Model;
 
 namespace Demo.Common.Controller
 {

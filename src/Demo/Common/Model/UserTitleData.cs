@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Demo.Lib;
-using Demo.Common.Network;
 
 namespace Demo.Common.Model
 {

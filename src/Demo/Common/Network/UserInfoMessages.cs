@@ -51,17 +51,6 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 玩家拥有的称号 (CMD_TITLE_USERINFO_REP sends an array). limitTime is unix seconds. Size is 12
-    /// bytes.
-    /// </summary>
-    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
-    public struct UserTitleInfo
-    {
-        public int titleId;
-        public long limitTime;
-    }
-
-    /// <summary>
     /// 经验等级配置 (CMD_EXP_GETCONFIG_REP sends an array): level lvl starts at exp. Size is 2 + 8 +
     /// 40 = 50 bytes.
     /// </summary>

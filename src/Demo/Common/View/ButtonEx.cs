@@ -23,7 +23,7 @@ namespace Demo.Common.View
 
     private Vector3 natureScale = Vector3.one;
 
-    private Color natureColor = Demo.Lib.ColorUtil.GetColorByString("FFFFFFFF");
+    private Color natureColor = Lib.ColorUtil.GetColorByString("FFFFFFFF");
 
     // Use this for initialization
     void Start()
@@ -72,7 +72,7 @@ namespace Demo.Common.View
         // Sets an absolute scale of 1.05. The z value becomes 0, and this ignores the original
         // scale.
         gameObject.transform.localScale = new Vector3(1.05f,1.05f);
-        gameObject.GetComponent<UISprite>().color = Demo.Lib.ColorUtil.GetColorByString("DDDDDDFF");
+        gameObject.GetComponent<UISprite>().color = Lib.ColorUtil.GetColorByString("DDDDDDFF");
     }
 
     void UndoBiggerAndDark()

@@ -3,7 +3,7 @@ namespace Demo.Common.View
 	using System.Collections;
 	using System.Collections.Generic;
 	using UnityEngine;
-	using Demo.Lib;
+	using Lib;
 	using Common.Network;
 
 	/// <summary>

@@ -11,8 +11,7 @@ namespace Demo.Common.View
     /// Share and invite panel. The hall button shows while the server allows sharing for the
     /// channel (canShow). The panel shows the share text of the chosen ShareType with its reward,
     /// the player's invite code and how many players it brought, and takes an invite code. The
-    /// share itself goes to the share SDK; the reward is the server's answer to CMD_SHARE_REQ,
-    /// which is sent only when the SDK reports a finished share (ShareFinished).
+    /// share itself goes to the share SDK; the reward is the server's answer to CMD_SHARE_REQ.
     /// </summary>
     public class Window_Share : MonoBehaviour
     {
@@ -109,15 +108,6 @@ namespace Demo.Common.View
             {
                 MessageToast.Show(result.reason, MessageToast.speed.normal, "[73BDEE]");
             }
-        }
-
-        /// <summary>
-        /// For the share SDK's success callback: reports the finished share of the open type.
-        /// </summary>
-        public static void ShareFinished()
-        {
-            int type = GetOne() != null ? (int)GetOne().currentType : (int)ShareType.lqhb;
-            PackSender.Send_CMD_SHARE_REQ(type);
         }
 
         static void refresh()

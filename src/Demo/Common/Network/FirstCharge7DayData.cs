@@ -1,6 +1,6 @@
 using DevelopEngine;
 
-namespace Demo.Common.Model
+namespace Demo.Common.Network
 {
     /// <summary>
     /// 首充特惠七天数据, filled by Handle_CMD_FIRSTCHARGE_7DAYS_USERINFO_REP; the hall shows the
