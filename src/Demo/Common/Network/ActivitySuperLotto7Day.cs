@@ -1,14 +1,14 @@
 namespace Demo.Common.Network
 {
     /// <summary>
-    /// 七日大乐透操作回复, read field by field from the JSON of CMD_ACTIVITY_USER_OPERATION_REP
-    /// (SuperLotto7DayModel.GetSuperLotto7DayConfig). isSuccess arrives as "True"/"False" text here.
+    /// Reply to a 7-day super lotto operation, read field by field from the JSON of
+    /// CMD_ACTIVITY_USER_OPERATION_REP. isSuccess arrives as "True"/"False" text here.
     /// </summary>
     public struct ActivitySuperLotto7Day
     {
         public int activityType;
         public int activityId;
-        public int operationType;       //1 选号, 2 领取金币奖励, 3 领取钻石奖励
+        public int operationType;       //1 pick numbers, 2 claim gold, 3 claim diamonds
         public int curDayIndex;
         public string resultNumber;
         public string reward;
@@ -17,8 +17,7 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 七日大乐透玩家数据, read from the JSON of CMD_ACTIVITY_USERINFO_REP
-    /// (SuperLotto7DayModel.SetInfo7DayConfig).
+    /// A player's 7-day super lotto data, read from the JSON of CMD_ACTIVITY_USERINFO_REP.
     /// </summary>
     public struct DaletouUserInfo
     {

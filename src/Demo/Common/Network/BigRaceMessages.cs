@@ -3,7 +3,8 @@ using System.Runtime.InteropServices;
 namespace Demo.Common.Network
 {
     /// <summary>
-    /// 大奖赛奖励表的一行 (CMD_BIGRACE_BASEINFO 的第二部分): 名次 rankBegin..rankEnd 得 itemNum 个 itemId.
+    /// One row of the grand prix reward table (second part of CMD_BIGRACE_BASEINFO): ranks
+    /// rankBegin..rankEnd get itemNum of itemId.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct BigRaceBaseInfo2
@@ -15,20 +16,21 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 大奖赛一局的结算 (CMD_BIGRACE_FINISHINFO_REP): 得分的各项加成 (百分比), 本局得分, 最高分,
-    /// 名次和名次奖励; endTime 是发奖时间 ("yyyy-MM-dd HH:mm").
+    /// Result of one grand prix round (CMD_BIGRACE_FINISHINFO_REP): the score bonuses (percent),
+    /// the round's score, the best score, the rank and its reward; endTime is when prizes are paid
+    /// ("yyyy-MM-dd HH:mm").
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct BigRaceFinishInfo
     {
-        public int baseScore;       //基础得分
-        public int cannonRate;      //炮倍加成 %
-        public int vipRate;         //VIP 加成 %
-        public int resetRate;       //重赛加成 %
-        public int finalScore;      //本局最终得分
-        public int maxScore;        //最高分
-        public int rank;            //名次
-        public int itemId;          //名次奖励
+        public int baseScore;       //Base score
+        public int cannonRate;      //Cannon multiple bonus %
+        public int vipRate;         //VIP bonus %
+        public int resetRate;       //Replay bonus %
+        public int finalScore;      //Final score of the round
+        public int maxScore;        //Best score
+        public int rank;            //Rank
+        public int itemId;          //Rank reward
         public int ItemNum;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
         public string endTime;

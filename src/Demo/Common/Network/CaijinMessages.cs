@@ -3,32 +3,34 @@ using System.Runtime.InteropServices;
 namespace Demo.Common.Network
 {
     /// <summary>
-    /// 奖金鱼 (彩金) 抽奖的一档: 打够 needCaijinFishNum 条奖金鱼后可以抽这一档.
+    /// One tier of the bonus-fish (jackpot) draw: it can be drawn after catching needCaijinFishNum
+    /// bonus fish.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct CaijinConfig
     {
-        public int caijinType;          //档次
-        public int needCaijinFishNum;   //需要的奖金鱼数
-        public long needCaijinGold;     //需要的奖金
+        public int caijinType;          //Tier
+        public int needCaijinFishNum;   //Bonus fish needed
+        public long needCaijinGold;     //Bonus gold needed
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
-        public string name;             //档次名称
+        public string name;             //Tier name
     }
 
     /// <summary>
-    /// 抽奖的一个奖品.
+    /// One prize of the draw.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct CaijinDetail
     {
-        public int prizeId;     //奖品ID
-        public int caijinType;  //所属档次
-        public int itemId;      //道具ID
-        public long itemNum;    //道具数量
+        public int prizeId;     //Prize id
+        public int caijinType;  //Its tier
+        public int itemId;      //Item id
+        public long itemNum;    //Item count
     }
 
     /// <summary>
-    /// 玩家的奖金鱼进度: 已打的奖金鱼数、需要的数和累计的奖金.
+    /// A player's bonus-fish progress: bonus fish caught, the number needed and the bonus gold
+    /// saved up.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct CaijinUserInfo

@@ -41,12 +41,12 @@ namespace Demo.Common.Network
 	}
 
 	/// <summary>
-	/// One material of a cannon merge (合成): the item and how many of it.
+	/// One material of a cannon merge: the item and how many of it.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
 	public struct SynCannonConfig
 	{
-		public int itemId; // 材料道具ID
-		public int itemNum; // 需要数量
+		public int itemId; // Material item id
+		public int itemNum; // Count needed
 	}
 }

@@ -3,18 +3,18 @@ using System.Runtime.InteropServices;
 namespace Demo.Common.Network
 {
     /// <summary>
-    /// 充值弹窗开关 (CMD_CHARGEPOPUP_STATUS_REP). Size is 12 bytes.
+    /// Recharge popup switch (CMD_CHARGEPOPUP_STATUS_REP). Size is 12 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct ChargePopupConfig
     {
-        public int popupStatus;         //是否弹出 0 否 1 是
-        public int popupMultiple;       //达到多少炮倍弹出
-        public int popupWeixin;         //是否弹微信支付 0 否 1 是
+        public int popupStatus;         //Pop up or not, 0 no 1 yes
+        public int popupMultiple;       //Cannon multiple that brings the popup
+        public int popupWeixin;         //Offer WeChat pay or not, 0 no 1 yes
     }
 
     /// <summary>
-    /// 团购活动时间 (CMD_GROUPBUY_ACTIVITY_REP), unix seconds. Size is 16 bytes.
+    /// Group-buy activity time (CMD_GROUPBUY_ACTIVITY_REP), unix seconds. Size is 16 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct GroupBuyActivity
@@ -24,45 +24,46 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 团购档位 (CMD_GROUPBUY_CONFIG_LIST_REP sends an array). Size is 4 + 4 + 8 + 100 + 4 = 120
-    /// bytes.
+    /// Group-buy tier (CMD_GROUPBUY_CONFIG_LIST_REP sends an array). Size is 4 + 4 + 8 + 100 + 4 =
+    /// 120 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct GroupBuyConfig
     {
-        public int id;                  //档位ID
-        public int requirPerson;        //所需团购人数
-        public long requirYuanBao;      //自己所需消费元宝
+        public int id;                  //Tier id
+        public int requirPerson;        //Buyers the group needs
+        public long requirYuanBao;      //Ingots the player must spend
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
-        public string reward;           //奖励 "itemId:num|…"
-        public bool alreadyGet;         //是否已领取
+        public string reward;           //Reward "itemId:num|…"
+        public bool alreadyGet;         //Already claimed
     }
 
     /// <summary>
-    /// 团购信息 (CMD_GROUPBUY_GET_BUY_INFO_REP). Size is 4 + 8 = 12 bytes.
+    /// Group-buy info (CMD_GROUPBUY_GET_BUY_INFO_REP). Size is 4 + 8 = 12 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct GroupBuyInfo
     {
-        public int person;              //团购人数
-        public long selfBuyYuanBao;     //自己消费的元宝
+        public int person;              //Buyers in the group
+        public long selfBuyYuanBao;     //Ingots the player spent
     }
 
     /// <summary>
-    /// 首充特惠七天 (CMD_FIRSTCHARGE_7DAYS_USERINFO_REP). remainSec -1 or 0 = over. Size is 4 + 4 +
-    /// 100 = 108 bytes.
+    /// First-recharge 7-day offer (CMD_FIRSTCHARGE_7DAYS_USERINFO_REP). remainSec -1 or 0 = over.
+    /// Size is 4 + 4 + 100 = 108 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct FirstCharge7DayInfo
     {
-        public bool showIcon;           //是否显示按钮
-        public int remainSec;           //剩余秒数
+        public bool showIcon;           //Show the button or not
+        public int remainSec;           //Seconds left
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
-        public string reward;           //奖励 "itemId:num|…"
+        public string reward;           //Reward "itemId:num|…"
     }
 
     /// <summary>
-    /// 夺宝奖品 (CMD_DUOBAO_PRIZECONFIG_REP sends an array). Size is 4 + 4 + 8 + 40 = 56 bytes.
+    /// Treasure hunt prize (CMD_DUOBAO_PRIZECONFIG_REP sends an array). Size is 4 + 4 + 8 + 40 = 56
+    /// bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct DuoBaoDetailConfig
@@ -75,7 +76,8 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 白金夺宝奖品 (CMD_DUOBAO_BAIJIN_PRIZECONFIG_REP sends an array). Size is 56 bytes.
+    /// Platinum treasure hunt prize (CMD_DUOBAO_BAIJIN_PRIZECONFIG_REP sends an array). Size is 56
+    /// bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct DuoBaoBaijinDetailConfig
@@ -88,7 +90,8 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 夺宝积分排行 (CMD_DUOBAO_RANK_REP sends an array). Size is 4 + 4 + 40 + 8 = 56 bytes.
+    /// Treasure hunt points ranking (CMD_DUOBAO_RANK_REP sends an array). Size is 4 + 4 + 40 + 8 =
+    /// 56 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct DuoBaoJifenRank
@@ -101,8 +104,8 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 自己的蓝钻信息 (CMD_QQ_LANZUAN_USERINFO_REP). levelGet lists the exp levels whose gift was
-    /// claimed, "10|20". Size is 3×4 + 4 + 100 = 116 bytes.
+    /// The player's own QQ Blue Diamond info (CMD_QQ_LANZUAN_USERINFO_REP). levelGet lists the exp
+    /// levels whose gift was claimed, "10|20". Size is 3×4 + 4 + 100 = 116 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct QQLanZuanUserInfo
@@ -110,13 +113,13 @@ namespace Demo.Common.Network
         public int is_blue;
         public int blue_level;
         public int is_year_blue;
-        public bool dailyGet;           //今天的礼包是否已领取
+        public bool dailyGet;           //Today's gift already claimed
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
         public string levelGet;
     }
 
     /// <summary>
-    /// 自己的黄钻信息 (CMD_QQ_HUANGZUAN_USERINFO_REP). Size is 116 bytes.
+    /// The player's own QQ Yellow Diamond info (CMD_QQ_HUANGZUAN_USERINFO_REP). Size is 116 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct QQHuangZuanUserInfo
@@ -124,13 +127,13 @@ namespace Demo.Common.Network
         public int is_yellow;
         public int yellow_level;
         public int is_year_yellow;
-        public bool dailyGet;           //今天的礼包是否已领取
+        public bool dailyGet;           //Today's gift already claimed
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
         public string levelGet;
     }
 
     /// <summary>
-    /// 其他玩家的蓝钻信息 (CMD_QQ_LANZUAN_OTHER_USERINFO_REP). Size is 16 bytes.
+    /// Another player's QQ Blue Diamond info (CMD_QQ_LANZUAN_OTHER_USERINFO_REP). Size is 16 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct OtherUserLanZuanInfo
@@ -142,7 +145,8 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 其他玩家的黄钻信息 (CMD_QQ_HUANGZUAN_OTHER_USERINFO_REP). Size is 16 bytes.
+    /// Another player's QQ Yellow Diamond info (CMD_QQ_HUANGZUAN_OTHER_USERINFO_REP). Size is 16
+    /// bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct OtherUserHuangZuanInfo
@@ -154,8 +158,8 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// YY 大厅奖励配置 (CMD_YY_REWARD_CONFIG_REP sends an array). rewardType is a YYLobbyType value,
-    /// requir the level or multiple it needs. Size is 4 + 4 + 100 = 108 bytes.
+    /// YY lobby reward config (CMD_YY_REWARD_CONFIG_REP sends an array). rewardType is a
+    /// YYLobbyType value, requir the level or multiple it needs. Size is 4 + 4 + 100 = 108 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct YYRewardConfig
@@ -167,8 +171,8 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// YY 个人信息 (CMD_YY_USERINFO_REP). multipleGet and yyLevelGet list the claimed requir values,
-    /// "100|200". Size is 4 + 4 + 4 + 100 + 100 = 212 bytes.
+    /// YY user info (CMD_YY_USERINFO_REP). multipleGet and yyLevelGet list the claimed requir
+    /// values, "100|200". Size is 4 + 4 + 4 + 100 + 100 = 212 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct YYUserInfo
@@ -183,19 +187,20 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// VIP 升级提升炮倍推送 (CMD_MULTIPLE_VIPUP). Size is 12 bytes.
+    /// Push of a VIP level-up that raises the top cannon multiple (CMD_MULTIPLE_VIPUP). Size is 12
+    /// bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct Multiple_VipUp
     {
-        public int vipLevel;            //新VIP等级
-        public int oldMultiple;         //原最高炮倍
-        public int newMultiple;         //新最高炮倍
+        public int vipLevel;            //New VIP level
+        public int oldMultiple;         //Old top cannon multiple
+        public int newMultiple;         //New top cannon multiple
     }
 
     /// <summary>
-    /// 下一个首充礼包 (CMD_FIRSTCHARGE_NEXT_REP): id picks the ZhiSheng display, goodsId_YuanBao the
-    /// goods it sells. Size is 8 bytes.
+    /// Next first-recharge pack (CMD_FIRSTCHARGE_NEXT_REP): id picks the ZhiSheng display,
+    /// goodsId_YuanBao the goods it sells. Size is 8 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct FirstChargeGoodsId
@@ -205,20 +210,22 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 用户其他信息 (CMD_USEROTHERINFO_GET_REP) and 月卡状态 (CMD_MONTHCARD_STATUS_REP).
-    /// monthCardLimitTime is .NET ticks like SYSTIME. Size is 4 + 4 + 8 = 16 bytes.
+    /// Other user info (CMD_USEROTHERINFO_GET_REP) and month card status
+    /// (CMD_MONTHCARD_STATUS_REP). monthCardLimitTime is .NET ticks like SYSTIME. Size is 4 + 4 + 8
+    /// = 16 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UserOtherInfo
     {
-        public bool monthCardOverdue;   //月卡是否过期(未购买也算过期)
-        public bool monthCardRewardGet; //今天是否已领取月卡奖励
-        public long monthCardLimitTime; //月卡到期时间
+        public bool monthCardOverdue;   //Month card expired (also when never bought)
+        public bool monthCardRewardGet; //Today's month card reward claimed
+        public long monthCardLimitTime; //Month card expiry time
     }
 
     /// <summary>
-    /// 今日排行 (CMD_RANK_TODAY_EXP_REP and CMD_RANK_TODAY_FISH_REP send an array, best first).
-    /// value is the exp gained or the fish caught today. Size is 4 + 4 + 40 + 4 + 4 + 8 = 64 bytes.
+    /// Today's ranking (CMD_RANK_TODAY_EXP_REP and CMD_RANK_TODAY_FISH_REP send an array, best
+    /// first). value is the exp gained or the fish caught today. Size is 4 + 4 + 40 + 4 + 4 + 8 =
+    /// 64 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct RankToday

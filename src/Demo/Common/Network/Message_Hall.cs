@@ -21,11 +21,11 @@ namespace Demo.Common.Network
     /// </summary>
     public class ResultFailedReason
     {
-        public const int ResultFailedReasonGold = 1;                 //金币不足
-        public const int ResultFailedReasonRoomIsFull = 2;           //房间已满
-        public const int ResultFailedReasonCanLever = 3;             //炮倍不足
-        public const int ResultFailedReasonMoreThanMaxCanlever = 4;  //炮倍太高
-        public const int ResultFailedReasonMoreThanMaxCoin = 5;      //金币太多
+        public const int ResultFailedReasonGold = 1;                 //Not enough gold
+        public const int ResultFailedReasonRoomIsFull = 2;           //Room is full
+        public const int ResultFailedReasonCanLever = 3;             //Cannon multiple too low
+        public const int ResultFailedReasonMoreThanMaxCanlever = 4;  //Cannon multiple too high
+        public const int ResultFailedReasonMoreThanMaxCoin = 5;      //Too much gold
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
@@ -71,11 +71,11 @@ namespace Demo.Common.Network
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
         public string cPassword;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
-        public string cAndroidVer;          //设备系统版本
+        public string cAndroidVer;          //Device OS version
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
-        public string cPhone_model;         //设备型号
+        public string cPhone_model;         //Device model
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string cIMEI;                //设备ID
+        public string cIMEI;                //Device id
         public int cpsID;
         public short versionNo;
         public short versionNoLittle;
@@ -93,9 +93,9 @@ namespace Demo.Common.Network
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
         public string password;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
-        public string cRealName;            //真实姓名
+        public string cRealName;            //Real name
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
-        public string ShenFenZheng;         //身份证号
+        public string ShenFenZheng;         //ID card number
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
         public string phoneNum;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 10)]
@@ -110,7 +110,7 @@ namespace Demo.Common.Network
         public short versionNo;
         public short versionNoLittle;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
-        public string cParentName;          //推荐人
+        public string cParentName;          //Referrer
     }
 
     /// <summary>

@@ -3,8 +3,7 @@ using System.Runtime.InteropServices;
 namespace Demo.Common.Network
 {
     /// <summary>
-    /// CMD_LOTTERY_NEW body: a new lottery round opened, with its pool and the seconds until the
-    /// draw. LotteryBetButton keeps the last one for its bet.
+    /// CMD_LOTTERY_NEW body: a new lottery round, with its pool and the seconds until the draw.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct NewLottery

@@ -3,37 +3,37 @@ using System.Runtime.InteropServices;
 namespace Demo.Common.Network
 {
     /// <summary>
-    /// 支付签名请求 (CMD_DEP_GOT_SIGN_REQ). The server answers CMD_DEP_GOT_SIGN_REP with a JSON
-    /// string, or CMD_DEP_GOT_SIGN_FAILED_REP. Size is 6×4 + 400 = 424 bytes.
+    /// Payment sign request (CMD_DEP_GOT_SIGN_REQ). The server answers CMD_DEP_GOT_SIGN_REP with a
+    /// JSON string, or CMD_DEP_GOT_SIGN_FAILED_REP. Size is 6×4 + 400 = 424 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct paySign
     {
-        public int channel_type;        //支付渠道类型
-        public uint UserID;             //玩家ID
-        public int BuyThingsID;         //商品ID
-        public int BuyNum;              //购买数量
-        public int CpsID;               //渠道号
-        public int lenChannelUID;       //渠道用户标识长度
+        public int channel_type;        //Payment channel type
+        public uint UserID;             //Player id
+        public int BuyThingsID;         //Goods id
+        public int BuyNum;              //Count bought
+        public int CpsID;               //Channel number
+        public int lenChannelUID;       //Length of the channel user id
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 200)]
-        public string channelUID;       //渠道用户标识("pc"、"android"、"uid|token")
+        public string channelUID;       //Channel user id ("pc", "android", "uid|token")
     }
 
     /// <summary>
-    /// 支付成功后通知服务器查单 (CMD_DEP_GOT_CALL_SERVER_REQ). The server credits only after its own
-    /// check of the order. Size is 2×4 + 128 = 136 bytes.
+    /// After a payment, asks the server to check the order (CMD_DEP_GOT_CALL_SERVER_REQ). The
+    /// server credits only after its own check of the order. Size is 2×4 + 128 = 136 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct DepGotCallServer
     {
-        public int channelType;         //支付渠道类型
-        public int cpsId;               //渠道号
+        public int channelType;         //Payment channel type
+        public int cpsId;               //Channel number
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string orderId;          //订单号
+        public string orderId;          //Order id
     }
 
     /// <summary>
-    /// IOS 支付凭证 (CMD_apple_receipt_REQ), the first form of ApplePay2 without an order id.
+    /// IOS payment receipt (CMD_apple_receipt_REQ): the first form of ApplePay2, with no order id.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct ApplePay
@@ -49,7 +49,7 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 渠道支付方式 (CMD_GETPAYTYPE_REP): payType for IOS, vipLevel gates the yingyongbao pay.
+    /// Channel pay type (CMD_GETPAYTYPE_REP): payType for IOS, vipLevel gates the yingyongbao pay.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct ClientPayType

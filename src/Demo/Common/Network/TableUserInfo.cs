@@ -4,7 +4,7 @@ namespace Demo.Common.Network
 {
     /// <summary>
     /// One user at a table (SELECT_USER_TABLE_ALLUSERS_ARRAY_RESPONSE, second command 111, one per
-    /// seated user), for the GM tools' table view.
+    /// seated user).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct TableUserInfo

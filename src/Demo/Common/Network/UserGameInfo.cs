@@ -4,27 +4,28 @@ using System.Runtime.InteropServices;
 namespace Demo.Common.Network
 {
     /// <summary>
-    /// 桌上一个玩家的游戏数据 (捕鱼 200/201, 龙宫 同样的消息). seatId 0..3, -1 表示没有座位.
+    /// Game data of one player at a table (fishing 200/201, the same messages in Dragon Palace).
+    /// seatId 0..3, -1 for no seat.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UserGameInfo
     {
-        public UInt32 userId;   //玩家ID
+        public UInt32 userId;   //Player id
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 30)]
-        public string nick;     //玩家昵称
+        public string nick;     //Player nickname
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 30)]
-        public string title;    //玩家称号
-        public int titleId;     //称号ID
-        public UInt32 headImg;  //头像ID
-        public long gold;       //金币
-        public long Diamond;    //钻石
-        public long score;      //积分
-        public int seatId;      //座位ID
-        public int vipLevel;    //VIP等级
+        public string title;    //Player title
+        public int titleId;     //Title id
+        public UInt32 headImg;  //Avatar id
+        public long gold;       //Gold
+        public long Diamond;    //Diamonds
+        public long score;      //Points
+        public int seatId;      //Seat id
+        public int vipLevel;    //VIP level
     }
 
     /// <summary>
-    /// 502 玩家的实时金币和钻石 (也可能是别人的).
+    /// 502: a player's live gold and diamonds (may be another player's).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UserRunTimeInfo
@@ -35,7 +36,7 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 桌子的密码锁状态, state 1 为上锁.
+    /// A table's password lock state, state 1 for locked.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct TableLockState
@@ -45,7 +46,7 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 设置桌子密码 (17) / 凭密码进桌 (19).
+    /// Set a table password (17) / enter a table with its password (19).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct TableLockPassword

@@ -3,22 +3,22 @@ using System.Runtime.InteropServices;
 namespace Demo.Common.Network
 {
     /// <summary>
-    /// 修改头像昵称性别 (CMD_UPDATE_HEAD_PIC_NICK_REQ). Sex is "男" or "女". Size is 40 + 4 + 4 = 48
-    /// bytes.
+    /// Change avatar, nickname and sex (CMD_UPDATE_HEAD_PIC_NICK_REQ). Sex is "男" (male) or "女"
+    /// (female). Size is 40 + 4 + 4 = 48 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct ChangeUserInfo_REQ
     {
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
-        public string nick;             //昵称
-        public uint picid;              //头像ID
+        public string nick;             //Nickname
+        public uint picid;              //Avatar id
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 2)]
-        public string Sex;              //性别
+        public string Sex;              //Sex
     }
 
     /// <summary>
-    /// 修改资料回复 (CMD_UPDATE_HEAD_PIC_NICK_REP): isSuccessed is an int, 1 for success. Size is 4 +
-    /// 100 = 104 bytes.
+    /// Reply to a profile change (CMD_UPDATE_HEAD_PIC_NICK_REP): isSuccessed is an int, 1 for
+    /// success. Size is 4 + 100 = 104 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct BindPhone_REP
@@ -29,7 +29,7 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 修改昵称 (CMD_UPDATE_NICK_REQ). Size is 40 bytes.
+    /// Change nickname (CMD_UPDATE_NICK_REQ). Size is 40 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct SUpdate_Nick
@@ -39,7 +39,7 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 修改昵称和密码 (CMD_UPDATE_NICK_PSW_REQ). Size is 40 + 64 = 104 bytes.
+    /// Change nickname and password (CMD_UPDATE_NICK_PSW_REQ). Size is 40 + 64 = 104 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct SUpdate_Nick_PSW
@@ -51,8 +51,8 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 玩家拥有的称号 (CMD_TITLE_USERINFO_REP sends an array). limitTime is unix seconds. Size is 12
-    /// bytes.
+    /// Titles the player owns (CMD_TITLE_USERINFO_REP sends an array). limitTime is unix seconds.
+    /// Size is 12 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UserTitleInfo
@@ -62,41 +62,41 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// 经验等级配置 (CMD_EXP_GETCONFIG_REP sends an array): level lvl starts at exp. Size is 2 + 8 +
-    /// 40 = 50 bytes.
+    /// Exp level config (CMD_EXP_GETCONFIG_REP sends an array): level lvl starts at exp. Size is 2
+    /// + 8 + 40 = 50 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct ExpLevelConfig
     {
-        public short lvl;               //等级
-        public long exp;                //所需经验
+        public short lvl;               //Level
+        public long exp;                //Exp needed
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
-        public string name;             //等级称号
+        public string name;             //Level title
     }
 
     /// <summary>
-    /// VIP等级配置 (CMD_VIP_CONFIG_REP sends an array). needMoney is the total recharge (yuan) for
-    /// the level, chargeRate the extra share given on recharge (0.1 = +10%). Size is 4 + 4 + 4 + 200
-    /// = 212 bytes.
+    /// VIP level config (CMD_VIP_CONFIG_REP sends an array). needMoney is the total recharge (yuan)
+    /// for the level, chargeRate the extra share given on recharge (0.1 = +10%). Size is 4 + 4 + 4
+    /// + 200 = 212 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct VipConfig
     {
-        public int vipLevel;            //VIP等级
-        public int needMoney;           //所需充值
-        public float chargeRate;        //充值额外赠送比例
+        public int vipLevel;            //VIP level
+        public int needMoney;           //Recharge needed
+        public float chargeRate;        //Extra share given on recharge
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 100)]
-        public string vipPresents;      //VIP礼包 "itemId:num|…"
+        public string vipPresents;      //VIP gift pack "itemId:num|…"
     }
 
     /// <summary>
-    /// 用户等级提升推送 (CMD_EXP_LEVELUP). Size is 4 + 200 = 204 bytes.
+    /// User level-up push (CMD_EXP_LEVELUP). Size is 4 + 200 = 204 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UserLevelup
     {
-        public int level;               //新等级
+        public int level;               //New level
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 100)]
-        public string items;            //升级奖励 "itemId:num|…"
+        public string items;            //Level-up reward "itemId:num|…"
     }
 }
