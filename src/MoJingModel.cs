@@ -2,19 +2,20 @@ using Demo.Lib;
 using Demo.Common.Model;
 
 /// <summary>
-/// 巨龙场(龙宫宠物)的龙晶: 在这个场里金币显示为龙晶 (Pao.UpdateScore 写入).
+/// Dragon crystals of the giant dragon room (dragon palace pets): in this room gold shows as
+/// dragon crystals (written by Pao.UpdateScore).
 /// </summary>
 public class MoJingModel : Singleton<MoJingModel>
 {
     /// <summary>
-    /// 白金弹头的道具ID, 可以兑换龙晶.
+    /// Item id of the platinum warhead, which can be exchanged for dragon crystals.
     /// </summary>
     public const int BaiJinDaoDanItemId = 102;
 
     public long MoJingNum = 0;
 
     /// <summary>
-    /// 背包里白金弹头的数量.
+    /// Platinum warheads in the bag.
     /// </summary>
     public int GetBaiJinDaoDanNum()
     {

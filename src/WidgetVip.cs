@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// VIP 等级标志: 图片 "vip_等级" 加等级数字.
+/// VIP level badge: the sprite "vip_" + level, plus the level number.
 /// </summary>
 public class WidgetVip : MonoBehaviour
 {

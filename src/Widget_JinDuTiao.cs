@@ -1,13 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// 进度条: 当前值/总值, 前景按比例填充, 数字显示 "当前/总数". 总数默认 4 (一张桌子的座位数,
-/// 选桌面板只给当前人数).
+/// Progress bar: current/total, the foreground filled by ratio, the label "current/total". The
+/// total defaults to 4 (the seats of a table; the table panel only sets the current count).
 /// </summary>
 public class Widget_JinDuTiao : MonoBehaviour
 {
-    public UISprite spriteJinDu;    //前景
-    public UILabel labelJinDu;      //数字
+    public UISprite spriteJinDu;    //foreground
+    public UILabel labelJinDu;      //number
 
     private int curr = 0;
     private int total = 4;
@@ -25,7 +25,7 @@ public class Widget_JinDuTiao : MonoBehaviour
     }
 
     /// <summary>
-    /// 0 到 1 的进度, 总数不大于 0 时为 0.
+    /// Progress from 0 to 1, 0 when the total is 0 or less.
     /// </summary>
     public float GetProgress()
     {

@@ -7,9 +7,9 @@ namespace Demo.Lib
     {
         public enum Type
         {
-            getCode = 1,        // 绑定手机: 发送验证码, 回 {ret,msg}
-            submitCode = 2,     // 绑定手机: 提交验证码, 回 {ret,msg}
-            activityBoard = 3,  // 活动公告列表, 回 {ret,list:[{title,content,picUrl}]}
+            getCode = 1,        // bind phone: send the code, replies {ret,msg}
+            submitCode = 2,     // bind phone: submit the code, replies {ret,msg}
+            activityBoard = 3,  // activity notice list, replies {ret,list:[{title,content,picUrl}]}
         }
 
         public static string GetPath(Type type)

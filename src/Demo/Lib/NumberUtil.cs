@@ -3,8 +3,8 @@ namespace Demo.Lib
     public class NumberUtil
     {
         /// <summary>
-        /// A count for a label: as it is below 10000, in 万 (ten thousands) from 10000 and in 亿
-        /// from 100000000, with up to two decimals ("123456" gives "12.35万").
+        /// A count for a label: as it is below 10000, in "万" (ten thousands) from 10000 and in "亿"
+        /// (hundred millions) from 100000000, with up to two decimals ("123456" gives "12.35万").
         /// </summary>
         public static string ToWan(long num)
         {

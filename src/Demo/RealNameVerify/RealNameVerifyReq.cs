@@ -3,9 +3,9 @@ using System.Runtime.InteropServices;
 namespace Demo.RealNameVerify
 {
     /// <summary>
-    /// 实名认证请求 (CMD_REALNAME_VERIFY_REQ): type 1 asks for the state, type 2 submits name and ID
-    /// card. The reply is a single int holding a RealNameVerifyState. Size is 4 + 4 + 40 + 40 = 88
-    /// bytes.
+    /// Real-name verify request (CMD_REALNAME_VERIFY_REQ): type 1 asks for the state, type 2
+    /// submits name and ID card. The reply is a single int holding a RealNameVerifyState. Size is
+    /// 4 + 4 + 40 + 40 = 88 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct RealNameVerifyReq
@@ -19,12 +19,13 @@ namespace Demo.RealNameVerify
     }
 
     /// <summary>
-    /// 实名状态, the int of CMD_REALNAME_VERIFY_REP. DisShow (0) = not completed, the form is offered.
+    /// Real-name state, the int of CMD_REALNAME_VERIFY_REP. DisShow (0) = not completed, the
+    /// form is offered.
     /// </summary>
     public enum RealNameVerifyState
     {
-        DisShow = 0,        //未完善信息
-        Verifying = 1,      //审核中
-        Verifyed = 2,       //已认证
+        DisShow = 0,        //info not completed
+        Verifying = 1,      //under review
+        Verifyed = 2,       //verified
     }
 }

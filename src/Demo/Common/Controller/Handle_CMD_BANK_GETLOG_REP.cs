@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 银行记录 (no window reads the log; only its size is logged)
+	/// Bank log
 	/// </summary>
 	public class Handle_CMD_BANK_GETLOG_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 绑定手机返回
+	/// Bind phone reply
 	/// </summary>
 	public class Handle_CMD_BIND_PHONE_REP : ProcAbs
 	{

@@ -4,7 +4,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.View;
 	using Demo.Common.Model;
 	/// <summary>
-	/// 解锁炮倍返回: value is the new top multiple
+	/// Unlock cannon multiple reply: value is the new top multiple
 	/// </summary>
 	public class Handle_CMD_BUY_CANNONMULTIPLE_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 购买炮台返回
+	/// Buy cannon reply
 	/// </summary>
 	public class Handle_CMD_BUY_NOLIMITCANNON_REP : ProcAbs
 	{

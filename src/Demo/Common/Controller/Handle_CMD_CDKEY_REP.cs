@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 兑换码返回
+	/// Redeem code reply
 	/// </summary>
 	public class Handle_CMD_CDKEY_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 抽奖广播: shown in the marquee
+	/// Lottery broadcast: shown in the marquee
 	/// </summary>
 	public class Handle_CMD_CHOUJIANG_BROADCAST_REP : ProcAbs
 	{

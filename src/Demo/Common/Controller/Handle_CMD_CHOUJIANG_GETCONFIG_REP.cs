@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 抽奖配置 (no window reads it; only its size is logged)
+	/// Lottery config
 	/// </summary>
 	public class Handle_CMD_CHOUJIANG_GETCONFIG_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 抽奖返回: the reason names the prize
+	/// Lottery draw reply: the reason names the prize
 	/// </summary>
 	public class Handle_CMD_CHOUJIANG_GETONE_REP : ProcAbs
 	{

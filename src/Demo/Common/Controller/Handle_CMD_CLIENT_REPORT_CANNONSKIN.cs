@@ -6,7 +6,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Model;
 	using Demo.Buyu.Network;
 	/// <summary>
-	/// 服务器推送玩家拥有的炮台皮肤
+	/// Server push: the cannon skins the player owns
 	/// </summary>
 	public class Handle_CMD_CLIENT_REPORT_CANNONSKIN : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 支付签名失败: no order is made
+	/// Pay signing failed: no order is made
 	/// </summary>
 	public class Handle_CMD_DEP_GOT_SIGN_FAILED_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 支付签名返回: a UTF-16 JSON string for the pay SDK
+	/// Pay signature reply: a UTF-16 JSON string for the pay SDK
 	/// </summary>
 	public class Handle_CMD_DEP_GOT_SIGN_REP : ProcAbs
 	{

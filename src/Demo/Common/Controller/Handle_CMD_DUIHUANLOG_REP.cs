@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 兑换记录 (no window reads it; only its size is logged)
+	/// Exchange log
 	/// </summary>
 	public class Handle_CMD_DUIHUANLOG_REP : ProcAbs
 	{

@@ -4,7 +4,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.View;
 	using System.Collections.Generic;
 	/// <summary>
-	/// 兑换商城列表, shown by the exchange window
+	/// Exchange mall list, shown by the exchange window
 	/// </summary>
 	public class Handle_CMD_DUIHUANMALL_GETLIST_REP : ProcAbs
 	{

@@ -5,7 +5,7 @@ namespace Demo.Common.Controller {
 	using System.Collections.Generic;
 	using Demo.Common.Model;
 	/// <summary>
-	/// 经验等级配置
+	/// Experience level config
 	/// </summary>
 	public class Handle_CMD_EXP_GETCONFIG_REP : ProcAbs
 	{

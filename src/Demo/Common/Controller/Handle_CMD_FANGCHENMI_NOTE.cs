@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 防沉迷提示: the body is UTF-16 text
+	/// Anti-addiction notice: the body is UTF-16 text
 	/// </summary>
 	public class Handle_CMD_FANGCHENMI_NOTE : ProcAbs
 	{

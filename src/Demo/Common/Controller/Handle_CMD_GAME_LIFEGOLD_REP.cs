@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 救济金返回
+	/// Relief gold reply
 	/// </summary>
 	public class Handle_CMD_GAME_LIFEGOLD_REP : ProcAbs
 	{

@@ -5,7 +5,7 @@ namespace Demo.Common.Controller {
 	using System.Collections.Generic;
 	using Demo.Common.Model;
 	/// <summary>
-	/// 背包: the whole bag, one SBag_SingleThing per item
+	/// Bag: the whole bag, one SBag_SingleThing per item
 	/// </summary>
 	public class Handle_CMD_GET_BAGITEM_REP : ProcAbs
 	{

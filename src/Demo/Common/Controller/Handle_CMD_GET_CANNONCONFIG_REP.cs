@@ -5,7 +5,7 @@ namespace Demo.Common.Controller {
 	using System.Collections.Generic;
 	using Demo.Common.Model;
 	/// <summary>
-	/// 炮台配置
+	/// Cannon config
 	/// </summary>
 	public class Handle_CMD_GET_CANNONCONFIG_REP : ProcAbs
 	{

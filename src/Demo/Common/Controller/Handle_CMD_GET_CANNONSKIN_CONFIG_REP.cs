@@ -5,7 +5,7 @@ namespace Demo.Common.Controller {
 	using System.Collections.Generic;
 	using Demo.Common.Model;
 	/// <summary>
-	/// 炮台皮肤配置
+	/// Cannon skin config
 	/// </summary>
 	public class Handle_CMD_GET_CANNONSKIN_CONFIG_REP : ProcAbs
 	{

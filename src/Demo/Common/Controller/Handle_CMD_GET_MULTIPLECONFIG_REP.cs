@@ -5,7 +5,7 @@ namespace Demo.Common.Controller {
 	using System.Collections.Generic;
 	using Demo.Common.Model;
 	/// <summary>
-	/// 炮倍数解锁配置
+	/// Cannon multiple unlock config
 	/// </summary>
 	public class Handle_CMD_GET_MULTIPLECONFIG_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 按钮点击是否上报: 1 = UserCommitBtn reports clicks
+	/// Whether button clicks are reported: 1 = UserCommitBtn reports clicks
 	/// </summary>
 	public class Handle_CMD_GET_USERACTION_REP : ProcAbs
 	{

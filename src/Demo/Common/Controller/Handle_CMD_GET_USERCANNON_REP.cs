@@ -5,7 +5,7 @@ namespace Demo.Common.Controller {
 	using System.Collections.Generic;
 	using Demo.Common.Model;
 	/// <summary>
-	/// 玩家拥有的炮台
+	/// Cannons the player owns
 	/// </summary>
 	public class Handle_CMD_GET_USERCANNON_REP : ProcAbs
 	{

@@ -4,7 +4,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.View;
 	using Demo.Common.Model;
 	/// <summary>
-	/// 玩家当前最高炮倍
+	/// The player's current top cannon multiple
 	/// </summary>
 	public class Handle_CMD_GET_USERMULTIPLE_REP : ProcAbs
 	{

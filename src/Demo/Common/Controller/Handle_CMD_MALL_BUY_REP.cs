@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 商城购买返回: reasonCode carries the goods id
+	/// Mall purchase reply: reasonCode carries the goods id
 	/// </summary>
 	public class Handle_CMD_MALL_BUY_REP : ProcAbs
 	{

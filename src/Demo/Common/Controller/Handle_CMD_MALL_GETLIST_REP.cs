@@ -5,7 +5,7 @@ namespace Demo.Common.Controller {
 	using System.Collections.Generic;
 	using Demo.Common.Model;
 	/// <summary>
-	/// 商城列表
+	/// Mall list
 	/// </summary>
 	public class Handle_CMD_MALL_GETLIST_REP : ProcAbs
 	{

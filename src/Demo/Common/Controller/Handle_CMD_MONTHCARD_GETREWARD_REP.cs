@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 领取月卡奖励返回
+	/// Claim monthly card reward reply
 	/// </summary>
 	public class Handle_CMD_MONTHCARD_GETREWARD_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 月卡状态
+	/// Monthly card status
 	/// </summary>
 	public class Handle_CMD_MONTHCARD_STATUS_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 新手悬赏下一个任务
+	/// Newbie bounty: next task
 	/// </summary>
 	public class Handle_CMD_NEWPLAYERTASK_GETNEXT_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 新手悬赏领奖返回
+	/// Newbie bounty reward reply
 	/// </summary>
 	public class Handle_CMD_NEWPLAYERTASK_GETREWARD_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 跑马灯公告
+	/// Marquee notice
 	/// </summary>
 	public class Handle_CMD_NOTICE : ProcAbs
 	{

@@ -4,7 +4,8 @@ namespace Demo.Common.Controller {
 	using Demo.Common.View;
 	using System.Collections.Generic;
 	/// <summary>
-	/// 今日经验排行; SetRankList opens the ranking window that FunctionMenu.onRank asked for
+	/// Today's experience ranking; SetRankList opens the ranking window that FunctionMenu.onRank
+	/// asked for
 	/// </summary>
 	public class Handle_CMD_RANK_TODAY_EXP_REP : ProcAbs
 	{

@@ -4,7 +4,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.View;
 	using System.Collections.Generic;
 	/// <summary>
-	/// 今日捕鱼排行
+	/// Today's fishing ranking
 	/// </summary>
 	public class Handle_CMD_RANK_TODAY_FISH_REP : ProcAbs
 	{

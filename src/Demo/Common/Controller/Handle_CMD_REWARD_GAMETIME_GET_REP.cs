@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 在线时长 (no window reads it; only its size is logged)
+	/// Online time
 	/// </summary>
 	public class Handle_CMD_REWARD_GAMETIME_GET_REP : ProcAbs
 	{

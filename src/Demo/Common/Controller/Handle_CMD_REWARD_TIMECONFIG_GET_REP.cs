@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 在线奖励配置 (no window reads it; only its size is logged)
+	/// Online reward config
 	/// </summary>
 	public class Handle_CMD_REWARD_TIMECONFIG_GET_REP : ProcAbs
 	{

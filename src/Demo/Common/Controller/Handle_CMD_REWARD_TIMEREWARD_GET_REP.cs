@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 领取在线奖励返回
+	/// Claim online reward reply
 	/// </summary>
 	public class Handle_CMD_REWARD_TIMEREWARD_GET_REP : ProcAbs
 	{

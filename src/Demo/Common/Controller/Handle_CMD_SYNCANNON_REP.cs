@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 同步当前炮台返回: only a failure is shown
+	/// Sync current cannon reply: only a failure is shown
 	/// </summary>
 	public class Handle_CMD_SYNCANNON_REP : ProcAbs
 	{

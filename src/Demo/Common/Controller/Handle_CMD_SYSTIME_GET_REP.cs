@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 服务器时间 (DateTime ticks); the local clock until the first push
+	/// Server time (DateTime ticks); the local clock until the first push
 	/// </summary>
 	public class Handle_CMD_SYSTIME_GET_REP : ProcAbs
 	{

@@ -4,7 +4,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.View;
 	using System.Collections.Generic;
 	/// <summary>
-	/// 每日任务大宝箱配置 (旧版)
+	/// Daily task big chest config (old version)
 	/// </summary>
 	public class Handle_CMD_TASK_CONFIG_FINISHALL_REP : ProcAbs
 	{

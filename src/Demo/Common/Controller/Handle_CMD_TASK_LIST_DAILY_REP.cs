@@ -4,7 +4,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.View;
 	using System.Collections.Generic;
 	/// <summary>
-	/// 每日任务列表 (旧版)
+	/// Daily task list (old version)
 	/// </summary>
 	public class Handle_CMD_TASK_LIST_DAILY_REP : ProcAbs
 	{

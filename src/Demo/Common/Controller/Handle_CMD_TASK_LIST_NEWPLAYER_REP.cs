@@ -4,7 +4,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.View;
 	using System.Collections.Generic;
 	/// <summary>
-	/// 新手任务列表 (no window reads it; only the count is logged)
+	/// Newbie task list
 	/// </summary>
 	public class Handle_CMD_TASK_LIST_NEWPLAYER_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 每日任务进度推送 (旧版): itemId = taskId, itemNum = completeNum
+	/// Daily task progress push (old version): itemId = taskId, itemNum = completeNum
 	/// </summary>
 	public class Handle_CMD_TASK_NEWCOMPLETE : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 每日任务领奖返回 (旧版)
+	/// Daily task reward reply (old version)
 	/// </summary>
 	public class Handle_CMD_TASK_REWARD_DAILY_REP : ProcAbs
 	{

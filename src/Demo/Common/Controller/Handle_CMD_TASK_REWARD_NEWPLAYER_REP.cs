@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 新手任务领奖返回
+	/// Newbie task reward reply
 	/// </summary>
 	public class Handle_CMD_TASK_REWARD_NEWPLAYER_REP : ProcAbs
 	{

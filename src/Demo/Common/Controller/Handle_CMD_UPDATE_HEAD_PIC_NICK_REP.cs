@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 修改头像昵称返回
+	/// Change avatar and nickname reply
 	/// </summary>
 	public class Handle_CMD_UPDATE_HEAD_PIC_NICK_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 升级炮台返回
+	/// Upgrade cannon reply
 	/// </summary>
 	public class Handle_CMD_UPGRADECANNON_REP : ProcAbs
 	{

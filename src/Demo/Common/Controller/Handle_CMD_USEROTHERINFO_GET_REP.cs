@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 用户其他信息 (月卡状态)
+	/// Other user info (monthly card status)
 	/// </summary>
 	public class Handle_CMD_USEROTHERINFO_GET_REP : ProcAbs
 	{

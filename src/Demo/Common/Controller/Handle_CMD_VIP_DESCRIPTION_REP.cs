@@ -5,7 +5,7 @@ namespace Demo.Common.Controller {
 	using System.Collections.Generic;
 	using Demo.Common.Model;
 	/// <summary>
-	/// VIP等级配置 (CMD_VIP_CONFIG_REP)
+	/// VIP level config (CMD_VIP_CONFIG_REP)
 	/// </summary>
 	public class Handle_CMD_VIP_DESCRIPTION_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 幸运福袋剩余秒数 (0 resets, -1 closes)
+	/// Lucky bag seconds left (0 resets, -1 closes)
 	/// </summary>
 	public class Handle_CMD_XINGYUNFUDAI_REMAINTIME_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 咻咻领奖返回
+	/// XiuXiu reward reply
 	/// </summary>
 	public class Handle_CMD_XIUXIU_GETREWARD_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 咻咻下次时间 (no window reads it; only its size is logged)
+	/// XiuXiu next time
 	/// </summary>
 	public class Handle_CMD_XIUXIU_NEXTTIME_REP : ProcAbs
 	{

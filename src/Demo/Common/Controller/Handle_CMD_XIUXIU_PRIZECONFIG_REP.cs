@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 咻咻奖品配置 (no window reads it; only its size is logged)
+	/// XiuXiu prize config
 	/// </summary>
 	public class Handle_CMD_XIUXIU_PRIZECONFIG_REP : ProcAbs
 	{

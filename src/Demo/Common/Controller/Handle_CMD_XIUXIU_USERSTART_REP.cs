@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// 咻咻开始 (no window reads it; only its size is logged)
+	/// XiuXiu start
 	/// </summary>
 	public class Handle_CMD_XIUXIU_USERSTART_REP : ProcAbs
 	{

@@ -3,7 +3,7 @@ namespace Demo.Common.Controller {
 	using Demo.Common.Network;
 	using Demo.Common.View;
 	/// <summary>
-	/// IOS 支付凭证校验返回; gold is credited only by CMD_DEP_GOLD_BY_RMB_REP
+	/// iOS pay receipt check reply; gold is credited only by CMD_DEP_GOLD_BY_RMB_REP
 	/// </summary>
 	public class Handle_CMD_apple_receipt2_REP : ProcAbs
 	{

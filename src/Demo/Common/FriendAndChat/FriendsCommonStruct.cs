@@ -10,18 +10,19 @@ namespace Demo.Common.FriendAndChat
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct FriendsCommonStruct
     {
-        public uint UserId;                 // 用户ID
+        public uint UserId;                 // user id
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20)]
-        public string nick;                 // 昵称
-        public long exp;                    // 用户经验
-        public int headImg;                 // 头像图片编号
-        public int vipLevel;                // VIP等级
-        public int titleId;                 // 称号ID
-        public int onlineStatus;            // 在线状态 0 离线 1 在线 2 游戏中
+        public string nick;                 // nickname
+        public long exp;                    // user experience
+        public int headImg;                 // avatar image number
+        public int vipLevel;                // VIP level
+        public int titleId;                 // title id
+        public int onlineStatus;            // online status: 0 offline, 1 online, 2 in a game
     }
 
     /// <summary>
-    /// 服务器推送：另一方对我的好友操作 (CMD_FRIENDS_ANSWER_REPOTR). answerType holds a Type value.
+    /// Server push: a friend action of another player on me (CMD_FRIENDS_ANSWER_REPOTR).
+    /// answerType holds a Type value.
     /// Size is 1 + 68 = 69 bytes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
@@ -29,13 +30,13 @@ namespace Demo.Common.FriendAndChat
     {
         public enum Type : byte
         {
-            ADD_FRIENDS = 1,        // 收到好友申请
-            DEL_FRIENDS = 2,        // 被删除好友(也包括移除黑名单)
-            MOVE_TO_BLACK = 3,      // 被移入黑名单，从好友中移除
-            BE_AGREED = 4,          // 对方同意了我的申请
-            BE_REFUSED = 5,         // 对方拒绝了我的申请
-            BE_BLACKLISTED = 6,     // 对方把我移黑
-            UPDATE_FRIENDS = 7,     // 好友信息更新
+            ADD_FRIENDS = 1,        // got a friend request
+            DEL_FRIENDS = 2,        // removed as a friend (also off the blacklist)
+            MOVE_TO_BLACK = 3,      // put on the blacklist, removed from friends
+            BE_AGREED = 4,          // the other side accepted my request
+            BE_REFUSED = 5,         // the other side refused my request
+            BE_BLACKLISTED = 6,     // the other side blacklisted me
+            UPDATE_FRIENDS = 7,     // friend info updated
         }
 
         public byte answerType;

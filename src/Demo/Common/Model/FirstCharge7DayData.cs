@@ -3,8 +3,8 @@ using DevelopEngine;
 namespace Demo.Common.Model
 {
     /// <summary>
-    /// 首充特惠七天数据, filled by Handle_CMD_FIRSTCHARGE_7DAYS_USERINFO_REP; the hall shows the
-    /// button while isShowIcon and counts remainSecTime down (-1 or 0 = over).
+    /// Seven-day first-recharge offer data, filled by Handle_CMD_FIRSTCHARGE_7DAYS_USERINFO_REP;
+    /// the hall shows the button while isShowIcon and counts remainSecTime down (-1 or 0 = over).
     /// </summary>
     public class FirstCharge7DayData : MonoSingleton<FirstCharge7DayData>
     {

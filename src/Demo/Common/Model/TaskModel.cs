@@ -5,9 +5,8 @@ using Demo.Common.Network;
 namespace Demo.Common.Model
 {
     /// <summary>
-    /// 每日任务和活跃宝箱数据. Filled by CMD_DAILYTASK_LIST_REP (tasks) and
-    /// CMD_DAILYTASK_HUOYUE_LIST_REP (boxes); read by Window_Task, Window_TaskItem,
-    /// Widget_TreasureBox and the hall red dot. A task whose requirNum is -1 is claimed; a box is
+    /// Daily tasks and activity boxes. Filled by CMD_DAILYTASK_LIST_REP (tasks) and
+    /// CMD_DAILYTASK_HUOYUE_LIST_REP (boxes). A task whose requirNum is -1 is claimed; a box is
     /// identified by its huoyueType and requirNum (its id).
     /// </summary>
     class TaskModel : Singleton<TaskModel>
@@ -16,7 +15,7 @@ namespace Demo.Common.Model
         public List<DailyTaskHuoyueConfig> rawDailyTaskActiveConfigList = new List<DailyTaskHuoyueConfig>();
 
         /// <summary>
-        /// 当前每日活跃度 / 每周活跃度
+        /// Current daily / weekly activity points
         /// </summary>
         public int CurrentDailyActive;
         public int CurrentWeeklyActive;
@@ -24,7 +23,7 @@ namespace Demo.Common.Model
         const int DAILY = 1;
 
         /// <summary>
-        /// 任务ID -> 在列表中的位置
+        /// Task id -> its position in the list
         /// </summary>
         Dictionary<int, int> taskIndex = new Dictionary<int, int>();
 
@@ -119,7 +118,7 @@ namespace Demo.Common.Model
         }
 
         /// <summary>
-        /// 任务进度推送: stores the new completeNum of the task.
+        /// Task progress push: stores the new completeNum of the task.
         /// </summary>
         public void OnDailyTaskNewComplete(DailyTaskNewComplete data)
         {
@@ -133,8 +132,8 @@ namespace Demo.Common.Model
         }
 
         /// <summary>
-        /// 领取任务奖励成功: marks the task claimed and adds its activity points to the daily and the
-        /// weekly count.
+        /// Task reward claimed: marks the task claimed and adds its activity points to the daily
+        /// and the weekly count.
         /// </summary>
         public void OnDailyTaskGetReward(DailyTaskGetRewardRep data)
         {
@@ -244,7 +243,7 @@ namespace Demo.Common.Model
         }
 
         /// <summary>
-        /// 领取宝箱成功: marks the box of that type and id claimed.
+        /// Box reward claimed: marks the box of that type and id claimed.
         /// </summary>
         public void OnWeeklyActiveGetReward(DailyTaskGetHuoyueReward data)
         {

@@ -3,19 +3,20 @@ using System.Collections.Generic;
 namespace Demo.Common.Model
 {
     /// <summary>
-    /// 一档炮的倍数: 解锁它要的材料 ("道具ID:数量", 3 是钻石) 和解锁送的金币.
+    /// The multiple of one cannon tier: the materials to unlock it ("itemId:count", 3 is diamond)
+    /// and the gold given on unlock.
     /// </summary>
     public class PaoBeishuInfo
     {
-        public int Multiple;        //倍数
-        public int Pre;             //上一档
-        public int Next;            //下一档, 最高档为自己
-        public string NeedCaiLiao;  //解锁材料
-        public long RewardGold;     //解锁奖励金币
+        public int Multiple;        //multiple
+        public int Pre;             //previous tier
+        public int Next;            //next tier, the top tier is itself
+        public string NeedCaiLiao;  //unlock materials
+        public long RewardGold;     //unlock reward gold
     }
 
     /// <summary>
-    /// 炮倍数的解锁表 (大厅的倍数配置), 按倍数从低到高.
+    /// The unlock table of cannon multiples (the hall's multiple config), from low to high.
     /// </summary>
     public class UserCannonBeishu
     {
@@ -28,7 +29,7 @@ namespace Demo.Common.Model
         }
 
         /// <summary>
-        /// 没有这一档时返回一档没有下一档、不要材料的空信息.
+        /// A missing tier gives an empty info with no next tier and no materials.
         /// </summary>
         public static PaoBeishuInfo GetInfoByBeishu(int beishu)
         {

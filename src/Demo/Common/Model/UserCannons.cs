@@ -5,22 +5,23 @@ using Demo.Buyu.Network;
 namespace Demo.Common.Model
 {
     /// <summary>
-    /// 本机玩家拥有的炮台和炮台皮肤. 炮台等级看 Cannons 配置里的星数.
+    /// The cannons and cannon skins the local player owns. A cannon's level is its star count in
+    /// the Cannons config.
     /// </summary>
     public class UserCannons
     {
         /// <summary>
-        /// 默认炮台, 没有任何炮台时用它.
+        /// The default cannon, used when no cannon is owned.
         /// </summary>
         public const int DefaultCannonId = 1;
 
         /// <summary>
-        /// 拥有的炮台: 炮台ID -> 到期时间 (Unix 秒), 0 表示永久.
+        /// Owned cannons: cannon id -> expiry time (Unix seconds), 0 means permanent.
         /// </summary>
         public static Dictionary<int, long> cannonMap = new Dictionary<int, long>();
 
         /// <summary>
-        /// 拥有的炮台皮肤 (捕鱼 261).
+        /// Owned cannon skins (fishing 261).
         /// </summary>
         public static List<int> skinList = new List<int>();
 
@@ -47,7 +48,7 @@ namespace Demo.Common.Model
         }
 
         /// <summary>
-        /// 还能用的炮台里等级最高的一个.
+        /// The highest level cannon still usable.
         /// </summary>
         public static int getMaxLevelCannonId()
         {
@@ -55,7 +56,7 @@ namespace Demo.Common.Model
         }
 
         /// <summary>
-        /// 永久炮台里等级最高的一个.
+        /// The highest level permanent cannon.
         /// </summary>
         public static int getMaxLevelForeverCannonId()
         {
@@ -63,7 +64,7 @@ namespace Demo.Common.Model
         }
 
         /// <summary>
-        /// 星数高的优先, 星数相同取ID大的; 一个都没有时是默认炮台.
+        /// More stars first, on equal stars the larger id; the default cannon when there is none.
         /// </summary>
         private static int GetMaxLevel(bool foreverOnly)
         {

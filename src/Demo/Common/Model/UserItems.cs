@@ -3,14 +3,15 @@ using System.Collections.Generic;
 namespace Demo.Common.Model
 {
     /// <summary>
-    /// 本机玩家背包里的道具数量, 按道具ID. 背包消息 (CMD_GET_BAGITEM_REP) 到达时整体替换.
+    /// The local player's item counts in the bag, by item id. Replaced whole when the bag message
+    /// (CMD_GET_BAGITEM_REP) arrives.
     /// </summary>
     public class UserItems
     {
         public static Dictionary<int, Item> itemMap = new Dictionary<int, Item>();
 
         /// <summary>
-        /// 没有的道具返回 0.
+        /// 0 for an item not owned.
         /// </summary>
         public static int GetCountById(int itemId)
         {
@@ -23,7 +24,7 @@ namespace Demo.Common.Model
         }
 
         /// <summary>
-        /// 设置一种道具的数量; 数量不大于 0 时从背包去掉.
+        /// Sets the count of one item; a count of 0 or less removes it from the bag.
         /// </summary>
         public static void SetCount(int itemId, int count)
         {

@@ -8,26 +8,28 @@ using Demo.Buyu.Network;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 大厅里的比赛场 (对抗赛) 报名面板. 打开时连上所选比赛的服务器 (选择游戏类型), 服务器回比赛
-    /// 信息 (4) 和奖励 (6); 报名 (8 -> 9) 后打开等待面板, 人满后进场.
+    /// The hall's sign-up panel for the race rooms (versus races). On open it connects to the
+    /// chosen race's server (select game type); the server replies with the race info (4) and
+    /// rewards (6). After signing up (8 -> 9) the waiting panel opens, and the race starts once
+    /// it is full.
     /// </summary>
     public class BaoMingPanel : MonoBehaviour
     {
         /// <summary>
-        /// 最近一次收到的比赛信息, 渔场里的 RacePanel 也读它.
+        /// The last race info received.
         /// </summary>
         public static SManRenRaceInfo CurrentRaceInfo;
         public static List<SRaceReward> rewardList = new List<SRaceReward>();
 
-        public GameObject[] buttonRaceTypes;    //对抗赛 1..4
-        public GameObject buttonSignUp;         //报名
-        public GameObject buttonQuit;           //退赛
-        public GameObject buttonBack;           //回大厅
+        public GameObject[] buttonRaceTypes;    //versus race 1..4
+        public GameObject buttonSignUp;         //sign up
+        public GameObject buttonQuit;           //quit the race
+        public GameObject buttonBack;           //back to the hall
         public UILabel labelName;
         public UILabel labelSignUpGold;
         public UILabel labelPeopleNum;
         public UILabel labelBulletCount;
-        public UILabel labelReward;             //每行 "名次: 奖励"
+        public UILabel labelReward;             //one "rank: reward" a line
         public BaoMingWatingPanel watingPanel;
 
         public bool isSignedUp = false;
@@ -66,7 +68,7 @@ namespace Demo.Common.View
         }
 
         /// <summary>
-        /// 打开面板并进入默认的比赛服务器.
+        /// Opens the panel and enters the default race server.
         /// </summary>
         public void Show()
         {

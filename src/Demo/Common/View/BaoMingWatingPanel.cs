@@ -4,8 +4,8 @@ using Demo.Buyu.Network;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 报名后等人: 显示 "已报名人数/开赛人数" (服务器推 7). 人满时请求进场 (14), 服务器回 15 后
-    /// 进入比赛渔场.
+    /// Waiting after sign-up: shows "signed up/needed to start" (server push 7). When full it asks
+    /// to enter (14), and enters the race fishing room on the server's 15.
     /// </summary>
     public class BaoMingWatingPanel : MonoBehaviour
     {

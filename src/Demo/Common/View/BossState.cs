@@ -1,7 +1,8 @@
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 机械boss的状态, 按先后排列 (JiXieBossPanel 用大小比较): 没有boss, 不能攻击, 可以攻击, 消失.
+    /// States of the mechanical boss, in order (JiXieBossPanel compares them): no boss, cannot be
+    /// attacked, can be attacked, gone.
     /// </summary>
     public enum BossState
     {

@@ -5,7 +5,7 @@ namespace Demo.Common.View
     /// <summary>
     /// An on/off switch button (settings). m_bon is the state the switch shows. A click turns it
     /// over at the end of the frame, so the click handlers of the window read the state from
-    /// before the click (Window_Setting stores its inverse).
+    /// before the click.
     /// </summary>
     public class ControlButtonOnOff : MonoBehaviour
     {

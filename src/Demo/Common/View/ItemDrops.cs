@@ -6,15 +6,17 @@ using Demo.Common.Network;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 掉落物的飞行动画: 物品在掉落点出现, 停一会儿, 然后飞到目标 (别人的炮台, 或自己的炮台/界面
-    /// 底部), 到达后消失并调用回调.
-    /// 坐标是以屏幕中心为原点的 2D 界面坐标; PearlDrops 和四个技能道具的起点是鱼的屏幕坐标
-    /// (0..1920, 0..1080), 这里换算. 目标为 Vector3.zero 表示飞向自己.
+    /// The flight of a dropped item: it appears at the drop point, stays a moment, then flies to
+    /// the target (another player's cannon, or our own cannon / the bottom of the screen), and
+    /// on arrival disappears and calls the callback.
+    /// Positions are 2D UI coordinates centred on the screen; PearlDrops and the four skill items
+    /// start at the fish's screen position (0..1920, 0..1080), converted here. A target of
+    /// Vector3.zero means flying to ourselves.
     /// </summary>
     public class ItemDrops : MonoBehaviour
     {
-        public const float HoverTime = 0.8f;    //落地后停留的秒数
-        public const float FlyTime = 0.8f;      //飞行秒数
+        public const float HoverTime = 0.8f;    //seconds it stays after landing
+        public const float FlyTime = 0.8f;      //seconds of flight
 
         private static readonly Vector3 ScreenCenter = new Vector3(960, 540, 0);
 
@@ -22,7 +24,7 @@ namespace Demo.Common.View
         private EventDelegate.Callback onFinish;
 
         /// <summary>
-        /// 物品落地后刷新背包和金币钻石.
+        /// After an item lands, refreshes the bag and the gold and diamonds.
         /// </summary>
         public static void UpdateAll()
         {
@@ -56,7 +58,7 @@ namespace Demo.Common.View
         }
 
         /// <summary>
-        /// 钻石 (贝壳) 掉落; pos 已是界面坐标, 停 delay 秒后飞走.
+        /// Diamond (shell) drop; pos is already a UI position, it flies off after delay seconds.
         /// </summary>
         public static void ShellDropsVector(Vector3 pos, float delay, Vector3 endPos = default(Vector3))
         {
@@ -64,7 +66,7 @@ namespace Demo.Common.View
         }
 
         /// <summary>
-        /// 任意道具掉落, 图标是道具的图片; pos 已是界面坐标.
+        /// Drop of any item, its icon the item's image; pos is already a UI position.
         /// </summary>
         public static void ThingDrops(int itemId, Vector3 pos, Vector3 endPos, EventDelegate.Callback callback = null)
         {
@@ -72,7 +74,8 @@ namespace Demo.Common.View
         }
 
         /// <summary>
-        /// 大厅里 "开启锻造" 的动画: 在屏幕中央出现, 停一会儿后结束并调用回调.
+        /// The hall's "start forging" animation: shows in the screen centre, stays a moment, then
+        /// ends and calls the callback.
         /// </summary>
         public static void DuanZaoDrops(EventDelegate.Callback callback)
         {
@@ -90,7 +93,7 @@ namespace Demo.Common.View
         }
 
         /// <summary>
-        /// 自己的掉落飞向自己的炮台; 不在捕鱼里时飞向界面底部中间.
+        /// Our own drops fly to our cannon; outside fishing to the bottom centre of the screen.
         /// </summary>
         private static Vector3 GetSelfTarget()
         {

@@ -1,7 +1,8 @@
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 规则说明面板的栏目 (Window_RuleExplainPanel.Show 的 type): 0 排行规则, 1 金币赛, 2 大奖赛.
+    /// Tabs of the rules panel (the type of Window_RuleExplainPanel.Show): 0 ranking rules, 1 gold
+    /// race, 2 grand prix.
     /// </summary>
     public enum MATCH_LEVEL
     {

@@ -4,7 +4,7 @@ using Demo.Lib;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 导弹引导结束后的说明: 导弹怎么获得、怎么用. 点确定关闭.
+    /// Notes after the missile guide: how to get missiles and how to use them. OK closes it.
     /// </summary>
     public class NewbieGuideDaoDanTipsPanel : MonoBehaviour
     {

@@ -8,9 +8,10 @@ using Demo.Buyu.Network;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 大厅里的对抗场 (弹头赛) 面板: 桌子列表 (每桌两个座位), 坐下 (9 -> 10), 准备 (21 -> 22),
-    /// 离开 (12 -> 13). 两人都准备后服务器开赛, 回 16 进入渔场. 桌上的人记在 TableUserMap,
-    /// 面板关着时也更新.
+    /// The hall's versus room (warhead race) panel: the table list (two seats a table), sit down
+    /// (9 -> 10), ready (21 -> 22), leave (12 -> 13). Once both are ready the server starts the
+    /// match and 16 enters the fishing room. Who sits where is kept in TableUserMap, updated
+    /// also while the panel is closed.
     /// </summary>
     public class Pk2DanTouPanel : MonoBehaviour
     {
@@ -20,10 +21,10 @@ namespace Demo.Common.View
         public static List<RaceReward> RewardList = new List<RaceReward>();
         public static Dictionary<uint, InTableUser> TableUserMap = new Dictionary<uint, InTableUser>();
 
-        public GameObject tableGrid;        //桌子的父节点
-        public GameObject tableTemplate;    //一张桌子, 子节点 seat0/seat1 (各有 nick 标签), LabelTableId
-        public GameObject tableInfo;        //自己所在桌子的详情
-        public UILabel labelTableInfo;      //详情里两个座位的昵称和准备状态
+        public GameObject tableGrid;        //parent of the tables
+        public GameObject tableTemplate;    //a table: seat0/seat1 (with nick labels), LabelTableId
+        public GameObject tableInfo;        //details of our own table
+        public UILabel labelTableInfo;      //nicks and ready states of the two seats in the details
         public GameObject buttonReady;
         public GameObject buttonLeave;
         public GameObject buttonBack;
@@ -84,7 +85,7 @@ namespace Demo.Common.View
         }
 
         /// <summary>
-        /// 打开面板并连上第一个对抗场服务器.
+        /// Opens the panel and connects to the first versus room server.
         /// </summary>
         public void Show()
         {
@@ -149,7 +150,7 @@ namespace Demo.Common.View
         }
 
         /// <summary>
-        /// 建 maxTableId 张空桌子 (桌号 1..maxTableId).
+        /// Builds maxTableId empty tables (table numbers 1..maxTableId).
         /// </summary>
         public void SetEmptyTable(int maxTableId)
         {
@@ -204,7 +205,7 @@ namespace Demo.Common.View
         }
 
         /// <summary>
-        /// 按 TableUserMap 重画所有桌子和自己桌子的详情.
+        /// Redraws all tables and our own table's details from TableUserMap.
         /// </summary>
         public void UpdateTableUserList()
         {
@@ -258,7 +259,7 @@ namespace Demo.Common.View
         }
 
         /// <summary>
-        /// 自己离开了桌子.
+        /// We left the table.
         /// </summary>
         public void LeaveTable()
         {

@@ -6,20 +6,20 @@ using Demo.Buyu.Network;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 比赛结算: 自己的名次、得分和奖励, 以及前几名. 点确定离开比赛.
+    /// Race results: our rank, score and reward, and the top places. OK leaves the race.
     /// </summary>
     public class RaceAward : MonoBehaviour
     {
-        public UILabel labelRank;       //自己的名次
-        public UILabel labelScore;      //自己的得分
-        public UILabel labelReward;     //自己的奖励
-        public UILabel labelRankList;   //前几名
+        public UILabel labelRank;       //our rank
+        public UILabel labelScore;      //our score
+        public UILabel labelReward;     //our reward
+        public UILabel labelRankList;   //the top places
         public GameObject buttonOk;
 
         public const int ShowRankNum = 4;
 
         /// <summary>
-        /// 自己的结果, 没有自己时 rank 为 0.
+        /// Our own result; rank is 0 when we are not in it.
         /// </summary>
         public SReportRaceResult myResult;
 

@@ -1,16 +1,16 @@
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 比赛场 (对抗赛) 一局的状态.
+    /// State of one race room (versus race) match.
     /// </summary>
     public enum RaceState
     {
-        normal = 0,     //比赛中
-        finished = 1,   //已结束
+        normal = 0,     //racing
+        finished = 1,   //finished
     }
 
     /// <summary>
-    /// 大奖赛一局的状态.
+    /// State of one grand prix match.
     /// </summary>
     public enum DaJiangState
     {
@@ -19,7 +19,7 @@ namespace Demo.Common.View
     }
 
     /// <summary>
-    /// 对抗场 (弹头赛) 一局的状态.
+    /// State of one versus room (warhead race) match.
     /// </summary>
     public enum Pk2DanTouState
     {

@@ -3,10 +3,11 @@ using UnityEngine;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 奖励飞走的动画: 复制一份 go, 在原处停 delay 秒, 再用 time 秒飞到 toPos (go 父节点下的坐标),
-    /// 同时从 fromScale 缩放到 toScale; isJump 时沿抛物线飞. 到达后复制品消失, 调用 callback.
-    /// depth 不是 -999 时设为复制品面板的深度. 复制品挂在 UI 根下飞, 原面板随后隐藏也不停
-    /// (PaTa AwardPanel.onGet/onBiBei 0.1 秒后隐藏自己).
+    /// A reward flying off: copies go, keeps it in place for delay seconds, then flies it in time
+    /// seconds to toPos (a position under go's parent), scaling from fromScale to toScale; along an
+    /// arc when isJump. On arrival the copy is removed and callback is called. A depth other than
+    /// -999 becomes the copy's panel depth. The copy flies under the UI root, so it keeps going
+    /// when the source panel hides (PaTa AwardPanel.onGet/onBiBei hide it after 0.1 seconds).
     /// </summary>
     public class RewardMove : MonoBehaviour
     {
@@ -53,7 +54,7 @@ namespace Demo.Common.View
         }
 
         /// <summary>
-        /// 出发 t 秒后 (0..1 的进度) 所在的位置.
+        /// The position at progress t (0..1) after setting off.
         /// </summary>
         public Vector3 GetPosition(float progress)
         {

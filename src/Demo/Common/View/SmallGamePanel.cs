@@ -7,7 +7,7 @@ using Demo.Common.Model;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 小游戏面板 (the hall's SmallGamePanel object). Show asks the server which game bundles
+    /// Mini-games (the hall's SmallGamePanel object). Show asks the server which game bundles
     /// there are (CMD_ASSETBUNDLEVERSIONINFO_REQ); the reply (SetABVerInfo) keeps them for the
     /// downloads, closes the waiting window and opens the panel.
     /// Its game buttons carry a GameInfo gameType: a small game's type, or -400 the tower and

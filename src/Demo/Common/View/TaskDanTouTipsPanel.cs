@@ -4,7 +4,8 @@ using Demo.Lib;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 弹头提示: 第 tipIndex 条提示 (子节点 tip1, tip2 ...), closeTime 秒后自动关闭, 点击也关闭.
+    /// Warhead tips: tip number tipIndex (children tip1, tip2 ...); closes by itself after
+    /// closeTime seconds, or on a click.
     /// </summary>
     public class TaskDanTouTipsPanel : MonoBehaviour
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 比赛里的子弹数: 剩余/总数.
+    /// Bullets in a race: left/total.
     /// </summary>
     public class Widget_BulletNum : MonoBehaviour
     {

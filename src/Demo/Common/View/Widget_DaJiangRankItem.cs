@@ -6,7 +6,7 @@ using Demo.Lib;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 大奖赛奖励表的一行: 名次范围, 奖品图标和数量.
+    /// One line of the grand prix reward table: rank range, prize icon and count.
     /// </summary>
     public class Widget_DaJiangRankItem : MonoBehaviour
     {

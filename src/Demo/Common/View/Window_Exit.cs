@@ -5,7 +5,7 @@ using Demo.Common.Model;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 退出: the logout and quit prompts (message boxes) and the logout itself.
+    /// Exit: the logout and quit prompts (message boxes) and the logout itself.
     /// </summary>
     public class Window_Exit
     {

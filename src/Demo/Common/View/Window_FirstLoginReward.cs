@@ -5,7 +5,7 @@ using Demo.Common.Model;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 新手首次登录奖励: the welcome window a newly registered account sees on its first login
+    /// First login reward: the welcome window a newly registered account sees on its first login
     /// (the first of the hall's daily pop-ups, DragonBall_Old.showPush). It opens once: closing
     /// it clears the flag and lets the next pop-up come.
     /// </summary>

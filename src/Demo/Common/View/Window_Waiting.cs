@@ -4,7 +4,7 @@ using Demo.Lib;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// 等待窗口: a mask over the screen with a spinner and a line of text while a reply is
+    /// Waiting window: a mask over the screen with a spinner and a line of text while a reply is
     /// awaited. One at a time; Show again updates it. It closes on Close, or by itself after
     /// closeTime seconds when that is above 0.
     /// </summary>
@@ -12,7 +12,7 @@ namespace Demo.Common.View
     {
         public static GameObject instance;
 
-        public GameObject zhezhao;          // 遮罩
+        public GameObject zhezhao;          // mask
         public GameObject labelContent;
         public GameObject loadingIcon;
 

@@ -7,7 +7,7 @@ using Demo.Common.Network;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// Treasure draw (夺宝). Tab 1 is the normal pool, tab 2 the platinum (百金) pool, tab 3 the
+    /// Treasure draw. Tab 1 is the normal pool, tab 2 the platinum pool, tab 3 the
     /// points ranking. The normal pool holds the prizes named by the pool reply
     /// (CMD_DUOBAO_RESETPOOL_REP: reason = "prizeId|prizeId|…", value = the player's points); a
     /// draw (CMD_DUOBAO_START_REQ / CMD_DUOBAO_BAIJIN_START_REQ with the number of draws) answers
