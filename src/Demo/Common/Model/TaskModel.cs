@@ -27,7 +27,7 @@ namespace Demo.Common.Model
         /// </summary>
         Dictionary<int, int> taskIndex = new Dictionary<int, int>();
 
-        #region -- 任务 --
+        #region -- Tasks --
 
         /// <summary>
         /// Rebuilds the id index from rawDailyTaskConfigList; a repeated id keeps the last entry.
@@ -154,7 +154,7 @@ namespace Demo.Common.Model
 
         #endregion
 
-        #region -- 活跃宝箱 --
+        #region -- Activity boxes --
 
         /// <summary>
         /// Takes the current daily and weekly points from the first box of each type.

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-#region 大厅登录、注册、游戏选择的消息结构
+#region Hall login, register and game selection messages
 namespace Demo.Common.Network
 {
     /// <summary>

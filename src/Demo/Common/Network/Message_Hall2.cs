@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-#region 大厅其它请求、推送的消息结构
+#region Other hall requests and pushes
 namespace Demo.Common.Network
 {
     /// <summary>
