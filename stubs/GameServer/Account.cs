@@ -53,7 +53,7 @@ namespace GameServerStandIn
         public int SkinId;
         public BigRaceResult LastBigRace;
         public int BigRaceBest;
-        // dragon crystals (龙晶) kept for the warhead exchange
+        // dragon crystals kept for the warhead exchange
         public long LongJing;
         // treasure draw: the prizes left in the pool (null = full), points earned
         public List<int> DuoBaoPool;

@@ -1,4 +1,4 @@
-// Game server stand-in: the bonus-fish draw (奖金鱼 / 彩金: JiangJinYuButton, Window_JiangJinYuPanel,
+// Game server stand-in: the bonus-fish draw (the jackpot: JiangJinYuButton, Window_JiangJinYuPanel,
 // ChouJiangZhong). In classic rooms each catch of a bonus fish (one the client names "奖金...",
 // FishBase.FishNameMap) counts one and pools its catch gold on the account (CaijinUserInfo). A draw
 // of a tier (CaijinConfig) needs the tier's fish count and pool gold, spends them, pays one of the

@@ -322,7 +322,7 @@ namespace GameServerStandIn
         /// <summary>
         /// The forge steps: each multiple of the content file from 2000 on, reached from the one before
         /// it (from 1000), for 100 x multiple gold, or multiple / 10 diamonds and multiple / 1000 of
-        /// each material (龙鳞 16, 龙骨 17); as many 龙晶 (15) make it sure.
+        /// each material (dragon scale 16, dragon bone 17); as many dragon crystals (15) make it sure.
         /// </summary>
         public static List<CannonMultiple1000> ForgeConfig(GameServer server)
         {

@@ -72,7 +72,7 @@ namespace GameServerStandIn
 
         public Random Rng = new Random(12345);
         /// <summary>
-        /// Multiplies each fish's catch chance (1/value); tests may raise it so every hit catches.
+        /// Multiplies each fish's catch chance (1/value).
         /// </summary>
         public double CatchScale;
         /// <summary>
@@ -121,7 +121,7 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// Reads the state under its lock (for tests: server.WithState(s => s.FindAccount("name").Gold)).
+        /// Reads the state under its lock (e.g. server.WithState(s => s.FindAccount("name").Gold)).
         /// </summary>
         public T WithState<T>(Func<GameServer, T> read)
         {

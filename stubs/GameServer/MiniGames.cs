@@ -14,7 +14,7 @@ namespace GameServerStandIn
     public static partial class MiniGames
     {
         /// <summary>
-        /// Seconds of the bet phase and of the result phase of the timed games (tests may shorten them).
+        /// Seconds of the bet phase and of the result phase of the timed games.
         /// </summary>
         public static int BetSeconds = 15;
         public static int ResultSeconds = 12;
@@ -359,8 +359,9 @@ namespace GameServerStandIn
             };
             /// <summary>
             /// Line pay per symbol 0..7 for 3, 4, 5 in a row from the left (x bet per line). Symbol 8
-            /// is 水浒传: wild on the lines, and 3 or more anywhere with a line win start the Mali bonus
-            /// (one Mali turn more for each beyond 2). The client draws symbols 0..8 (result_0..result_8).
+            /// is the Water Margin symbol: wild on the lines, and 3 or more anywhere with a line win
+            /// start the Mali bonus (one Mali turn more for each beyond 2). The client draws symbols
+            /// 0..8 (result_0..result_8).
             /// </summary>
             public const int ShzWild = 8;
             public static readonly int[][] ShzPay =
@@ -370,7 +371,7 @@ namespace GameServerStandIn
             };
             public static readonly int[] MaliPay = { 2, 5, 10, 20, 50, 70, 100, 200 };
             /// <summary>
-            /// Reel weights of symbols 0..8: the 水浒传 symbol (8) is the rare one.
+            /// Reel weights of symbols 0..8: the Water Margin symbol (8) is the rare one.
             /// </summary>
             public static readonly int[] ShzWeights = { 10, 10, 10, 10, 10, 10, 10, 10, 6 };
 

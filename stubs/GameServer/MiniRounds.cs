@@ -419,12 +419,12 @@ namespace GameServerStandIn
         // ================================================================ ForestBall
 
         /// <summary>
-        /// Spots: colour 0 red / 1 yellow / 2 green x animal 0..3 at the odds below, and 庄/闲/和
-        /// (colour 9, animal = zxh 0..2). The draw picks one of the client's four lights (colour
-        /// 0..3, 3 = 大三元: every colour) and, on a colour light, one of its five animal results
-        /// (0..3, 4 = 大四喜: every animal), and a zxh; both specials are not normal (isNormal 0,
-        /// ForestBall/View/RotatePanel.cs:84-100). A spot pays bet x odds when its colour and its
-        /// animal are in the result (zxh: its type matches).
+        /// Spots: colour 0 red / 1 yellow / 2 green x animal 0..3 at the odds below, and
+        /// banker/player/tie (colour 9, animal = zxh 0..2). The draw picks one of the client's four
+        /// lights (colour 0..3, 3 = big three: every colour) and, on a colour light, one of its five
+        /// animal results (0..3, 4 = big four: every animal), and a zxh; both specials are not normal
+        /// (isNormal 0, ForestBall/View/RotatePanel.cs:84-100). A spot pays bet x odds when its colour
+        /// and its animal are in the result (zxh: its type matches).
         /// </summary>
         public class ForestBallTable : TimedTable
         {

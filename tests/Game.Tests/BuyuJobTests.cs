@@ -743,7 +743,7 @@ namespace Game.Tests
                 const string button = Ui + "/JiangJinYuButton/";
                 Sure(c, c.Until(() => c.Active(button + "widgetJinDuTiao") && !c.Active(button + "labelTips"), 5f));
                 // one short, the player catches a gold fish the client does not name a bonus fish
-                // (206 "海马"), then one it does (200 "奖金蝙蝠鱼")
+                // (206, the seahorse), then one it does (200, the bonus bat fish)
                 lock (c.Server.Sync)
                 {
                     a.CaijinFishNum = need - 1;

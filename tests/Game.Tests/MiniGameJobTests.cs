@@ -95,7 +95,7 @@ namespace Game.Tests
                 Assert.True(c.Until(() => c.Active(nn + "ResultPanelGO"), 20f), "no round summary");
                 Assert.Equal("100", Label(c, nn + "ResultPanelGO/labelBetGold"));
                 Assert.Equal(Gold(c, a).ToString(), Label(c, nn + "ResultPanelGO/labelMyGold"));
-                // the trend (走势) from the server's records: this round last, its first mark my area (site 2)
+                // the trend from the server's records: this round last, its first mark my area (site 2)
                 bool won = c.Active(nn + "sitePanelGO/sites[1]/winFlag");
                 c.Do("click " + nn + "functionMenuPanelGO/buttonZouShi");
                 Assert.True(c.Active(nn + "ZouShiPanelGO"), "trend not shown");
@@ -408,7 +408,7 @@ namespace Game.Tests
                 Assert.True(c.Until(() => Label(c, fb + "betPanel/zxhBets[2]/myBet") == "100", 10f), "bets not shown");
                 Assert.True(Wait(c, () => c.Active(fb + "resultPanel"), 15), "no settlement shown");
                 long afterRound = Gold(c, a);
-                // the next round: 续押 puts the same two bets on again
+                // the next round: re-bet puts the same two bets on again
                 Assert.True(Wait(c, () => ctrl.betPanel.canBet, 10), "next round never opened");
                 Assert.Equal("", Label(c, fb + "betPanel/animalBets[5]/myBet"));
                 c.Do("click " + fb + "betPanel/buttonXuYa");
@@ -591,7 +591,7 @@ namespace Game.Tests
                 Assert.True(Wait(c, () => c.Active(Pt + "panelAward/ButtonBiBei"), 10), "box not opened");
                 MiniGames.AwardPick pick;
                 lock (c.Server.Sync) pick = c.Server.MiniTables.Values.SelectMany(t => t.Players).Single(p => p.Account == a).MiniRound.PaTaAward;
-                // 比倍: the box flies up and the dice open on it
+                // double-up: the box flies up and the dice open on it
                 c.Do("click " + Pt + "panelAward/ButtonBiBei");
                 // the award panel hides itself 0.1 s of wall time later (GlobalTaskQueue) while the box
                 // flies for 1 s of game time: the wall clock passes as the game's would
@@ -608,7 +608,7 @@ namespace Game.Tests
                 }, 15), "no double-up result");
                 if (multi > 0)
                 {
-                    // 领取: the doubled box is paid and the doors come
+                    // collect: the doubled box is paid and the doors come
                     Assert.Equal("+" + pick.Num * multi, Label(c, Pt + "panelBiBei/labelNum"));
                     long before;
                     lock (c.Server.Sync) before = pick.ItemId == 1 ? a.Gold : pick.ItemId == 3 ? a.Diamond : a.Items.TryGetValue(pick.ItemId, out long n) ? n : 0;

@@ -16,9 +16,9 @@ namespace Demo.ForestBall.Network
     }
 
     /// <summary>
-    /// 开奖结果 (REPORT_SEND_RESULT): colorType 0 red, 1 yellow, 2 green, 3 all colors (大三元);
-    /// animalType 0 lion, 1 panda, 2 monkey, 3 rabbit, 4 all animals (大四喜); zxhType 0 庄,
-    /// 1 闲, 2 和; isNormal 1 for a plain result, 0 for 大三元/大四喜.
+    /// Draw result (REPORT_SEND_RESULT): colorType 0 red, 1 yellow, 2 green, 3 all colors (big
+    /// three); animalType 0 lion, 1 panda, 2 monkey, 3 rabbit, 4 all animals (big four); zxhType
+    /// 0 banker, 1 player, 2 tie; isNormal 1 for a plain result, 0 for big three/big four.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct GameResult
@@ -30,9 +30,9 @@ namespace Demo.ForestBall.Network
     }
 
     /// <summary>
-    /// 押注 (BET_REQUEST, BET_RESPONSE, and one per spot in GET_ALL_BET_GOLD_ARRAY_RESPONSE).
-    /// An animal spot is colorType 0..2 with animalType 0..3; the 庄/闲/和 spots are colorType 9
-    /// with animalType = zxhType 0..2.
+    /// A bet (BET_REQUEST, BET_RESPONSE, and one per spot in GET_ALL_BET_GOLD_ARRAY_RESPONSE).
+    /// An animal spot is colorType 0..2 with animalType 0..3; the banker/player/tie spots are
+    /// colorType 9 with animalType = zxhType 0..2.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct SLWHUserBet
@@ -43,8 +43,8 @@ namespace Demo.ForestBall.Network
     }
 
     /// <summary>
-    /// 一个玩家的结算 (REPROT_COUNT_RESULT, the round's winners first): userGold is the balance
-    /// after the round.
+    /// One player's settlement (REPROT_COUNT_RESULT, the round's winners first): userGold is the
+    /// balance after the round.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct GameUserResult
@@ -58,7 +58,7 @@ namespace Demo.ForestBall.Network
     }
 
     /// <summary>
-    /// 走势 (GET_GAME_RECORD_RESPONSE, oldest first): one round's result.
+    /// Trend (GET_GAME_RECORD_RESPONSE, oldest first): one round's result.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct GameResultLog

@@ -19,12 +19,12 @@ namespace Demo.ForestBall.Network
         REPORT_XYX_USER_INFO = 14,
         REPORT_RECOVER_GAME_SCENE = 15,
 
-        GET_INIT_GAMEDATE_REQ = 202,            //进桌后取当前局数据
+        GET_INIT_GAMEDATE_REQ = 202,            //the current round's data after joining
         GET_INIT_GAMEDATE_REP = 203,            //GameData[]
-        REPORT_STRAT_BET = 207,                 //开始押注 GameData[]
-        REPORT_SEND_RESULT = 208,               //开奖 GameResult[]
-        REPROT_COUNT_RESULT = 209,              //结算 GameUserResult[]
-        BET_REQUEST = 210,                      //押注 SLWHUserBet
+        REPORT_STRAT_BET = 207,                 //betting starts, GameData[]
+        REPORT_SEND_RESULT = 208,               //draw, GameResult[]
+        REPROT_COUNT_RESULT = 209,              //settlement, GameUserResult[]
+        BET_REQUEST = 210,                      //bet, SLWHUserBet
         BET_RESPONSE = 211,                     //SLWHUserBet
         GET_ALL_BET_GOLD_ARRAY_REQUEST = 212,
         GET_ALL_BET_GOLD_ARRAY_RESPONSE = 213,  //SLWHUserBet[]

@@ -58,7 +58,7 @@ namespace Demo.ForestBall.Network
 
         /// <summary>
         /// colorType 0..2 and animalType 0..3 for an animal, colorType 9 and animalType 0..2 for
-        /// 庄/闲/和.
+        /// banker/player/tie.
         /// </summary>
         public void Send_BET_REQUEST(int colorType, int animalType, long betGold)
         {

@@ -8,8 +8,8 @@ namespace Demo.ForestBall.View
 {
     /// <summary>
     /// The bet spots: animalBets are the twelve color × animal spots (index colorType * 4 +
-    /// animalType), zxhBets the 庄/闲/和 spots (colorType 9). A click on a spot while betting is
-    /// open sends the bet with the selected chip; 续押 repeats the last round's bets.
+    /// animalType), zxhBets the banker/player/tie spots (colorType 9). A click on a spot while
+    /// betting is open sends the bet with the selected chip; re-bet repeats the last round's bets.
     /// </summary>
     public class BetPanel : MonoBehaviour
     {
@@ -60,7 +60,7 @@ namespace Demo.ForestBall.View
         }
 
         /// <summary>
-        /// Spot key: colorType * 4 + animalType for an animal, 100 + zxhType for 庄/闲/和.
+        /// Spot key: colorType * 4 + animalType for an animal, 100 + zxhType for banker/player/tie.
         /// </summary>
         private static int spotKey(int colorType, int animalType)
         {
@@ -108,7 +108,7 @@ namespace Demo.ForestBall.View
         }
 
         /// <summary>
-        /// 续押: sends last round's bets again, as far as the gold covers them.
+        /// Re-bet: sends last round's bets again, as far as the gold covers them.
         /// </summary>
         private void onXuYa(GameObject go)
         {
@@ -194,7 +194,7 @@ namespace Demo.ForestBall.View
         }
 
         /// <summary>
-        /// My accepted bet (BET_RESPONSE) counts on its spot and for 续押.
+        /// My accepted bet (BET_RESPONSE) counts on its spot and for re-bet.
         /// </summary>
         public void AddValueToThisBet(SLWHUserBet userBet)
         {
@@ -220,7 +220,7 @@ namespace Demo.ForestBall.View
         }
 
         /// <summary>
-        /// The round's bets become the ones 续押 repeats next round.
+        /// The round's bets become the ones re-bet repeats next round.
         /// </summary>
         public void CopyThisBet()
         {

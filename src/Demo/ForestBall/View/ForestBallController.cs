@@ -8,7 +8,7 @@ using Demo.ForestBall.Network;
 namespace Demo.ForestBall.View
 {
     /// <summary>
-    /// Scene controller of 森林舞会: the round runs bet (REPORT_STRAT_BET) -> spin to the result
+    /// Scene controller of Forest Ball: the round runs bet (REPORT_STRAT_BET) -> spin to the result
     /// (REPORT_SEND_RESULT) -> settlement (REPROT_COUNT_RESULT). The panels do the showing.
     /// </summary>
     public class ForestBallController : MonoBehaviour
@@ -26,7 +26,7 @@ namespace Demo.ForestBall.View
         public const int GAMEDATA_TIME = 1;
         /// dateType: odds of the animal spot, 10 + colorType * 4 + animalType
         public const int GAMEDATA_ODDS = 10;
-        /// dateType: odds of 庄/闲/和, 30 + zxhType
+        /// dateType: odds of banker/player/tie, 30 + zxhType
         public const int GAMEDATA_ZXH_ODDS = 30;
 
         public const int STATE_WAIT = 0;
@@ -182,7 +182,7 @@ namespace Demo.ForestBall.View
         }
 
         /// <summary>
-        /// The wheel shakes on a 大三元/大四喜.
+        /// The wheel shakes on a big three/big four.
         /// </summary>
         public void Shake()
         {

@@ -7,7 +7,7 @@ namespace Demo.ForestBall.View
 {
     /// <summary>
     /// The last results, newest first: each item shows the animal on its color ring ("animal" and
-    /// "bg" sprites) and 庄/闲/和 ("zxh").
+    /// "bg" sprites) and banker/player/tie ("zxh").
     /// </summary>
     public class RecordPanel : MonoBehaviour
     {

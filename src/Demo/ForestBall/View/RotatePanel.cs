@@ -9,7 +9,7 @@ namespace Demo.ForestBall.View
     /// <summary>
     /// The wheel: the animals stand on a ring (ringAnimals, evenly spaced, each with its
     /// AnimalSelfData.type) and the pointer turns several laps to stop on an animal of the
-    /// result; then the lights, the sounds, the dance and the 庄/闲/和 mark show it.
+    /// result; then the lights, the sounds, the dance and the banker/player/tie mark show it.
     /// </summary>
     public class RotatePanel : MonoBehaviour
     {
@@ -36,7 +36,7 @@ namespace Demo.ForestBall.View
 
         /// <summary>
         /// Ring index the pointer stops on: a random animal of the result's type (any animal for
-        /// 大四喜).
+        /// big four).
         /// </summary>
         private int GetGoal(int animalType)
         {
@@ -112,7 +112,7 @@ namespace Demo.ForestBall.View
         }
 
         /// <summary>
-        /// 大三元 (all colors) or 大四喜 (all animals) banner for the current result.
+        /// Big three (all colors) or big four (all animals) banner for the current result.
         /// </summary>
         public void OpenDSYDSX()
         {

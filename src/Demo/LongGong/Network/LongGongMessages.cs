@@ -14,9 +14,9 @@ namespace Demo.LongGong.Network
     }
 
     /// <summary>
-    /// 使用技能广播 (REPORT_USER_USE_ITEM): who used skill itemId 1..4, the rewards (the first
-    /// entry's count decides hit or miss; zero counts are unused entries) and the user's gold and
-    /// diamonds after it.
+    /// Skill use broadcast (REPORT_USER_USE_ITEM): who used skill itemId 1..4, the rewards (the
+    /// first entry's count decides hit or miss; zero counts are unused entries) and the user's
+    /// gold and diamonds after it.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UseSkillMsg
@@ -30,8 +30,8 @@ namespace Demo.LongGong.Network
     }
 
     /// <summary>
-    /// 使用导弹广播 (REPORT_USER_USE_DAODAN): who fired missile itemId (95 and up) and the gold it
-    /// won.
+    /// Missile use broadcast (REPORT_USER_USE_DAODAN): who fired missile itemId (95 and up) and
+    /// the gold it won.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UseDaoDanMsg
@@ -42,7 +42,7 @@ namespace Demo.LongGong.Network
     }
 
     /// <summary>
-    /// 技能价格 (REPORT_SKILL_PRICE): the gold price of skills 1..4.
+    /// Skill prices (REPORT_SKILL_PRICE): the gold price of skills 1..4.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct SkillPrice

@@ -23,10 +23,10 @@ namespace Demo.LongGong.Network
         REPORT_GAME_ALL_USERS_ARRAY = 200,      //UserGameInfo[]
         REPORT_ENTER_GAME_USER = 201,           //UserGameInfo
         REPORT_SKILL_PRICE = 202,               //SkillPrice
-        USE_DAODAN_REQUEST = 206,               //LongGongItemInfo{导弹道具id, 数量}
+        USE_DAODAN_REQUEST = 206,               //LongGongItemInfo{missile item id, count}
         USE_DAODAN_RESPONSE = 207,              //ResultResponse
         REPORT_USER_USE_DAODAN = 208,           //UseDaoDanMsg
-        USE_SKILL_REQUEST = 209,                //LongGongItemInfo{技能id 1..4, 次数}
+        USE_SKILL_REQUEST = 209,                //LongGongItemInfo{skill id 1..4, times}
         USE_SKILL_RESPONSE = 210,               //ResultResponse
         REPORT_USER_USE_ITEM = 211,             //UseSkillMsg
 

@@ -60,7 +60,7 @@ namespace Demo.LongGong.Network
         }
 
         /// <summary>
-        /// 使用技能: itemId 1..4, num times.
+        /// Use a skill: itemId 1..4, num times.
         /// </summary>
         public void Send_USE_SKILL_REQUEST(int itemId, int num)
         {
@@ -71,7 +71,7 @@ namespace Demo.LongGong.Network
         }
 
         /// <summary>
-        /// 使用导弹: the missile's item id, num of them.
+        /// Use missiles: the missile's item id, num of them.
         /// </summary>
         public void Send_USE_DAODAN_REQUEST(int itemId, int num)
         {

@@ -21,17 +21,17 @@ namespace Demo.NiuNiu.Network
         REPORT_XYX_USER_INFO = 14,
         REPORT_RECOVER_GAME_SCENE = 15,
 
-        REPORT_STRAT_BET = 207,                     //通知开始下注
-        REPORT_SEND_POKER_ARRAY = 208,              //通知发牌 SysUserPokers[]
-        REPROT_COUNT_RESULT = 209,                  //通知结算 GameWinLostResult
-        BET_REQUEST = 210,                          //押注 NNUserBet
+        REPORT_STRAT_BET = 207,                     //betting starts
+        REPORT_SEND_POKER_ARRAY = 208,              //cards dealt, SysUserPokers[]
+        REPROT_COUNT_RESULT = 209,                  //round settled, GameWinLostResult
+        BET_REQUEST = 210,                          //bet, NNUserBet
         BET_RESPONSE = 211,
-        GET_ALL_BET_GOLD_ARRAY_REQUEST = 212,       //获取各座位押注总额
+        GET_ALL_BET_GOLD_ARRAY_REQUEST = 212,       //bet totals of the seats
         GET_ALL_BET_GOLD_ARRAY_RESPONSE = 213,      //SysUserBet[]
-        GET_GAME_PEOPLE_COUNT_REQUEST = 214,        //在线人数
+        GET_GAME_PEOPLE_COUNT_REQUEST = 214,        //players online
         GET_GAME_PEOPLE_COUNT_RESPONSE = 215,       //int
-        GET_GAME_RECORD_REQUEST = 216,              //走势
+        GET_GAME_RECORD_REQUEST = 216,              //trend
         GET_GAME_RECORD_RESPONSE = 217,             //GameWinLostRecord[]
-        REPORT_SELF_POKER_RESULT_ARRAY = 218,       //每个闲家的胜负 SelfBetResult[]
+        REPORT_SELF_POKER_RESULT_ARRAY = 218,       //win or loss of each area, SelfBetResult[]
     }
 }

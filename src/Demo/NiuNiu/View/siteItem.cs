@@ -13,15 +13,15 @@ namespace Demo.NiuNiu.View
     public class siteItem : MonoBehaviour
     {
         /// <summary>
-        /// 座位号 1庄家 2..5闲家; set by sitePanel from the seat's index.
+        /// Seat number: 1 banker, 2..5 bet areas; set by sitePanel from the seat's index.
         /// </summary>
         public int siteId;
         /// <summary>
-        /// 我在该座位的押注
+        /// My bet on this seat
         /// </summary>
         public long myBetvalue;
         /// <summary>
-        /// 该座位所有玩家的押注总额
+        /// All players' bet total on this seat
         /// </summary>
         public long allBetGold;
 

@@ -7,7 +7,7 @@ namespace Demo.NiuNiu.View
 {
     /// <summary>
     /// The five seats. sites[0] is the banker (site 1) and sites[1..4] the bet areas (sites 2..5),
-    /// so a site number n is sites[n - 1]; GoldPanel and ChipsPanel read the seats the same way.
+    /// so a site number n is sites[n - 1].
     /// </summary>
     public class sitePanel : MonoBehaviour
     {
@@ -47,7 +47,7 @@ namespace Demo.NiuNiu.View
             }
         }
 
-        //每秒刷新各座位押注总额
+        //bet totals of the seats, refreshed every second
         public void setAllBetGolds(List<SysUserBet> data)
         {
             for (int i = 0; i < data.Count; i++)

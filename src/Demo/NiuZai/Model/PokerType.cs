@@ -1,20 +1,19 @@
 namespace Demo.NiuZai.Model
 {
 	/// <summary>
-	/// Hand types 1 to 10 as the server sends them (redType/blueType); PokerTypePanel indexes its
-	/// sprite lists with the same numbers.
+	/// Hand types 1 to 10 as the server sends them (redType/blueType).
 	/// </summary>
 	public enum PokerType
 	{
-		GaoPai = 1,					//高牌
-		DuiZi = 2,					//对子
-		LiangDui = 3,				//两对
-		SanTiao = 4,				//三条
-		ShunZi = 5,					//顺子
-		TongHua = 6,				//同花
-		HuLu = 7,					//葫芦
-		JinGang = 8,				//金刚
-		TongHuaShun = 9,			//同花顺
-		HuangJiaTongHuaShun = 10,	//皇家同花顺
+		GaoPai = 1,					//high card
+		DuiZi = 2,					//pair
+		LiangDui = 3,				//two pairs
+		SanTiao = 4,				//three of a kind
+		ShunZi = 5,					//straight
+		TongHua = 6,				//flush
+		HuLu = 7,					//full house
+		JinGang = 8,				//four of a kind
+		TongHuaShun = 9,			//straight flush
+		HuangJiaTongHuaShun = 10,	//royal flush
 	}
 }

@@ -9,37 +9,37 @@ namespace Demo.NiuZai.Model
 	/// </summary>
 	public static class SoundNiuZai
 	{
-		/// 筹码落到下注区域
+		/// A chip lands on a bet area
 		public static void PlayChip()
 		{
 			PlaySound("chip");
 		}
 
-		/// 筹码飞回玩家
+		/// Chips fly back to the player
 		public static void PlayChouMa()
 		{
 			PlaySound("chouma");
 		}
 
-		/// 发牌
+		/// Deal
 		public static void PlayFaPai()
 		{
 			PlaySound("fapai");
 		}
 
-		/// 翻牌
+		/// Cards turned over
 		public static void PlayFanPai()
 		{
 			PlaySound("kaipai");
 		}
 
-		/// 比牌结果
+		/// Showdown result
 		public static void PlayWINSound()
 		{
 			PlaySound("win");
 		}
 
-		/// 走势刷新
+		/// Trend refreshed
 		public static void PlayTrendWin()
 		{
 			PlaySound("trendwin");

@@ -9,7 +9,7 @@ namespace Demo.NiuZai.Model
 	public class User
 	{
 		/// <summary>
-		/// 我
+		/// Me
 		/// </summary>
 		public static User Role
 		{

@@ -21,16 +21,16 @@ namespace Demo.NiuZai.Network
         REPORT_XYX_USER_INFO = 14,
         REPORT_RECOVER_GAME_SCENE = 15,
 
-        REPORT_STRAT_BET = 207,                     //通知开始下注
-        REPORT_SEND_FIRST_POKER = 208,              //通知发牌, int: 公开的第一张牌
-        REPROT_COUNT_RESULT = 209,                  //通知结算 NiuzaiCountResult
-        BET_REQUEST = 210,                          //押注 UserBet
+        REPORT_STRAT_BET = 207,                     //betting starts
+        REPORT_SEND_FIRST_POKER = 208,              //cards dealt, int: the first card shown
+        REPROT_COUNT_RESULT = 209,                  //round settled, NiuzaiCountResult
+        BET_REQUEST = 210,                          //bet, UserBet
         BET_RESPONSE = 211,                         //UserBet
-        GET_ALL_BET_GOLD_ARRAY_REQUEST = 212,       //获取各区域押注总额
+        GET_ALL_BET_GOLD_ARRAY_REQUEST = 212,       //bet totals of the areas
         GET_ALL_BET_GOLD_ARRAY_RESPONSE = 213,      //UserBet[]
-        GET_GAME_PEOPLE_COUNT_REQUEST = 214,        //在线人数
+        GET_GAME_PEOPLE_COUNT_REQUEST = 214,        //players online
         GET_GAME_PEOPLE_COUNT_RESPONSE = 215,       //int
-        GET_GAME_RECORD_REQUEST = 216,              //走势
-        GET_GAME_RECORD_RESPONSE = 217,             //int[]: 1牛仔(红) 2平 3(蓝)
+        GET_GAME_RECORD_REQUEST = 216,              //trend
+        GET_GAME_RECORD_RESPONSE = 217,             //int[]: 1 cowboy (red), 2 tie, 3 blue
     }
 }

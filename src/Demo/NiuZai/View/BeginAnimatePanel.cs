@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Demo.NiuZai.View
 {
 	/// <summary>
-	/// "游戏开始" banner shown at the start of a round; it hides itself after one second.
+	/// "Game start" banner shown at the start of a round; it hides itself after one second.
 	/// </summary>
 	public class BeginAnimatePanel : MonoBehaviour
 	{

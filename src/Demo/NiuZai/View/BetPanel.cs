@@ -49,7 +49,7 @@ namespace Demo.NiuZai.View
 			RequestSender.Instance.Send_BET_REQUEST(ChipsPanel.selectedBetNum, area + 1);
 		}
 
-		/// 清理
+		/// Clear
 		public void Clear()
 		{
 			for (int i = 0; i < betAreas.Length; i++)

@@ -137,7 +137,7 @@ namespace Demo.NiuZai.View
 		}
 
 		/// <summary>
-		/// Amounts of 10000 or more in units of 万 (integer division).
+		/// Amounts of 10000 or more in units of ten thousand (integer division).
 		/// </summary>
 		public static string four2wan(long num)
 		{

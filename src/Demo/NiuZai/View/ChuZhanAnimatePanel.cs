@@ -4,21 +4,21 @@ using UnityEngine;
 namespace Demo.NiuZai.View
 {
 	/// <summary>
-	/// The two fighters: "出战" after the deal (betting is open), "开战" when the cards are turned
-	/// over. Each banner hides itself after 1.5 seconds.
+	/// The two fighters: "to battle" after the deal (betting is open), "fight" when the cards are
+	/// turned over. Each banner hides itself after 1.5 seconds.
 	/// </summary>
 	public class ChuZhanAnimatePanel : MonoBehaviour
 	{
 		public GameObject chuZhanSprite;
 		public GameObject kaiZhanSprite;
 
-		/// 出战
+		/// To battle
 		public void ChuZhan()
 		{
 			show(chuZhanSprite, kaiZhanSprite);
 		}
 
-		/// 开战
+		/// Fight
 		public void KaiZhan()
 		{
 			show(kaiZhanSprite, chuZhanSprite);

@@ -15,7 +15,7 @@ namespace Demo.NiuZai.View
 		private int shownSecond = -1;
 		private bool running = false;
 
-		/// 开始倒计时
+		/// Start the countdown
 		public void CountDownStart(int second)
 		{
 			gameObject.SetActive(true);
@@ -50,11 +50,11 @@ namespace Demo.NiuZai.View
 		{
 			shownSecond = second;
 			labelTime.text = second.ToString();
-			//每秒刷新押注总额
+			//refresh the bet totals every second
 			RequestSender.Instance.Send_GET_ALL_BET_GOLD_ARRAY_REQUEST();
 		}
 
-		/// 清理
+		/// Clear
 		public void Clear()
 		{
 			running = false;

@@ -19,8 +19,8 @@ namespace Demo.PaTa.Network
     }
 
     /// <summary>
-    /// 选中的奖励 (SELECT_AWARD_RESPONSE). A struct: BiBeiPanel.init takes `new AwardItem()` as a
-    /// default parameter value.
+    /// The picked award (SELECT_AWARD_RESPONSE). A struct: BiBeiPanel.init takes `new AwardItem()`
+    /// as a default parameter value.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct AwardItem
@@ -30,8 +30,8 @@ namespace Demo.PaTa.Network
     }
 
     /// <summary>
-    /// 比倍结果 (BIBEI_RESPONSE): the two dice and the multiple the award is multiplied by (0 when
-    /// the guess was wrong).
+    /// Double-up result (BIBEI_RESPONSE): the two dice and the multiple the award is multiplied by
+    /// (0 when the guess was wrong).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct BetResponse

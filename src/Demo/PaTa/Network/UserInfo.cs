@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace Demo.PaTa.Network
 {
     /// <summary>
-    /// 用户信息 (GET_USER_INFO_RESPONSE and the 500 push).
+    /// User info (GET_USER_INFO_RESPONSE and the 500 push).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UserInfo

@@ -20,14 +20,14 @@ namespace Demo.ShuiHuZhuan.Network
         REPORT_XYX_USER_INFO = 14,
         REPORT_RECOVER_GAME_SCENE = 15,
 
-        START_SHZ_REQUEST = 200,            //老虎机下注 UserSHZBet
+        START_SHZ_REQUEST = 200,            //slot bet, UserSHZBet
         START_SHZ_RESPONSE = 201,           //SHZResult
         SHZ_LINE_LIST_RESPONSE = 202,       //SingleLine[] (sent with every START_SHZ_RESPONSE, may be empty)
-        GAIN_GOLD_REQUEST = 203,            //得分
+        GAIN_GOLD_REQUEST = 203,            //collect the win
         GAIN_GOLD_RESPONSE = 204,           //GainGold
-        SHAIZI_YAZHU_REQUEST = 205,         //比倍押注 UserSHAIZIBet
+        SHAIZI_YAZHU_REQUEST = 205,         //double-up bet, UserSHAIZIBet
         SHAIZI_YAZHU_RESPONSE = 206,        //UserShaiZiResult
-        MALI_REQUEST = 207,                 //小玛丽
+        MALI_REQUEST = 207,                 //bonus game
         MALI_RESPONSE = 208,                //UserMaLiResult
     }
 
@@ -54,13 +54,12 @@ namespace Demo.ShuiHuZhuan.Network
     }
 
     /// <summary>
-    /// 比倍押注类型, sent as its int value: 0 small, 1 tie, 2 big (BetPanel.WinAnimate uses the
-    /// same numbers).
+    /// Double-up bet type, sent as its int value: 0 small, 1 tie, 2 big.
     /// </summary>
     public enum SzTypeEnum
     {
-        BUY_SMALL = 0,      //小
-        BUY_TIE = 1,        //和
-        BUY_BIG = 2,        //大
+        BUY_SMALL = 0,      //small
+        BUY_TIE = 1,        //tie
+        BUY_BIG = 2,        //big
     }
 }

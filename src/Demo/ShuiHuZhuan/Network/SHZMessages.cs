@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace Demo.ShuiHuZhuan.Network
 {
     /// <summary>
-    /// 老虎机下注 (START_SHZ_REQUEST): the stake of one spin.
+    /// Slot bet (START_SHZ_REQUEST): the stake of one spin.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UserSHZBet
@@ -12,7 +12,7 @@ namespace Demo.ShuiHuZhuan.Network
     }
 
     /// <summary>
-    /// 比倍押注 (SHAIZI_YAZHU_REQUEST): betType is a SzTypeEnum value.
+    /// Double-up bet (SHAIZI_YAZHU_REQUEST): betType is a SzTypeEnum value.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UserSHAIZIBet
@@ -21,8 +21,8 @@ namespace Demo.ShuiHuZhuan.Network
     }
 
     /// <summary>
-    /// 老虎机结果 (START_SHZ_RESPONSE): the symbol 0..9 of each of the 15 cells (row by row, five
-    /// per row), NextScene &gt; 0 to go on to the bonus (小玛丽), and the spin's win.
+    /// Slot result (START_SHZ_RESPONSE): the symbol 0..9 of each of the 15 cells (row by row, five
+    /// per row), NextScene &gt; 0 to go on to the bonus game, and the spin's win.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct SHZResult
@@ -34,7 +34,7 @@ namespace Demo.ShuiHuZhuan.Network
     }
 
     /// <summary>
-    /// 一条中奖线 (SHZ_LINE_LIST_RESPONSE, one per winning line): lineNo 0..8 and the cell
+    /// A winning line (SHZ_LINE_LIST_RESPONSE, one per winning line): lineNo 0..8 and the cell
     /// indices 0..14 on it, -1 for unused entries.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
@@ -46,7 +46,7 @@ namespace Demo.ShuiHuZhuan.Network
     }
 
     /// <summary>
-    /// 得分 (GAIN_GOLD_RESPONSE): the balance after the win was paid.
+    /// Collected win (GAIN_GOLD_RESPONSE): the balance after the win was paid.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct GainGold
@@ -55,8 +55,8 @@ namespace Demo.ShuiHuZhuan.Network
     }
 
     /// <summary>
-    /// 比倍结果 (SHAIZI_YAZHU_RESPONSE): the two dice, the outcome as a SzTypeEnum value, the win
-    /// (0 on a loss) and the multiple 1, 2, 4 or 6.
+    /// Double-up result (SHAIZI_YAZHU_RESPONSE): the two dice, the outcome as a SzTypeEnum value,
+    /// the win (0 on a loss) and the multiple 1, 2, 4 or 6.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UserShaiZiResult
@@ -69,8 +69,8 @@ namespace Demo.ShuiHuZhuan.Network
     }
 
     /// <summary>
-    /// 小玛丽一次 (MALI_RESPONSE): the ring's result icon (8 = exit), the turns left, the stake,
-    /// the balance, the four middle icons and the bonus won so far.
+    /// One bonus game turn (MALI_RESPONSE): the ring's result icon (8 = exit), the turns left, the
+    /// stake, the balance, the four middle icons and the bonus won so far.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UserMaLiResult

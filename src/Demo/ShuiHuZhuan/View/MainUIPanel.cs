@@ -14,9 +14,9 @@ namespace Demo.ShuiHuZhuan.View
 	{
 		public enum UIState
 		{
-			/// 可以开始
+			/// Ready to start
 			Normal = 0,
-			/// 转动中, 结果已到
+			/// Spinning, the result is in
 			CanStop = 1
 		}
 

@@ -7,7 +7,7 @@ using Demo.ShuiHuZhuan.Network;
 namespace Demo.ShuiHuZhuan.View
 {
 	/// <summary>
-	/// Shown after a winning spin: collect the win (得分) or stake it on the dice (比倍). In auto
+	/// Shown after a winning spin: collect the win or stake it on the dice (double-up). In auto
 	/// mode the win is collected by itself and the next spin starts once it is paid.
 	/// </summary>
 	public class RewardScorePanel : MonoBehaviour
@@ -49,7 +49,7 @@ namespace Demo.ShuiHuZhuan.View
 		}
 
 		/// <summary>
-		/// 得分: the win is paid by the server (GAIN_GOLD_RESPONSE sets the gold).
+		/// Collect: the win is paid by the server (GAIN_GOLD_RESPONSE sets the gold).
 		/// </summary>
 		private void onGain (GameObject go)
 		{
@@ -59,7 +59,7 @@ namespace Demo.ShuiHuZhuan.View
 		}
 
 		/// <summary>
-		/// 比倍: the dice screen opens with the win as the stake.
+		/// Double-up: the dice screen opens with the win as the stake.
 		/// </summary>
 		private void onBiBei (GameObject go)
 		{

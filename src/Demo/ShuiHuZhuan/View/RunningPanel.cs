@@ -11,7 +11,7 @@ namespace Demo.ShuiHuZhuan.View
 		public UISprite spriteIcon;
 
 		/// <summary>
-		/// 停止后展示的数据
+		/// Data shown once stopped
 		/// </summary>
 		public int showData;
 
@@ -63,7 +63,7 @@ namespace Demo.ShuiHuZhuan.View
 		}
 
 		/// <summary>
-		/// 灰色显示
+		/// Show greyed out
 		/// </summary>
 		public void SetDark()
 		{

@@ -31,7 +31,7 @@ namespace Demo.ShuiHuZhuan.View
 		}
 
 		/// <summary>
-		/// 上骰: the dice appear as the bowl is lifted, without the outcome yet.
+		/// Dice up: the dice appear as the bowl is lifted, without the outcome yet.
 		/// </summary>
 		public void ShowShangShai()
 		{
@@ -42,7 +42,7 @@ namespace Demo.ShuiHuZhuan.View
 		}
 
 		/// <summary>
-		/// 签骰: shows the outcome and calls out the dice total.
+		/// Dice result: shows the outcome and calls out the dice total.
 		/// </summary>
 		public void ShowQianShai(SzTypeEnum type)
 		{
