@@ -1,17 +1,17 @@
 namespace Demo.Buyu.Logic
 {
     /// <summary>
-    /// 当前房间的配置, 进房间时由 202 (EnterGameConfig) 填入.
+    /// Settings of the current room, filled in by 202 (EnterGameConfig) on entering it.
     /// </summary>
     public class GameCommon
     {
         /// <summary>
-        /// 各炮弹类型(倍数下标)对应的倍数, 即每发子弹的金币.
+        /// Multiple for each bullet type (multiple index), that is, the coins per bullet.
         /// </summary>
         public static int[] BulletTypeArray = null;
 
         /// <summary>
-        /// 场次底分.
+        /// Base score of the room level.
         /// </summary>
         public static int FieldBaseScore = 0;
     }

@@ -5,15 +5,17 @@ using UnityEngine;
 namespace Demo.Buyu.Model
 {
     /// <summary>
-    /// 鱼的轨迹表. 每条轨迹是每隔 PointInterval 秒一个的点 (服务器坐标 0..1920 x 0..1080, 从屏幕
-    /// 外进来再出去), rotation 是那一点的朝向(度). 鱼在出发 t 秒后位于第 (int)(t / PointInterval)
-    /// 个点 (FishBase.Start / GetFishCalcPos), 服务器按同一个轨迹号计算.
-    /// 轨迹由轨迹号确定地生成, 同一个号在客户端和服务器上总是同一条轨迹.
+    /// Table of fish paths. Each path is one point every PointInterval seconds (server
+    /// coordinates 0..1920 x 0..1080, coming in from off screen and going out again), and
+    /// rotation is the heading at that point (degrees). t seconds after starting, a fish is at
+    /// point (int)(t / PointInterval) (FishBase.Start / GetFishCalcPos); the server computes it
+    /// from the same path id. A path is built deterministically from its id, so one id is always
+    /// the same path on client and server.
     /// </summary>
     public class FishPath
     {
         /// <summary>
-        /// 相邻两点之间的秒数.
+        /// Seconds between two neighbouring points.
         /// </summary>
         public const float PointInterval = 0.065f;
 
@@ -21,13 +23,13 @@ namespace Demo.Buyu.Model
         public const float ScreenHeight = 1080f;
 
         /// <summary>
-        /// 轨迹起点和终点在屏幕外的距离.
+        /// How far off screen a path starts and ends.
         /// </summary>
         public const float Margin = 300f;
 
         /// <summary>
-        /// 进房间时预先生成的轨迹号: 小鱼 101-130, 中鱼 201-230, 大鱼 301-330, boss 401-410,
-        /// 机械boss 的小怪 451-462, 神灯/召唤 601-630.
+        /// Path ids built ahead on entering a room: small fish 101-130, medium 201-230, big
+        /// 301-330, boss 401-410, mechanical boss minions 451-462, magic lamp/summon 601-630.
         /// </summary>
         private static readonly int[][] PreloadRanges = new int[][]
         {
@@ -43,7 +45,7 @@ namespace Demo.Buyu.Model
         private static bool loaded = false;
 
         /// <summary>
-        /// 生成轨迹表; 已经生成过就不再生成.
+        /// Builds the path table; does nothing if it is already built.
         /// </summary>
         public static void LoadPathData()
         {
@@ -68,7 +70,7 @@ namespace Demo.Buyu.Model
         }
 
         /// <summary>
-        /// 按轨迹号取轨迹; 表里没有的号当场生成并记下.
+        /// Gets a path by id; an id not in the table is built on the spot and stored.
         /// </summary>
         public static List<FishPathPoint> getPath(int pathId)
         {
@@ -85,7 +87,7 @@ namespace Demo.Buyu.Model
         }
 
         /// <summary>
-        /// 出发 seconds 秒后所在点的下标 (与 FishBase 的换算相同).
+        /// Index of the point reached seconds after starting (same reckoning as FishBase).
         /// </summary>
         public static int GetPointIndex(double seconds)
         {
@@ -93,8 +95,9 @@ namespace Demo.Buyu.Model
         }
 
         /// <summary>
-        /// 鱼在轨迹 pathId 上出发 seconds 秒后的位置 (不含偏移和座位翻转). 还没出发或已经走完时
-        /// 返回 (-10000, -10000), 与 FishBase.GetFishCalcPos 一样在屏幕外.
+        /// Position on path pathId seconds after starting (no offset or seat flip). Before the
+        /// start or past the end it returns (-10000, -10000), off screen as in
+        /// FishBase.GetFishCalcPos.
         /// </summary>
         public static Vector3 GetPosition(int pathId, double seconds)
         {
@@ -108,9 +111,10 @@ namespace Demo.Buyu.Model
         }
 
         /// <summary>
-        /// 轨迹号的百位决定速度 (小鱼快, boss 慢), 个位决定形状: 0/5 直线, 1/6 正弦, 2/7 弧线,
-        /// 3/8 斜线, 4/9 S 形; 十位的奇偶决定从左往右还是从右往左. 起点和终点的高度由轨迹号
-        /// 做种子的随机数确定.
+        /// The hundreds digit of the id sets the speed (small fish fast, boss slow), the units
+        /// digit the shape: 0/5 straight, 1/6 sine, 2/7 arc, 3/8 slant, 4/9 S curve; the tens
+        /// digit, even or odd, sets left to right or right to left. Start and end heights come from
+        /// a random seeded with the id.
         /// </summary>
         public static List<FishPathPoint> BuildPath(int pathId)
         {
@@ -134,7 +138,8 @@ namespace Demo.Buyu.Model
                 }
             }
 
-            // 先密集采样曲线, 再按弧长每 speed * PointInterval 取一个点, 这样速度均匀.
+            // Sample the curve densely, then take a point every speed * PointInterval of arc
+            // length, so the speed is even.
             const int samples = 2000;
             List<Vector3> dense = new List<Vector3>(samples + 1);
             for (int i = 0; i <= samples; i++)
@@ -191,7 +196,7 @@ namespace Demo.Buyu.Model
         }
 
         /// <summary>
-        /// 每秒移动的距离.
+        /// Distance moved per second.
         /// </summary>
         public static float GetSpeed(int pathId)
         {

@@ -1,8 +1,8 @@
 namespace Demo.Buyu.Model
 {
     /// <summary>
-    /// 屏幕格子: 4 列 x 2 行, 每格 480x540, 号码 = 行*4 + 列 + 1 (FishBase.CalcQuYu).
-    /// 0 是不用的占位.
+    /// Screen cells: 4 columns x 2 rows, each 480x540, number = row*4 + column + 1
+    /// (FishBase.CalcQuYu). 0 is an unused placeholder.
     /// </summary>
     public enum QuYuScreen
     {

@@ -7,13 +7,13 @@ using Demo.Lib;
 namespace Demo.Buyu.Model
 {
     /// <summary>
-    /// 捕鱼桌上的一个玩家. Gold, Diamond, NickName 和 VipLevel 读写共享的 UserInfo (BaseInfo),
-    /// 所以大厅和其他界面看到的是同一份数据.
+    /// A player at the fishing table. Gold, Diamond, NickName and VipLevel read and write the
+    /// shared UserInfo (BaseInfo), so the lobby and other windows see the same data.
     /// </summary>
     public class User
     {
         /// <summary>
-        /// 本机玩家, 在 SetUserInfo 收到自己的数据时设置.
+        /// The local player, set when SetUserInfo gets the player's own data.
         /// </summary>
         public static User Role = null;
 
@@ -22,20 +22,20 @@ namespace Demo.Buyu.Model
         private int _seatId = -1;
         private UserInfo _userBaseInfo = null;
 
-        public int CurrBulletType = 0;      //当前炮弹类型(倍数下标)
-        public int CurrCannonId = 1;        //当前炮台
-        public int LastBulletNum = 0;       //比赛场剩余子弹 (其他玩家的钻石位显示)
+        public int CurrBulletType = 0;      //current bullet type (multiple index)
+        public int CurrCannonId = 1;        //current cannon
+        public int LastBulletNum = 0;       //bullets left in a race (shown in the diamond slot)
 
-        //别人发的子弹, 按时间排队等待发射
+        //bullets fired by others, queued by time until they are shot
         public List<CMDSSendBullet> WaitingBulletList = new List<CMDSSendBullet>();
 
-        //锁定
-        public bool IsLocked = false;       //锁定模式
-        public int lockFishId = -1;         //锁定的鱼, -1 还没选
-        public int cacheLockFishId = -1;    //上次锁定的鱼
-        public bool isBigLocked = false;    //狂暴 (2倍)
-        public bool isBigLocked2 = false;   //投产狂暴 (3倍)
-        public int readyDanTouType = 0;     //准备好的弹头, 0 为没有
+        //lock
+        public bool IsLocked = false;       //lock mode
+        public int lockFishId = -1;         //locked fish, -1 none chosen yet
+        public int cacheLockFishId = -1;    //last locked fish
+        public bool isBigLocked = false;    //frenzy (2x)
+        public bool isBigLocked2 = false;   //super frenzy (3x)
+        public int readyDanTouType = 0;     //warhead made ready, 0 for none
 
         /// <summary>
         /// With isNew false an unknown id returns null; with isNew true a new User is created and
@@ -124,7 +124,7 @@ namespace Demo.Buyu.Model
         }
 
         /// <summary>
-        /// 服务器座位号 0..3, -1 表示还没有座位.
+        /// Server seat number 0..3, -1 for no seat yet.
         /// </summary>
         public int SeatId
         {
@@ -135,7 +135,8 @@ namespace Demo.Buyu.Model
         }
 
         /// <summary>
-        /// 屏幕上的位置(Scene.userInfo 的下标): 本机玩家总在 0, 其他人按相对座位排.
+        /// Slot on screen (index into Scene.userInfo): the local player is always 0, others by
+        /// relative seat.
         /// </summary>
         public int Pit
         {
@@ -146,7 +147,7 @@ namespace Demo.Buyu.Model
         }
 
         /// <summary>
-        /// 场上这个玩家还在飞的子弹数.
+        /// Number of this player's bullets still in flight.
         /// </summary>
         public int getBulletNum()
         {

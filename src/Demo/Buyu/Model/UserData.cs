@@ -3,13 +3,13 @@ using System.Collections.Generic;
 namespace Demo.Buyu.Model
 {
     /// <summary>
-    /// 桌上所有玩家, 以及座位到屏幕位置的换算.
+    /// All players at the table, and the mapping from seat to screen slot.
     /// </summary>
     public class UserData
     {
         public static Dictionary<uint, User> UserMap = new Dictionary<uint, User>();
 
-        //第一个参数为当前用户座位序号, 数组按服务器座位给出屏幕位置
+        //Key is the local user's seat; the array gives the screen slot for each server seat
         public static Dictionary<int, int[]> UserPit = new Dictionary<int, int[]> {
             {0,new int[]{0,1,2,3}},
             {1,new int[]{1,0,3,2}},

@@ -4,103 +4,105 @@ using System.Runtime.InteropServices;
 namespace Demo.Buyu.Network
 {
     /// <summary>
-    /// 207 服务器推送一条鱼. time 是服务器时钟(100ns tick)上鱼出发的时刻, pathId 是客户端轨迹文件中的轨迹号.
+    /// 207 server pushes one fish. time is when the fish starts on the server clock (100ns ticks),
+    /// pathId is the path id in the client's path table.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct CMDSSendFish
     {
-        public int id;              //鱼ID
-        public int type;            //鱼类型
-        public long time;           //出鱼时间
-        public int pathId;          //轨迹ID
-        public float pathOffsetX;   //轨迹偏移
+        public int id;              //fish ID
+        public int type;            //fish type
+        public long time;           //spawn time
+        public int pathId;          //path ID
+        public float pathOffsetX;   //path offset
         public float pathOffsetY;
         public float pathOffsetZ;
-        public float pathDelay;     //延时(秒)
-        public int item;            //携带道具
-        public int pathType;        //轨迹类型
+        public float pathDelay;     //delay (seconds)
+        public int item;            //item carried
+        public int pathType;        //path type
     }
 
     /// <summary>
-    /// 214 客户端开火请求. rotation 是服务器坐标系的弧度.
+    /// 214 client fire request. rotation is in radians in server coordinates.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct CMDCFire
     {
-        public float rotation;  //角度(弧度)
-        public long time;       //开火时间
-        public int bulletId;    //子弹ID
+        public float rotation;  //angle (radians)
+        public long time;       //fire time
+        public int bulletId;    //bullet ID
     }
 
     /// <summary>
-    /// 271 客户端报告自己的子弹打中了一条鱼; 服务器决定是否捕获 (捕获时推 219).
+    /// 271 client reports its bullet hit a fish; the server decides on a catch (pushing 219 if so).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct CMDCFishCollision
     {
-        public int bulletId;    //子弹ID (开火请求里的ID)
-        public int fishId;      //鱼ID
+        public int bulletId;    //bullet ID (the ID in the fire request)
+        public int fishId;      //fish ID
     }
 
     /// <summary>
-    /// 216 服务器广播玩家开火.
+    /// 216 server broadcasts a player's shot.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct CMDSSendBullet
     {
-        public UInt32 userId;       //玩家ID
-        public int id;              //子弹ID
-        public int bulletType;      //炮弹类型(倍数下标)
-        public float rotation;      //角度(弧度)
-        public long time;           //开火时间
-        public long userScore;      //玩家金币
-        public long userJifen;      //玩家积分
-        public int leaveBulletCount;//剩余子弹
+        public UInt32 userId;       //player ID
+        public int id;              //bullet ID
+        public int bulletType;      //bullet type (multiple index)
+        public float rotation;      //angle (radians)
+        public long time;           //fire time
+        public long userScore;      //player coins
+        public long userJifen;      //player points
+        public int leaveBulletCount;//bullets left
     }
 
     /// <summary>
-    /// 捕获一条鱼时的掉落.
+    /// A drop from catching a fish.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct CatchFishDrop
     {
-        public int dropId;      //掉落物品ID
-        public int dropCount;   //掉落数量
+        public int dropId;      //dropped item ID
+        public int dropCount;   //drop count
     }
 
     /// <summary>
-    /// 捕获的一条鱼, 最多 MaxDrops 个掉落 (dropId 0 表示空位).
+    /// One caught fish, with up to MaxDrops drops (dropId 0 is an empty slot).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct CatchFish
     {
         public const int MaxDrops = 5;
 
-        public int fishId;      //鱼ID
-        public int fishType;    //鱼类型
-        public long catchGold;  //获得金币
+        public int fishId;      //fish ID
+        public int fishType;    //fish type
+        public long catchGold;  //coins won
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = MaxDrops)]
         public CatchFishDrop[] drops;
     }
 
     /// <summary>
-    /// 219 服务器推送一次捕获. 只有前 count 条 fishes 有效.
+    /// 219 server pushes a catch. Only the first count entries of fishes are valid.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct CMDSCatchFishGroup
     {
         public const int MaxFishes = 30;
 
-        public UInt32 userId;       //玩家ID
-        public int count;           //鱼数量
+        public UInt32 userId;       //player ID
+        public int count;           //fish count
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = MaxFishes)]
         public CatchFish[] fishes;
-        public long userScore;      //玩家金币
-        public long userDiamond;    //玩家钻石
+        public long userScore;      //player coins
+        public long userDiamond;    //player diamonds
     }
 
     /// <summary>
-    /// 213 服务器推送玩家炮弹类型(倍数下标). isLock 表示该倍数尚未解锁.
+    /// 213 server pushes a player's bullet type (multiple index). isLock means that multiple is
+    /// not unlocked yet.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct CMDSChangeCannonBullet
@@ -111,7 +113,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 261/262/263/266 玩家炮台皮肤.
+    /// 261/262/263/266 player cannon skin.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UserSkin
@@ -121,7 +123,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 222/224 锁定鱼. fishId -1 表示没有可锁定的鱼; lockType 103/104 为狂暴锁定.
+    /// 222/224 lock a fish. fishId -1 means no fish to lock; lockType 103/104 is a frenzy lock.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct LockFish
@@ -132,7 +134,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 247 请求 / 246 推送 弹头打鱼.
+    /// 247 request / 246 push: a warhead hits a fish.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct DanTouCatchFish
@@ -143,7 +145,8 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 239 技能捕鱼: type 1 炸弹, 2/3 闪电链, 4 弹头. catchFishes 的空位填 -1 (客户端遍历整个数组).
+    /// 239 skill catch: type 1 bomb, 2/3 chain lightning, 4 warhead. Empty slots in catchFishes
+    /// hold -1.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct SkillCatchFishList
@@ -151,16 +154,16 @@ namespace Demo.Buyu.Network
         public const int MaxFishes = 30;
 
         public int type;
-        public int fishId;          //主鱼
-        public long totalGold;      //总金币
-        public int dantouMul;       //弹头倍数
+        public int fishId;          //main fish
+        public long totalGold;      //total coins
+        public int dantouMul;       //warhead multiple
         public int count;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = MaxFishes)]
         public int[] catchFishes;
     }
 
     /// <summary>
-    /// 226 全屏冰冻 / 解冻.
+    /// 226 full-screen freeze / unfreeze.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct CMDSLockScreen
@@ -169,7 +172,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 只带玩家ID的消息 (离桌 10/8/19/20, 召唤 238/257).
+    /// A message with only a player ID (leave table 10/8/19/20, summon 238/257).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UserMessage
@@ -178,7 +181,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 220 能量炮开关, energyCannon 1 为开.
+    /// 220 energy cannon on/off, energyCannon 1 is on.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct ReportChangeEnergyCannon
@@ -188,7 +191,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 250 改变一条鱼 (机械boss的小怪变大), lostGold 为玩家失去的金币.
+    /// 250 change a fish (a mechanical boss minion grows), lostGold is the coins the player lost.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct ChangeFish
@@ -199,7 +202,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 251 金虱妖补助, 一人一条.
+    /// 251 golden piranha bonus, one per player.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct FishAddGold
@@ -209,7 +212,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 225 鱼出现公告, fishMsg 为 "名字|倍数|奖励".
+    /// 225 fish appearance notice, fishMsg is "name|multiple|reward".
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct FishAppear
@@ -220,7 +223,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 260 其他玩家彩金抽奖结果.
+    /// 260 another player's bonus-fish draw result.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct CaijinChoujiang_OtherUser
@@ -231,7 +234,8 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 202 进入房间配置: 各炮弹类型的倍数表, 场次底分, 距上次浪潮的秒数 (小于0 表示不出浪潮).
+    /// 202 room entry settings: multiple of each bullet type, room base score, seconds since the
+    /// last wave (below 0 means no wave).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct EnterGameConfig

@@ -4,20 +4,20 @@ using System.Runtime.InteropServices;
 namespace Demo.Buyu.Network
 {
     /// <summary>
-    /// 比赛场(对抗赛) 4 比赛基本信息.
+    /// Race room (versus race) 4: basic race info.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct SManRenRaceInfo
     {
-        public long signUpGold;         //报名费
+        public long signUpGold;         //entry fee
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 30)]
-        public string name;             //比赛名称
-        public int peopleNum;           //满多少人开赛
-        public int limitBulletCount;    //每人子弹数
+        public string name;             //race name
+        public int peopleNum;           //players needed to start
+        public int limitBulletCount;    //bullets per player
     }
 
     /// <summary>
-    /// 比赛场 6 奖励列表, 名次 rankBegin..rankEnd 得 itemNum 个 itemId.
+    /// Race room 6 reward list: ranks rankBegin..rankEnd get itemNum of itemId.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct SRaceReward
@@ -29,7 +29,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 比赛剩余秒数 (比赛场 21, 对抗场 27).
+    /// Seconds left in the race (race room 21, head-to-head 27).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct SLeaveTime
@@ -38,7 +38,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 排行榜一行 (比赛场 23, 对抗场 29), 按名次排好.
+    /// One ranking row (race room 23, head-to-head 29), sorted by rank.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct SRaceRank
@@ -46,12 +46,12 @@ namespace Demo.Buyu.Network
         public UInt32 userId;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 30)]
         public string nick;
-        public int leaveBulletCount;    //剩余子弹
-        public long raceGold;           //比赛得分
+        public int leaveBulletCount;    //bullets left
+        public long raceGold;           //race score
     }
 
     /// <summary>
-    /// 比赛结果 (比赛场 24, 对抗场 30), 一人一条.
+    /// Race result (race room 24, head-to-head 30), one per player.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct SReportRaceResult
@@ -59,19 +59,19 @@ namespace Demo.Buyu.Network
         public int rank;
         public UInt32 userId;
         public long raceGold;
-        public int itemId;      //奖励物品
-        public long itemNum;    //奖励数量
+        public int itemId;      //reward item
+        public long itemNum;    //reward count
     }
 
     /// <summary>
-    /// 对抗场 4 比赛信息. startTime/endTime 是当天开放时间 "HH:mm".
+    /// Head-to-head 4 race info. startTime/endTime are the day's opening hours "HH:mm".
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct RaceInfo
     {
-        public int bulletCount;     //子弹数
-        public int totalTime;       //比赛时长(秒)
-        public int maxTableId;      //桌子数
+        public int bulletCount;     //bullet count
+        public int totalTime;       //race length (seconds)
+        public int maxTableId;      //table count
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 10)]
         public string startTime;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 10)]
@@ -79,7 +79,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 对抗场 6 奖励: 名次 rank 得 itemNum 个 itemId.
+    /// Head-to-head 6 reward: rank gets itemNum of itemId.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct RaceReward
@@ -90,7 +90,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 对抗场 坐在比赛桌上的玩家 (8 列表, 11/14 进出). status 1 为已准备.
+    /// Head-to-head: a player seated at a race table (8 list, 11/14 join/leave). status 1 is ready.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct InTableUser
@@ -104,7 +104,7 @@ namespace Demo.Buyu.Network
     }
 
     /// <summary>
-    /// 对抗场 23 玩家准备状态, status 1 为已准备.
+    /// Head-to-head 23 player ready state, status 1 is ready.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct UserReadyStatus

@@ -4,7 +4,8 @@ using Demo.Lib;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// Boss 剩余时间的倒计时. SetEndTime 给剩余秒数 (280 的回包), 0 表示 boss 已死或离开, 面板隐藏.
+    /// Countdown of the boss's time left. SetEndTime takes the seconds left (the 280 reply); 0
+    /// means the boss is dead or gone, and the panel hides.
     /// </summary>
     public class BossCountDownPanel : MonoBehaviour
     {
@@ -66,7 +67,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 剩余整秒数, 没有 boss 时为 0.
+        /// Whole seconds left, 0 when there is no boss.
         /// </summary>
         public int GetRestSeconds()
         {

@@ -4,7 +4,8 @@ using Demo.Lib;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 机械boss说话的气泡: 出现在 boss 头上, 停 ShowTime 秒后消失并调用回调. 第 index 句见 Speeches.
+    /// Speech bubble of the mechanical boss: shown above the boss, gone after ShowTime seconds,
+    /// then the callback runs. Line index is in Speeches.
     /// </summary>
     public class BossSpeech : MonoBehaviour
     {

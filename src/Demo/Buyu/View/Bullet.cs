@@ -9,35 +9,37 @@ using Demo.Common.Model;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 子弹: 从炮台位置沿开炮角度飞行, 碰到屏幕边反弹, 打中鱼时鱼闪红并消失.
-    /// 本机玩家的子弹打中鱼时向服务器报告 (271), 是否捕获由服务器决定 (219); 爬塔里交给
-    /// 爬塔的 Director 判定.
-    /// 坐标是鱼所在的屏幕坐标 (0..1920, 0..1080), 角度是本地弧度, 与 Pao.getHuduByPos 一致.
+    /// Bullet: flies from the cannon along the firing angle, bounces off the screen edges, and
+    /// on hitting a fish the fish flashes red and the bullet goes. A local player's hit is
+    /// reported to the server (271), which decides the catch (219); in tower climb the tower's
+    /// Director decides. Positions are the fish's screen coordinates (0..1920, 0..1080); angles
+    /// are local radians, as in Pao.getHuduByPos.
     /// </summary>
     public class Bullet : MonoBehaviour
     {
         /// <summary>
-        /// 场上所有子弹. 键是本地序号, 不是协议里的子弹ID (别人的子弹ID可能与自己的重复).
+        /// All bullets in play. The key is a local sequence number, not the protocol bullet ID
+        /// (another player's bullet IDs may repeat one's own).
         /// </summary>
         public static Dictionary<int, Bullet> bulletMap = new Dictionary<int, Bullet>();
 
-        public const float Speed = 1200f;          //每秒移动的距离
-        public const float Radius = 20f;           //子弹碰撞半径
-        public const float LifeTime = 12f;         //一直打不中鱼时的存活秒数
+        public const float Speed = 1200f;          //distance moved per second
+        public const float Radius = 20f;           //bullet hit radius
+        public const float LifeTime = 12f;         //seconds a bullet lives if it hits no fish
         public const float ScreenWidth = 1920f;
         public const float ScreenHeight = 1080f;
 
         private const int half_screen_h = 540;
         private const int quarter_screen_w = 480;
-        private const float searchHalfSize = 100f;  //找候选鱼时子弹周围的范围
+        private const float searchHalfSize = 100f;  //range around the bullet to look for fish
 
         private static int seq = 0;
         private static int localBulletId = 0;
 
-        public int id;              //协议里的子弹ID
-        public uint ownerId;        //开炮的玩家
-        public float hudu;          //当前飞行方向(弧度)
-        public long fireTime;       //开炮时间(tick)
+        public int id;              //protocol bullet ID
+        public uint ownerId;        //player who fired
+        public float hudu;          //current heading (radians)
+        public long fireTime;       //fire time (ticks)
 
         private int key;
         private Vector3 pos;
@@ -52,8 +54,9 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 发射一颗子弹并返回它的子弹ID. 本机玩家在捕鱼里的子弹由这里分配新ID (id 参数只是占位),
-        /// 其他玩家的子弹以及爬塔里的子弹用传入的 id.
+        /// Fires a bullet and returns its bullet ID. A local player's bullet in fishing gets a new
+        /// ID here (the id argument is only a placeholder); other players' bullets and tower climb
+        /// bullets use the id passed in.
         /// </summary>
         public static int Create(int id, uint ownerId, float hudu, long time)
         {
@@ -106,7 +109,7 @@ namespace Demo.Buyu.View
             bullet.SetDirection(hudu);
             go.name = "bullet_" + ownerId + "_" + bulletId;
 
-            // 别人的子弹到达时已经飞了一小段, 最多追 0.3 秒.
+            // Another player's bullet has flown a bit on arrival; catch up 0.3 s at most.
             long now = isPaTa ? System.DateTime.Now.Ticks : ServerTime.GetOne().GetServerTimeTick();
             float passed = (now - time) / 10000000f;
             if (passed > 0f)
@@ -120,7 +123,8 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 开炮玩家的炮口位置和子弹外观, 并让炮台播放开火动画.
+        /// Muzzle position and bullet look of the firing player; also plays the cannon's fire
+        /// animation.
         /// </summary>
         private static void GetOwnerCannon(uint ownerId, bool isPaTa, float hudu, out Vector3 startPos, out string bulletName)
         {
@@ -167,8 +171,8 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 屏幕格子号, 与 FishBase.CalcQuYu 相同: 4 列 x 2 行, 每格 480x540, 从 1 开始;
-        /// 屏幕外返回 0.
+        /// Screen cell number, as in FishBase.CalcQuYu: 4 columns x 2 rows, each 480x540, from 1;
+        /// off screen gives 0.
         /// </summary>
         public static int GetQuYuIndex(float x, float y)
         {
@@ -180,8 +184,9 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 子弹在 pos 处打中的鱼: 只看 pos 周围格子里登记的鱼 (FishBase.g_fishQuYuMap), 用鱼的
-        /// 旋转碰撞框与半径 Radius 的圆相交判断. lockFishId 不是 -1 时只认这条鱼. 没打中返回 null.
+        /// The fish a bullet at pos hits: only fish listed in the cells around pos
+        /// (FishBase.g_fishQuYuMap), tested by the fish's rotated box against a circle of Radius.
+        /// When lockFishId is not -1 only that fish counts. Returns null on a miss.
         /// </summary>
         public static FishBase HitTest(Vector3 pos, int lockFishId)
         {
@@ -220,7 +225,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 一颗在 pos 的子弹是否碰到这条鱼.
+        /// Whether a bullet at pos touches this fish.
         /// </summary>
         public static bool IsHit(FishBase fish, Vector3 pos)
         {
@@ -242,7 +247,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 走 dt 秒, 碰到屏幕边反弹.
+        /// Moves dt seconds, bouncing off the screen edges.
         /// </summary>
         private void Move(float dt)
         {
@@ -285,7 +290,8 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 锁定中的玩家: 子弹飞向锁定的鱼, 只打这条鱼. 其他情况返回 -1.
+        /// For a player who is locked on, the bullet flies at the locked fish and hits only it.
+        /// Otherwise returns -1.
         /// </summary>
         private int GetLockFishId()
         {
@@ -337,7 +343,7 @@ namespace Demo.Buyu.View
             fish.animateAttacked();
             if (Game.GetOne().isPlayingPaTa())
             {
-                // 爬塔没有服务器判定, 由爬塔自己决定是否打死.
+                // Tower climb has no server check; it decides the kill itself.
                 if (Demo.PaTa.View.Director.Instance != null)
                 {
                     Demo.PaTa.View.Director.Instance.OnBulletHitFish(fish);

@@ -4,16 +4,17 @@ using Demo.Lib;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 挂机提示: 很久没开炮时提醒, 再不开炮就离开渔场. 每次开炮 (MousePos) 调 MarkLastFire 重新计时.
-    /// 自动开炮也算开炮.
+    /// Idle notice: warns after a long time without firing that the player will be sent out of
+    /// the fishing room. Each shot (MousePos) calls MarkLastFire to restart the timer.
+    /// Auto fire counts as firing.
     /// </summary>
     public class GetOutTips : MonoBehaviour
     {
         public GameObject tipPanel;
         public UILabel labelContent;
 
-        public const long GetOutTime = 3000000000L;     //5 分钟 (tick)
-        public const long WarningTime = 300000000L;     //最后 30 秒提醒
+        public const long GetOutTime = 3000000000L;     //5 minutes (ticks)
+        public const long WarningTime = 300000000L;     //warn in the last 30 seconds
         private const string tipsContent = "您很久没有开炮了，将被请出渔场，剩余";
 
         private long lastFireTick = 0;
@@ -43,7 +44,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 离被请出还剩的 tick.
+        /// Ticks left before being sent out.
         /// </summary>
         public long GetLeftTick()
         {

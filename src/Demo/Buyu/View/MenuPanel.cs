@@ -6,14 +6,15 @@ using Demo.Common.View;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 渔场里的菜单: 展开/收起按钮和离开渔场. 离开时按当前模式发离桌请求 (比赛场离开服务器),
-    /// 服务器推自己离桌 (或回 2) 后回到大厅 (Proc_REPORT_USER_LEAVE_TABLE 等).
+    /// Menu in the fishing room: open/close button and leave room. Leaving sends the leave-table
+    /// request for the current mode (the race room leaves the server); once the server pushes
+    /// one's own leave (or answers 2) the hall comes back (Proc_REPORT_USER_LEAVE_TABLE etc.).
     /// </summary>
     public class MenuPanel : MonoBehaviour
     {
-        public GameObject buttonMenu;   //展开/收起
-        public GameObject menu;         //展开的菜单
-        public GameObject buttonBack;   //离开渔场
+        public GameObject buttonMenu;   //open/close
+        public GameObject menu;         //the opened menu
+        public GameObject buttonBack;   //leave the fishing room
 
         private static MenuPanel instance = null;
 
@@ -76,7 +77,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 返回键/离开按钮: 先确认, 确认后离开.
+        /// Back key/leave button: asks first, leaves once confirmed.
         /// </summary>
         public void OnBack(GameObject go)
         {
@@ -85,7 +86,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 离开当前渔场: 停止自动开炮, 按模式发离桌请求.
+        /// Leaves the current fishing room: stops auto fire, sends the leave request for the mode.
         /// </summary>
         public static void QuitBuYuScene(GameObject go)
         {

@@ -8,39 +8,43 @@ using Demo.Buyu.Network;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 新手引导在渔场里的部分, 与 Window_BeginnerGuide 的提示和按钮一步步配合:
-    /// 1 进场出一条小鱼, 提示开炮 (tips1) -> 打中后请求击杀 (258), 259 回来金币 -> 打开下一档炮倍,
-    /// 钻石够时 Step2 提示升级 (tips2) -> 炮倍升了提示 (tips3) -> Step4 出一条奖金鲨鱼 (tips4) ->
-    /// Step5 提示锁定 (tips5) -> Step5_1 点鱼 (tips5_1) -> LockGoldFish 锁定并自动开炮, 打一会儿
-    /// 请求击杀 (258) -> Step6 金币和抽奖提示 (tips6) -> Step7 完成 (tips7) -> SetNewbieState(false).
-    /// 之后是导弹引导: 提示用导弹 -> CreateGoldFish -> 导弹 (DanTou) -> FishDead, 275/276 -> FinishNewbieState.
-    /// 引导中不出服务器的大鱼 (Proc 的 207), 按钮点了只弹提示 (newbieTips).
+    /// The newbie guide's part in the fishing room, step by step with Window_BeginnerGuide's tips
+    /// and buttons: 1 on entering, a small fish comes and a tip says fire (tips1) -> on a hit, ask
+    /// for the kill (258), 259 brings the coins -> open the next cannon multiple; with enough
+    /// diamonds Step2 tips to upgrade (tips2) -> multiple raised tip (tips3) -> Step4 a bonus shark
+    /// comes (tips4) -> Step5 tip to lock (tips5) -> Step5_1 tap the fish (tips5_1) -> LockGoldFish
+    /// locks and auto fires, after a while asks for the kill (258) -> Step6 coins and draw tip
+    /// (tips6) -> Step7 done (tips7) -> SetNewbieState(false).
+    /// Then the missile guide: tip to use a missile -> CreateGoldFish -> missile (DanTou) ->
+    /// FishDead, 275/276 -> FinishNewbieState.
+    /// During the guide the server's big fish (Proc's 207) do not come, and buttons only show a
+    /// tip (newbieTips).
     /// </summary>
     public class NewbieGuide : MonoBehaviour
     {
         public enum Phase
         {
             None,
-            WaitFirstShot,      //提示开炮
-            FirstShot,          //开了炮, 等子弹飞到
-            WaitFirstKill,      //等 259
-            WaitBeishu,         //等升炮倍
-            WaitGoldFish,       //提示锁定奖金鲨鱼
-            LockingGoldFish,    //锁定着打
-            WaitGoldKill,       //等 259
-            WaitChouJiang,      //抽奖
-            DaoDan,             //导弹引导
+            WaitFirstShot,      //tip to fire
+            FirstShot,          //fired, waiting for the bullet to arrive
+            WaitFirstKill,      //waiting for 259
+            WaitBeishu,         //waiting for a higher multiple
+            WaitGoldFish,       //tip to lock the bonus shark
+            LockingGoldFish,    //firing while locked
+            WaitGoldKill,       //waiting for 259
+            WaitChouJiang,      //draw
+            DaoDan,             //missile guide
         }
 
-        public const int NewbieFishIdBase = 1000000000;     //本地引导鱼的ID, 不与服务器的鱼重复
+        public const int NewbieFishIdBase = 1000000000;     //local guide fish IDs, clear of server ones
         public const int FirstFishPathId = 101;
         public const int GoldFishPathId = 301;
-        public const float ShotFlyTime = 1.0f;              //开炮后多久算打中
-        public const float LockFireTime = 3.0f;             //锁定打多久后击杀
+        public const float ShotFlyTime = 1.0f;              //how long after firing counts as a hit
+        public const float LockFireTime = 3.0f;             //seconds of locked fire before the kill
 
-        public static bool isLocked = false;                //引导锁定了奖金鲨鱼 (炮台显示锁定线)
-        public static GameObject fishObj = null;            //当前引导的鱼
-        public static Vector3 fishPos = Vector3.zero;       //当前引导的鱼的位置 (鱼的坐标)
+        public static bool isLocked = false;                //guide locked the bonus shark (cannon shows lock line)
+        public static GameObject fishObj = null;            //current guide fish
+        public static Vector3 fishPos = Vector3.zero;       //current guide fish position (fish coordinates)
 
         private static bool newbieState = false;
         private static bool daoDanGuidePending = false;
@@ -49,7 +53,7 @@ namespace Demo.Buyu.View
         private static int fishId = 0;
         private static int fishSeq = 0;
         private static int startBeishu = 0;
-        private static bool beishuTipShown = false;          //升级提示只出一次 (解锁后 NextBeishuPanel 收起时还会调 Step2)
+        private static bool beishuTipShown = false;          //upgrade tip once (NextBeishuPanel calls Step2 again after unlock)
         private static NewbieGuide runner = null;
 
         public static bool GetNewbieState()
@@ -58,8 +62,8 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// true: 新用户开始引导 (之后还有导弹引导); false: 基础引导结束或不需要引导. 在渔场里结束
-        /// 基础引导时开始导弹引导.
+        /// true: a new user starts the guide (the missile guide follows); false: the basic guide is
+        /// over or not needed. Ending the basic guide in the fishing room starts the missile guide.
         /// </summary>
         public static void SetNewbieState(bool state)
         {
@@ -83,7 +87,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 导弹引导也结束了, 引导全部完成.
+        /// The missile guide is over too; the whole guide is done.
         /// </summary>
         public static void FinishNewbieState()
         {
@@ -95,7 +99,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 引导中不能开炮 (等玩家点提示).
+        /// No firing during the guide (waiting for the player to tap the tip).
         /// </summary>
         public static bool isNewbieLocked()
         {
@@ -103,7 +107,8 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 引导中点了其他按钮: 提示先完成引导, 返回 true 表示这次点击不处理.
+        /// Another button tapped during the guide: tips to finish the guide first; true means the
+        /// tap is ignored.
         /// </summary>
         public static bool newbieTips()
         {
@@ -138,7 +143,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 在渔场里出一条只有本机知道的鱼, 记为当前引导的鱼.
+        /// Spawns a fish only this client knows in the fishing room, as the current guide fish.
         /// </summary>
         private static void CreateFish(int type, int pathId)
         {
@@ -154,7 +159,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 进场 (Scene.Start): 新用户出第一条鱼并提示开炮.
+        /// On entering (Scene.Start): for a new user, spawns the first fish and tips to fire.
         /// </summary>
         public static void Step1()
         {
@@ -170,7 +175,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 钻石够升下一档炮倍了 (NextBeishuPanel): 提示去升级.
+        /// Enough diamonds for the next cannon multiple (NextBeishuPanel): tips to upgrade.
         /// </summary>
         public static void Step2()
         {
@@ -183,7 +188,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 升完炮倍的提示看完: 出奖金鲨鱼.
+        /// Multiple-raised tip read: spawns the bonus shark.
         /// </summary>
         public static void Step4()
         {
@@ -197,7 +202,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 奖金鲨鱼的提示看完: 提示用锁定.
+        /// Bonus shark tip read: tips to use lock.
         /// </summary>
         public static void Step5()
         {
@@ -209,7 +214,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 点了锁定: 提示点鱼.
+        /// Lock tapped: tips to tap the fish.
         /// </summary>
         public static void Step5_1()
         {
@@ -218,7 +223,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 259: 引导鱼被打死, gold 是得到的金币.
+        /// 259: the guide fish is killed, gold is the coins won.
         /// </summary>
         public static void Step6(long gold)
         {
@@ -247,7 +252,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 抽完奖: 基础引导的最后一句.
+        /// Draw done: the basic guide's last line.
         /// </summary>
         public static void Step7()
         {
@@ -255,7 +260,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 出一条引导用的大鱼 (奖金鲨鱼).
+        /// Spawns a big guide fish (the bonus shark).
         /// </summary>
         public static void CreateGoldFish(FishType type)
         {
@@ -264,7 +269,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 锁定引导的鱼并自动开炮, 打一会儿后请求击杀.
+        /// Locks the guide fish and auto fires, asking for the kill after a while.
         /// </summary>
         public static void LockGoldFish()
         {
@@ -282,7 +287,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 导弹引导: 导弹打到引导的鱼, 鱼死.
+        /// Missile guide: the missile hits the guide fish and it dies.
         /// </summary>
         public static void FishDead()
         {

@@ -8,23 +8,24 @@ using Demo.Buyu.Network;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 换炮窗口: "炮台" 页列出拥有的炮台 (默认炮台 1 加 UserCannons), 选中发 208; "皮肤" 页列出
-    /// 拥有的皮肤 (261 的列表), 选中发 264. 结果由服务器推 210 / 266 到炮台上. 解锁按钮打开炮台商店
-    /// (UnlockPaoPanel) 买没有的炮台.
+    /// Cannon change window: the "cannon" tab lists owned cannons (default cannon 1 plus
+    /// UserCannons), picking one sends 208; the "skin" tab lists owned skins (the 261 list),
+    /// picking one sends 264. The server pushes the result to the cannon as 210 / 266. The unlock
+    /// button opens the cannon shop (UnlockPaoPanel) to buy cannons not owned.
     /// </summary>
     public class PaoChange : MonoBehaviour
     {
         public enum PaoType
         {
-            vipPao = 0,     //炮台
-            skinPao = 1,    //皮肤
+            vipPao = 0,     //cannon
+            skinPao = 1,    //skin
         }
 
         public GameObject buttonVipTab;
         public GameObject buttonSkinTab;
         public GameObject buttonClose;
         public GameObject buttonUnlock;
-        public GameObject itemTemplate;     //一行, 子节点 LabelName
+        public GameObject itemTemplate;     //one row, child LabelName
         public GameObject grid;
 
         public PaoType currentType = PaoType.vipPao;
@@ -77,7 +78,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 可选的炮台ID, 从小到大, 总有默认炮台.
+        /// Cannon IDs to pick from, in ascending order, always with the default cannon.
         /// </summary>
         public static List<int> GetCannonIds()
         {

@@ -7,13 +7,14 @@ using Demo.Buyu.Network;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 对抗场 (弹头赛) 渔场里的面板: 总子弹数和比赛时长来自比赛信息 (4), 倒计时到 0 或服务器推
-    /// 比赛结束 (25) 后不能再打. 比赛中每隔几秒请求剩余时间和排行榜 (26/28).
+    /// Head-to-head (warhead race) panel in the fishing room: total bullets and race length come
+    /// from the race info (4); no more firing once the countdown hits 0 or the server pushes race
+    /// end (25). During the race it asks every few seconds for time left and ranking (26/28).
     /// </summary>
     public class Pk2DanTouInGamePanel : MonoBehaviour
     {
-        public static int TotalBulletNum = 0;   //每人子弹数
-        public static int TotalTime = 0;        //比赛时长(秒)
+        public static int TotalBulletNum = 0;   //bullets per player
+        public static int TotalTime = 0;        //race length (seconds)
 
         public UILabel labelBulletNum;
         public UILabel labelTime;
@@ -68,7 +69,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 本地倒计时的剩余秒数.
+        /// Seconds left on the local countdown.
         /// </summary>
         public int GetRemainSeconds()
         {

@@ -1,7 +1,7 @@
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 对抗场 (弹头赛) 的排行榜和剩余时间 (27/29), 显示与比赛场相同.
+    /// Ranking and time left (27/29) of the head-to-head (warhead race), shown as in the race room.
     /// </summary>
     public class Pk2DanTouRankListPanel : RankListPanel
     {

@@ -8,14 +8,16 @@ using Demo.Buyu.Network;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 比赛场 (对抗赛) 渔场里的面板: 每人限定子弹数, 打完为止. 每发子弹本地减一 (Pao.SendFireCMD),
-    /// 服务器的 216 以 leaveBulletCount 校正. 比赛中每隔几秒请求剩余时间和排行榜.
+    /// Race room (versus race) panel in the fishing room: each player has a set number of bullets,
+    /// until they run out. Each shot takes one off locally (Pao.SendFireCMD), and the server's 216
+    /// corrects it with leaveBulletCount. During the race it asks every few seconds for time left
+    /// and ranking.
     /// </summary>
     public class RacePanel : MonoBehaviour
     {
-        public UILabel labelBulletNum;      //剩余/总数
-        public GameObject finishPanel;      //子弹打完
-        public RaceAward raceAward;         //结算
+        public UILabel labelBulletNum;      //left/total
+        public GameObject finishPanel;      //out of bullets
+        public RaceAward raceAward;         //settlement
 
         public int currentBulletNum = 0;
         public int totalBulletNum = 0;
@@ -78,7 +80,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 比赛信息到了 (或变了) 时刷新总子弹数.
+        /// Refreshes the total bullets when the race info arrives (or changes).
         /// </summary>
         public void UpdateBulletNumInfo()
         {

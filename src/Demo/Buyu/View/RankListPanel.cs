@@ -7,12 +7,12 @@ using Demo.Buyu.Network;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 比赛中的排行榜和剩余时间 (比赛场 21/23).
+    /// Ranking and time left during a race (race room 21/23).
     /// </summary>
     public class RankListPanel : MonoBehaviour
     {
         public UILabel labelRemainTime;
-        public UILabel labelRankList;   //每行 "名次 昵称 得分 剩余子弹"
+        public UILabel labelRankList;   //each row "rank nick score bullets left"
         public UILabel labelMyRank;
 
         public const int ShowRankNum = 10;
@@ -50,7 +50,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 服务器给的顺序就是名次.
+        /// The server's order is the ranking.
         /// </summary>
         public void SetRankList(List<SRaceRank> list)
         {

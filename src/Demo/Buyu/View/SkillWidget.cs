@@ -8,10 +8,11 @@ using Demo.Buyu.Network;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 渔场里的道具按钮: 显示背包里这个道具的数量, 点击使用. 锁定 (96) 和狂暴 (103/104) 发 227,
-    /// 再点锁定解除锁定 (223); 冰冻 (97) 发 230; 炸弹 (95) 发 233; 召唤 (98) 发 236; 弹头 (94,
-    /// 99-102) 先准备 (244), 再点一条鱼发射 (MousePos 发 247). 其他道具 (如机甲兽号角) 由按钮
-    /// 所在的面板自己发请求, 再调 OnUse.
+    /// Item button in the fishing room: shows how many of the item are in the bag, a tap uses one.
+    /// Lock (96) and frenzy (103/104) send 227, tapping lock again unlocks (223); freeze (97) sends
+    /// 230; bomb (95) sends 233; summon (98) sends 236; warhead (94, 99-102) is made ready first
+    /// (244), then a tap on a fish fires it (MousePos sends 247). For other items (such as the
+    /// mecha beast horn) the button's panel sends the request itself, then calls OnUse.
     /// </summary>
     public class SkillWidget : MonoBehaviour
     {
@@ -22,8 +23,9 @@ namespace Demo.Buyu.View
         private int frame = 0;
 
         /// <summary>
-        /// 弹头道具的弹头类型 (244/247 的 dantouType, User.readyDanTouType): 就是道具ID, 因为 0 表示
-        /// 没准备弹头 (MousePos, Pao.SendFireCMD); 不是弹头时 -1.
+        /// Warhead type of a warhead item (dantouType of 244/247, User.readyDanTouType): the item
+        /// ID itself, since 0 means no warhead ready (MousePos, Pao.SendFireCMD); -1 for other
+        /// items.
         /// </summary>
         public static int GetDanTouType(int itemId)
         {
@@ -73,7 +75,8 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 用掉一个: 数量先在本地减一, 背包回来时再以服务器为准.
+        /// Uses one: the count drops by one locally, and the server's count wins when the bag comes
+        /// back.
         /// </summary>
         public void OnUse()
         {

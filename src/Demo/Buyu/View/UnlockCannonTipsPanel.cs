@@ -5,8 +5,9 @@ using Demo.Common.View;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 当前炮倍还没解锁时的提示 (213 的 isLock). 显示期间不能开炮 (MousePos). 点解锁打开炮倍
-    /// 解锁面板, 点关闭换回可用的最大炮倍.
+    /// Notice that the current cannon multiple is not unlocked yet (isLock of 213). No firing while
+    /// it shows (MousePos). Unlock opens the multiple unlock panel; close goes back to the highest
+    /// multiple available.
     /// </summary>
     public class UnlockCannonTipsPanel : MonoBehaviour
     {

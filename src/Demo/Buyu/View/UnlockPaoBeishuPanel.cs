@@ -7,12 +7,13 @@ using Demo.Common.View;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 炮倍解锁表: 每一档一行 (PaoBeishuItem), 已解锁 / 下一档可买 / 以后的. 价格是解锁材料里的
-    /// 钻石数, 送的是解锁奖励金币. 买了之后 (大厅的 CMD_BUY_CANNONMULTIPLE) 重新打开即刷新.
+    /// Cannon multiple unlock table: one row per step (PaoBeishuItem), unlocked / next to buy /
+    /// later. The price is the diamonds in the unlock materials, the gift is the unlock reward
+    /// coins. After buying (the hall's CMD_BUY_CANNONMULTIPLE) reopening refreshes it.
     /// </summary>
     public class UnlockPaoBeishuPanel : MonoBehaviour
     {
-        public GameObject itemTemplate;     //一行, 带 PaoBeishuItem
+        public GameObject itemTemplate;     //one row, with PaoBeishuItem
         public GameObject grid;
         public GameObject buttonClose;
 
@@ -70,7 +71,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// "道具ID:数量" 里的数量, 格式不对时为 0.
+        /// The count in "itemID:count", 0 if the format is wrong.
         /// </summary>
         public static long GetPrice(string needCaiLiao)
         {
@@ -87,7 +88,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// 行的状态: 0 已解锁, 1 下一档, 2 以后的.
+        /// Row state: 0 unlocked, 1 next step, 2 later.
         /// </summary>
         public static int GetState(int multiple)
         {

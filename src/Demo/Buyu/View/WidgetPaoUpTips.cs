@@ -5,13 +5,14 @@ using Demo.Common.View;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// 比赛里炮倍升到 10 档以上时的提示 (213): isPk2 为对抗场(弹头赛)的文字, 否则为比赛场的.
-    /// 几秒后自动关闭.
+    /// Notice when the cannon multiple goes above step 10 in a race (213): isPk2 gives the
+    /// head-to-head (warhead race) text, otherwise the race room's. Closes itself after a few
+    /// seconds.
     /// </summary>
     public class WidgetPaoUpTips : MonoBehaviour
     {
-        public GameObject tipsRace;     //比赛场
-        public GameObject tipsPk2;      //对抗场
+        public GameObject tipsRace;     //race room
+        public GameObject tipsPk2;      //head-to-head
         public const float ShowTime = 3f;
 
         private static GameObject instance = null;
