@@ -21,8 +21,8 @@ namespace Demo.Common.Model
             public const int baiyindantou = 100;        //silver warhead
             public const int huangjindantou = 101;      //gold warhead
             public const int baijindantou = 102;        //platinum warhead
-            public const int kuangbaozhu = 103;         //rage pearl
-            public const int touchankuangbaozhu = 104;  //investment rage pearl
+            public const int kuangbaozhu = 103;         //frenzy pearl
+            public const int touchankuangbaozhu = 104;  //super frenzy pearl
         }
 
         public int itemId;
