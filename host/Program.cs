@@ -3,7 +3,8 @@
 //   dotnet run --project host                 console lines from standard input
 //   dotnet run --project host -- script.txt   console lines from a script file
 // Either way the program quits at the end of the input. HTTP_PROXY (read by the WWW stand-in) points
-// the client's HTTP at the game server stand-in; GAME_DATA_DIR sets the data folder.
+// the client's HTTP at the game server stand-in, by default at its port 9180 on this machine;
+// GAME_DATA_DIR sets the data folder.
 using System;
 using System.IO;
 using UnityEngine;
@@ -14,6 +15,11 @@ namespace Host
     {
         public static int Main(string[] args)
         {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("HTTP_PROXY"))
+                && string.IsNullOrEmpty(Environment.GetEnvironmentVariable("http_proxy")))
+            {
+                Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:9180");
+            }
             var console = new HostConsole();
             if (args.Length > 0)
             {

@@ -31,6 +31,13 @@ namespace GameServerStandIn
         /// <summary>Chance in percent that a forge without the catalyst works.</summary>
         public int forgeChance = 50;
         public string finishAllReward;
+        /// <summary>The gift of the n-th signed day; the last one repeats.</summary>
+        public string[] signInRewards;
+        /// <summary>Switches and lists the hall asks for.</summary>
+        public bool shareOpen, bindPhoneOpen, dailyTehuiOpen;
+        public int userActionReport;
+        public long pcYuanbao;
+        public int[] firstChargeBought;
         public List<NewbieTaskEntry> newbieTasks;
         /// <summary>
         /// Redeem codes: code -> reward "itemId:num|...".

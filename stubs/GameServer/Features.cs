@@ -77,10 +77,10 @@ namespace GameServerStandIn
                     s.Send(Message_First_CMD.CMD_DEP_GOT_SIGN_FAILED_REP, FishRoom.Ok(false, "订单未支付"));
                     return true;
                 case Message_First_CMD.CMD_YUANBAO_PC_GETNUM_REQ:
-                    s.Send(Message_First_CMD.CMD_YUANBAO_PC_GETNUM_REP, 0L);
+                    s.Send(Message_First_CMD.CMD_YUANBAO_PC_GETNUM_REP, server.Content.pcYuanbao);
                     return true;
                 case Message_First_CMD.CMD_GET_FIRSTCHARGE_LIST_REQ:
-                    s.Send(Message_First_CMD.CMD_GET_FIRSTCHARGE_LIST_REP, new byte[0]);
+                    s.SendList(Message_First_CMD.CMD_GET_FIRSTCHARGE_LIST_REP, server.Content.firstChargeBought);
                     return true;
 
                 case Message_First_CMD.CMD_REALNAME_VERIFY_REQ:
@@ -115,7 +115,7 @@ namespace GameServerStandIn
                     }
                     return true;
                 case Message_First_CMD.CMD_SHARE_STATUS_REQ:
-                    s.Send(Message_First_CMD.CMD_SHARE_STATUS_REP, new ShareStatus { canShare = false });
+                    s.Send(Message_First_CMD.CMD_SHARE_STATUS_REP, new ShareStatus { canShare = server.Content.shareOpen });
                     return true;
                 case Message_First_CMD.CMD_TASK_CONFIG_FINISHALL_REQ:
                     {
@@ -408,8 +408,9 @@ namespace GameServerStandIn
                         {
                             a.SignDays++;
                             a.LastSignTicks = DateTime.Now.Ticks;
-                            // A day's sign-in gives 1000 gold per signed day, up to 7000.
-                            string reward = "1:" + (1000 * Math.Min(7, a.SignDays));
+                            // The n-th signed day gives signInRewards[n - 1], the last one from then on.
+                            string[] rewards = server.Content.signInRewards;
+                            string reward = rewards[Math.Min(rewards.Length, a.SignDays) - 1];
                             a.AddReward(reward);
                             rep = FishRoom.Ok(true, reward);
                             rep.reasonCode = a.SignDays;

@@ -88,7 +88,7 @@ namespace GameServerStandIn
                     s.Send(Message_First_CMD.CMD_SIGNUP_USERDETAIL_REP, SignDetail(a));
                     break;
                 case Message_First_CMD.CMD_DAILY_TEHUI_STATUS_REQ:
-                    s.Send(Message_First_CMD.CMD_DAILY_TEHUI_STATUS_REP, 0);
+                    s.Send(Message_First_CMD.CMD_DAILY_TEHUI_STATUS_REP, server.Content.dailyTehuiOpen);
                     break;
                 case Message_First_CMD.CMD_SYSTIME_GET_REQ:
                     s.Send(Message_First_CMD.CMD_SYSTIME_GET_REP, DateTime.Now.Ticks);
@@ -194,7 +194,7 @@ namespace GameServerStandIn
             s.SendList(Message_First_CMD.CMD_GET_ITEMINFO_NEWEST_REP, ItemList(server));
             s.Send(Message_First_CMD.CMD_USEROTHERINFO_GET_REP, OtherInfo(a));
             s.Send(Message_First_CMD.CMD_SIGNUP_USERDETAIL_REP, SignDetail(a));
-            s.Send(Message_First_CMD.CMD_DAILY_TEHUI_STATUS_REP, 0);
+            s.Send(Message_First_CMD.CMD_DAILY_TEHUI_STATUS_REP, server.Content.dailyTehuiOpen);
             s.Send(Message_First_CMD.CMD_SYSTIME_GET_REP, DateTime.Now.Ticks);
             Features.AfterLogin(s);
             Pushes.AfterLogin(s);
@@ -207,8 +207,7 @@ namespace GameServerStandIn
             string phone = (reg.phoneNum ?? string.Empty).Trim();
             if (name.Length == 0) name = phone;
             string reason = null;
-            if (name.Length < 4) reason = "账号至少4个字符";
-            else if (string.IsNullOrEmpty(reg.password) || reg.password.Length < 6) reason = "密码至少6个字符";
+            if (string.IsNullOrEmpty(reg.password) || reg.password.Length < 6) reason = "密码至少6个字符";
             else if (server.FindAccount(name) != null) reason = "账号已存在";
             else if (reg.RegType != 0)
             {

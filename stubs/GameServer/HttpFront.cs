@@ -1,7 +1,7 @@
 // Game server stand-in: the HTTP side. The client runs with HTTP_PROXY pointing here, so every HTTP
 // request it makes (any host, absolute URL) arrives on this port. A plain HTTP/1.1 parser over
 // TcpListener answers the gateway config, the web-service pages (captcha, phone code, notice,
-// agreement, bind-phone, pop-up ad), the log/telemetry hosts, and the pay pages (always unpaid).
+// agreement, bind-phone, pop-up ad), the telemetry host, and the pay pages (always unpaid).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -377,19 +377,15 @@ namespace GameServerStandIn
                 ab.Body = Encoding.UTF8.GetBytes("UnityFS stand-in bundle " + path.Substring(4));
                 return ab;
             }
-            if (path.Contains("/home/device/add") || path.Contains("log"))
+            if (path.Contains("/home/device/add"))
             {
-                // Telemetry and log hosts: taken and dropped.
+                // The telemetry host: taken and dropped.
                 return Response.Text("ok");
             }
             if (path.Contains("pay") || path.Contains("alipay") || path.Contains("weixin"))
             {
                 // The pay page is outside this server: nothing is ever paid.
                 return Response.Text("{\"ret\":0,\"msg\":\"unpaid\"}", "application/json; charset=utf-8");
-            }
-            if (path.Contains("getCode") || path.Contains("submitCode"))
-            {
-                return Response.Text("{\"ret\":0,\"msg\":\"短信服务不可用\"}", "application/json; charset=utf-8");
             }
             Response nf = Response.Text("not found");
             nf.Status = 404;
