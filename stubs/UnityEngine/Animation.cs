@@ -2,7 +2,7 @@
 // WrapMode, as plain data. Nothing is animated: Play/CrossFade record the named state as playing
 // (and stop the others), Stop clears it, and each frame the playing state's time advances by
 // deltaTime * speed. A clip with a length that plays Once stops at its end; any other keeps
-// playing until stopped or replaced. Clips come from the inspector (`clip`) or AddClip.
+// playing until stopped or replaced. Clips come from the inspector.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,18 +13,12 @@ namespace UnityEngine
     {
         Default = 0,
         Once = 1,
-        Clamp = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8,
     }
 
     public sealed class AnimationClip : Object
     {
         public float length { get; set; }
-        public float frameRate { get; set; } = 60f;
         public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; } = true;
     }
 
     public sealed class AnimationState
@@ -40,19 +34,11 @@ namespace UnityEngine
 
         public AnimationClip clip { get; }
         public string name { get; set; }
-        public bool enabled { get => m_Playing; set => m_Playing = value; }
-        public float weight { get; set; } = 1f;
         public int layer { get; set; }
         public float speed { get; set; } = 1f;
         public float time { get; set; }
         public WrapMode wrapMode { get; set; }
         public float length => clip != null ? clip.length : 0f;
-
-        public float normalizedTime
-        {
-            get => length > 0f ? time / length : 0f;
-            set => time = value * length;
-        }
     }
 
     public sealed class Animation : Behaviour, IEnumerable
@@ -62,7 +48,6 @@ namespace UnityEngine
         [SerializeField] List<string> m_ClipNames = new List<string>();
         readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
 
-        public AnimationClip clip { get => m_Clip; set => m_Clip = value; }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
 
@@ -80,45 +65,12 @@ namespace UnityEngine
             return s;
         }
 
-        public AnimationState this[string name] => State(name);
-
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            if (clip == null || newName == null) return;
-            int i = m_ClipNames.IndexOf(newName);
-            if (i >= 0) m_Clips[i] = clip;
-            else { m_ClipNames.Add(newName); m_Clips.Add(clip); }
-            m_States.Remove(newName);
-        }
-
-        public void RemoveClip(string clipName)
-        {
-            int i = m_ClipNames.IndexOf(clipName);
-            if (i < 0) return;
-            m_ClipNames.RemoveAt(i);
-            m_Clips.RemoveAt(i);
-            m_States.Remove(clipName);
-        }
-
-        public int GetClipCount() => m_ClipNames.Count;
-
         public AnimationClip GetClip(string name) => State(name)?.clip;
-
-        public bool isPlaying
-        {
-            get
-            {
-                foreach (var s in m_States.Values) if (s.m_Playing) return true;
-                return false;
-            }
-        }
 
         public bool IsPlaying(string name)
         {
             return name != null && m_States.TryGetValue(name, out AnimationState s) && s.m_Playing;
         }
-
-        public bool Play() => m_Clip != null && Play(m_Clip.name);
 
         public bool Play(string animation)
         {
@@ -131,21 +83,10 @@ namespace UnityEngine
         }
 
         public void CrossFade(string animation) => Play(animation);
-        public void CrossFade(string animation, float fadeLength) => Play(animation);
 
         public void Stop()
         {
             foreach (var s in m_States.Values) { s.m_Playing = false; s.time = 0f; }
-        }
-
-        public void Stop(string name)
-        {
-            if (name != null && m_States.TryGetValue(name, out AnimationState s)) { s.m_Playing = false; s.time = 0f; }
-        }
-
-        public void Rewind()
-        {
-            foreach (var s in m_States.Values) s.time = 0f;
         }
 
         public IEnumerator GetEnumerator()

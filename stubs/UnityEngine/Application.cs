@@ -27,14 +27,8 @@ namespace UnityEngine
 
         public static string persistentDataPath => DataDir;
         public static string temporaryCachePath => DataDir;
-        public static string dataPath => DataDir;
-        public static string streamingAssetsPath => DataDir;
 
-        public static bool isPlaying => true;
-        public static bool isEditor => false;
-        public static string version { get; set; } = "1.0";
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; } = true;
 
         internal static bool s_QuitRequested, s_QuitCancelled;
 

@@ -14,15 +14,11 @@ namespace UnityEngine
 
         public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
 
-        public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
-
         public Object LoadAsset(string name, Type type)
         {
             if (m_Unloaded || name == null) return null;
             return Resources.Load(name, type);
         }
-
-        public bool Contains(string name) => !m_Unloaded && name != null;
 
         public void Unload(bool unloadAllLoadedObjects) { m_Unloaded = true; }
     }

@@ -6,10 +6,8 @@
 //                                 deferred destroys, Application.Quit handling
 //   Engine.Run(betweenFrames)     frames until Application.Quit (betweenFrames runs before each)
 //   Engine.RunFor(seconds)        frames for that much game (unscaled) time
-//   Engine.RunUntil(cond, secs)   frames until cond() is true (true) or the time is over (false)
 //   Engine.Reset()                destroys every object and clears the engine's state
 //   Engine.SimulatedDeltaTime     > 0: each frame advances time by it without waiting (tests)
-//   Engine.SendApplicationPause / SendApplicationFocus   OnApplicationPause/Focus to everyone
 // Frames are paced at Application.targetFrameRate (60 when not set) in real time.
 // An exception thrown by a component's callback is logged and the loop goes on, as in the engine.
 using System;
@@ -220,31 +218,6 @@ namespace UnityEngine
             while (Time.s_UnscaledTime < end && !HasQuit) Step();
         }
 
-        public static bool RunUntil(Func<bool> cond, float timeoutSeconds)
-        {
-            float end = Time.s_UnscaledTime + timeoutSeconds;
-            while (true)
-            {
-                if (cond()) return true;
-                if (Time.s_UnscaledTime >= end || HasQuit) return false;
-                Step();
-            }
-        }
-
-        public static void SendApplicationPause(bool paused) => SendToAll(h => h.OnApplicationPause, paused);
-
-        public static void SendApplicationFocus(bool focus) => SendToAll(h => h.OnApplicationFocus, focus);
-
-        static void SendToAll(Func<Hookset, MethodInfo> pick, bool arg)
-        {
-            foreach (var c in s_Live.ToArray())
-            {
-                if (c.m_Destroyed || !c.m_Awoken || !c.m_GameObject.activeInHierarchy) continue;
-                var m = pick(Hooks(c.GetType()));
-                if (m != null) SafeInvoke(c, m, m.GetParameters().Length == 1 ? new object[] { arg } : null);
-            }
-        }
-
         /// <summary>Destroys every object (OnDisable/OnDestroy run) and clears the engine's state, time,
         /// loaded scene and Resources cache. The scene table and placeholder settings stay.</summary>
         public static void Reset()
@@ -320,12 +293,6 @@ namespace UnityEngine
         internal static void CancelInvokesOf(Component owner, string method)
         {
             s_Invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(Component owner, string method)
-        {
-            foreach (var i in s_Invokes) if (i.owner == (object)owner && (method == null || i.method == method)) return true;
-            return false;
         }
 
         // ---------------- reflection ----------------

@@ -7,7 +7,6 @@ namespace UnityEngine
         public string name { get; set; } = string.Empty;
 
         public GUIStyle() { }
-        public GUIStyle(GUIStyle other) { if (other != null) name = other.name; }
 
         /// <summary>A style named in the skin, as the engine lets a string stand for a style.</summary>
         public static implicit operator GUIStyle(string str) => new GUIStyle { name = str ?? string.Empty };
@@ -15,7 +14,6 @@ namespace UnityEngine
 
     public class GUI
     {
-        public static bool Button(Rect position, string text) => false;
         public static bool Button(Rect position, string text, GUIStyle style) => false;
         public static void DrawTexture(Rect position, Texture image) { }
     }

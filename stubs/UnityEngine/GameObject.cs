@@ -62,11 +62,6 @@ namespace UnityEngine
             if (Engine.s_Building) isPlaceholder = true;
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
-
         internal GameObject(string name, bool inScene)
         {
             m_Name = name ?? "";
@@ -102,12 +97,6 @@ namespace UnityEngine
                 return p != null ? p.gameObject.activeInHierarchy : m_InScene;
             }
         }
-
-        public bool isStatic { get; set; }
-
-        public int layer { get => m_Layer; set => m_Layer = value; }
-        public string tag { get => m_Tag; set => m_Tag = value ?? "Untagged"; }
-        public bool CompareTag(string tag) => m_Tag == tag;
 
         public void SetActive(bool value)
         {
@@ -201,32 +190,6 @@ namespace UnityEngine
             return c;
         }
 
-        public Component GetComponent(string type)
-        {
-            Type t = FindType(type);
-            return t == null ? null : GetComponent(t);
-        }
-
-        static readonly Dictionary<string, Type> s_TypeByName = new Dictionary<string, Type>();
-
-        internal static Type FindType(string name)
-        {
-            lock (s_TypeByName)
-            {
-                if (s_TypeByName.TryGetValue(name, out var t)) return t;
-                foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-                {
-                    Type[] types;
-                    try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
-                    foreach (var x in types)
-                        if (x != null && (x.Name == name || x.FullName == name) && typeof(Component).IsAssignableFrom(x)) { t = x; break; }
-                    if (t != null) break;
-                }
-                s_TypeByName[name] = t;
-                return t;
-            }
-        }
-
         public T[] GetComponents<T>()
         {
             var l = new List<T>();
@@ -244,8 +207,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 
         public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
@@ -276,46 +237,11 @@ namespace UnityEngine
             return l.ToArray();
         }
 
-        public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            var l = new List<Component>();
-            CollectInChildren(type, includeInactive, l.Add);
-            return l.ToArray();
-        }
-
         void CollectInChildren(Type type, bool includeInactive, Action<Component> add)
         {
             if (!includeInactive && !activeInHierarchy && !IsAsset) return;
             foreach (var c in m_Components) if (type.IsInstanceOfType(c)) add(c);
             foreach (var child in m_Transform.m_Children) child.gameObject.CollectInChildren(type, includeInactive, add);
-        }
-
-        public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
-
-        public Component GetComponentInParent(Type type)
-        {
-            for (var t = m_Transform; t != null; t = t.m_Parent)
-            {
-                if (!t.gameObject.activeInHierarchy && !IsAsset) continue;
-                var c = t.gameObject.FindComponent(type);
-                if (c != null) return c;
-            }
-            return null;
-        }
-
-        public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            var l = new List<T>();
-            for (var t = m_Transform; t != null; t = t.m_Parent)
-            {
-                if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
-                foreach (var c in t.gameObject.m_Components) if (c is T x) l.Add(x);
-            }
-            return l.ToArray();
         }
 
         // ---------------- placeholder fields ----------------
@@ -461,31 +387,8 @@ namespace UnityEngine
             foreach (var c in g.m_Transform.m_Children) CollectActiveByName(c.gameObject, name, into);
         }
 
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            var all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var l = new List<GameObject>();
-            void Walk(GameObject g)
-            {
-                if (!g.activeInHierarchy) return;
-                if (g.m_Tag == tag) l.Add(g);
-                foreach (var c in g.m_Transform.m_Children) Walk(c.gameObject);
-            }
-            foreach (var r in s_Roots.ToArray()) Walk(r);
-            return l.ToArray();
-        }
-
         // ---------------- messages ----------------
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -493,37 +396,6 @@ namespace UnityEngine
             bool any = Deliver(methodName, value);
             if (!any && options == SendMessageOptions.RequireReceiver)
                 Debug_LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool any = Broadcast(methodName, parameter);
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug_LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
-        bool Broadcast(string methodName, object parameter)
-        {
-            bool any = Deliver(methodName, parameter);
-            foreach (var c in m_Transform.m_Children.ToArray())
-                any |= c.gameObject.Broadcast(methodName, parameter);
-            return any;
-        }
-
-        public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
-
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool any = false;
-            for (var t = m_Transform; t != null; t = t.m_Parent) any |= t.gameObject.Deliver(methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug_LogError("SendMessageUpwards " + methodName + " has no receiver!");
         }
 
         /// <summary>Calls methodName (0 or 1 parameter, any access) on every component; inactive objects get nothing.</summary>

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: Input (mouse, keys), KeyCode and Cursor. There is no device here:
 // the start's console sets the state through the stand-in-only calls below (SetMousePosition,
-// PressKey, HoldKey, ReleaseKey, PressMouseButton, ...). A change made between frames shows in the
+// PressKey). A change made between frames shows in the
 // next frame: the frame loop calls Input.NextFrame() at the start of every frame, which turns the
 // pending changes into this frame's Down/Up flags and clears last frame's.
 using System;
@@ -26,22 +26,11 @@ namespace UnityEngine
             get { lock (s_Lock) return s_MousePosition; }
         }
 
-        public static bool GetMouseButton(int button) => GetKey(MouseKey(button));
         public static bool GetMouseButtonDown(int button) => GetKeyDown(MouseKey(button));
         public static bool GetMouseButtonUp(int button) => GetKeyUp(MouseKey(button));
 
-        public static bool GetKey(KeyCode key) { lock (s_Lock) return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { lock (s_Lock) return s_Down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { lock (s_Lock) return s_Up.Contains(key); }
-        public static bool GetKey(string name) => GetKey(KeyFromName(name));
-        public static bool GetKeyDown(string name) => GetKeyDown(KeyFromName(name));
-        public static bool GetKeyUp(string name) => GetKeyUp(KeyFromName(name));
-
-        public static bool anyKey { get { lock (s_Lock) return s_Held.Count > 0; } }
-        public static bool anyKeyDown { get { lock (s_Lock) return s_Down.Count > 0; } }
-
-        /// <summary>No touch screen here.</summary>
-        public static int touchCount => 0;
 
         static KeyCode MouseKey(int button)
         {
@@ -66,25 +55,6 @@ namespace UnityEngine
                 s_TapPending.Add(key);
             }
         }
-
-        /// <summary>Stand-in only: the key goes down in the next frame and stays held until ReleaseKey.</summary>
-        public static void HoldKey(KeyCode key)
-        {
-            lock (s_Lock) s_Pending.Add(new KeyValuePair<KeyCode, bool>(key, true));
-        }
-
-        /// <summary>Stand-in only: a held key goes up in the next frame.</summary>
-        public static void ReleaseKey(KeyCode key)
-        {
-            lock (s_Lock) s_Pending.Add(new KeyValuePair<KeyCode, bool>(key, false));
-        }
-
-        /// <summary>Stand-in only: a click of a mouse button (down next frame, up the frame after).</summary>
-        public static void PressMouseButton(int button) { PressKey(MouseKey(button)); }
-        /// <summary>Stand-in only: a mouse button held down from the next frame.</summary>
-        public static void HoldMouseButton(int button) { HoldKey(MouseKey(button)); }
-        /// <summary>Stand-in only: a held mouse button goes up in the next frame.</summary>
-        public static void ReleaseMouseButton(int button) { ReleaseKey(MouseKey(button)); }
 
         /// <summary>
         /// Stand-in only, called by the frame loop at the start of each frame: clears last frame's

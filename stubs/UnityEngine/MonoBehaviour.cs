@@ -1,15 +1,12 @@
 // Stand-in for the Unity engine: MonoBehaviour (coroutines, Invoke). The frame loop (Engine)
 // resumes the coroutines and calls the invokes. Coroutines stop when the object is destroyed or
 // deactivated; invokes when the script is destroyed or they are cancelled.
-using System;
 using System.Collections;
 
 namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        public static void print(object message) => Console.WriteLine(message);
-
         public Coroutine StartCoroutine(IEnumerator routine) => StartRoutine(routine, null);
 
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
@@ -43,17 +40,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in Engine.coroutines.ToArray())
-                if (c.owner == this && c.root == routine) Engine.StopCoroutine(c);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.owner == this) Engine.StopCoroutine(routine);
-        }
-
         public void StopCoroutine(string methodName)
         {
             foreach (var c in Engine.coroutines.ToArray())
@@ -66,12 +52,6 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
 
-        public void CancelInvoke() => Engine.CancelInvokesOf(this, null);
-
         public void CancelInvoke(string methodName) => Engine.CancelInvokesOf(this, methodName);
-
-        public bool IsInvoking() => Engine.IsInvoking(this, null);
-
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
     }
 }

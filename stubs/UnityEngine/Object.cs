@@ -25,8 +25,6 @@ namespace UnityEngine
 
         public virtual string name { get => m_Name; set => m_Name = value ?? ""; }
 
-        public int GetInstanceID() => m_InstanceId;
-
         public override int GetHashCode() => m_InstanceId;
 
         public override bool Equals(object other) => ReferenceEquals(this, other);
@@ -50,14 +48,8 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) => Clone(original, null, false, false, default(Vector3), default(Quaternion));
         public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, true, false, default(Vector3), default(Quaternion), false);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Clone(original, parent, true, false, default(Vector3), default(Quaternion), instantiateInWorldSpace);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, false, true, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Clone(original, parent, true, true, position, rotation);
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
 
         static Object Clone(Object original, Transform parent, bool hasParent, bool hasPose, Vector3 pos, Quaternion rot, bool worldStays = false)
         {

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: PlayerPrefs, kept in the file "PlayerPrefs.txt" in the data folder
-// (Application.persistentDataPath). Every Set/Delete writes the file; Save() writes it too.
+// (Application.persistentDataPath). Every Set/Delete writes the file.
 // A key holds one type: Get of another type answers the default, as in the engine.
 using System;
 using System.Collections.Generic;
@@ -100,10 +100,8 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? string.Empty); }
 
-        public static int GetInt(string key, int defaultValue) => Get(key, defaultValue);
         public static int GetInt(string key) => Get(key, 0);
         public static float GetFloat(string key, float defaultValue) => Get(key, defaultValue);
-        public static float GetFloat(string key) => Get(key, 0f);
         public static string GetString(string key, string defaultValue) => Get(key, defaultValue);
         public static string GetString(string key) => Get(key, string.Empty);
 
@@ -113,29 +111,11 @@ namespace UnityEngine
             lock (s_Lock) return Values.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            if (key == null) return;
-            lock (s_Lock)
-            {
-                if (Values.Remove(key)) Write();
-            }
-        }
-
         public static void DeleteAll()
         {
             lock (s_Lock)
             {
                 Values.Clear();
-                Write();
-            }
-        }
-
-        public static void Save()
-        {
-            lock (s_Lock)
-            {
-                var unused = Values;
                 Write();
             }
         }

@@ -5,19 +5,7 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random s_Rng = new System.Random();
-        static int s_Seed = System.Environment.TickCount;
         static readonly object s_Lock = new object();
-
-        public static void InitState(int seed)
-        {
-            lock (s_Lock) { s_Seed = seed; s_Rng = new System.Random(seed); }
-        }
-
-        public static int seed
-        {
-            get { return s_Seed; }
-            set { InitState(value); }
-        }
 
         /// <summary>A float in [0, 1], both ends included.</summary>
         public static float value
@@ -36,15 +24,6 @@ namespace UnityEngine
         public static float Range(float min, float max)
         {
             return min + (max - min) * value;
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float a = Range(0f, Mathf.PI * 2f), r = Mathf.Sqrt(value);
-                return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r);
-            }
         }
     }
 }

@@ -1,9 +1,6 @@
 // Stand-in for the Unity engine: data-only holders for what would draw (Texture, Texture2D, Shader,
 // Material, Renderer, SkinnedMeshRenderer, LineRenderer). Nothing is drawn; each keeps the values
 // the code sets so it can read them back.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Texture : Object
@@ -69,57 +66,16 @@ namespace UnityEngine
     public sealed class Shader : Object
     {
         Shader() { }
-
-        /// <summary>A shader by name: one blank shader per name.</summary>
-        public static Shader Find(string name)
-        {
-            lock (s_Shaders)
-            {
-                if (!s_Shaders.TryGetValue(name ?? "", out Shader s))
-                {
-                    s = new Shader { name = name ?? "" };
-                    s_Shaders[name ?? ""] = s;
-                }
-                return s;
-            }
-        }
-
-        static readonly Dictionary<string, Shader> s_Shaders = new Dictionary<string, Shader>();
     }
 
     public class Material : Object
     {
-        readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-        readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-        readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
-
         // For Resources.Load of a blank material.
         Material() { }
 
         public Material(Shader shader) { this.shader = shader; }
 
-        public Material(Material source)
-        {
-            if (source == null) return;
-            shader = source.shader;
-            name = source.name;
-            foreach (var kv in source.m_Floats) m_Floats[kv.Key] = kv.Value;
-            foreach (var kv in source.m_Colors) m_Colors[kv.Key] = kv.Value;
-            foreach (var kv in source.m_Textures) m_Textures[kv.Key] = kv.Value;
-        }
-
         public Shader shader { get; set; }
-
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-
-        public void SetFloat(string name, float value) { m_Floats[name] = value; }
-        public float GetFloat(string name) => m_Floats.TryGetValue(name, out float f) ? f : 0f;
-        public void SetColor(string name, Color value) { m_Colors[name] = value; }
-        public Color GetColor(string name) => m_Colors.TryGetValue(name, out Color c) ? c : (name == "_Color" ? Color.white : Color.clear);
-        public void SetTexture(string name, Texture value) { m_Textures[name] = value; }
-        public Texture GetTexture(string name) => m_Textures.TryGetValue(name, out Texture t) ? t : null;
-        public bool HasProperty(string name) => m_Floats.ContainsKey(name) || m_Colors.ContainsKey(name) || m_Textures.ContainsKey(name);
     }
 
     /// <summary>
@@ -129,12 +85,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         [SerializeField] Material[] m_Materials = new Material[0];
-
-        public bool enabled { get; set; } = true;
-        public bool isVisible => enabled && (object)gameObject != null && gameObject.activeInHierarchy;
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
 
         public Material sharedMaterial
         {
@@ -165,29 +115,10 @@ namespace UnityEngine
     {
         [SerializeField] Vector3[] m_Positions = new Vector3[2];
 
-        public bool useWorldSpace { get; set; } = true;
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
-
-        public int positionCount
-        {
-            get => m_Positions.Length;
-            set { if (value < 0) value = 0; Array.Resize(ref m_Positions, value); }
-        }
-
-        public void SetVertexCount(int count) { positionCount = count; }
-
         public void SetPosition(int index, Vector3 position)
         {
             if (index < 0 || index >= m_Positions.Length) return;
             m_Positions[index] = position;
         }
-
-        public Vector3 GetPosition(int index) => index >= 0 && index < m_Positions.Length ? m_Positions[index] : Vector3.zero;
-
-        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-        public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
     }
 }

@@ -80,18 +80,12 @@ namespace UnityEngine
             return o;
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object => new T[0];
-
-        public static Object[] LoadAll(string path) => new Object[0];
-
         public static AsyncOperation UnloadUnusedAssets()
         {
             var op = new AsyncOperation();
             op.Complete();
             return op;
         }
-
-        public static void UnloadAsset(Object assetToUnload) { }
 
         internal static void Reset()
         {

@@ -17,7 +17,6 @@ namespace UnityEngine
 
         public bool isDone => m_Done;
         public float progress => m_Progress;
-        public int priority { get; set; }
         public bool allowSceneActivation { get => m_Allow; set => m_Allow = value; }
         public event Action<AsyncOperation> completed;
 
@@ -38,19 +37,15 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum LoadSceneMode { Single = 0 }
 
     public struct Scene
     {
         internal string m_Name;
         internal int m_Handle;
         public string name => m_Name;
-        public int buildIndex => SceneManager.s_Order.IndexOf(m_Name);
-        public bool isLoaded => m_Handle != 0 && m_Handle == SceneManager.s_ActiveHandle;
-        public bool IsValid() => m_Handle != 0;
         /// <summary>The root objects of the loaded scene (here also the DontDestroyOnLoad ones), in order.</summary>
         public GameObject[] GetRootGameObjects() => GameObject.s_Roots.ToArray();
-        public int rootCount => GameObject.s_Roots.Count;
         public override string ToString() => m_Name;
     }
 
@@ -70,8 +65,6 @@ namespace UnityEngine.SceneManagement
             s_Table[name] = build;
         }
 
-        public static int sceneCount => s_ActiveHandle != 0 ? 1 : 0;
-
         public static Scene GetActiveScene() => s_Active;
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
@@ -82,8 +75,6 @@ namespace UnityEngine.SceneManagement
             s_PendingLoad = sceneName;
         }
 
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(s_Order[sceneBuildIndex]); }
-
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
@@ -93,8 +84,6 @@ namespace UnityEngine.SceneManagement
             s_AsyncOps.Add(op);
             return op;
         }
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(s_Order[sceneBuildIndex]); }
 
         static bool CheckScene(string name)
         {

@@ -20,7 +20,6 @@ namespace UnityEngine
         public static int width => s_Width;
         public static int height => s_Height;
         public static bool fullScreen { get; set; }
-        public static float dpi => 96f;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
         public static Resolution currentResolution =>
@@ -59,10 +58,6 @@ namespace UnityEngine
         static int s_Level = 5;
 
         public static int vSyncCount { get; set; } = 1;
-
-        public static string[] names => new[] { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
-
-        public static int GetQualityLevel() => s_Level;
 
         public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
 

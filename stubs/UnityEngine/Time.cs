@@ -10,13 +10,9 @@ namespace UnityEngine
         public static float time => s_Time;
         public static float deltaTime => s_DeltaTime;
         public static float unscaledTime => s_UnscaledTime;
-        public static float unscaledDeltaTime => s_UnscaledDeltaTime;
-        public static float timeSinceLevelLoad => s_Time - s_LevelLoadTime;
         /// <summary>Real seconds since start; with Engine.SimulatedDeltaTime set, the simulated (unscaled) time.</summary>
         public static float realtimeSinceStartup => Engine.SimulatedDeltaTime > 0 ? s_UnscaledTime : (float)Engine.s_Clock.Elapsed.TotalSeconds;
         public static int frameCount => s_FrameCount;
-        public static float timeScale { get => s_TimeScale; set => s_TimeScale = value < 0 ? 0 : value; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
 
         internal static void Reset()

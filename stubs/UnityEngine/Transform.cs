@@ -36,8 +36,6 @@ namespace UnityEngine
             set => SetParent(value, true);
         }
 
-        public void SetParent(Transform p) => SetParent(p, true);
-
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == m_Parent && (object)p != null) return;
@@ -107,26 +105,6 @@ namespace UnityEngine
             return m_Children[index];
         }
 
-        public void DetachChildren()
-        {
-            foreach (var c in m_Children.ToArray()) c.SetParent(null, true);
-        }
-
-        public int GetSiblingIndex() => m_Parent != null ? m_Parent.m_Children.IndexOf(this) : GameObject.s_Roots.IndexOf(gameObject);
-
-        public void SetSiblingIndex(int index)
-        {
-            var list = m_Parent != null ? m_Parent.m_Children : null;
-            if (list == null) return;
-            list.Remove(this);
-            if (index < 0) index = 0;
-            if (index > list.Count) index = list.Count;
-            list.Insert(index, this);
-        }
-
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-
         public bool IsChildOf(Transform p)
         {
             for (var t = this; t != null; t = t.m_Parent) if (t == p) return true;
@@ -136,8 +114,6 @@ namespace UnityEngine
         /// <summary>Finds a child by name or by a path "a/b/c" (inactive ones too). Below a placeholder
         /// a miss makes the missing objects (placeholders).</summary>
         public Transform Find(string n) => FindPath(n, true);
-
-        public Transform FindChild(string n) => Find(n);
 
         internal Transform FindDirect(string n)
         {
@@ -208,21 +184,6 @@ namespace UnityEngine
             set => localRotation = m_Parent == null ? value : TMath.Mul(TMath.Inverse(m_Parent.rotation), value);
         }
 
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                if (m_Parent == null) return localEulerAngles;
-                var e = TMath.ToEuler(rotation);
-                return new Vector3(TMath.Norm360(e.x), TMath.Norm360(e.y), TMath.Norm360(e.z));
-            }
-            set
-            {
-                if (m_Parent == null) localEulerAngles = value;
-                else rotation = TMath.FromEuler(value);
-            }
-        }
-
         public Vector3 lossyScale
         {
             get
@@ -247,11 +208,6 @@ namespace UnityEngine
             var r = TMath.Rotate(TMath.Inverse(rotation), new Vector3(p.x - w.x, p.y - w.y, p.z - w.z));
             var s = lossyScale;
             return new Vector3(Div(r.x, s.x), Div(r.y, s.y), Div(r.z, s.z));
-        }
-
-        public void LookAt(Transform target)
-        {
-            if (target != null) LookAt(target.position);
         }
 
         public void LookAt(Vector3 worldPosition)

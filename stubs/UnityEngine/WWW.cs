@@ -36,8 +36,6 @@ namespace UnityEngine
 
         public WWW(string url, WWWForm form) : this(url, form?.data, form?.headers) { }
 
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             m_Url = url;
@@ -144,8 +142,6 @@ namespace UnityEngine
             if (!m_Done) throw new InvalidOperationException("WWW is not ready downloading yet");
         }
 
-        public string url => m_Url;
-
         public bool isDone => m_Done;
 
         bool IEngineWait.IsDone => m_Done;
@@ -161,10 +157,6 @@ namespace UnityEngine
                 return Math.Min(0.99f, (float)Interlocked.Read(ref m_Received) / total);
             }
         }
-
-        public float uploadProgress => m_Done || Interlocked.Read(ref m_Total) >= 0 ? 1f : 0f;
-
-        public int bytesDownloaded => (int)Interlocked.Read(ref m_Received);
 
         public string error => m_Done ? m_Error : null;
 
@@ -187,8 +179,6 @@ namespace UnityEngine
                 return m_Text;
             }
         }
-
-        public Dictionary<string, string> responseHeaders => m_Done ? m_ResponseHeaders : new Dictionary<string, string>();
 
         /// <summary>A blank asset bundle named after the URL's file name (there are no real bundles).</summary>
         public AssetBundle assetBundle
@@ -226,10 +216,6 @@ namespace UnityEngine
         {
             if (!m_Done) m_Cancel.Cancel();
         }
-
-        public static string EscapeURL(string s) => s == null ? null : WebUtility.UrlEncode(s);
-
-        public static string UnEscapeURL(string s) => s == null ? null : WebUtility.UrlDecode(s);
     }
 
     /// <summary>Form fields for a WWW POST, sent as application/x-www-form-urlencoded.</summary>
@@ -240,11 +226,6 @@ namespace UnityEngine
         public void AddField(string fieldName, string value)
         {
             m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
-        }
-
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         public Dictionary<string, string> headers =>

@@ -12,11 +12,7 @@ public class EventDelegate
     /// <summary>Removed from its list after it has run once.</summary>
     public bool oneShot = false;
 
-    public EventDelegate() { }
-
     public EventDelegate(Callback call) { mCallback = call; }
-
-    public bool isValid { get { return mCallback != null; } }
 
     public bool Execute()
     {
@@ -52,16 +48,6 @@ public class EventDelegate
             del.Execute();
             if (del.oneShot) list.Remove(del);
         }
-    }
-
-    /// <summary>Clears the list and puts the callback in as its only delegate.</summary>
-    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return null;
-        EventDelegate del = new EventDelegate(callback);
-        list.Clear();
-        list.Add(del);
-        return del;
     }
 
     public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }

@@ -38,17 +38,4 @@ public class TweenAlpha : UITweener
     protected override void SetStartToCurrentValue() { from = value; }
 
     protected override void SetEndToCurrentValue() { to = value; }
-
-    public static TweenAlpha Begin(GameObject go, float duration, float alpha)
-    {
-        TweenAlpha comp = UITweener.Begin<TweenAlpha>(go, duration);
-        comp.from = comp.value;
-        comp.to = alpha;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
-    }
 }

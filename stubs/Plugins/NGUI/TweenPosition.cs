@@ -18,17 +18,4 @@ public class TweenPosition : UITweener
     protected override void SetStartToCurrentValue() { from = value; }
 
     protected override void SetEndToCurrentValue() { to = value; }
-
-    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-    {
-        TweenPosition comp = UITweener.Begin<TweenPosition>(go, duration);
-        comp.from = comp.value;
-        comp.to = pos;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
-    }
 }

@@ -7,12 +7,6 @@ public class TweenRotation : UITweener
     public Vector3 from;
     public Vector3 to;
 
-    public Quaternion value
-    {
-        get { return transform.localRotation; }
-        set { transform.localRotation = value; }
-    }
-
     protected override void OnUpdate(float factor, bool isFinished)
     {
         transform.localEulerAngles = new Vector3(
@@ -24,17 +18,4 @@ public class TweenRotation : UITweener
     protected override void SetStartToCurrentValue() { from = transform.localEulerAngles; }
 
     protected override void SetEndToCurrentValue() { to = transform.localEulerAngles; }
-
-    public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
-    {
-        TweenRotation comp = UITweener.Begin<TweenRotation>(go, duration);
-        comp.from = comp.value.eulerAngles;
-        comp.to = rot.eulerAngles;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
-    }
 }

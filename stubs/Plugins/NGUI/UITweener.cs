@@ -51,13 +51,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    /// <summary>Position in the tween, 0 (from) to 1 (to).</summary>
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
-    }
-
     // Put on an object, a tween starts with from and to at the object's current value (a copy then
     // takes the original's values).
     protected UITweener()
@@ -124,9 +117,6 @@ public abstract class UITweener : MonoBehaviour
 
     /// <summary>Adds a delegate run when the tween finishes.</summary>
     public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-
-    /// <summary>Replaces the finished delegates with this one.</summary>
-    public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
 
     /// <summary>Applies the eased value for the factor (0 to 1) to the object.</summary>
     public void Sample(float factor, bool isFinished)

@@ -1,6 +1,5 @@
 // Stand-in for the Spine runtime: AnimationState (the animation tracks of one skeleton) and
-// TrackEntry. Nothing is animated: SetAnimation records the animation set on a track, which
-// GetCurrent gives back.
+// TrackEntry. Nothing is animated: SetAnimation records the animation set on a track.
 using System.Collections.Generic;
 
 namespace Spine
@@ -33,7 +32,5 @@ namespace Spine
             m_Tracks[trackIndex] = e;
             return e;
         }
-
-        public TrackEntry GetCurrent(int trackIndex) => m_Tracks.TryGetValue(trackIndex, out TrackEntry e) ? e : null;
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the UniWebView plug-in (a native web view laid over the game): the component that
 // loads a page and shows it inside the given margins. There is no browser engine here: Load keeps
-// the url and writes it to the console (as Application.OpenURL does), Show/Hide keep the state.
+// the url and writes it to the console (as Application.OpenURL does), Show keeps the state.
 using System;
 using UnityEngine;
 
@@ -40,10 +40,5 @@ public class UniWebView : MonoBehaviour
     public void Show()
     {
         isShowing = true;
-    }
-
-    public void Hide()
-    {
-        isShowing = false;
     }
 }

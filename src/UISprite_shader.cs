@@ -1,4 +1,4 @@
-// Stand-in for the project's NGUI sprite variant UISprite_shader: a sprite drawn with a grey shader
+// The project's NGUI sprite variant UISprite_shader: a sprite drawn with a grey shader
 // when its button is switched off. SetEnabled greys the sprite out and switches the button's
 // collider off, so the button takes no clicks, or brings both back.
 using UnityEngine;
@@ -7,7 +7,7 @@ public class UISprite_shader : UISprite
 {
     public void SetEnabled(bool isEnabled)
     {
-        mColor = isEnabled ? Color.white : Color.gray;
+        color = isEnabled ? Color.white : Color.gray;
         BoxCollider col = GetComponent<BoxCollider>();
         if (col != null) col.enabled = isEnabled;
     }
