@@ -7,9 +7,7 @@ namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { ClassName = className; }
-
-        internal string ClassName { get; }
+        public AndroidJavaObject(string className, params object[] args) { }
 
         public void Call(string methodName, params object[] args) { }
         public T GetStatic<T>(string fieldName) => default(T);

@@ -3,7 +3,6 @@
 // (and stop the others), Stop clears it, and each frame the playing state's time advances by
 // deltaTime * speed. A clip with a length that plays Once stops at its end; any other keeps
 // playing until stopped or replaced. Clips come from the inspector.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -25,15 +24,13 @@ namespace UnityEngine
     {
         internal bool m_Playing;
 
-        internal AnimationState(AnimationClip clip, string name)
+        internal AnimationState(AnimationClip clip)
         {
             this.clip = clip;
-            this.name = name;
             wrapMode = clip != null ? clip.wrapMode : WrapMode.Default;
         }
 
         public AnimationClip clip { get; }
-        public string name { get; set; }
         public int layer { get; set; }
         public float speed { get; set; } = 1f;
         public float time { get; set; }
@@ -60,7 +57,7 @@ namespace UnityEngine
             if (i >= 0) c = m_Clips[i];
             else if (m_Clip != null && m_Clip.name == name) c = m_Clip;
             if (c == null) return null;
-            s = new AnimationState(c, name);
+            s = new AnimationState(c);
             m_States[name] = s;
             return s;
         }

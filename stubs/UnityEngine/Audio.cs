@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: AudioSource, AudioClip and AudioListener, as plain data. No sound
-// is made: Play records the source as playing, from after any delay, until Stop.
+// is made: Play records the source as playing until Stop.
 namespace UnityEngine
 {
     public sealed class AudioClip : Object
@@ -11,14 +11,11 @@ namespace UnityEngine
     public sealed class AudioSource : Behaviour
     {
         bool m_Playing;
-        float m_StartAt;
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
-
-        static float Now => Time.unscaledTime;
 
         public void Play() { PlayDelayed(0f); }
 
@@ -26,7 +23,6 @@ namespace UnityEngine
         {
             if (clip == null) return;
             m_Playing = true;
-            m_StartAt = Now + (delay > 0f ? delay : 0f);
         }
 
         public void Stop() { m_Playing = false; }

@@ -1,9 +1,6 @@
 // Stand-in for the Unity engine: Component and Behaviour. Component also carries the life-cycle
 // state the frame loop (Engine) uses: Awake/OnEnable/Start/Update/LateUpdate/OnDisable/OnDestroy
 // are found by name (any access level) and called as the engine does.
-using System.Collections;
-using System.Reflection;
-
 namespace UnityEngine
 {
     public class Component : Object

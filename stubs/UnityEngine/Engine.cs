@@ -87,9 +87,8 @@ namespace UnityEngine
             s_LastFrameReal = now;
             Time.s_FrameCount++;
             float udt = Math.Min(dt, Time.maximumDeltaTime);
-            Time.s_UnscaledDeltaTime = udt;
             Time.s_UnscaledTime += udt;
-            Time.s_DeltaTime = udt * Time.s_TimeScale;
+            Time.s_DeltaTime = udt;
             Time.s_Time += Time.s_DeltaTime;
             Input.NextFrame();   // key/button Down/Up flags the console set hold for one frame
 
@@ -300,7 +299,7 @@ namespace UnityEngine
         internal sealed class Hookset
         {
             public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, OnGUI, FixedUpdate, OnDisable, OnDestroy,
-                OnApplicationQuit, OnApplicationPause, OnApplicationFocus;
+                OnApplicationQuit;
         }
 
         static readonly Dictionary<Type, Hookset> s_Hooks = new Dictionary<Type, Hookset>();
@@ -311,15 +310,14 @@ namespace UnityEngine
         static bool IsEngineType(Type t) =>
             t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(object);
 
-        static MethodInfo Hook(Type type, string name, bool boolArg)
+        static MethodInfo Hook(Type type, string name)
         {
             for (Type t = type; t != null && !IsEngineType(t); t = t.BaseType)
             {
                 foreach (var m in t.GetMethods(AnyInstance))
                 {
                     if (m.Name != name || m.IsGenericMethodDefinition) continue;
-                    var ps = m.GetParameters();
-                    if (ps.Length == 0 || (boolArg && ps.Length == 1 && ps[0].ParameterType == typeof(bool))) return m;
+                    if (m.GetParameters().Length == 0) return m;
                 }
             }
             return null;
@@ -332,18 +330,16 @@ namespace UnityEngine
                 if (s_Hooks.TryGetValue(t, out var h)) return h;
                 h = new Hookset
                 {
-                    Awake = Hook(t, "Awake", false),
-                    OnEnable = Hook(t, "OnEnable", false),
-                    Start = Hook(t, "Start", false),
-                    Update = Hook(t, "Update", false),
-                    LateUpdate = Hook(t, "LateUpdate", false),
-                    OnGUI = Hook(t, "OnGUI", false),
-                    FixedUpdate = Hook(t, "FixedUpdate", false),
-                    OnDisable = Hook(t, "OnDisable", false),
-                    OnDestroy = Hook(t, "OnDestroy", false),
-                    OnApplicationQuit = Hook(t, "OnApplicationQuit", false),
-                    OnApplicationPause = Hook(t, "OnApplicationPause", true),
-                    OnApplicationFocus = Hook(t, "OnApplicationFocus", true),
+                    Awake = Hook(t, "Awake"),
+                    OnEnable = Hook(t, "OnEnable"),
+                    Start = Hook(t, "Start"),
+                    Update = Hook(t, "Update"),
+                    LateUpdate = Hook(t, "LateUpdate"),
+                    OnGUI = Hook(t, "OnGUI"),
+                    FixedUpdate = Hook(t, "FixedUpdate"),
+                    OnDisable = Hook(t, "OnDisable"),
+                    OnDestroy = Hook(t, "OnDestroy"),
+                    OnApplicationQuit = Hook(t, "OnApplicationQuit"),
                 };
                 s_Hooks[t] = h;
                 return h;

@@ -4,12 +4,10 @@ namespace UnityEngine
 {
     public class GUIStyle
     {
-        public string name { get; set; } = string.Empty;
-
         public GUIStyle() { }
 
         /// <summary>A style named in the skin, as the engine lets a string stand for a style.</summary>
-        public static implicit operator GUIStyle(string str) => new GUIStyle { name = str ?? string.Empty };
+        public static implicit operator GUIStyle(string str) => new GUIStyle();
     }
 
     public class GUI

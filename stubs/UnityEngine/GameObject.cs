@@ -152,9 +152,11 @@ namespace UnityEngine
             }
             if (m_Destroyed) return null;
             foreach (RequireComponent rc in t.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (rt != null && FindComponent(rt) == null && !rt.IsAbstract && rt != typeof(Transform))
-                        AddComponent(rt, auto);
+            {
+                Type rt = rc.m_Type0;
+                if (rt != null && FindComponent(rt) == null && !rt.IsAbstract && rt != typeof(Transform))
+                    AddComponent(rt, auto);
+            }
             Component c = CreateRaw(t);
             if (isPlaceholder && (auto || Engine.s_Building || IsAsset)) FillPlaceholderFields(c);
             if (activeInHierarchy) c.OnGoActivated();
@@ -318,7 +320,7 @@ namespace UnityEngine
         Object MakeFieldObject(string childName, Type t)
         {
             // a material is an asset, not a child: a blank one, as the prefab would reference
-            if (t == typeof(Material)) return new Material((Shader)null) { name = childName };
+            if (t == typeof(Material)) return new Material { name = childName };
             Transform child = m_Transform.FindDirect(childName);
             if (child == null)
             {

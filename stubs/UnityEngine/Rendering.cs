@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine: data-only holders for what would draw (Texture, Texture2D, Shader,
-// Material, Renderer, SkinnedMeshRenderer, LineRenderer). Nothing is drawn; each keeps the values
-// the code sets so it can read them back.
+// Stand-in for the Unity engine: data-only holders for what would draw (Texture, Texture2D,
+// Material, Renderer, SkinnedMeshRenderer, LineRenderer). Nothing is drawn; textures and renderers
+// keep the values the code sets so it can read them back.
 namespace UnityEngine
 {
     public class Texture : Object
@@ -63,19 +63,10 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Shader : Object
-    {
-        Shader() { }
-    }
-
     public class Material : Object
     {
-        // For Resources.Load of a blank material.
-        Material() { }
-
-        public Material(Shader shader) { this.shader = shader; }
-
-        public Shader shader { get; set; }
+        // For Resources.Load of a blank material, and a material field's placeholder.
+        internal Material() { }
     }
 
     /// <summary>
@@ -113,12 +104,6 @@ namespace UnityEngine
 
     public sealed class LineRenderer : Renderer
     {
-        [SerializeField] Vector3[] m_Positions = new Vector3[2];
-
-        public void SetPosition(int index, Vector3 position)
-        {
-            if (index < 0 || index >= m_Positions.Length) return;
-            m_Positions[index] = position;
-        }
+        public void SetPosition(int index, Vector3 position) { }
     }
 }

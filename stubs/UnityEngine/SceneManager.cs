@@ -15,7 +15,6 @@ namespace UnityEngine
         internal bool m_Allow = true;
         internal string m_Scene;   // set for scene loads
 
-        public bool isDone => m_Done;
         public float progress => m_Progress;
         public bool allowSceneActivation { get => m_Allow; set => m_Allow = value; }
         public event Action<AsyncOperation> completed;
@@ -42,7 +41,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         internal string m_Name;
-        internal int m_Handle;
         public string name => m_Name;
         /// <summary>The root objects of the loaded scene (here also the DontDestroyOnLoad ones), in order.</summary>
         public GameObject[] GetRootGameObjects() => GameObject.s_Roots.ToArray();
@@ -52,16 +50,13 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         internal static readonly Dictionary<string, Action> s_Table = new Dictionary<string, Action>();
-        internal static readonly List<string> s_Order = new List<string>();
         internal static Scene s_Active;
-        internal static int s_ActiveHandle, s_NextHandle;
         internal static string s_PendingLoad;
         internal static readonly List<AsyncOperation> s_AsyncOps = new List<AsyncOperation>();
 
         /// <summary>Stand-in only: the scene table. build makes the scene's objects and components.</summary>
         public static void RegisterScene(string name, Action build)
         {
-            if (!s_Table.ContainsKey(name)) s_Order.Add(name);
             s_Table[name] = build;
         }
 
@@ -122,9 +117,7 @@ namespace UnityEngine.SceneManagement
             // unload: destroy the roots that are not DontDestroyOnLoad
             foreach (var go in GameObject.s_Roots.ToArray())
                 if (!go.m_DontDestroy) Object.DestroyImmediate(go);
-            s_Active = new Scene { m_Name = name, m_Handle = ++s_NextHandle };
-            s_ActiveHandle = s_Active.m_Handle;
-            Time.s_LevelLoadTime = Time.s_Time;
+            s_Active = new Scene { m_Name = name };
             Engine.BeginBuild();
             try { s_Table[name]?.Invoke(); }
             catch (Exception e) { Engine.LogException(e); }
@@ -134,7 +127,6 @@ namespace UnityEngine.SceneManagement
         internal static void Reset()
         {
             s_Active = default(Scene);
-            s_ActiveHandle = 0;
             s_PendingLoad = null;
             s_AsyncOps.Clear();
         }

@@ -19,7 +19,6 @@ namespace UnityEngine
 
         public static int width => s_Width;
         public static int height => s_Height;
-        public static bool fullScreen { get; set; }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
         public static Resolution currentResolution =>
@@ -34,7 +33,6 @@ namespace UnityEngine
         {
             if (width > 0) s_Width = width;
             if (height > 0) s_Height = height;
-            fullScreen = fullscreen;
         }
 
         /// <summary>Stand-in only: back to the start values (between tests).</summary>
@@ -42,7 +40,6 @@ namespace UnityEngine
         {
             s_Width = DesktopWidth;
             s_Height = DesktopHeight;
-            fullScreen = false;
             sleepTimeout = SleepTimeout.SystemSetting;
         }
     }
@@ -55,17 +52,8 @@ namespace UnityEngine
 
     public sealed class QualitySettings
     {
-        static int s_Level = 5;
-
         public static int vSyncCount { get; set; } = 1;
 
-        public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
-
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges)
-        {
-            if (index < 0) index = 0;
-            if (index > 5) index = 5;
-            s_Level = index;
-        }
+        public static void SetQualityLevel(int index) { }
     }
 }

@@ -3,13 +3,11 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static float s_Time, s_DeltaTime, s_UnscaledTime, s_UnscaledDeltaTime, s_LevelLoadTime;
+        internal static float s_Time, s_DeltaTime, s_UnscaledTime;
         internal static int s_FrameCount;
-        internal static float s_TimeScale = 1f;
 
         public static float time => s_Time;
         public static float deltaTime => s_DeltaTime;
-        public static float unscaledTime => s_UnscaledTime;
         /// <summary>Real seconds since start; with Engine.SimulatedDeltaTime set, the simulated (unscaled) time.</summary>
         public static float realtimeSinceStartup => Engine.SimulatedDeltaTime > 0 ? s_UnscaledTime : (float)Engine.s_Clock.Elapsed.TotalSeconds;
         public static int frameCount => s_FrameCount;
@@ -17,9 +15,8 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_Time = s_DeltaTime = s_UnscaledTime = s_UnscaledDeltaTime = s_LevelLoadTime = 0;
+            s_Time = s_DeltaTime = s_UnscaledTime = 0;
             s_FrameCount = 0;
-            s_TimeScale = 1f;
         }
     }
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
         string m_Error;
         string m_Text;
         long m_Received, m_Total = -1;
-        Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
         AssetBundle m_AssetBundle;
         Texture2D m_Texture;
 
@@ -101,11 +100,6 @@ namespace UnityEngine
                 }
                 using (HttpResponseMessage resp = await ClientFor(uri).SendAsync(req, HttpCompletionOption.ResponseHeadersRead, m_Cancel.Token).ConfigureAwait(false))
                 {
-                    var rh = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                    rh["STATUS"] = "HTTP/" + resp.Version + " " + (int)resp.StatusCode + " " + resp.ReasonPhrase;
-                    foreach (var h in resp.Headers) rh[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-                    foreach (var h in resp.Content.Headers) rh[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-                    m_ResponseHeaders = rh;
                     m_Total = resp.Content.Headers.ContentLength ?? -1;
                     var ms = new MemoryStream();
                     using (Stream s = await resp.Content.ReadAsStreamAsync().ConfigureAwait(false))

@@ -1,6 +1,6 @@
 // Stand-in for the LeanTween tween library's LTDescr: one running tween, returned by the LeanTween
-// calls and configured by chaining its set* methods (time, delay, easing, orientation, completion
-// callback). LeanTween's runner advances it each frame.
+// calls and configured by chaining its set* methods (time, delay, orientation, completion callback;
+// the easing is linear, the only one the code sets). LeanTween's runner advances it each frame.
 using System;
 using UnityEngine;
 
@@ -17,7 +17,6 @@ public class LTDescr
     internal bool paused;
     internal bool hasStarted;
     internal bool removed;
-    internal LeanTweenType ease = LeanTweenType.linear;
     internal bool orientToPath;
     internal Vector3 from;
     internal Vector3 to;
@@ -44,7 +43,6 @@ public class LTDescr
 
     public LTDescr setEase(LeanTweenType easeType)
     {
-        ease = easeType;
         return this;
     }
 

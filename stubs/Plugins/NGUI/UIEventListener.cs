@@ -1,6 +1,6 @@
-// Stand-in for the NGUI UI toolkit's UIEventListener: put on a UI object to hand its click, press
-// and hover messages (sent by the toolkit's camera; here by the start program's console through
-// GameObject.SendMessage) to delegates set from code.
+// Stand-in for the NGUI UI toolkit's UIEventListener: put on a UI object to hand its click and press
+// messages (sent by the toolkit's camera; here by the start program's console through
+// GameObject.SendMessage) to delegates set from code. No hover message is sent here.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
@@ -14,7 +14,6 @@ public class UIEventListener : MonoBehaviour
 
     void OnClick() { if (onClick != null) onClick(gameObject); }
     void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-    void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
 
     /// <summary>The object's listener, added when it has none.</summary>
     public static UIEventListener Get(GameObject go)
