@@ -100,6 +100,17 @@ namespace Game.Tests
         }
 
         // Runs frames with a little real time in each, for what the server does on its own clock.
+        // fires at the middle of the water until a shot (214) goes out
+        static void ShootOnce(Client c, int mark)
+        {
+            c.Do("mouse 960 700");
+            Sure(c, Wait(c, () =>
+            {
+                c.Do("click " + Ui + "/MousePos");
+                return Count(c, mark, Packet(214)) > 0;
+            }, 3000));
+        }
+
         static bool Wait(Client c, Func<bool> cond, int ms)
         {
             DateTime end = DateTime.Now.AddMilliseconds(ms);
@@ -156,33 +167,24 @@ namespace Game.Tests
             using (Catching(c, 0))   // a stray hit pays nothing
             {
                 Account a = EnterRoom(c, "byfire");
-                int mark = Mark(c);
-                long before = a.Gold;
-                int multiple = GameCommonMultiple();
-                c.Do("mouse 960 700");
-                Sure(c, Wait(c, () =>
-                {
-                    c.Do("click " + Ui + "/MousePos");
-                    return Count(c, mark, Packet(214)) > 0;
-                }, 3000));
-                Sure(c, Wait(c, () => a.Gold < before, 2000));
-                long after = before - multiple * Count(c, mark, Packet(214));
-                Assert.Equal(after, a.Gold);
-                Sure(c, c.Until(() => Label(RolePao().gameObject, "labelCurrGold") == after.ToString(), 5f));
-                // the minus button lowers the multiple, and the next shot costs the lower one
                 int[] m = c.Server.Content.cannonMultiples;
-                int index = Array.IndexOf(m, multiple);
-                c.Do("click " + Seat() + "/buttonDecCannonBullet");
-                Sure(c, c.Until(() => Label(RolePao().gameObject, "paoTypeScore") == m[index - 1].ToString(), 5f));
-                mark = Mark(c);
-                c.Do("mouse 960 700");
-                Sure(c, Wait(c, () =>
+                int index = Array.IndexOf(m, GameCommonMultiple());
+                // a shot at the room's multiple, then, after the minus button, one at the lower one
+                for (int step = 0; step < 2; step++)
                 {
-                    c.Do("click " + Ui + "/MousePos");
-                    return Count(c, mark, Packet(214)) > 0;
-                }, 3000));
-                Sure(c, Wait(c, () => a.Gold < after, 2000));
-                Assert.Equal(after - m[index - 1] * Count(c, mark, Packet(214)), a.Gold);
+                    if (step == 1)
+                    {
+                        c.Do("click " + Seat() + "/buttonDecCannonBullet");
+                        Sure(c, c.Until(() => Label(RolePao().gameObject, "paoTypeScore") == m[index - 1].ToString(), 5f));
+                    }
+                    int mark = Mark(c);
+                    long before = a.Gold;
+                    ShootOnce(c, mark);
+                    Sure(c, Wait(c, () => a.Gold < before, 2000));
+                    long after = before - m[index - step] * Count(c, mark, Packet(214));
+                    Assert.Equal(after, a.Gold);
+                    Sure(c, c.Until(() => Label(RolePao().gameObject, "labelCurrGold") == after.ToString(), 5f));
+                }
             }
         }
 
@@ -407,12 +409,7 @@ namespace Game.Tests
                 Sure(c, c.Until(() => c.Find(bullets).GetComponent<UILabel>().text == "2000", 5f));
                 // the sign-up fee is the only gold it costs
                 Assert.Equal(before - c.Server.GameByType(300).signupGold, a.Gold);
-                c.Do("mouse 960 700");
-                Sure(c, Wait(c, () =>
-                {
-                    c.Do("click " + Ui + "/MousePos");
-                    return Count(c, mark, Packet(214)) > 0;
-                }, 3000));
+                ShootOnce(c, mark);
                 Session s;
                 lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
                 Sure(c, Wait(c, () => c.Find(bullets).GetComponent<UILabel>().text == s.Seat.BulletsLeft.ToString(), 3000));
@@ -452,12 +449,7 @@ namespace Game.Tests
                     long before = a.Gold;
                     using (Catching(c, 0))
                     {
-                        c.Do("mouse 960 700");
-                        Sure(c, Wait(c, () =>
-                        {
-                            c.Do("click " + Ui + "/MousePos");
-                            return Count(c, mark, Packet(214)) > 0;
-                        }, 3000));
+                        ShootOnce(c, mark);
                         Sure(c, Wait(c, () => a.Gold < before, 2000));
                         Assert.Equal(before - GameCommonMultiple() * Count(c, mark, Packet(214)), a.Gold);
                     }
@@ -498,12 +490,7 @@ namespace Game.Tests
                 const string label = Ui + "/RacePanel/labelBulletNum";
                 Sure(c, c.Until(() => c.Find(label).GetComponent<UILabel>().text == bullets + "/" + bullets, 5f));
                 Assert.Equal(before - c.Server.Content.race.signUpGold, a.Gold);
-                c.Do("mouse 960 700");
-                Sure(c, Wait(c, () =>
-                {
-                    c.Do("click " + Ui + "/MousePos");
-                    return Count(c, mark, Packet(214)) > 0;
-                }, 3000));
+                ShootOnce(c, mark);
                 Session s;
                 lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
                 Sure(c, Wait(c, () => c.Find(label).GetComponent<UILabel>().text == s.Seat.BulletsLeft + "/" + bullets, 3000));
