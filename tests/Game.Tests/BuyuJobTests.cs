@@ -536,7 +536,8 @@ namespace Game.Tests
                 int shots = Count(c, mark, Packet(214));
                 // once the shots are gone, the next press fires nothing, offers the gift packs and
                 // asks for the day's relief gold
-                Sure(c, Wait(c, () => User.Role.getBulletNum() == 0, 5000));
+                // the shots in the water fly out their life (Bullet.LifeTime) in game time
+                Sure(c, c.Until(() => User.Role.getBulletNum() == 0, 20f));
                 c.Do("click " + Ui + "/MousePos");
                 Sure(c, c.Until(() => Window_bydjsLiBao.instance != null, 3f));
                 Sure(c, Wait(c, () => c.Active(Ui + "/JiuJiJin/JiuJiJin"), 3000));
@@ -679,7 +680,7 @@ namespace Game.Tests
                 }, 10f));
                 c.Do("click UI Root/Resolution/jingDianPanel/ButtonXinShou");
                 const string guide = "UI Root/Resolution/BeginnersGuide(Clone)/";
-                // each step's panel (some come on the real clock, GlobalTaskQueue), then its button
+                // each step's panel (some come after a delay, GlobalTaskQueue), then its button
                 Action<int> step = n =>
                 {
                     Sure(c, Wait(c, () => c.Active(guide + "step" + n), 10000));
@@ -1036,7 +1037,10 @@ namespace Game.Tests
                         c.Do("click " + Ui + "/MousePos");
                         return s.Seat == null || s.Seat.BulletsLeft <= 0;
                     }, 8000));
-                    // a moment after the last shot: 243, the result window
+                    // a moment after the last shot (FishRoom.Fire, for the bullets in flight): 243, the result
+                    // window; once mine have landed, the moment is up
+                    Sure(c, c.Until(() => User.Role.getBulletNum() == 0, 20f));
+                    lock (c.Server.Sync) { if (s.Seat != null && s.Seat.RaceOverAt != DateTime.MaxValue) s.Seat.RaceOverAt = DateTime.Now; }
                     const string result = Ui + "/DaJiangInGamePanel/resultPanel";
                     Sure(c, Wait(c, () => c.Active(result) && a.LastBigRace != null && Label(c.Find(result), "Labelrank") == a.LastBigRace.Rank.ToString()
                         && Demo.Common.View.Window_DaJiangFinishInfo.instance != null, 8000));

@@ -882,8 +882,7 @@ namespace Game.Tests
                 c.Do("click " + forge + "ButtonPet");
                 Assert.Equal("1000000", Text(c, forge + "MoJing/num"));
                 c.Do("click " + forge + "Btu_GuidedMissile");
-                // the request leaves a second later (a task of GlobalTaskQueue, which counts real time)
-                System.Threading.Thread.Sleep(1100);
+                // the request leaves a second later (a task of GlobalTaskQueue)
                 Assert.True(c.Until(() => Text(c, forge + "MoJing/num") == "0" && Text(c, forge + "GuidedMissile/num") == "1", 5f));
                 Assert.Equal(1, a.Items[102]);
                 Assert.Equal(0, a.LongJing);

@@ -699,14 +699,15 @@ namespace Game.Tests
                 Account a = EnterClassicRoom(c, "hh");
                 Session old;
                 lock (fixture.Server.Sync) old = fixture.Server.SessionOf(a.Id);
-                // the server stalls for 12 s (real time): no reply to the heartbeat, no fish
-                ManualResetEvent held = new ManualResetEvent(false);
-                Thread stall = new Thread(() => { lock (fixture.Server.Sync) { held.Set(); Thread.Sleep(12000); } });
+                // the server stalls (real time, 12 s at most): no reply to the heartbeat, no fish
+                ManualResetEvent held = new ManualResetEvent(false), tipsShown = new ManualResetEvent(false);
+                Thread stall = new Thread(() => { lock (fixture.Server.Sync) { held.Set(); tipsShown.WaitOne(12000); } });
                 stall.Start();
                 held.WaitOne();
                 DateTime end = DateTime.Now.AddSeconds(15);
                 while (DateTime.Now < end && !OfflineTips.isShowing()) c.Step(10);
                 Assert.True(OfflineTips.isShowing(), "no offline tips after 10 s without an answer");
+                tipsShown.Set();
                 stall.Join();
                 // once the server answers again the reconnect goes through and the tips go
                 end = DateTime.Now.AddSeconds(15);

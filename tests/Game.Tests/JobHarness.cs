@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using GameServerStandIn;
@@ -94,11 +95,7 @@ namespace Game.Tests
 
         public void Step(int frames)
         {
-            for (int i = 0; i < frames; i++)
-            {
-                Engine.Step();
-                Thread.Sleep(1);
-            }
+            for (int i = 0; i < frames; i++) Frame();
         }
 
         // Runs frames (giving the server time to answer) until cond holds; false after seconds of game time.
@@ -108,10 +105,45 @@ namespace Game.Tests
             for (int i = 0; i < frames; i++)
             {
                 if (cond()) return true;
-                Engine.Step();
-                Thread.Sleep(1);
+                Frame();
             }
             return cond();
+        }
+
+        readonly System.Diagnostics.Stopwatch wall = System.Diagnostics.Stopwatch.StartNew();
+
+        // One frame. The client's timed tasks (GlobalTaskQueue.AddTask) fall due on the wall clock, which
+        // in the engine runs with the game's; here a frame passes more game time than wall time, so the
+        // pending tasks are brought nearer by the difference (in their order), as the game's clock has run.
+        void Frame()
+        {
+            long real = wall.Elapsed.Ticks;
+            wall.Restart();
+            Engine.Step();
+            long ahead = (long)(Engine.SimulatedDeltaTime * TimeSpan.TicksPerSecond) - real;
+            if (ahead > 0) BringTasksNearer(ahead);
+            Thread.Sleep(1);
+        }
+
+        static void BringTasksNearer(long ticks)
+        {
+            var queue = Demo.Lib.GlobalTaskQueue.TaskQueue;
+            var ids = Demo.Lib.GlobalTaskQueue.TaskIdList;
+            var tips = Demo.Lib.GlobalTaskQueue.TaskTipsMap;
+            lock (queue)
+            {
+                if (ids.Count == 0) return;
+                var pending = new List<KeyValuePair<long, Demo.Lib.GlobalTaskQueue.DelegateTask>>(queue);
+                pending.Sort((x, y) => x.Key.CompareTo(y.Key));
+                queue.Clear();
+                foreach (var t in pending)
+                {
+                    queue[t.Key - ticks] = t.Value;
+                    string tip;
+                    if (tips.TryGetValue(t.Key, out tip)) { tips.Remove(t.Key); tips[t.Key - ticks] = tip; }
+                }
+                for (int i = 0; i < ids.Count; i++) ids[i] -= ticks;
+            }
         }
 
         public GameObject Find(string path)

@@ -57,6 +57,21 @@ namespace Game.Tests
             return cond();
         }
 
+        /// <summary>
+        /// Ends the phase of my timed table now if it is the betting (true) or the wait before it
+        /// (false): the server's next tick moves the round on as if the phase's seconds had run out.
+        /// </summary>
+        static void EndPhase(Client c, Account a, bool betting)
+        {
+            MiniGames.TimedTable t = null;
+            Assert.True(c.Until(() =>
+            {
+                lock (c.Server.Sync) t = c.Server.MiniTables.Values.OfType<MiniGames.TimedTable>().SingleOrDefault(x => x.Players.Any(p => p.Account == a));
+                return t != null;
+            }, 10f), "not at the table");
+            lock (c.Server.Sync) if (t.Betting == betting) t.PhaseEnd = DateTime.Now;
+        }
+
         static long Gold(Client c, Account a)
         {
             lock (c.Server.Sync) return a.Gold;
@@ -77,12 +92,14 @@ namespace Game.Tests
             {
                 Account a = Enter(c, GameType.NiuNiu, "NiuNiu");
                 string nn = Res + "NiuNiu/";
+                EndPhase(c, a, false);
                 Assert.True(Wait(c, () => Demo.NiuNiu.View.ChipsPanel.canBet, 10), "betting never opened");
                 c.Do("click " + nn + "chipsPanelGO/buttonBets[0]");
                 c.Do("click " + nn + "sitePanelGO/sites[1]/betArea");
                 Assert.True(c.Until(() => Label(c, nn + "sitePanelGO/sites[1]/labelMyBet") == "100", 10f), "bet not shown");
                 Assert.Equal(19900, Gold(c, a));
                 Assert.Equal("19900", Label(c, nn + "otherUIPanelGO/myGold"));
+                EndPhase(c, a, true);
                 // deal and settlement: cards, win/lose flag of my area, the server's gold
                 Assert.True(Wait(c, () => c.Active(nn + "sitePanelGO/sites[1]/labelMultiple"), 10), "no result");
                 Assert.True(c.Until(() => UserInfo.Role.Gold == Gold(c, a), 10f));
@@ -143,6 +160,7 @@ namespace Game.Tests
             {
                 Account a = Enter(c, GameType.NiuZai, "NiuZai");
                 string nz = Res + "NiuZai/";
+                EndPhase(c, a, false);
                 Assert.True(Wait(c, () => Demo.NiuZai.View.ChipsPanel.canBet, 10), "betting never opened");
                 c.Do("click " + nz + "panelChips/buttonBets[0]");
                 // red (area 1) and the five hand-type areas (4..8)
@@ -151,6 +169,7 @@ namespace Game.Tests
                 Assert.True(c.Until(() => areas.All(i => Label(c, nz + "panelBet/betAreas[" + i + "]/myBet") == "100"), 10f), "bets not shown");
                 Assert.Equal(19400, Gold(c, a));
                 Assert.Equal("19400", Label(c, nz + "panelUserInfo/labelGold"));
+                EndPhase(c, a, true);
                 // the reveal: the red cards face up, one side and one hand type lit
                 Assert.True(Wait(c, () => c.Find(nz + "panelPoker/pokers[0]").GetComponent<UISprite>().spriteName != "pai-beimian", 10), "cards not turned");
                 Assert.True(c.Until(() => Enumerable.Range(0, 3).Any(i => c.Find(nz + "panelBet/betAreas[" + i + "]/win").activeSelf), 10f), "no winning side lit");
@@ -217,7 +236,7 @@ namespace Game.Tests
         static void BonusPlaysOut(Client c)
         {
             var ctrl = Demo.ShuiHuZhuan.View.ShuiHuZhuanController.Instance;
-            // the dragon waits 2 s of wall time (GlobalTaskQueue) before the bonus
+            // the dragon waits 2 s (GlobalTaskQueue) before the bonus
             Assert.True(Wait(c, () => c.Active(Shz + "panelBonusGame"), 10), "the bonus never opened");
             Assert.True(Wait(c, () => ctrl.OnceWorkDone && !c.Active(Shz + "panelBonusGame"), 60), "the bonus never ended");
         }
@@ -375,9 +394,12 @@ namespace Game.Tests
         {
             using (Client c = new Client(fixture))
             {
+                // the settlement comes ResultSeconds - 1 after the draw (ForestBallTable): at the next tick
+                MiniGames.ResultSeconds = 1;
                 Account a = Enter(c, GameType.ForestBall, "ForestBall");
                 string fb = Res + "ForestBall/";
                 var ctrl = Demo.ForestBall.View.ForestBallController.instance;
+                EndPhase(c, a, false);
                 Assert.True(Wait(c, () => ctrl.betPanel.canBet, 10), "betting never opened");
                 // the stake is the chosen chip (five chips: 100 ... 1000000)
                 c.Do("click " + fb + "betPanel/chipButtons[1]");
@@ -385,6 +407,7 @@ namespace Game.Tests
                 Assert.True(c.Until(() => Label(c, fb + "betPanel/animalBets[0]/myBet") == "1000", 10f), "bet not shown");
                 Assert.Equal(19000, Gold(c, a));
                 Assert.Equal(19000, UserInfo.Role.Gold);
+                EndPhase(c, a, true);
                 Assert.True(Wait(c, () => c.Active(fb + "resultPanel"), 15), "no settlement shown");
                 Assert.Equal("1000", Label(c, fb + "resultPanel/labelMyBet"));
                 long win = Gold(c, a) - 19000 - 1000;   // what came back less the stake
@@ -398,14 +421,18 @@ namespace Game.Tests
         {
             using (Client c = new Client(fixture))
             {
+                // the settlement comes ResultSeconds - 1 after the draw (ForestBallTable): at the next tick
+                MiniGames.ResultSeconds = 1;
                 Account a = Enter(c, GameType.ForestBall, "ForestBall");
                 string fb = Res + "ForestBall/";
                 var ctrl = Demo.ForestBall.View.ForestBallController.instance;
+                EndPhase(c, a, false);
                 Assert.True(Wait(c, () => ctrl.betPanel.canBet, 10), "betting never opened");
                 c.Do("click " + fb + "betPanel/chipButtons[0]");
                 c.Do("click " + fb + "betPanel/animalBets[5]");
                 c.Do("click " + fb + "betPanel/zxhBets[2]");
                 Assert.True(c.Until(() => Label(c, fb + "betPanel/zxhBets[2]/myBet") == "100", 10f), "bets not shown");
+                EndPhase(c, a, true);
                 Assert.True(Wait(c, () => c.Active(fb + "resultPanel"), 15), "no settlement shown");
                 long afterRound = Gold(c, a);
                 // the next round: re-bet puts the same two bets on again
@@ -469,7 +496,7 @@ namespace Game.Tests
                 c.Do("click " + Lg + "LongGongGamePanel/PaoPanel/skillButton[1]");
                 Assert.True(Wait(c, () => UserInfo.Role.Gold == Gold(c, a) && Gold(c, a) != 1000000, 5), "skill not answered");
                 // the seat shows the price spent at once (100000, the client's table) and what the
-                // skill won once the reward has flown (GlobalTaskQueue: 5.5 s of wall time)
+                // skill won once the reward has flown (GlobalTaskQueue: 5.5 s)
                 Assert.Equal("900000", Label(c, seat));
                 Assert.True(Wait(c, () => Label(c, seat) == Gold(c, a).ToString(), 10), "seat gold not updated");
             }
@@ -491,7 +518,7 @@ namespace Game.Tests
                 c.Do("click " + button);
                 Assert.True(c.Until(() => Gold(c, a) == 1000000 + worth, 5f), "missile not answered");
                 lock (c.Server.Sync) Assert.Equal(0, a.Items[100]);
-                // the seat shows the missile's gold once its coins have flown (4 s of wall time)
+                // the seat shows the missile's gold once its coins have flown (4 s)
                 string seat = Lg + "LongGongGamePanel/PaoPanel/userInfo[0]/labelGold";
                 Assert.True(Wait(c, () => Label(c, seat) == (1000000 + worth).ToString(), 10), "seat gold not updated");
                 Assert.Equal("0", Label(c, button + "/labelNum"));
@@ -593,9 +620,6 @@ namespace Game.Tests
                 lock (c.Server.Sync) pick = c.Server.MiniTables.Values.SelectMany(t => t.Players).Single(p => p.Account == a).MiniRound.PaTaAward;
                 // double-up: the box flies up and the dice open on it
                 c.Do("click " + Pt + "panelAward/ButtonBiBei");
-                // the award panel hides itself 0.1 s of wall time later (GlobalTaskQueue) while the box
-                // flies for 1 s of game time: the wall clock passes as the game's would
-                System.Threading.Thread.Sleep(150);
                 Assert.True(Wait(c, () => c.Active(Pt + "panelBiBei/YaZhuButtons/buttonDa"), 10), "the double-up never opened");
                 Assert.Equal("+" + pick.Num, Label(c, Pt + "panelBiBei/labelNum"));
                 c.Do("click " + Pt + "panelBiBei/YaZhuButtons/buttonDa");
