@@ -115,6 +115,8 @@ namespace Game.Tests
         // One frame. The client's timed tasks (GlobalTaskQueue.AddTask) fall due on the wall clock, which
         // in the engine runs with the game's; here a frame passes more game time than wall time, so the
         // pending tasks are brought nearer by the difference (in their order), as the game's clock has run.
+        // The loading scene's splash asks no server (the gateway is asked in "main"): its frames take no
+        // real time.
         void Frame()
         {
             long real = wall.Elapsed.Ticks;
@@ -122,7 +124,7 @@ namespace Game.Tests
             Engine.Step();
             long ahead = (long)(Engine.SimulatedDeltaTime * TimeSpan.TicksPerSecond) - real;
             if (ahead > 0) BringTasksNearer(ahead);
-            Thread.Sleep(1);
+            if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != SceneTable.FirstScene) Thread.Sleep(1);
         }
 
         static void BringTasksNearer(long ticks)
@@ -162,7 +164,13 @@ namespace Game.Tests
         {
             Demo.Lib.GlobalSocket.GetInstance(false).close();
             Engine.Reset();
-            Thread.Sleep(50);
+            // the server notices the closed link (Session.Close holds a fishing seat for a reconnect)
+            var closing = System.Diagnostics.Stopwatch.StartNew();
+            while (closing.ElapsedMilliseconds < 50)
+            {
+                lock (Server.Sync) if (Server.Sessions.Count == 0) break;
+                Thread.Sleep(1);
+            }
             GiveUpHeldSeats();
         }
 
