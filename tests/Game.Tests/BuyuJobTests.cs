@@ -123,6 +123,13 @@ namespace Game.Tests
             return cond();
         }
 
+        // The mouse on a point of the table: the console's mouse is in screen pixels, the fish in the
+        // 1920x1080 design space (the loading scene sets the window to 1600x900; PositionUtil.RealPos2Default).
+        static string MouseOn(Vector3 p)
+        {
+            return "mouse " + (int)(p.x * Screen.width / Demo.Lib.PositionUtil.DefaultWidth) + " " + (int)(p.y * Screen.height / Demo.Lib.PositionUtil.DefaultHeight);
+        }
+
         // A live fish well inside the screen, or null.
         static FishBase FishOnScreen()
         {
@@ -207,7 +214,7 @@ namespace Game.Tests
                         if (f != null)
                         {
                             Vector3 p = f.GetFishPos();
-                            c.Do("mouse " + (int)p.x + " " + (int)p.y);
+                            c.Do(MouseOn(p));
                             c.Do("click " + Ui + "/MousePos");
                         }
                         return a.Caught.Count > 0;
@@ -264,7 +271,7 @@ namespace Game.Tests
                     FishBase fish = FishOnScreen();
                     if (fish == null) return false;
                     Vector3 p = fish.GetFishPos();
-                    c.Do("mouse " + (int)p.x + " " + (int)p.y);
+                    c.Do(MouseOn(p));
                     c.Do("click " + Ui + "/MousePos");
                     return Count(c, mark, Packet(221)) > 0;
                 }, 8000));
@@ -329,7 +336,7 @@ namespace Game.Tests
                     FishBase fish = FishOnScreen();
                     if (fish == null) return false;
                     Vector3 p = fish.GetFishPos();
-                    c.Do("mouse " + (int)p.x + " " + (int)p.y);
+                    c.Do(MouseOn(p));
                     c.Do("click " + Ui + "/MousePos");
                     return User.Role.lockFishId != -1;
                 }, 8000));
@@ -583,7 +590,7 @@ namespace Game.Tests
                     if (f != null && !f.m_dead)
                     {
                         Vector3 p = f.GetFishPos();
-                        c.Do("mouse " + (int)p.x + " " + (int)p.y);
+                        c.Do(MouseOn(p));
                         c.Do("click " + Ui + "/MousePos");
                     }
                     return a.Items[94] == 0;
@@ -1033,7 +1040,7 @@ namespace Game.Tests
                     Sure(c, Wait(c, () =>
                     {
                         FishBase f = FishOnScreen();
-                        if (f != null) c.Do("mouse " + (int)f.GetFishPos().x + " " + (int)f.GetFishPos().y);
+                        if (f != null) c.Do(MouseOn(f.GetFishPos()));
                         c.Do("click " + Ui + "/MousePos");
                         return s.Seat == null || s.Seat.BulletsLeft <= 0;
                     }, 8000));

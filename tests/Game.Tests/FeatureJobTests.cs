@@ -567,6 +567,8 @@ namespace Game.Tests
                 Assert.Equal(a.Nick, Text(c, rank + "rowPrefab(Clone)/nick"));
                 Assert.Equal("9000000000", Text(c, rank + "rowPrefab(Clone)/value"));
                 Assert.Equal("1", Text(c, rank + "labelMyRank"));
+                // the catches' list comes in its own reply
+                Assert.True(c.Until(() => Demo.Common.View.Window_RankingPanel.GetRankList(1).Any(r => r.userId == a.Id), 5f), "no catches ranking");
                 RankToday fish = Demo.Common.View.Window_RankingPanel.GetRankList(1)[0];
                 Assert.Equal(a.Id, fish.userId);
                 Assert.Equal(900000000, fish.value);

@@ -81,8 +81,12 @@ namespace Game.Tests
             Demo.Common.Model.UserInfo.isChongLian = false;
             Demo.Common.View.Window_Guest.autoLogin = false;
             typeof(Demo.Main).GetField("isForce", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-            // a test may end in a fishing room: its pooled fish go as leaving the room empties the pool (Director.CollectAll)
+            // a test may end in a fishing room: its fish go as leaving the room empties the pool and the
+            // fish lists (Director.CollectAll, FishBase.ClearAll); left there, they would be found for a new
+            // fish of their id (FishBase.Create keeps the listed one) and by a tap (FishBase.GetFishByPos)
             Demo.Buyu.View.FishBase.fishPool.Clear();
+            Demo.Buyu.View.FishBase.fishMap.Clear();
+            Demo.Buyu.View.FishBase.ClearFishMapList();
         }
 
         // One console line (click, type, tree ...); returns what it printed.
