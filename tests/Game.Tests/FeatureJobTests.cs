@@ -1156,7 +1156,9 @@ namespace Game.Tests
             using (Client c = new Client(fixture))
             {
                 Account a = Login(c, "magic");
-                Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.ContainsKey(4), 5f));
+                // the store lists the goods of the user data it finds (the reply to the login's request)
+                Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.ContainsKey(4)
+                    && MagicStoreModel.GetOne(4).GetBuyedInfoList().Count > 0, 5f));
                 c.Do("click " + Menu + "ButtonFestivalActivity");
                 Assert.True(Shown(c, Res + "ActivitiesPanel(Clone)/ContentBg"));
                 OpenActivity(c, 4);
