@@ -139,14 +139,7 @@ namespace GameServerStandIn
         /// </summary>
         public void AddReward(string reward)
         {
-            if (string.IsNullOrEmpty(reward)) return;
-            foreach (string part in reward.Split('|'))
-            {
-                string[] kv = part.Split(':');
-                int id;
-                long n;
-                if (kv.Length == 2 && int.TryParse(kv[0], out id) && long.TryParse(kv[1], out n)) AddItem(id, n);
-            }
+            foreach (Demo.Common.Network.CommonItemNum x in Demo.Lib.ArrayUtil.GetItemList(reward)) AddItem(x.itemId, x.itemNum);
         }
 
         /// <summary>

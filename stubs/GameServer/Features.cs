@@ -118,15 +118,7 @@ namespace GameServerStandIn
                     s.Send(Message_First_CMD.CMD_SHARE_STATUS_REP, new ShareStatus { canShare = server.Content.shareOpen });
                     return true;
                 case Message_First_CMD.CMD_TASK_CONFIG_FINISHALL_REQ:
-                    {
-                        List<CommonItemNum> list = new List<CommonItemNum>();
-                        foreach (string part in (server.Content.finishAllReward ?? string.Empty).Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
-                        {
-                            string[] kv = part.Split(':');
-                            if (kv.Length == 2) list.Add(new CommonItemNum { itemId = int.Parse(kv[0]), itemNum = long.Parse(kv[1]) });
-                        }
-                        s.SendList(Message_First_CMD.CMD_TASK_CONFIG_FINISHALL_REP, list);
-                    }
+                    s.SendList(Message_First_CMD.CMD_TASK_CONFIG_FINISHALL_REP, Demo.Lib.ArrayUtil.GetItemList(server.Content.finishAllReward));
                     return true;
 
                 // ------------------------------------------------ cannon multiples
@@ -803,6 +795,16 @@ namespace GameServerStandIn
             return 0;
         }
 
+        /// <summary>
+        /// The keys of an activity's rewards or goods the account has taken (kept as "k1|k2|...").
+        /// </summary>
+        static List<string> Taken(Account a, int activityId)
+        {
+            string taken;
+            a.ActivityRewardsTaken.TryGetValue(activityId, out taken);
+            return string.IsNullOrEmpty(taken) ? new List<string>() : taken.Split('|').ToList();
+        }
+
         private static Dictionary<int, string> ActivityRewards(JObject act)
         {
             Dictionary<int, string> map = new Dictionary<int, string>();
@@ -854,9 +856,7 @@ namespace GameServerStandIn
             else
             {
                 Dictionary<int, string> rewards = ActivityRewards(act);
-                string taken;
-                a.ActivityRewardsTaken.TryGetValue(req.activityId, out taken);
-                List<string> got = string.IsNullOrEmpty(taken) ? new List<string>() : taken.Split('|').ToList();
+                List<string> got = Taken(a, req.activityId);
                 if (!rewards.TryGetValue(key, out reward)) reason = "奖励不存在";
                 else if (got.Contains(key.ToString())) reason = "已领取";
                 else if (ActivityProgress(a, act) < key) reason = "未达到领取条件";

@@ -328,9 +328,7 @@ namespace GameServerStandIn
         {
             int id = (int)act["id"], type = (int)act["activityType"];
             JToken cfg = JToken.Parse((string)act["config"]);
-            string taken;
-            a.ActivityRewardsTaken.TryGetValue(id, out taken);
-            List<string> got = string.IsNullOrEmpty(taken) ? new List<string>() : taken.Split('|').ToList();
+            List<string> got = Taken(a, id);
             JObject o = new JObject();
             o["id"] = id;
             o["activityType"] = type;
@@ -366,11 +364,11 @@ namespace GameServerStandIn
                         o["alreadyBuy"] = false;
                         o["buyDate"] = DateTime.Now.Date;
                         o["curDay"] = 0;
-                        o["rewardGetStatus"] = taken ?? string.Empty;
+                        o["rewardGetStatus"] = string.Join("|", got);
                         return o;
                     }
                 case 19:
-                    o["rewardGetStatus"] = taken ?? string.Empty;
+                    o["rewardGetStatus"] = string.Join("|", got);
                     return o;
             }
             return null;
@@ -388,9 +386,7 @@ namespace GameServerStandIn
             int id = (int)act["id"], type = (int)act["activityType"];
             if (type != 4 && type != 11 && type != 18 && type != 19) return false;
             JToken cfg = JToken.Parse((string)act["config"]);
-            string taken;
-            a.ActivityRewardsTaken.TryGetValue(id, out taken);
-            List<string> got = string.IsNullOrEmpty(taken) ? new List<string>() : taken.Split('|').ToList();
+            List<string> got = Taken(a, id);
             int key;
             int.TryParse(req.otherRequir, out key);
             string reason = null;

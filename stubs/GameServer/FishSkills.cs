@@ -182,12 +182,11 @@ namespace GameServerStandIn
                 c.drops = new CatchFishDrop[CatchFish.MaxDrops];
                 int n = 0;
                 FishConfig cfg = Server.Content.fish.FirstOrDefault(x => x.type == f.Type || x.type + 400 == f.Type);
-                foreach (string part in ((cfg != null ? cfg.drops : null) ?? string.Empty).Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (CommonItemNum d in Demo.Lib.ArrayUtil.GetItemList(cfg != null ? cfg.drops : null))
                 {
-                    string[] kv = part.Split(':');
-                    if (n >= CatchFish.MaxDrops || kv.Length != 2) continue;
-                    c.drops[n].dropId = int.Parse(kv[0]);
-                    c.drops[n].dropCount = int.Parse(kv[1]);
+                    if (n >= CatchFish.MaxDrops) break;
+                    c.drops[n].dropId = d.itemId;
+                    c.drops[n].dropCount = (int)d.itemNum;
                     a.AddItem(c.drops[n].dropId, c.drops[n].dropCount);
                     items |= c.drops[n].dropId > 3;
                     n++;
