@@ -1117,6 +1117,14 @@ namespace Game.Tests
             c.Step(2);
         }
 
+        // the hall's activity button opens the hub, then the activity's tab its panel
+        static void OpenActivityFromHall(Client c, int id)
+        {
+            c.Do("click " + Menu + "ButtonFestivalActivity");
+            Assert.True(Shown(c, Res + "ActivitiesPanel(Clone)/ContentBg"));
+            OpenActivity(c, id);
+        }
+
         [Fact]
         public void EveryActivityOfTheContentOpensItsPanelInTheHub()
         {
@@ -1159,9 +1167,7 @@ namespace Game.Tests
                 // the store lists the goods of the user data it finds (the reply to the login's request)
                 Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.ContainsKey(4)
                     && MagicStoreModel.GetOne(4).GetBuyedInfoList().Count > 0, 5f));
-                c.Do("click " + Menu + "ButtonFestivalActivity");
-                Assert.True(Shown(c, Res + "ActivitiesPanel(Clone)/ContentBg"));
-                OpenActivity(c, 4);
+                OpenActivityFromHall(c, 4);
                 string store = Res + "ActivitiesPanel(Clone)/ContentBg/MagicStore(Clone)";
                 Assert.True(Shown(c, store + "/jiangpinItem(Clone)"));
                 ClickWithText(c, store, "冰冻");
@@ -1181,9 +1187,7 @@ namespace Game.Tests
             {
                 Account a = Login(c, "zhuan", x => x.Items[15] = 1);
                 Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.ContainsKey(11), 5f));
-                c.Do("click " + Menu + "ButtonFestivalActivity");
-                Assert.True(Shown(c, Res + "ActivitiesPanel(Clone)/ContentBg"));
-                OpenActivity(c, 11);
+                OpenActivityFromHall(c, 11);
                 string wheel = Res + "ActivitiesPanel(Clone)/ContentBg/Lottery(Clone)/";
                 Assert.True(Shown(c, wheel + "CJBtn"));
                 Func<long> worth = () => a.Gold + a.Diamond + a.Items.Where(kv => kv.Key != 15).Sum(kv => kv.Value);
@@ -1202,9 +1206,7 @@ namespace Game.Tests
             {
                 Account a = Login(c, "libao", x => x.Items[15] = 3);
                 Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.ContainsKey(19), 5f));
-                c.Do("click " + Menu + "ButtonFestivalActivity");
-                Assert.True(Shown(c, Res + "ActivitiesPanel(Clone)/ContentBg"));
-                OpenActivity(c, 19);
+                OpenActivityFromHall(c, 19);
                 string bag = Res + "ActivitiesPanel(Clone)/ContentBg/TimeLimitedGiftBagPanel(Clone)/";
                 // each pack's row is named by its state and id (TimeLimitedGiftBagItem.SetData)
                 Assert.True(Shown(c, bag + "0c1/UngetedLable"));

@@ -578,7 +578,7 @@ namespace Game.Tests
         const string Pt = Res + "PaTa/";
 
         [Fact]
-        public void PaTaStartPaysTheFloorFeeAndStartsTheFirstFloorRun()
+        public void PaTaStartPaysTheFeeAndAClearedFloorDoublesUpItsBoxAndADoorLeadsToTheNextFloor()
         {
             using (Client c = new Client(fixture))
             {
@@ -588,23 +588,10 @@ namespace Game.Tests
                 c.Do("click " + Pt + "panelStart/ButtonStart");
                 var director = Demo.PaTa.View.Director.Instance;
                 Assert.True(c.Until(() => director.isBuYuing, 10f), "the floor did not start");
+                // the start pays the floor's fee
                 Assert.False(c.Active(Pt + "panelStart"));
                 Assert.Equal(20000 - MiniGames.Table.PaTaCost(1), Gold(c, a));
                 Assert.True(c.Until(() => UserInfo.Role.Gold == Gold(c, a), 10f), "gold not taken from the server");
-            }
-        }
-
-        [Fact]
-        public void PaTaClearedFloorDoublesUpItsBoxAndADoorLeadsToTheNextFloor()
-        {
-            using (Client c = new Client(fixture))
-            {
-                Account a = Enter(c, GameType.PaTa, "PaTa");
-                Assert.True(c.Until(() => c.Active(Pt + "panelStart"), 10f));
-                c.Step(2);
-                c.Do("click " + Pt + "panelStart/ButtonStart");
-                var director = Demo.PaTa.View.Director.Instance;
-                Assert.True(c.Until(() => director.isBuYuing, 10f), "the floor did not start");
                 // my gold on the cannon
                 Assert.True(c.Until(() => Label(c, Pt + "Pao/labelCurrGold") == Gold(c, a).ToString(), 5f), "gold not shown");
                 // the fishing run is the client's alone (no server): the task count stands for the fish shot
