@@ -25,6 +25,8 @@ namespace GameServerStandIn
         public int NewbieTaskIndex;
         public int NewbieCatchMark, NewbieGoldCatchMark;
         public int CatchCount, GoldCatchCount;
+        // fishing-room items used (SkillWidget: locks, bomb, freeze, summon, warheads, horn)
+        public int SkillUses;
         /// <summary>
         /// LongGong entries today by game type, and the day they count for.
         /// </summary>
@@ -53,8 +55,8 @@ namespace GameServerStandIn
         public int SkinId;
         public BigRaceResult LastBigRace;
         public int BigRaceBest;
-        // dragon crystals kept for the warhead exchange
-        public long LongJing;
+        // the dragon crystals (petRoom.crystalItem) the client was last told (CMD_LONGJING_REMIAN_REP)
+        public long SentCrystals;
         // treasure draw: the prizes left in the pool (null = full), points earned
         public List<int> DuoBaoPool;
         public long DuoBaoPoints;

@@ -772,7 +772,7 @@ namespace GameServerStandIn
         /// <summary>
         /// Progress of an activity: fish of its target types caught (KillFish), days since the
         /// account was made (LoginReward), money paid (TotalRecharge: nothing is ever paid here),
-        /// skills used (UseSKill: not counted here).
+        /// skills used (UseSKill).
         /// </summary>
         public static int ActivityProgress(Account a, JObject act)
         {
@@ -792,6 +792,7 @@ namespace GameServerStandIn
             // RushDaJiang: the best big-prize race score; Lottery: fish caught (its tasks)
             if (type == 13) return a.BigRaceBest;
             if (type == 11) return a.CatchCount;
+            if (type == 5) return a.SkillUses;
             return 0;
         }
 

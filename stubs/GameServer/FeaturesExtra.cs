@@ -13,8 +13,6 @@ namespace GameServerStandIn
 {
     public static partial class Features
     {
-        public const long LongJingPerWarhead = 1000000;
-
         /// <summary>
         /// More pushes after a login (what nothing requests).
         /// </summary>
@@ -22,7 +20,7 @@ namespace GameServerStandIn
         {
             Account a = s.Account;
             GameServer server = s.Server;
-            s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.LongJing);
+            s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.SentCrystals = Have(a, server.Content.petRoom.crystalItem + ":0"));
             s.SendList(Message_First_CMD.CMD_TASK_7DAYS_CONFIG_REP, SevenDays(a));
             s.Send(Message_First_CMD.CMD_ACTIVITY_HAPPYSEVENDAYS_CONFIG_REP, Tomorrow(server, a));
             EnsureTitles(server, a);
@@ -40,14 +38,16 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// After each package of the user: the daily-task and activity progress that changed
-        /// (CMD_DAILYTASK_COMPLETE, CMD_ACTIVITY_USER_PROGRESS_UPD).
+        /// After each package of the user: the dragon crystals, daily-task and activity progress that
+        /// changed (CMD_LONGJING_REMIAN_REP, CMD_DAILYTASK_COMPLETE, CMD_ACTIVITY_USER_PROGRESS_UPD).
         /// </summary>
         public static void AfterPacket(Session s)
         {
             Account a = s.Account;
             if (a == null) return;
             GameServer server = s.Server;
+            long crystals = Have(a, server.Content.petRoom.crystalItem + ":0");
+            if (crystals != a.SentCrystals) s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.SentCrystals = crystals);
             foreach (DailyTaskEntry t in server.Content.dailyTasks)
             {
                 int now = Math.Min(t.requirNum, a.Progress(t.taskType)), sent;
@@ -84,16 +84,16 @@ namespace GameServerStandIn
             Content c = server.Content;
             switch (cmd)
             {
-                // ------------------------------------------------ dragon crystal: 1,000,000 make one platinum warhead
-                // (Window_ForgePao.OnBtuGuidedMissile, MoJingModel.BaiJinDaoDanItemId)
+                // ------------------------------------------------ dragon crystal (the bag's petRoom.crystalItem):
+                // exchangeCrystals make one platinum warhead (Window_ForgePao.OnBtuGuidedMissile, MoJingModel.BaiJinDaoDanItemId)
                 case Message_First_CMD.CMD_LONGJING_REMIAN_REQ:
-                    s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.LongJing);
+                    s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.SentCrystals = Have(a, c.petRoom.crystalItem + ":0"));
                     return true;
                 case Message_First_CMD.CMD_LONGJING_TO_DAODAN_REQ:
-                    if (a.LongJing < LongJingPerWarhead) s.Send(Message_First_CMD.CMD_LONGJING_TO_DAODAN_REP, FishRoom.Ok(false, "龙晶不足"));
+                    if (Have(a, c.petRoom.crystalItem + ":0") < c.petRoom.exchangeCrystals) s.Send(Message_First_CMD.CMD_LONGJING_TO_DAODAN_REP, FishRoom.Ok(false, "龙晶不足"));
                     else
                     {
-                        a.LongJing -= LongJingPerWarhead;
+                        a.AddItem(c.petRoom.crystalItem, -c.petRoom.exchangeCrystals);
                         a.AddItem(MoJingModel.BaiJinDaoDanItemId, 1);
                         s.Send(Message_First_CMD.CMD_LONGJING_TO_DAODAN_REP, FishRoom.Ok(true, "兑换成功"));
                     }
@@ -118,6 +118,7 @@ namespace GameServerStandIn
                 case Message_First_CMD.CMD_DUOBAO_BAIJIN_START_REQ:
                     {
                         bool baijin = cmd == Message_First_CMD.CMD_DUOBAO_BAIJIN_START_REQ;
+                        Message_First_CMD answer = baijin ? Message_First_CMD.CMD_DUOBAO_BAIJIN_START_REP : Message_First_CMD.CMD_DUOBAO_START_REP;
                         int n = Math.Max(1, body.Length >= 4 ? BitConverter.ToInt32(body, 0) : 1);
                         string[] cost = (baijin ? c.duobao.baijinCost : c.duobao.cost).Split(':');
                         string costOf = cost[0] + ":" + long.Parse(cost[1]) * n;
@@ -129,7 +130,9 @@ namespace GameServerStandIn
                         else
                         {
                             Take(a, costOf);
-                            List<string> names = new List<string>();
+                            a.DuoBaoPoints += n;
+                            rep.isSuccessed = true;
+                            // one reply a prize: the client shows the prize of value, named in reason (chouJiang.setDuoBaoResult)
                             for (int i = 0; i < n; i++)
                             {
                                 DuoBaoPrize p = from[duobaoRandom.Next(from.Count)];
@@ -139,15 +142,13 @@ namespace GameServerStandIn
                                     a.DuoBaoPool.Remove(p.prizeId);
                                 }
                                 a.AddItem(p.itemId, p.itemNum);
-                                names.Add(p.prizeName);
                                 rep.value = p.prizeId;
+                                rep.reason = p.prizeName;
+                                s.Send(answer, rep);
                             }
-                            a.DuoBaoPoints += n;
-                            rep.isSuccessed = true;
-                            rep.reason = string.Join(",", names);
                         }
-                        s.Send(baijin ? Message_First_CMD.CMD_DUOBAO_BAIJIN_START_REP : Message_First_CMD.CMD_DUOBAO_START_REP, rep);
                         if (rep.isSuccessed) SendPurse(s);
+                        else s.Send(answer, rep);
                     }
                     return true;
                 case Message_First_CMD.CMD_DUOBAO_RANK_REQ:
@@ -308,14 +309,15 @@ namespace GameServerStandIn
             }).ToList();
         }
 
-        // A new account's titles: those of the content that ask for nothing (requirNum 0). A title
+        // The account's titles, each by its rule: those of the content that ask for nothing (requirNum 0)
+        // from the start, a noble's title (type 2) from VIP level requirNum on. A title
         // for ever never runs out (the client drops those whose limitTime is past, UserTitleData.SetUserTitleInfo).
         static void EnsureTitles(GameServer server, Account a)
         {
-            if (a.Titles != null) return;
-            a.Titles = new Dictionary<int, long>();
+            if (a.Titles == null) a.Titles = new Dictionary<int, long>();
             long now = DateTimeOffset.Now.ToUnixTimeSeconds();
-            foreach (TitleEntry t in server.Content.titles.Where(x => x.requirNum == 0)) a.Titles[t.titleId] = t.limitHours > 0 ? now + t.limitHours * 3600L : long.MaxValue;
+            foreach (TitleEntry t in server.Content.titles.Where(x => !a.Titles.ContainsKey(x.titleId) && (x.type == 2 ? a.VipLevel >= x.requirNum : x.requirNum == 0)))
+                a.Titles[t.titleId] = t.limitHours > 0 ? now + t.limitHours * 3600L : long.MaxValue;
         }
 
         // ------------------------------------------------------------ activities with their own user data and operations

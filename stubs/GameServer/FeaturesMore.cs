@@ -254,7 +254,7 @@ namespace GameServerStandIn
                     return true;
 
                 // ------------------------------------------------ forge (1000 and up): gold always works; gems and materials
-                // work with the catalyst, without it at the content's chance (forgeChance %); a failure gives back one catalyst
+                // work with the catalyst, without it at the content's chance (forgeChance %)
                 case Message_First_CMD.CMD_MULTIPLE1000_CONFIG_REQ:
                     s.SendList(Message_First_CMD.CMD_MULTIPLE1000_CONFIG_REP, ForgeConfig(server));
                     return true;
@@ -286,12 +286,7 @@ namespace GameServerStandIn
                                 rep.result = c.Multiple;
                                 rep.reason = "锻造成功";
                             }
-                            else
-                            {
-                                rep.failReward = c.DefiniteSucCost.Split(':')[0] + ":1";
-                                a.AddReward(rep.failReward);
-                                rep.reason = "锻造失败";
-                            }
+                            else rep.reason = "锻造失败";
                         }
                         s.Send(gold ? Message_First_CMD.CMD_MULTIPLE1000_GOLDBUY_REP : Message_First_CMD.CMD_MULTIPLE1000_CAILIAOBUY_REP, rep);
                         SendPurse(s);
@@ -398,7 +393,7 @@ namespace GameServerStandIn
                 t.description = "累计捕获" + t.requirNum + "条鱼";
                 t.rewardList = "1:" + (2000 * d);
                 t.status = a.SevenDaysTaken.Contains(d);
-                t.taskDate = new DateTime(a.CreateTicks).Date.AddDays(d - 1).Ticks;
+                t.taskDate = new DateTimeOffset(new DateTime(a.CreateTicks).Date.AddDays(d - 1)).ToUnixTimeSeconds();
                 list.Add(t);
             }
             return list;

@@ -327,6 +327,7 @@ namespace GameServerStandIn
                         else
                         {
                             a.Items[itemId] = have - 1;
+                            a.SkillUses++;
                             // a power lock (103/104) goes with the locks that follow (222 lockType)
                             seat.LockType = itemId == 103 || itemId == 104 ? itemId : 0;
                             s.SendGame(228, Ok(true, string.Empty));
@@ -381,6 +382,7 @@ namespace GameServerStandIn
                 return false;
             }
             s.Account.Items[itemId] = have - 1;
+            s.Account.SkillUses++;
             s.SendGame(replySec, Ok(true, string.Empty));
             s.SendList(Message_First_CMD.CMD_GET_BAGITEM_REP, Hall.Bag(s.Account));
             return true;

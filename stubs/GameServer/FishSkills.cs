@@ -53,6 +53,7 @@ namespace GameServerStandIn
                             return true;
                         }
                         a.Items[req.dantouType] = have - 1;
+                        a.SkillUses++;
                         seat.ReadyDanTou = 0;
                         s.SendGame(248, Ok(true, string.Empty));
                         DanTouCatchFish shot = new DanTouCatchFish();
