@@ -391,6 +391,8 @@ namespace Game.Tests
                 Assert.NotEqual(at, fish.GetFishPos());
                 c.Do("click " + Ui + "/SkillPanel/buttonBingDong");
                 Sure(c, Wait(c, () => a.Items[97] == 0, 3000));
+                // a skill used: the skill activity (5) counts it
+                Sure(c, c.Until(() => Demo.Common.Activity.TreasureGiftModel.GetOne(5).GetTargetNum() == 1, 3f));
                 // once the freeze arrives the fish stays where it is
                 Sure(c, Wait(c, () => { at = fish.GetFishPos(); c.Step(3); return at == fish.GetFishPos(); }, 3000));
                 c.Step(15);

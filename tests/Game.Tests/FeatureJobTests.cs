@@ -858,14 +858,29 @@ namespace Game.Tests
             {
                 Account a = Login(c, "forgem", x =>
                 {
-                    x.MaxMultiple = 1000; x.Diamond = 300; x.LongJing = 1000000;
-                    x.Items[16] = 2; x.Items[17] = 3; x.Items[15] = 2;
+                    x.MaxMultiple = 1000; x.Diamond = 500;
+                    x.Items[16] = 4; x.Items[17] = 5; x.Items[15] = 1000002;
                 });
                 Assert.True(c.Until(() => c.Active(Menu + "ButtonForgePao"), 10f));
                 c.Do("click " + Menu + "ButtonForgePao");
                 string forge = Res + "ForgePaoPanel(Clone)/";
                 Assert.True(Shown(c, forge));
                 c.Do("click " + forge + "BtnGem");
+                // without the catalyst a failure (the content's chance set to none) takes the rest and gives none back
+                int chance = c.Server.Content.forgeChance;
+                c.Server.Content.forgeChance = 0;
+                try
+                {
+                    Assert.True(c.Until(() => c.Active(forge + "CatalystNumCheckBox/Sprite"), 5f));
+                    c.Do("click " + forge + "CatalystNumCheckBox");
+                    c.Do("click " + forge + "submit");
+                    Assert.True(c.Until(() => c.Active(Res + "ForgePaoResultPane(Clone)") && a.Diamond == 300, 5f));
+                }
+                finally { c.Server.Content.forgeChance = chance; }
+                Assert.Equal(string.Empty, Text(c, Res + "ForgePaoResultPane(Clone)/Rebate1"));
+                Assert.Equal(1000002, a.Items[15]);
+                Assert.Equal(1000, a.MaxMultiple);
+                Assert.True(c.Until(() => { c.Do("click " + Res + "ForgePaoResultPane(Clone)/ButtonClose"); return !c.Active(Res + "ForgePaoResultPane(Clone)"); }, 8f));
                 Assert.True(c.Until(() => Text(c, forge + "NeedCaiLiao[1]/num") == "[FFF272FF]3/2[-]", 5f));
                 Assert.Equal("[FFF272FF]2/2[-]", Text(c, forge + "NeedCaiLiao[0]/num"));
                 Assert.Equal("200", Text(c, forge + "NeedZuanshiNum"));
@@ -877,17 +892,17 @@ namespace Game.Tests
                 Assert.Equal(100, a.Diamond);
                 Assert.Equal(0, a.Items[16]);
                 Assert.Equal(1, a.Items[17]);
-                Assert.Equal(0, a.Items[15]);
+                Assert.Equal(1000000, a.Items[15]);
                 // the window shows the next step with the new counts
                 Assert.True(c.Until(() => Text(c, forge + "BeiShu1") == "5000" && Text(c, forge + "NeedCaiLiao[1]/num") == "1/5", 5f));
-                // the dragon crystals on the pet tab make a platinum warhead
+                // the dragon crystals on the pet tab, the bag's, make a platinum warhead
                 c.Do("click " + forge + "ButtonPet");
                 Assert.Equal("1000000", Text(c, forge + "MoJing/num"));
                 c.Do("click " + forge + "Btu_GuidedMissile");
                 // the request leaves a second later (a task of GlobalTaskQueue)
                 Assert.True(c.Until(() => Text(c, forge + "MoJing/num") == "0" && Text(c, forge + "GuidedMissile/num") == "1", 5f));
                 Assert.Equal(1, a.Items[102]);
-                Assert.Equal(0, a.LongJing);
+                Assert.Equal(0, a.Items[15]);
             }
         }
 
@@ -897,16 +912,24 @@ namespace Game.Tests
             using (Client c = new Client(fixture))
             {
                 Account b = OtherAccount(c, "占名");
-                Account a = Login(c, "title", x => x.Items[31] = 1);
+                Account a = Login(c, "title", x => { x.Items[31] = 1; x.VipLevel = 1; });
                 c.Server.Operator("window " + a.Name + " 21");
                 string info = Res + "UserInfoPanel(Clone)/";
                 Assert.True(Shown(c, info));
+                // an avatar of the women's set
+                c.Do("click " + info + "ButtonSexWoman");
+                c.Do("click " + info + "WomenAvatar/WomanAvatar[2]");
+                c.Do("click " + info + "ButtonSubmit");
+                Assert.True(c.Until(() => c.Find(info + "Avatar").GetComponent<UISprite>().spriteName == "9", 5f));
+                Assert.Equal(9, a.Avatar);
                 c.Do("click " + info + "buttonChangeTitle");
                 string titles = Res + "UserTitlePanel(Clone)/";
                 Assert.True(Shown(c, titles));
                 Assert.Equal("注册即可获得", Text(c, titles + "Grid/userTiyleFab(Clone)/Label_Condition"));
-                c.Do("click " + titles + "Grid/userTiyleFab(Clone)/Button_Change");
-                Assert.True(c.Until(() => a.TitleId == 1 && UserInfo.Role.TitleId == 1, 5f));
+                // VIP 1 has the noble's title
+                Assert.Equal("成为贵族1", Text(c, titles + "Grid/userTiyleFab(Clone)#2/Label_Condition"));
+                c.Do("click " + titles + "Grid/userTiyleFab(Clone)#2/Button_Change");
+                Assert.True(c.Until(() => a.TitleId == 2 && UserInfo.Role.TitleId == 2, 5f));
                 Assert.True(HallJobTests.ToastShown("更换成功"));
                 c.Do("click " + titles + "ButtonClose");
                 // a nick another player has is refused by the server, the card kept
@@ -950,7 +973,7 @@ namespace Game.Tests
         {
             using (Client c = new Client(fixture))
             {
-                Account a = Login(c, "duobao");
+                Account a = Login(c, "duobao", x => x.Diamond = 150);
                 c.Do("click " + Menu + "ButtonChouJiang");
                 string win = Res + "chouJiang(Clone)/";
                 Assert.True(c.Until(() => c.Active(win + "prizePrefab(Clone)"), 5f));
@@ -958,12 +981,24 @@ namespace Game.Tests
                 Assert.True(c.Until(() => c.Active(Res + "openGift(Clone)"), 5f));
                 // the cost taken, the prize paid (diamonds are a prize too)
                 DuoBaoPrize won = c.Server.Content.duobao.prizes.Single(p => !a.DuoBaoPool.Contains(p.prizeId));
-                Assert.Equal(40 + (won.itemId == 3 ? won.itemNum : 0), a.Diamond);
+                Assert.Equal(140 + (won.itemId == 3 ? won.itemNum : 0), a.Diamond);
                 Assert.Equal(1, a.DuoBaoPoints);
                 Assert.Equal(9, a.DuoBaoPool.Count);
                 Assert.True(c.Until(() => Text(c, win + "labelJifen") == "1", 5f));
                 c.Do("click " + win + "tabButtons[2]");
                 Assert.True(c.Until(() => c.Find(win + "rankPrefab(Clone)") != null && c.Find(win + "rankPrefab(Clone)").GetComponentsInChildren<UILabel>().Any(l => l.text == a.Nick), 5f));
+                // ten draws from a full pool show each of its ten prizes, after the first draw's
+                c.Do("click " + win + "buttonReset");
+                Assert.True(c.Until(() => a.DuoBaoPool.Count == 10, 5f));
+                c.Do("click " + win + "buttonDraw10");
+                Assert.True(c.Until(() => a.DuoBaoPoints == 11, 5f));
+                var shown = new System.Collections.Generic.List<string>();
+                while (c.Until(() => c.Active(Res + "openGift(Clone)"), 2f))
+                {
+                    shown.Add(Text(c, Res + "openGift(Clone)/labelText"));
+                    c.Do("click " + Res + "openGift(Clone)/buttonOk");
+                }
+                Assert.Equal(c.Server.Content.duobao.prizes.Select(p => p.prizeName).OrderBy(n => n), shown.Skip(1).OrderBy(n => n));
             }
         }
 
@@ -1057,6 +1092,8 @@ namespace Game.Tests
                 Assert.True(Shown(c, win));
                 Assert.True(Shown(c, win + "dayTaskItem(Clone)/submitComplete"));
                 Assert.Equal("累计捕获10条鱼", Text(c, win + "dayTaskItem(Clone)/taskDescription"));
+                // all seven days, each with its date
+                Assert.Equal(DateTime.Now.Date.AddDays(6).ToString("M月d日"), Text(c, win + "dayTaskItem(Clone)#7/dateBg/Date"));
                 c.Do("click " + win + "dayTaskItem(Clone)/submitComplete");
                 Assert.True(c.Until(() => c.Active(Res + "openGift(Clone)"), 5f));
                 Assert.Contains(1, a.SevenDaysTaken);
