@@ -199,7 +199,7 @@ namespace GameServerStandIn
     }
 
     /// <summary>
-    /// DaJiang (big prize race): bullets a race, the daily opening hours ("HH:mm"), the rank rewards.
+    /// DaJiang (big prize): bullets a round, the daily opening hours ("HH:mm"), the rank rewards.
     /// </summary>
     public class BigRaceConfig
     {

@@ -789,7 +789,7 @@ namespace GameServerStandIn
                 return n;
             }
             if (type == 3) return (int)(DateTime.Now.Date - new DateTime(a.CreateTicks).Date).TotalDays + 1;
-            // RushDaJiang: the best big-prize race score; Lottery: fish caught (its tasks)
+            // RushDaJiang: the best big prize score; Lottery: fish caught (its tasks)
             if (type == 13) return a.BigRaceBest;
             if (type == 11) return a.CatchCount;
             return 0;

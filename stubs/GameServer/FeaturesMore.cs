@@ -208,7 +208,7 @@ namespace GameServerStandIn
                     s.Send(Message_First_CMD.CMD_MONTHCARD_GETREWARD_REP, FishRoom.Ok(false, "您还没有月卡"));
                     return true;
 
-                // ------------------------------------------------ DaJiang (big prize race)
+                // ------------------------------------------------ DaJiang (big prize)
                 case Message_First_CMD.CMD_BIGRACE_BASEINFO_REQ:
                     {
                         GameConfigEntry g = server.GameByType((int)GameType.DaJiang);

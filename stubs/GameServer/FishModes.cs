@@ -36,7 +36,7 @@ namespace GameServerStandIn
         private bool HasEvents { get { return !UsesRaceBullets; } }
 
         /// <summary>
-        /// The big prize race and head-to-head open at the content's hours ("HH:mm", end "24:00" = midnight):
+        /// The big prize and head-to-head open at the content's hours ("HH:mm", end "24:00" = midnight):
         /// the refusal's text outside them, else null.
         /// </summary>
         public static string ClosedNow(GameServer server, GameConfigEntry g)

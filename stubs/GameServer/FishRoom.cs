@@ -32,7 +32,7 @@ namespace GameServerStandIn
         public int Catches;
         public DateTime EnergyUntil = DateTime.MaxValue;
         /// <summary>
-        /// DaJiang (big prize race): bullets left, race score, when the race ends for this seat.
+        /// DaJiang (big prize): bullets left, score, when the round ends for this seat.
         /// </summary>
         public int BulletsLeft;
         public long Jifen;

@@ -99,7 +99,6 @@ namespace Game.Tests
             return Demo.Common.Model.Game.GetOne().GetGameId() + "/" + sec;
         }
 
-        // Runs frames with a little real time in each, for what the server does on its own clock.
         // fires at the middle of the water until a shot (214) goes out
         static void ShootOnce(Client c, int mark)
         {
@@ -111,6 +110,7 @@ namespace Game.Tests
             }, 3000));
         }
 
+        // Runs frames with a little real time in each, for what the server does on its own clock.
         static bool Wait(Client c, Func<bool> cond, int ms)
         {
             DateTime end = DateTime.Now.AddMilliseconds(ms);

@@ -825,8 +825,6 @@ namespace Game.Tests
             }
         }
 
-        // ------------------------------------------------------------ issue 13: more hall features
-
         [Fact]
         public void TheRealNameWindowSendsAValidIdAndTheBadgeShowsVerified()
         {

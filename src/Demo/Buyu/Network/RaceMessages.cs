@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace Demo.Buyu.Network
 {
     /// <summary>
-    /// Race room (versus race) 4: basic race info.
+    /// Race room 4: basic race info.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
     public struct SManRenRaceInfo

@@ -98,13 +98,13 @@ namespace Demo.Buyu.View
             }
             else if (Game.GetOne().isPlayingDuiKangType())
             {
-                // the race leaves its server: the reply (2) brings back the hall (ProcGameBuYu.cs:81-86)
+                // the race leaves its server: the reply (2) brings back the hall (ProcGameBuYu.Proc_LEAVE_GAME_SERVER_RESPONSE)
                 Network.RequestSender.Send_LEAVE_GAME_SERVER_REQUEST();
             }
             else if (Game.GetOne().isPlayingPk2DanTouType())
             {
-                // a finished round leaves its server (2 brings back the hall, ProcGameBuYu.cs:87-92);
-                // a running one leaves the table (20 for oneself brings it back, Proc.cs:1728-1733)
+                // a finished round leaves its server (2 brings back the hall, Proc_LEAVE_GAME_SERVER_RESPONSE);
+                // a running one leaves the table (20 for oneself brings it back, Proc.Proc_Pk2DanTou_REPORT_USER_LEAVE_TABLE)
                 if (Pk2DanTouInGamePanel.GetOne() != null && Pk2DanTouInGamePanel.GetOne().raceState == Pk2DanTouState.finished)
                 {
                     Network.RequestSender.Send_LEAVE_GAME_SERVER_REQUEST();

@@ -7,7 +7,7 @@ using Demo.Buyu.Network;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// Head-to-head (warhead race) panel in the fishing room: total bullets and race length come
+    /// Head-to-head panel in the fishing room: total bullets and race length come
     /// from the race info (4); no more firing once the countdown hits 0 or the server pushes race
     /// end (25). During the race it asks every few seconds for time left and ranking (26/28).
     /// </summary>

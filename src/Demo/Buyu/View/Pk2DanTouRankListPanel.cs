@@ -1,7 +1,7 @@
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// Ranking and time left (27/29) of the head-to-head (warhead race), shown as in the race room.
+    /// Ranking and time left (27/29) of the head-to-head, shown as in the race room.
     /// </summary>
     public class Pk2DanTouRankListPanel : RankListPanel
     {

@@ -8,7 +8,7 @@ using Demo.Buyu.Network;
 namespace Demo.Buyu.View
 {
     /// <summary>
-    /// Race room (versus race) panel in the fishing room: each player has a set number of bullets,
+    /// Race room panel in the fishing room: each player has a set number of bullets,
     /// until they run out. Each shot takes one off locally (Pao.SendFireCMD), and the server's 216
     /// corrects it with leaveBulletCount. During the race it asks every few seconds for time left
     /// and ranking.

@@ -6,7 +6,7 @@ namespace Demo.Buyu.View
 {
     /// <summary>
     /// Notice when the cannon multiple goes above step 10 in a race (213): isPk2 gives the
-    /// head-to-head (warhead race) text, otherwise the race room's. Closes itself after a few
+    /// head-to-head text, otherwise the race room's. Closes itself after a few
     /// seconds.
     /// </summary>
     public class WidgetPaoUpTips : MonoBehaviour

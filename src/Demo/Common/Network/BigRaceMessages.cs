@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace Demo.Common.Network
 {
     /// <summary>
-    /// One row of the grand prix reward table (second part of CMD_BIGRACE_BASEINFO): ranks
+    /// One row of the big prize reward table (second part of CMD_BIGRACE_BASEINFO): ranks
     /// rankBegin..rankEnd get itemNum of itemId.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
@@ -16,7 +16,7 @@ namespace Demo.Common.Network
     }
 
     /// <summary>
-    /// Result of one grand prix round (CMD_BIGRACE_FINISHINFO_REP): the score bonuses (percent),
+    /// Result of one big prize round (CMD_BIGRACE_FINISHINFO_REP): the score bonuses (percent),
     /// the round's score, the best score, the rank and its reward; endTime is when prizes are paid
     /// ("yyyy-MM-dd HH:mm").
     /// </summary>

@@ -8,7 +8,7 @@ using Demo.Buyu.Network;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// The hall's sign-up panel for the race rooms (versus races). On open it connects to the
+    /// The hall's sign-up panel for the race rooms. On open it connects to the
     /// chosen race's server (select game type); the server replies with the race info (4) and
     /// rewards (6). After signing up (8 -> 9) the waiting panel opens, and the race starts once
     /// it is full.
@@ -16,12 +16,12 @@ namespace Demo.Common.View
     public class BaoMingPanel : MonoBehaviour
     {
         /// <summary>
-        /// The last race info received.
+        /// The last race info received; the fishing room's RacePanel reads it too.
         /// </summary>
         public static SManRenRaceInfo CurrentRaceInfo;
         public static List<SRaceReward> rewardList = new List<SRaceReward>();
 
-        public GameObject[] buttonRaceTypes;    //versus race 1..4
+        public GameObject[] buttonRaceTypes;    //race 1..4
         public GameObject buttonSignUp;         //sign up
         public GameObject buttonQuit;           //quit the race
         public GameObject buttonBack;           //back to the hall

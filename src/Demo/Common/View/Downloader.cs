@@ -10,9 +10,10 @@ namespace Demo.Common.View
     /// Sits on a hall game button of a downloaded game (GameInfo.gameType -400 the tower, -500
     /// the dragon palace). GameListPanel sets the game type and turns the button's "Loading"
     /// child on; this then fetches the game's bundle (when the server listed one,
-    /// SmallGamePanel.GetABVerInfo by the game type's name), showing the progress on that child,
-    /// and opens the small-game scene. Only one download runs at a time (isDownloading, cleared
-    /// when the scene has loaded).
+    /// SmallGamePanel.GetABVerInfo by the game type's name), showing the progress on that child.
+    /// The dragon palace then opens the small-game scene; only one download runs at a time
+    /// (isDownloading, cleared when the scene has loaded). The tower instead enters its game
+    /// (GameListPanel.enterGame; the table reply opens its scene) and clears isDownloading at once.
     /// </summary>
     public class Downloader : MonoBehaviour
     {
@@ -67,7 +68,7 @@ namespace Demo.Common.View
             {
                 // the tower is entered from here: its table reply opens the scene
                 // (PaTa/Controller/Proc.cs ENTER_GAME_TABLE_RESPONSE), whose start screen then asks
-                // for the player and the floors (PaTa/View/StartPanel.cs:27-28); the download is over
+                // for the player and the floors (PaTa's StartPanel.Start); the download is over
                 isDownloading = false;
                 GameListPanel.enterGame((int)type);
                 yield break;

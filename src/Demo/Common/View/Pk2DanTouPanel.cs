@@ -8,7 +8,7 @@ using Demo.Buyu.Network;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// The hall's versus room (warhead race) panel: the table list (two seats a table), sit down
+    /// The hall's head-to-head panel: the table list (two seats a table), sit down
     /// (9 -> 10), ready (21 -> 22), leave (12 -> 13). Once both are ready the server starts the
     /// match and 16 enters the fishing room. Who sits where is kept in TableUserMap, updated
     /// also while the panel is closed.
@@ -85,7 +85,7 @@ namespace Demo.Common.View
         }
 
         /// <summary>
-        /// Opens the panel and connects to the first versus room server.
+        /// Opens the panel and connects to the first head-to-head server.
         /// </summary>
         public void Show()
         {

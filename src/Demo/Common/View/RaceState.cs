@@ -1,7 +1,7 @@
 namespace Demo.Common.View
 {
     /// <summary>
-    /// State of one race room (versus race) match.
+    /// State of one race room match.
     /// </summary>
     public enum RaceState
     {
@@ -10,7 +10,7 @@ namespace Demo.Common.View
     }
 
     /// <summary>
-    /// State of one grand prix match.
+    /// State of one big prize match.
     /// </summary>
     public enum DaJiangState
     {
@@ -19,7 +19,7 @@ namespace Demo.Common.View
     }
 
     /// <summary>
-    /// State of one versus room (warhead race) match.
+    /// State of one head-to-head match.
     /// </summary>
     public enum Pk2DanTouState
     {

@@ -6,7 +6,7 @@ using Demo.Lib;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// One line of the grand prix reward table: rank range, prize icon and count.
+    /// One line of the big prize reward table: rank range, prize icon and count.
     /// </summary>
     public class Widget_DaJiangRankItem : MonoBehaviour
     {
