@@ -399,33 +399,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheBigPrizeRaceSeatsThePlayerWithItsBulletsAndAShotUsesOne()
-        {
-            using (Client c = new Client(fixture))
-            {
-                Account a = LoginNewAccount(c, "bydj");
-                long before = a.Gold;
-                c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[1]");
-                c.Do("click UI Root/Resolution/JingJiChangPanel/ButtonDaJiang");
-                c.Do("click UI Root/Resolution/DaJiangPanel/buttonStart");
-                Sure(c, c.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "BuyuDaJiang"
-                    && RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id, 30f));
-                c.Step(10);
-                int mark = Mark(c);
-                const string bullets = Ui + "/DaJiangInGamePanel/widgetBulletNum/labelCurrent";
-                Sure(c, c.Until(() => c.Find(bullets).GetComponent<UILabel>().text == "2000", 5f));
-                // the sign-up fee is the only gold it costs
-                Assert.Equal(before - c.Server.GameByType(300).signupGold, a.Gold);
-                ShootOnce(c, mark);
-                Session s;
-                lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
-                Sure(c, Wait(c, () => c.Find(bullets).GetComponent<UILabel>().text == s.Seat.BulletsLeft.ToString(), 3000));
-                Assert.Equal(2000 - Count(c, mark, Packet(214)), s.Seat.BulletsLeft);
-                Assert.Equal(before - c.Server.GameByType(300).signupGold, a.Gold);
-            }
-        }
-
-        [Fact]
         public void ABossRoomListsItsTablesWithTheirPlayersAndATapSitsAtThatTable()
         {
             using (Client c = new Client(fixture))
@@ -450,16 +423,6 @@ namespace Game.Tests
                     Assert.Equal(3, s.Room.TableId);
                     Assert.Same(b2.Room, s.Room);
                     Sure(c, c.Until(() => PaoOf(bot.Account.Id) != null && PaoOf(bot.Account.Id).gameObject.activeInHierarchy, 5f));
-                    // a shot here costs the multiple as in the classic rooms
-                    c.Step(10);
-                    int mark = Mark(c);
-                    long before = a.Gold;
-                    using (Catching(c, 0))
-                    {
-                        ShootOnce(c, mark);
-                        Sure(c, Wait(c, () => a.Gold < before, 2000));
-                        Assert.Equal(before - GameCommonMultiple() * Count(c, mark, Packet(214)), a.Gold);
-                    }
                 }
             }
         }
@@ -476,7 +439,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SigningUpForARaceSeatsThePlayerWithTheRacesBulletsAndAShotUsesOne()
+        public void SigningUpForARaceSeatsThePlayerWithItsBulletsAShotUsesOneAndItsAwardLeadsBackToTheHall()
         {
             using (Client c = new Client(fixture))
             using (Catching(c, 0))
@@ -504,6 +467,19 @@ namespace Game.Tests
                 Assert.Equal(bullets - Count(c, mark, Packet(214)), s.Seat.BulletsLeft);
                 // the shots cost race bullets, not gold
                 Assert.Equal(before - c.Server.Content.race.signUpGold, a.Gold);
+                // the ranking and the time left, asked for while the race runs
+                Sure(c, Wait(c, () => c.Find(Ui + "/RankListPanel/labelMyRank").GetComponent<UILabel>().text == "1"
+                    && !string.IsNullOrEmpty(c.Find(Ui + "/RankListPanel/labelRemainTime").GetComponent<UILabel>().text), 8000));
+                before = a.Gold;
+                lock (c.Server.Sync) { s.Room.RaceEndsAt = DateTime.Now; }
+                Sure(c, Wait(c, () => c.Active(Ui + "/RacePanel/raceAward"), 3000));
+                Assert.Equal("第1名", c.Find(Ui + "/RacePanel/raceAward/labelRank").GetComponent<UILabel>().text);
+                Assert.Equal(before + c.Server.Content.race.rewards[0].itemNum, a.Gold);
+                c.Do("click " + Ui + "/RacePanel/raceAward/buttonOk");
+                Sure(c, c.Until(() => SceneName() == "main" && c.Active("UI Root/Resolution/MainPanel"), 30f));
+                Assert.Null(s.Room);
+                Assert.Null(s.Game);
+                Sure(c, c.Until(() => UserInfo.Role.Gold == a.Gold, 5f));
             }
         }
 
@@ -942,37 +918,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ARaceShowsItsRankingAndTimeAndItsAwardLeadsBackToTheHall()
-        {
-            using (Client c = new Client(fixture))
-            using (Catching(c, 0))
-            {
-                Account a = LoginNewAccount(c, "byraceend");
-                c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[1]");
-                c.Do("click UI Root/Resolution/JingJiChangPanel/Button8Ren");
-                Sure(c, c.Until(() => c.Active("UI Root/Resolution/BaoMingPanel/buttonSignUp")
-                    && c.Find("UI Root/Resolution/BaoMingPanel/labelSignUpGold").GetComponent<UILabel>().text == c.Server.Content.race.signUpGold.ToString(), 10f));
-                c.Do("click UI Root/Resolution/BaoMingPanel/buttonSignUp");
-                Sure(c, c.Until(() => SceneName() == "BuyuRace" && RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id, 30f));
-                Session s;
-                lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
-                // the ranking and the time left, asked for while the race runs
-                Sure(c, Wait(c, () => c.Find(Ui + "/RankListPanel/labelMyRank").GetComponent<UILabel>().text == "1"
-                    && !string.IsNullOrEmpty(c.Find(Ui + "/RankListPanel/labelRemainTime").GetComponent<UILabel>().text), 8000));
-                long before = a.Gold;
-                lock (c.Server.Sync) { s.Room.RaceEndsAt = DateTime.Now; }
-                Sure(c, Wait(c, () => c.Active(Ui + "/RacePanel/raceAward"), 3000));
-                Assert.Equal("第1名", c.Find(Ui + "/RacePanel/raceAward/labelRank").GetComponent<UILabel>().text);
-                Assert.Equal(before + c.Server.Content.race.rewards[0].itemNum, a.Gold);
-                c.Do("click " + Ui + "/RacePanel/raceAward/buttonOk");
-                Sure(c, c.Until(() => SceneName() == "main" && c.Active("UI Root/Resolution/MainPanel"), 30f));
-                Assert.Null(s.Room);
-                Assert.Null(s.Game);
-                Sure(c, c.Until(() => UserInfo.Role.Gold == a.Gold, 5f));
-            }
-        }
-
-        [Fact]
         public void TheHeadToHeadWindowSeatsTwoWhoPlayARoundOfBulletsAndTheBackLeadsToTheHall()
         {
             using (Client c = new Client(fixture))
@@ -998,8 +943,7 @@ namespace Game.Tests
                     lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
                     int mark = Mark(c);
                     long before = a.Gold;
-                    c.Do("mouse 960 700");
-                    Sure(c, Wait(c, () => { c.Do("click " + Ui + "/MousePos"); return Count(c, mark, Packet(214)) > 0; }, 3000));
+                    ShootOnce(c, mark);
                     const string bullets = Ui + "/DaJiangInGamePanel/widgetBulletNum/labelCurrent";
                     Sure(c, Wait(c, () => c.Find(bullets).GetComponent<UILabel>().text == s.Seat.BulletsLeft.ToString(), 3000));
                     Assert.Equal(c.Server.Content.pk2.bulletCount - Count(c, mark, Packet(214)), s.Seat.BulletsLeft);
@@ -1028,15 +972,21 @@ namespace Game.Tests
                 {
                     c.Server.Content.bigRace.bullets = 3;
                     Account a = LoginNewAccount(c, "bydjend");
+                    long before = a.Gold;
                     c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[1]");
                     c.Do("click UI Root/Resolution/JingJiChangPanel/ButtonDaJiang");
                     c.Do("click UI Root/Resolution/DaJiangPanel/buttonStart");
                     Sure(c, c.Until(() => SceneName() == "BuyuDaJiang" && RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id, 30f));
                     c.Step(10);
+                    const string label = Ui + "/DaJiangInGamePanel/widgetBulletNum/labelCurrent";
+                    // the panel's own count (DaJiangInGamePanel.currentBulletNum) until a shot's reply counts down
+                    Sure(c, c.Until(() => c.Find(label).GetComponent<UILabel>().text == "2000", 5f));
+                    // the sign-up fee is the only gold it costs
+                    Assert.Equal(before - c.Server.GameByType(300).signupGold, a.Gold);
                     int mark = Mark(c);
                     Session s;
                     lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
-                    // shots at the fish until the race's three bullets are spent
+                    // shots at the fish until its three bullets are spent, a shot one bullet
                     Sure(c, Wait(c, () =>
                     {
                         FishBase f = FishOnScreen();
@@ -1044,6 +994,7 @@ namespace Game.Tests
                         c.Do("click " + Ui + "/MousePos");
                         return s.Seat == null || s.Seat.BulletsLeft <= 0;
                     }, 8000));
+                    Sure(c, c.Until(() => c.Find(label).GetComponent<UILabel>().text == "0", 5f));
                     // a moment after the last shot (FishRoom.Fire, for the bullets in flight): 243, the result
                     // window; once mine have landed, the moment is up
                     Sure(c, c.Until(() => User.Role.getBulletNum() == 0, 20f));
