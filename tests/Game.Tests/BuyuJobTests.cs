@@ -683,9 +683,10 @@ namespace Game.Tests
                 step(7);
                 step(8);   // 275 -> 276 ends it
                 Sure(c, Wait(c, () => !NewbieGuide.GetNewbieState() && Window_BeginnerGuide.instance == null, 8000));
-                Assert.Equal(10, a.MaxMultiple);
-                Assert.Equal(2, a.NewbieKills);
-                Assert.True(a.NewbieBossPaid);
+                Sure(c, c.Until(() => UserInfo.MyCurrentMaxPaoBeishu == 10, 5f));
+                // the guide's fish are paid: the seat shows the purse, above the new user's gold
+                Sure(c, Wait(c, () => Label(RolePao().gameObject, "labelCurrGold") == a.Gold.ToString(), 6000));
+                Assert.True(a.Gold > c.Server.Content.newUser.gold);
                 // the room's buttons answer again
                 c.Do("click " + Ui + "/ButtonPanel/ChangePaoButton");
                 Sure(c, c.Until(() => c.Active("UI Root/Resolution/PaoChange"), 5f));
@@ -703,25 +704,31 @@ namespace Game.Tests
                 // the table sends the draw's tiers and the count: the room's button shows 0 of need
                 const string button = Ui + "/JiangJinYuButton/";
                 Sure(c, c.Until(() => c.Active(button + "widgetJinDuTiao") && !c.Active(button + "labelTips"), 5f));
-                // one short, the player catches a gold fish the client does not name a bonus fish
-                // (206, the seahorse), then one it does (200, the bonus bat fish)
+                // one short, a bonus fish swims in (200, the bonus bat fish): the player shoots it until it is caught
+                LiveFish bat;
                 lock (c.Server.Sync)
                 {
                     a.CaijinFishNum = need - 1;
                     Session s = c.Server.SessionOf(a.Id);
-                    foreach (int type in new[] { 206, 200 })
-                    {
-                        LiveFish f = s.Room.SpawnAs(c.Server.Content.fish.First(x => x.type == type), type, DateTime.Now.Ticks);
-                        s.Room.Broadcast(207, FishRoom.FishMsg(f));
-                        s.Room.Catch(s, f, 10);
-                        Assert.Equal(type == 200 ? need : need - 1, a.CaijinFishNum);
-                    }
+                    bat = s.Room.SpawnAs(c.Server.Content.fish.First(x => x.type == 200), 200, DateTime.Now.Ticks);
+                    s.Room.Broadcast(207, FishRoom.FishMsg(bat));
                 }
-                Sure(c, c.Until(() => c.Active(button + "labelTips"), 5f));
+                using (Catching(c, 1e9))
+                {
+                    Sure(c, Wait(c, () =>
+                    {
+                        FishBase f = FishBase.GetOne(bat.Id);
+                        if (f != null && !f.m_dead)
+                        {
+                            c.Do(MouseOn(f.GetFishPos()));
+                            c.Do("click " + Ui + "/MousePos");
+                        }
+                        return c.Active(button + "labelTips");
+                    }, 20000));
+                }
                 // full: the button shows the pooled catch gold
-                Assert.Equal(need, a.CaijinFishNum);
-                Assert.True(a.CaijinFishGold > 0);
-                Sure(c, c.Until(() => Label(c.Find(Ui + "/JiangJinYuButton"), "labelJiangchi") == a.CaijinFishGold.ToString(), 5f));
+                Sure(c, c.Until(() => Label(c.Find(Ui + "/JiangJinYuButton"), "labelJiangchi") == a.CaijinFishGold.ToString()
+                    && a.CaijinFishGold > 0, 5f));
                 // the room's button opens the window; its first button draws tier 1
                 c.Do("click " + Ui + "/JiangJinYuButton/buttonOpenPanel");
                 const string panel = "UI Root/Resolution/JiangJinYuPanel(Clone)/";

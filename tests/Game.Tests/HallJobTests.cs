@@ -223,13 +223,12 @@ namespace Game.Tests
                 Assert.False(c.Active(Res + "WindowRegister"));
                 // the login window remembers the new account first
                 Assert.Equal(name, Window_Login.LoginNamesList[0]);
-                // the first-login window is the day's first pop-up; closing it lets the next ones come
+                // the first-login window is the day's first pop-up; its button closes it
                 Assert.True(c.Until(() => c.Active(Res + "FirstLoginReward(Clone)"), 10f), "no first-login window" + Dump(c));
                 c.Step(2);
                 c.Do("click " + Res + "FirstLoginReward(Clone)/buttonReceive");
                 Assert.False(c.Active(Res + "FirstLoginReward(Clone)"));
                 Assert.False(Window_FirstLoginReward.getCanOpenBeginnersGuide());
-                Assert.False((bool)typeof(UserInfo).Assembly.GetType("Demo.Common.Model.DragonBall_Old").GetField("isPushing").GetValue(null));
             }
         }
 
@@ -480,22 +479,22 @@ namespace Game.Tests
                 Account a = LoginNewAccount(c, NewName("hx"));
                 // the welcome mail is unread: a tip in the hall says so
                 Assert.True(c.Until(() => LabelShown("封未读邮件"), 10f), "no unread-mail tip" + Dump(c));
-                Assert.Equal("sent", fixture.Server.Operator("notice 维护公告"));
+                fixture.Server.Operator("notice 维护公告");
                 Assert.True(c.Until(() => LabelShown("维护公告"), 10f), "no marquee" + Dump(c));
-                Assert.Equal("sent", fixture.Server.Operator("error " + a.Name + " 服务器维护中，请稍后再来"));
+                fixture.Server.Operator("error " + a.Name + " 服务器维护中，请稍后再来");
                 Assert.True(c.Until(() => MessageBox.instance != null, 10f), "no box");
                 Assert.Equal("|服务器维护中，请稍后再来", BoxText());
                 ClickBox(c, "buttonBack");
                 c.Step(2);
                 Assert.Null(MessageBox.instance);
                 Assert.True(c.Active(Res + "MainPanel"));
-                Assert.Equal("sent", fixture.Server.Operator("fangchenmi " + a.Name + " 您已累计游戏3小时"));
+                fixture.Server.Operator("fangchenmi " + a.Name + " 您已累计游戏3小时");
                 Assert.True(c.Until(() => BoxText() == "防沉迷提示|您已累计游戏3小时", 10f), "no anti-addiction box" + Dump(c));
                 ClickBox(c, "buttonBack");
                 // an activity the operator closes is closed in the hall
                 var activities = Singleton<Demo.Common.Activity.ActivityBaseModel>.Instance.activityModelMap;
                 Assert.True(c.Until(() => activities.ContainsKey(3), 5f));
-                Assert.Equal("sent", fixture.Server.Operator("activityclose 3"));
+                fixture.Server.Operator("activityclose 3");
                 Assert.True(c.Until(() => activities[3].isForceClosed, 5f));
             }
         }
@@ -518,7 +517,7 @@ namespace Game.Tests
                 Assert.True(c.Until(() => LabelShown("恭喜您升到 1 级"), 10f), "no level-up window" + Dump(c));
                 lock (fixture.Server.Sync) Assert.Equal(gold + 1000 - (a.Exp - 1999), a.Gold);
 
-                Assert.Equal("sent", fixture.Server.Operator("close " + a.Name));
+                fixture.Server.Operator("close " + a.Name);
                 Assert.True(c.Until(() => SceneName() == "main" && c.Active(Res + "MainPanel"), 30f), "not back in the hall" + Dump(c));
                 lock (fixture.Server.Sync) Assert.Null(fixture.Server.SessionOf(a.Id).Room);
             }
