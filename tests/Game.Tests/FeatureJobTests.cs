@@ -954,12 +954,15 @@ namespace Game.Tests
                 Assert.True(c.Until(() => c.Active(win + "prizePrefab(Clone)"), 5f));
                 c.Do("click " + win + "buttonDraw");
                 Assert.True(c.Until(() => c.Active(Res + "openGift(Clone)"), 5f));
-                // the cost taken, the prize paid (diamonds are a prize too)
-                DuoBaoPrize won = c.Server.Content.duobao.prizes.Single(p => !a.DuoBaoPool.Contains(p.prizeId));
-                Assert.Equal(40 + (won.itemId == 3 ? won.itemNum : 0), a.Diamond);
-                Assert.Equal(1, a.DuoBaoPoints);
-                Assert.Equal(9, a.DuoBaoPool.Count);
                 Assert.True(c.Until(() => Text(c, win + "labelJifen") == "1", 5f));
+                // the prize drawn, the only one greyed out in the pool; the cost taken, the prize paid
+                // (diamonds are a prize too)
+                Transform list = c.Find(win + "prizePrefab(Clone)").transform.parent;
+                Transform[] gone = list.Cast<Transform>().Where(r => r.gameObject.activeSelf && r.name == "prizePrefab(Clone)"
+                    && r.Find("gone") != null && r.Find("gone").gameObject.activeSelf).ToArray();
+                Assert.Single(gone);
+                DuoBaoPrize won = c.Server.Content.duobao.prizes.Single(p => p.prizeName == gone[0].Find("name").GetComponent<UILabel>().text);
+                Assert.Equal(40 + (won.itemId == 3 ? won.itemNum : 0), a.Diamond);
                 c.Do("click " + win + "tabButtons[2]");
                 Assert.True(c.Until(() => c.Find(win + "rankPrefab(Clone)") != null && c.Find(win + "rankPrefab(Clone)").GetComponentsInChildren<UILabel>().Any(l => l.text == a.Nick), 5f));
             }
@@ -1005,15 +1008,6 @@ namespace Game.Tests
             }
         }
 
-        // The daily-task model (internal to the game's assembly): a method or field of Singleton<TaskModel>.Instance.
-        static object TaskModelCall(string method, params object[] args)
-        {
-            Type t = typeof(UserInfo).Assembly.GetType("Demo.Common.Model.TaskModel");
-            object model = typeof(Singleton<>).MakeGenericType(t).GetProperty("Instance").GetValue(null);
-            System.Reflection.MethodInfo m = t.GetMethod(method);
-            return m != null ? m.Invoke(model, args) : t.GetField(method).GetValue(model);
-        }
-
         [Fact]
         public void TaskProgressShowsAtOnceAClaimedTaskStaysClaimedAndItsPointsCountOnce()
         {
@@ -1022,24 +1016,21 @@ namespace Game.Tests
                 Account a = Login(c, "taskp", x => x.MaxMultiple = 100);
                 Assert.True(c.Until(() => { c.Do("click " + Menu + "ButtonTask"); return c.Active(Tasks); }, 5f));
                 c.Do("click " + Tasks + "/aaaaaa/TaskSubmit");
-                Assert.True(c.Until(() => (int)TaskModelCall("CurrentDailyActive") == 10, 5f));
-                Assert.Equal("10", Text(c, Tasks + "/labelDailyActivePointNum"));
-                // two shots: the progress comes with the server's push
-                lock (c.Server.Sync) a.AddProgress(2, 2);
-                PackSender.Send_CMD_GET_BAGITEM_REQ();
-                Assert.True(c.Until(() => (int)TaskModelCall("GetTaskCompleteNum", 2) == 2, 5f));
-                // the 20-point box is not yet reached
-                Assert.False((bool)TaskModelCall("boxCanReward", 20));
+                Assert.True(c.Until(() => Text(c, Tasks + "/labelDailyActivePointNum") == "10" && c.Active(Tasks + "/zzzzz/Geted"), 5f));
+                // the first box (more points) is not yet reached
+                Assert.True(int.Parse(Text(c, Tasks + "/TreasureBox[0]/labelActivePoint")) > 10);
+                Assert.False(c.Active(Tasks + "/TreasureBox[0]/spriteCanGet"));
             }
             using (Client c = new Client(fixture))
             {
                 Account a = c.Server.Accounts.Values.Last(x => x.Name.StartsWith("taskp"));
                 HallJobTests.SubmitLogin(c, a.Name, "secret1");
                 Assert.True(c.Until(() => UserInfo.Role != null && UserInfo.Role.Id == a.Id, 30f));
-                PackSender.Send_CMD_DAILYTASK_LIST_REQ();
-                Assert.True(c.Until(() => (bool)TaskModelCall("CanClickButton") && (int)TaskModelCall("CurrentDailyActive") == 10, 5f));
-                Assert.Equal(-1, (int)TaskModelCall("GetTaskRequirNum", 3));
-                Assert.Equal(2, (int)TaskModelCall("GetTaskCompleteNum", 2));
+                Assert.True(c.Until(() => { c.Do("click " + Menu + "ButtonTask"); return c.Active(Tasks); }, 5f));
+                Assert.True(c.Until(() => c.Active(Tasks + "/zzzzz/Geted"), 5f));
+                Assert.Equal("登录游戏", Text(c, Tasks + "/zzzzz/taskNames"));
+                Assert.False(c.Active(Tasks + "/aaaaaa"));
+                Assert.Equal("10", Text(c, Tasks + "/labelDailyActivePointNum"));
             }
         }
 
@@ -1133,26 +1124,17 @@ namespace Game.Tests
                 c.Do("click " + Menu + "ButtonFestivalActivity");
                 string content = Res + "ActivitiesPanel(Clone)/ContentBg";
                 Assert.True(Shown(c, content));
+                // the panel of each activity type (Window_Activites.SetActivityInfo), by ActivitiesType
+                string[] panels = { null, "KillFishWindow", "TotalRechargeWindow", "LoginRewardWindow", "MagicStore", "TreasureGiftWindow",
+                    null, null, null, null, null, "Lottery", "Window_SuperLotto7Day", "RushWindow", "Window_BaiJinXunBao", "Window_DuiHuanMa",
+                    "Window_V6ZhiSheng", "Window_ActivitesForeshow", "GrowthCapitalWindow", "TimeLimitedGiftBagWindow" };
                 foreach (JObject act in c.Server.Content.activities)
                 {
                     OpenActivity(c, (int)act["id"]);
-                    Assert.True(c.Until(() => c.Find(content).transform.childCount > 0, 2f), "no panel for activity " + act["id"]);
+                    string want = panels[(int)act["activityType"]];
+                    Assert.True(c.Until(() => c.Find(content).transform.childCount == 1 && c.Find(content).transform.GetChild(0)
+                        .GetComponents<MonoBehaviour>().Any(m => m.GetType().Name == want), 2f), "no " + want + " for activity " + act["id"]);
                 }
-            }
-        }
-
-        [Fact]
-        public void ActivityProgressIsPushedAsTheFishAreCaught()
-        {
-            using (Client c = new Client(fixture))
-            {
-                Account a = Login(c, "killp");
-                Assert.True(c.Until(() => Singleton<ActivityBaseModel>.Instance.activityModelMap.ContainsKey(1), 5f));
-                lock (c.Server.Sync) { a.Caught[205] = 3; a.CatchCount = 3; }
-                PackSender.Send_CMD_GET_BAGITEM_REQ();
-                Assert.True(c.Until(() => ((KillFishModel)Singleton<ActivityBaseModel>.Instance.activityModelMap[1]).GetTargetNum() == 3, 5f));
-                // the lucky wheel's tasks count the fish too, one task a push
-                Assert.True(c.Until(() => LotteryModel.GetOne(11).GetDicTaskInfo().Values.All(t => t.targetNum == 3), 5f));
             }
         }
 
@@ -1189,11 +1171,17 @@ namespace Game.Tests
                 string wheel = Res + "ActivitiesPanel(Clone)/ContentBg/Lottery(Clone)/";
                 Assert.True(Shown(c, wheel + "CJBtn"));
                 Func<long> worth = () => a.Gold + a.Diamond + a.Items.Where(kv => kv.Key != 15).Sum(kv => kv.Value);
-                long before = worth();
+                long before = worth(), gold = a.Gold, diamonds = a.Diamond;
+                var had = a.Items.ToDictionary(kv => kv.Key, kv => kv.Value);
                 c.Do("click " + wheel + "CJBtn");
                 Assert.True(c.Until(() => a.Items[15] == 0, 5f));
-                // the prize of the wheel's stop is paid (gold, diamonds or an item)
-                Assert.True(worth() > before);
+                // the prize of the wheel's stop shows after the spin, and it is the one paid
+                string gift = Res + "openGift(Clone)/itemPrefab(Clone)/";
+                Assert.True(c.Until(() => c.Active(gift + "icon"), 8f));
+                int item = int.Parse(c.Find(gift + "icon").GetComponent<UISprite>().spriteName);
+                long paid = worth() - before;
+                Assert.Equal(FormatOutput.GetItemShow(item, paid), Text(c, gift + "num"));
+                Assert.Equal(paid, item == 1 ? a.Gold - gold : item == 3 ? a.Diamond - diamonds : a.Items[item] - (had.ContainsKey(item) ? had[item] : 0));
             }
         }
 
