@@ -969,7 +969,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ABigPrizeRaceOfFewBulletsEndsAfterItsLastShotWithItsResultAndTheCloseLeadsToTheHall()
+        public void ABigPrizeRoundOfFewBulletsEndsAfterItsLastShotWithItsResultAndTheCloseLeadsToTheHall()
         {
             using (Client c = new Client(fixture))
             using (Catching(c, 1e9))
@@ -1019,7 +1019,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LeavingABigPrizeRaceEarlyPaysItsRankRewardAndTheHallShowsIt()
+        public void LeavingABigPrizeRoundEarlyPaysItsRankRewardAndTheHallShowsIt()
         {
             using (Client c = new Client(fixture))
             using (Catching(c, 0))
@@ -1047,7 +1047,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void OutsideItsOpeningHoursTheBigPrizeRaceTakesNoOneAndNoFee()
+        public void OutsideItsOpeningHoursTheBigPrizeTakesNoOneAndNoFee()
         {
             using (Client c = new Client(fixture))
             {
