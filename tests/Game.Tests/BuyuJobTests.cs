@@ -704,7 +704,8 @@ namespace Game.Tests
                 // the table sends the draw's tiers and the count: the room's button shows 0 of need
                 const string button = Ui + "/JiangJinYuButton/";
                 Sure(c, c.Until(() => c.Active(button + "widgetJinDuTiao") && !c.Active(button + "labelTips"), 5f));
-                // one short, a bonus fish swims in (200, the bonus bat fish): the player shoots it until it is caught
+                // one short, a bonus fish swims in (200, the bonus bat fish): the player locks on it,
+                // the cannon fires at it until it is caught, then the lock is let go
                 LiveFish bat;
                 lock (c.Server.Sync)
                 {
@@ -715,16 +716,20 @@ namespace Game.Tests
                 }
                 using (Catching(c, 1e9))
                 {
+                    c.Do("click " + Ui + "/SkillPanel/buttonSuoDing");
+                    Sure(c, c.Until(() => User.Role.IsLocked, 5f));
                     Sure(c, Wait(c, () =>
                     {
                         FishBase f = FishBase.GetOne(bat.Id);
-                        if (f != null && !f.m_dead)
+                        if (f != null && !f.m_dead && User.Role.lockFishId != bat.Id)
                         {
                             c.Do(MouseOn(f.GetFishPos()));
                             c.Do("click " + Ui + "/MousePos");
                         }
                         return c.Active(button + "labelTips");
                     }, 20000));
+                    c.Do("click " + Ui + "/SkillPanel/buttonSuoDing");
+                    Sure(c, c.Until(() => !User.Role.IsLocked && User.Role.getBulletNum() == 0, 20f));
                 }
                 // full: the button shows the pooled catch gold
                 Sure(c, c.Until(() => Label(c.Find(Ui + "/JiangJinYuButton"), "labelJiangchi") == a.CaijinFishGold.ToString()
