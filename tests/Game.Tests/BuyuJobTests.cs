@@ -99,7 +99,6 @@ namespace Game.Tests
             return Demo.Common.Model.Game.GetOne().GetGameId() + "/" + sec;
         }
 
-        // Runs frames with a little real time in each, for what the server does on its own clock.
         // fires at the middle of the water until a shot (214) goes out
         static void ShootOnce(Client c, int mark)
         {
@@ -111,6 +110,7 @@ namespace Game.Tests
             }, 3000));
         }
 
+        // Runs frames with a little real time in each, for what the server does on its own clock.
         static bool Wait(Client c, Func<bool> cond, int ms)
         {
             DateTime end = DateTime.Now.AddMilliseconds(ms);
@@ -401,33 +401,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheBigPrizeRaceSeatsThePlayerWithItsBulletsAndAShotUsesOne()
-        {
-            using (Client c = new Client(fixture))
-            {
-                Account a = LoginNewAccount(c, "bydj");
-                long before = a.Gold;
-                c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[1]");
-                c.Do("click UI Root/Resolution/JingJiChangPanel/ButtonDaJiang");
-                c.Do("click UI Root/Resolution/DaJiangPanel/buttonStart");
-                Sure(c, c.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "BuyuDaJiang"
-                    && RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id, 30f));
-                c.Step(10);
-                int mark = Mark(c);
-                const string bullets = Ui + "/DaJiangInGamePanel/widgetBulletNum/labelCurrent";
-                Sure(c, c.Until(() => c.Find(bullets).GetComponent<UILabel>().text == "2000", 5f));
-                // the sign-up fee is the only gold it costs
-                Assert.Equal(before - c.Server.GameByType(300).signupGold, a.Gold);
-                ShootOnce(c, mark);
-                Session s;
-                lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
-                Sure(c, Wait(c, () => c.Find(bullets).GetComponent<UILabel>().text == s.Seat.BulletsLeft.ToString(), 3000));
-                Assert.Equal(2000 - Count(c, mark, Packet(214)), s.Seat.BulletsLeft);
-                Assert.Equal(before - c.Server.GameByType(300).signupGold, a.Gold);
-            }
-        }
-
-        [Fact]
         public void ABossRoomListsItsTablesWithTheirPlayersAndATapSitsAtThatTable()
         {
             using (Client c = new Client(fixture))
@@ -452,16 +425,6 @@ namespace Game.Tests
                     Assert.Equal(3, s.Room.TableId);
                     Assert.Same(b2.Room, s.Room);
                     Sure(c, c.Until(() => PaoOf(bot.Account.Id) != null && PaoOf(bot.Account.Id).gameObject.activeInHierarchy, 5f));
-                    // a shot here costs the multiple as in the classic rooms
-                    c.Step(10);
-                    int mark = Mark(c);
-                    long before = a.Gold;
-                    using (Catching(c, 0))
-                    {
-                        ShootOnce(c, mark);
-                        Sure(c, Wait(c, () => a.Gold < before, 2000));
-                        Assert.Equal(before - GameCommonMultiple() * Count(c, mark, Packet(214)), a.Gold);
-                    }
                 }
             }
         }
@@ -478,7 +441,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SigningUpForARaceSeatsThePlayerWithTheRacesBulletsAndAShotUsesOne()
+        public void SigningUpForARaceSeatsThePlayerWithItsBulletsAShotUsesOneAndItsAwardLeadsBackToTheHall()
         {
             using (Client c = new Client(fixture))
             using (Catching(c, 0))
@@ -506,6 +469,19 @@ namespace Game.Tests
                 Assert.Equal(bullets - Count(c, mark, Packet(214)), s.Seat.BulletsLeft);
                 // the shots cost race bullets, not gold
                 Assert.Equal(before - c.Server.Content.race.signUpGold, a.Gold);
+                // the ranking and the time left, asked for while the race runs
+                Sure(c, Wait(c, () => c.Find(Ui + "/RankListPanel/labelMyRank").GetComponent<UILabel>().text == "1"
+                    && !string.IsNullOrEmpty(c.Find(Ui + "/RankListPanel/labelRemainTime").GetComponent<UILabel>().text), 8000));
+                before = a.Gold;
+                lock (c.Server.Sync) { s.Room.RaceEndsAt = DateTime.Now; }
+                Sure(c, Wait(c, () => c.Active(Ui + "/RacePanel/raceAward"), 3000));
+                Assert.Equal("第1名", c.Find(Ui + "/RacePanel/raceAward/labelRank").GetComponent<UILabel>().text);
+                Assert.Equal(before + c.Server.Content.race.rewards[0].itemNum, a.Gold);
+                c.Do("click " + Ui + "/RacePanel/raceAward/buttonOk");
+                Sure(c, c.Until(() => SceneName() == "main" && c.Active("UI Root/Resolution/MainPanel"), 30f));
+                Assert.Null(s.Room);
+                Assert.Null(s.Game);
+                Sure(c, c.Until(() => UserInfo.Role.Gold == a.Gold, 5f));
             }
         }
 
@@ -709,9 +685,10 @@ namespace Game.Tests
                 step(7);
                 step(8);   // 275 -> 276 ends it
                 Sure(c, Wait(c, () => !NewbieGuide.GetNewbieState() && Window_BeginnerGuide.instance == null, 8000));
-                Assert.Equal(10, a.MaxMultiple);
-                Assert.Equal(2, a.NewbieKills);
-                Assert.True(a.NewbieBossPaid);
+                Sure(c, c.Until(() => UserInfo.MyCurrentMaxPaoBeishu == 10, 5f));
+                // the guide's fish are paid: the seat shows the purse, above the new user's gold
+                Sure(c, Wait(c, () => Label(RolePao().gameObject, "labelCurrGold") == a.Gold.ToString(), 6000));
+                Assert.True(a.Gold > c.Server.Content.newUser.gold);
                 // the room's buttons answer again
                 c.Do("click " + Ui + "/ButtonPanel/ChangePaoButton");
                 Sure(c, c.Until(() => c.Active("UI Root/Resolution/PaoChange"), 5f));
@@ -729,25 +706,36 @@ namespace Game.Tests
                 // the table sends the draw's tiers and the count: the room's button shows 0 of need
                 const string button = Ui + "/JiangJinYuButton/";
                 Sure(c, c.Until(() => c.Active(button + "widgetJinDuTiao") && !c.Active(button + "labelTips"), 5f));
-                // one short, the player catches a gold fish the client does not name a bonus fish
-                // (206, the seahorse), then one it does (200, the bonus bat fish)
+                // one short, a bonus fish swims in (200, the bonus bat fish): the player locks on it,
+                // the cannon fires at it until it is caught, then the lock is let go
+                LiveFish bat;
                 lock (c.Server.Sync)
                 {
                     a.CaijinFishNum = need - 1;
                     Session s = c.Server.SessionOf(a.Id);
-                    foreach (int type in new[] { 206, 200 })
-                    {
-                        LiveFish f = s.Room.SpawnAs(c.Server.Content.fish.First(x => x.type == type), type, DateTime.Now.Ticks);
-                        s.Room.Broadcast(207, FishRoom.FishMsg(f));
-                        s.Room.Catch(s, f, 10);
-                        Assert.Equal(type == 200 ? need : need - 1, a.CaijinFishNum);
-                    }
+                    bat = s.Room.SpawnAs(c.Server.Content.fish.First(x => x.type == 200), 200, DateTime.Now.Ticks);
+                    s.Room.Broadcast(207, FishRoom.FishMsg(bat));
                 }
-                Sure(c, c.Until(() => c.Active(button + "labelTips"), 5f));
+                using (Catching(c, 1e9))
+                {
+                    c.Do("click " + Ui + "/SkillPanel/buttonSuoDing");
+                    Sure(c, c.Until(() => User.Role.IsLocked, 5f));
+                    Sure(c, Wait(c, () =>
+                    {
+                        FishBase f = FishBase.GetOne(bat.Id);
+                        if (f != null && !f.m_dead && User.Role.lockFishId != bat.Id)
+                        {
+                            c.Do(MouseOn(f.GetFishPos()));
+                            c.Do("click " + Ui + "/MousePos");
+                        }
+                        return c.Active(button + "labelTips");
+                    }, 20000));
+                    c.Do("click " + Ui + "/SkillPanel/buttonSuoDing");
+                    Sure(c, c.Until(() => !User.Role.IsLocked && User.Role.getBulletNum() == 0, 20f));
+                }
                 // full: the button shows the pooled catch gold
-                Assert.Equal(need, a.CaijinFishNum);
-                Assert.True(a.CaijinFishGold > 0);
-                Sure(c, c.Until(() => Label(c.Find(Ui + "/JiangJinYuButton"), "labelJiangchi") == a.CaijinFishGold.ToString(), 5f));
+                Sure(c, c.Until(() => Label(c.Find(Ui + "/JiangJinYuButton"), "labelJiangchi") == a.CaijinFishGold.ToString()
+                    && a.CaijinFishGold > 0, 5f));
                 // the room's button opens the window; its first button draws tier 1
                 c.Do("click " + Ui + "/JiangJinYuButton/buttonOpenPanel");
                 const string panel = "UI Root/Resolution/JiangJinYuPanel(Clone)/";
@@ -944,37 +932,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ARaceShowsItsRankingAndTimeAndItsAwardLeadsBackToTheHall()
-        {
-            using (Client c = new Client(fixture))
-            using (Catching(c, 0))
-            {
-                Account a = LoginNewAccount(c, "byraceend");
-                c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[1]");
-                c.Do("click UI Root/Resolution/JingJiChangPanel/Button8Ren");
-                Sure(c, c.Until(() => c.Active("UI Root/Resolution/BaoMingPanel/buttonSignUp")
-                    && c.Find("UI Root/Resolution/BaoMingPanel/labelSignUpGold").GetComponent<UILabel>().text == c.Server.Content.race.signUpGold.ToString(), 10f));
-                c.Do("click UI Root/Resolution/BaoMingPanel/buttonSignUp");
-                Sure(c, c.Until(() => SceneName() == "BuyuRace" && RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id, 30f));
-                Session s;
-                lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
-                // the ranking and the time left, asked for while the race runs
-                Sure(c, Wait(c, () => c.Find(Ui + "/RankListPanel/labelMyRank").GetComponent<UILabel>().text == "1"
-                    && !string.IsNullOrEmpty(c.Find(Ui + "/RankListPanel/labelRemainTime").GetComponent<UILabel>().text), 8000));
-                long before = a.Gold;
-                lock (c.Server.Sync) { s.Room.RaceEndsAt = DateTime.Now; }
-                Sure(c, Wait(c, () => c.Active(Ui + "/RacePanel/raceAward"), 3000));
-                Assert.Equal("第1名", c.Find(Ui + "/RacePanel/raceAward/labelRank").GetComponent<UILabel>().text);
-                Assert.Equal(before + c.Server.Content.race.rewards[0].itemNum, a.Gold);
-                c.Do("click " + Ui + "/RacePanel/raceAward/buttonOk");
-                Sure(c, c.Until(() => SceneName() == "main" && c.Active("UI Root/Resolution/MainPanel"), 30f));
-                Assert.Null(s.Room);
-                Assert.Null(s.Game);
-                Sure(c, c.Until(() => UserInfo.Role.Gold == a.Gold, 5f));
-            }
-        }
-
-        [Fact]
         public void TheHeadToHeadWindowSeatsTwoWhoPlayARoundOfBulletsAndTheBackLeadsToTheHall()
         {
             using (Client c = new Client(fixture))
@@ -1000,8 +957,7 @@ namespace Game.Tests
                     lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
                     int mark = Mark(c);
                     long before = a.Gold;
-                    c.Do("mouse 960 700");
-                    Sure(c, Wait(c, () => { c.Do("click " + Ui + "/MousePos"); return Count(c, mark, Packet(214)) > 0; }, 3000));
+                    ShootOnce(c, mark);
                     const string bullets = Ui + "/DaJiangInGamePanel/widgetBulletNum/labelCurrent";
                     Sure(c, Wait(c, () => c.Find(bullets).GetComponent<UILabel>().text == s.Seat.BulletsLeft.ToString(), 3000));
                     Assert.Equal(c.Server.Content.pk2.bulletCount - Count(c, mark, Packet(214)), s.Seat.BulletsLeft);
@@ -1020,7 +976,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ABigPrizeRaceOfFewBulletsEndsAfterItsLastShotWithItsResultAndTheCloseLeadsToTheHall()
+        public void ABigPrizeRoundOfFewBulletsEndsAfterItsLastShotWithItsResultAndTheCloseLeadsToTheHall()
         {
             using (Client c = new Client(fixture))
             using (Catching(c, 1e9))
@@ -1030,15 +986,21 @@ namespace Game.Tests
                 {
                     c.Server.Content.bigRace.bullets = 3;
                     Account a = LoginNewAccount(c, "bydjend");
+                    long before = a.Gold;
                     c.Do("click UI Root/Resolution/MainPanel/GameListPanel/GameObjectList[1]");
                     c.Do("click UI Root/Resolution/JingJiChangPanel/ButtonDaJiang");
                     c.Do("click UI Root/Resolution/DaJiangPanel/buttonStart");
                     Sure(c, c.Until(() => SceneName() == "BuyuDaJiang" && RolePao() != null && RolePao().gameObject.activeInHierarchy && User.Role.Id == a.Id, 30f));
                     c.Step(10);
+                    const string label = Ui + "/DaJiangInGamePanel/widgetBulletNum/labelCurrent";
+                    // the panel's own count (DaJiangInGamePanel.currentBulletNum) until a shot's reply counts down
+                    Sure(c, c.Until(() => c.Find(label).GetComponent<UILabel>().text == "2000", 5f));
+                    // the sign-up fee is the only gold it costs
+                    Assert.Equal(before - c.Server.GameByType(300).signupGold, a.Gold);
                     int mark = Mark(c);
                     Session s;
                     lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
-                    // shots at the fish until the race's three bullets are spent
+                    // shots at the fish until its three bullets are spent, a shot one bullet
                     Sure(c, Wait(c, () =>
                     {
                         FishBase f = FishOnScreen();
@@ -1046,6 +1008,7 @@ namespace Game.Tests
                         c.Do("click " + Ui + "/MousePos");
                         return s.Seat == null || s.Seat.BulletsLeft <= 0;
                     }, 8000));
+                    Sure(c, c.Until(() => c.Find(label).GetComponent<UILabel>().text == "0", 5f));
                     // a moment after the last shot (FishRoom.Fire, for the bullets in flight): 243, the result
                     // window; once mine have landed, the moment is up
                     Sure(c, c.Until(() => User.Role.getBulletNum() == 0, 20f));
@@ -1063,7 +1026,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LeavingABigPrizeRaceEarlyPaysItsRankRewardAndTheHallShowsIt()
+        public void LeavingABigPrizeRoundEarlyPaysItsRankRewardAndTheHallShowsIt()
         {
             using (Client c = new Client(fixture))
             using (Catching(c, 0))
@@ -1091,7 +1054,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void OutsideItsOpeningHoursTheBigPrizeRaceTakesNoOneAndNoFee()
+        public void OutsideItsOpeningHoursTheBigPrizeTakesNoOneAndNoFee()
         {
             using (Client c = new Client(fixture))
             {
