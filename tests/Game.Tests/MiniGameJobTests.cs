@@ -522,6 +522,9 @@ namespace Game.Tests
                 string seat = Lg + "LongGongGamePanel/PaoPanel/userInfo[0]/labelGold";
                 Assert.True(Wait(c, () => Label(c, seat) == (1000000 + worth).ToString(), 10), "seat gold not updated");
                 Assert.Equal("0", Label(c, button + "/labelNum"));
+                // its score pops up over the dragon king, and the fishing scene stays out (no tilt)
+                Assert.Equal(worth.ToString(), Label(c, Res + "3DGameObject/Water/ScorePanel(Clone)/labelNum"));
+                Assert.Equal(0f, c.Find("UI Root/Resolution").transform.localEulerAngles.x);
                 // no warhead left: refused, nothing paid
                 c.Do("click " + button);
                 c.Step(30);
