@@ -55,6 +55,8 @@ namespace GameServerStandIn
         public BigRaceConfig bigRace;
         public Pk2Config pk2;
         public PetRoomConfig petRoom;
+        /// <summary>The tickets of PaTa's boss floors 15, 16 ... (the client's map, PaTa/View/StartPanel.cs:49-57).</summary>
+        public int[] pataTickets;
         public DuoBaoConfig duobao;
         public List<GoodsEntry> exchangeGoods;
         /// <summary>The tomorrow gift of days 2..7.</summary>

@@ -517,11 +517,10 @@ namespace GameServerStandIn
                         break;
                     case 202: // start a floor; floor 1 costs the entry fee, boss floors 15-20 open with a ticket
                         {
-                            // the tickets are the client's map (PaTa/View/StartPanel.cs:49-57: 56, 57, 58, 59, 61, 62)
                             int level = body.Length >= 4 ? BitConverter.ToInt32(body, 0) : 1;
                             string why = null;
                             long cost = PaTaCost(level);
-                            int ticket = level >= 15 && level <= PaTaLevels ? new[] { 56, 57, 58, 59, 61, 62 }[level - 15] : 0;
+                            int ticket = level >= 15 && level <= PaTaLevels ? Server.Content.pataTickets[level - 15] : 0;
                             long have = 0;
                             if (ticket > 0) a.Items.TryGetValue(ticket, out have);
                             if (level < 1 || level > PaTaLevels) why = "关卡不存在";

@@ -648,6 +648,9 @@ namespace Game.Tests
                 c.Step(2);
                 c.Do("click " + Pt + "panelStart/ButtonBossEnter[4]");
                 Assert.True(c.Until(() => c.Active(Res + "MessageBoxA(Clone)"), 5f), "no confirmation asked");
+                string ticket;
+                lock (c.Server.Sync) ticket = c.Server.Content.items.Single(i => i.ID == 61).Name;
+                Assert.Equal("确定要消耗一个[FFEE00FF]" + ticket + "[-]进行挑战吗？", Label(c, Res + "MessageBoxA(Clone)/labelContent"));
                 c.Step(2);
                 c.Do("click " + Res + "MessageBoxA(Clone)/buttonConfirm");
                 var director = Demo.PaTa.View.Director.Instance;
