@@ -115,6 +115,15 @@ namespace GameServerStandIn
         /// </summary>
         public class NiuNiuTable : TimedTable
         {
+            /// <summary>
+            /// The client turns the banker's cards a second after the deal and each area's 1.5 s
+            /// later (NiuNiu/View/sitePanel.cs), then compares.
+            /// </summary>
+            public const int CompareSeconds = 8;
+            private int[][] hands;
+            private bool[] siteWins;
+            private DateTime settleAt;
+
             public static int HandType(int[] cards)
             {
                 int[] r = cards.Select(Rank).ToArray();
@@ -212,7 +221,7 @@ namespace GameServerStandIn
             protected override void Settle()
             {
                 List<int> deck = Deck(Server.Rng);
-                int[][] hands = new int[6][];
+                hands = new int[6][];
                 List<NN.SysUserPokers> deal = new List<NN.SysUserPokers>();
                 for (int site = 1; site <= 5; site++)
                 {
@@ -220,16 +229,24 @@ namespace GameServerStandIn
                     deal.Add(new NN.SysUserPokers { userId = site, pokers = hands[site], pokerType = HandType(hands[site]) });
                 }
                 NN.GameWinLostRecord rec = new NN.GameWinLostRecord { isWinLost = new int[4] };
-                bool[] siteWins = new bool[6];
+                siteWins = new bool[6];
                 for (int site = 2; site <= 5; site++)
                 {
                     siteWins[site] = Beats(hands[site], hands[1]);
                     rec.isWinLost[site - 2] = siteWins[site] ? 1 : 0;
                 }
                 Records.Add(rec);
+                foreach (Session p in Players) p.SendGameList(208, deal);
+                // the results after the client's compare phase, and the pause after them
+                settleAt = DateTime.Now.AddSeconds(Math.Min(CompareSeconds, Math.Max(0, ResultSeconds - 1)));
+                PhaseEnd = settleAt.AddSeconds(ResultSeconds);
+            }
+
+            protected override void TickExtra(DateTime now)
+            {
+                if (hands == null || now < settleAt) return;
                 foreach (Session p in Players)
                 {
-                    p.SendGameList(208, deal);
                     Account a = p.Account;
                     List<NN.SelfBetResult> mine = new List<NN.SelfBetResult>();
                     long betTotal = 0, winTotal = 0;
@@ -248,6 +265,7 @@ namespace GameServerStandIn
                     p.SendGame(209, new NN.GameWinLostResult { myBetGold = betTotal, myWinGold = winTotal, myGold = a.Gold });
                     p.MiniRound.Bets.Clear();
                 }
+                hands = null;
             }
         }
 

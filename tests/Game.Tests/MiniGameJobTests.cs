@@ -100,7 +100,11 @@ namespace Game.Tests
                 Assert.Equal(19900, Gold(c, a));
                 Assert.Equal("19900", Label(c, nn + "otherUIPanelGO/myGold"));
                 EndPhase(c, a, true);
-                // deal and settlement: cards, win/lose flag of my area, the server's gold
+                // the deal face down; the results come after the client's compare phase
+                Assert.True(Wait(c, () => c.Active(nn + "sitePanelGO/sites[0]/pokers[0]"), 10), "no deal");
+                Assert.False(c.Active(nn + "sitePanelGO/sites[1]/labelMultiple"));
+                Assert.Equal("19900", Label(c, nn + "otherUIPanelGO/myGold"));
+                // settlement: win/lose flag of my area, the server's gold
                 Assert.True(Wait(c, () => c.Active(nn + "sitePanelGO/sites[1]/labelMultiple"), 10), "no result");
                 Assert.True(c.Until(() => UserInfo.Role.Gold == Gold(c, a), 10f));
                 Assert.Equal(Gold(c, a).ToString(), Label(c, nn + "otherUIPanelGO/myGold"));
