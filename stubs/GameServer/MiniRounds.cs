@@ -557,7 +557,8 @@ namespace GameServerStandIn
                     results.Add(new FB.GameUserResult { userId = a.Id, nick = a.Nick, betGold = bet, winGold = paid - bet, userGold = a.Gold });
                     p.MiniRound.Bets.Clear();
                 }
-                foreach (Session p in Players) p.SendGameList(209, results);
+                // the rank rows: the client lists the winners in the order given (ForestBall/View/ResultPanel.cs)
+                foreach (Session p in Players) p.SendGameList(209, results.OrderByDescending(x => x.winGold));
             }
         }
     }
