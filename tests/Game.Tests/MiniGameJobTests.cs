@@ -100,7 +100,11 @@ namespace Game.Tests
                 Assert.Equal(19900, Gold(c, a));
                 Assert.Equal("19900", Label(c, nn + "otherUIPanelGO/myGold"));
                 EndPhase(c, a, true);
-                // deal and settlement: cards, win/lose flag of my area, the server's gold
+                // the deal face down; the results come after the client's compare phase
+                Assert.True(Wait(c, () => c.Active(nn + "sitePanelGO/sites[0]/pokers[0]"), 10), "no deal");
+                Assert.False(c.Active(nn + "sitePanelGO/sites[1]/labelMultiple"));
+                Assert.Equal("19900", Label(c, nn + "otherUIPanelGO/myGold"));
+                // settlement: win/lose flag of my area, the server's gold
                 Assert.True(Wait(c, () => c.Active(nn + "sitePanelGO/sites[1]/labelMultiple"), 10), "no result");
                 Assert.True(c.Until(() => UserInfo.Role.Gold == Gold(c, a), 10f));
                 Assert.Equal(Gold(c, a).ToString(), Label(c, nn + "otherUIPanelGO/myGold"));
@@ -522,6 +526,9 @@ namespace Game.Tests
                 string seat = Lg + "LongGongGamePanel/PaoPanel/userInfo[0]/labelGold";
                 Assert.True(Wait(c, () => Label(c, seat) == (1000000 + worth).ToString(), 10), "seat gold not updated");
                 Assert.Equal("0", Label(c, button + "/labelNum"));
+                // its score pops up over the dragon king, and the fishing scene stays out (no tilt)
+                Assert.Equal(worth.ToString(), Label(c, Res + "3DGameObject/Water/ScorePanel(Clone)/labelNum"));
+                Assert.Equal(0f, c.Find("UI Root/Resolution").transform.localEulerAngles.x);
                 // no warhead left: refused, nothing paid
                 c.Do("click " + button);
                 c.Step(30);
@@ -645,6 +652,9 @@ namespace Game.Tests
                 c.Step(2);
                 c.Do("click " + Pt + "panelStart/ButtonBossEnter[4]");
                 Assert.True(c.Until(() => c.Active(Res + "MessageBoxA(Clone)"), 5f), "no confirmation asked");
+                string ticket;
+                lock (c.Server.Sync) ticket = c.Server.Content.items.Single(i => i.ID == 61).Name;
+                Assert.Equal("确定要消耗一个[FFEE00FF]" + ticket + "[-]进行挑战吗？", Label(c, Res + "MessageBoxA(Clone)/labelContent"));
                 c.Step(2);
                 c.Do("click " + Res + "MessageBoxA(Clone)/buttonConfirm");
                 var director = Demo.PaTa.View.Director.Instance;
