@@ -36,8 +36,6 @@ namespace GameServerStandIn
         /// <summary>Switches and lists the hall asks for.</summary>
         public bool shareOpen, bindPhoneOpen, dailyTehuiOpen;
         public int userActionReport;
-        public long pcYuanbao;
-        public int[] firstChargeBought;
         public List<NewbieTaskEntry> newbieTasks;
         /// <summary>
         /// Redeem codes: code -> reward "itemId:num|...".
@@ -51,6 +49,12 @@ namespace GameServerStandIn
         public List<ExpLevelEntry> expLevels;
         public long noticeMinGold;
         public string noticeText;
+        /// <summary>
+        /// The tips at login ({0} unread mails, {0} task rewards to claim) and the service desk's answer.
+        /// </summary>
+        public string mailTipText, taskTipText, serviceAnswer;
+        /// <summary>The novice seven days' tasks, one a day from the account's first day (taskType 1: fish caught).</summary>
+        public List<Demo.Common.Network.Task7days> sevenDayTasks;
         public FishEventsConfig events;
         public BigRaceConfig bigRace;
         public Pk2Config pk2;

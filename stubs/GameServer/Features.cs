@@ -38,7 +38,14 @@ namespace GameServerStandIn
             s.SendList(Message_First_CMD.CMD_CLIENT_REPORT_CANNONSKIN, me.Skins.Select(id => new Demo.Buyu.Network.UserSkin { userId = me.Id, skinId = id }));
             s.SendList(Message_First_CMD.CMD_MULTIPLE1000_CONFIG_REP, ForgeConfig(s.Server));
             AfterLoginExtra(s);
-            // Friends who are online see this user come online.
+            TellFriends(s);
+        }
+
+        /// <summary>
+        /// Friends who are online see this user come online or leave (login, Session.Close).
+        /// </summary>
+        public static void TellFriends(Session s)
+        {
             foreach (uint fid in s.Account.Friends)
             {
                 Session f = s.Server.SessionOf(fid);
@@ -77,10 +84,10 @@ namespace GameServerStandIn
                     s.Send(Message_First_CMD.CMD_DEP_GOT_SIGN_FAILED_REP, FishRoom.Ok(false, "订单未支付"));
                     return true;
                 case Message_First_CMD.CMD_YUANBAO_PC_GETNUM_REQ:
-                    s.Send(Message_First_CMD.CMD_YUANBAO_PC_GETNUM_REP, server.Content.pcYuanbao);
+                    s.Send(Message_First_CMD.CMD_YUANBAO_PC_GETNUM_REP, a.PcYuanbao);
                     return true;
                 case Message_First_CMD.CMD_GET_FIRSTCHARGE_LIST_REQ:
-                    s.SendList(Message_First_CMD.CMD_GET_FIRSTCHARGE_LIST_REP, server.Content.firstChargeBought);
+                    s.SendList(Message_First_CMD.CMD_GET_FIRSTCHARGE_LIST_REP, a.FirstChargeBought);
                     return true;
 
                 case Message_First_CMD.CMD_REALNAME_VERIFY_REQ:
@@ -267,7 +274,7 @@ namespace GameServerStandIn
                         UserChat_Rep back = new UserChat_Rep();
                         back.userid = 0;
                         back.createTime = msg.createTime;
-                        back.chatMsg = "客服已收到您的留言,请耐心等待";
+                        back.chatMsg = server.Content.serviceAnswer;
                         a.ServiceChat.Add(back);
                         s.Send(Message_First_CMD.CMD_BACKSTAGE_SERVICE_CHAT_REP, back);
                     }

@@ -23,7 +23,7 @@ namespace GameServerStandIn
             Account a = s.Account;
             GameServer server = s.Server;
             s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.LongJing);
-            s.SendList(Message_First_CMD.CMD_TASK_7DAYS_CONFIG_REP, SevenDays(a));
+            s.SendList(Message_First_CMD.CMD_TASK_7DAYS_CONFIG_REP, SevenDays(server, a));
             s.Send(Message_First_CMD.CMD_ACTIVITY_HAPPYSEVENDAYS_CONFIG_REP, Tomorrow(server, a));
             EnsureTitles(server, a);
             s.SendList(Message_First_CMD.CMD_TITLE_CONFIG_REP, TitleList(server));
@@ -60,6 +60,7 @@ namespace GameServerStandIn
                 int id = (int)act["id"], now = ActivityProgress(a, act), sent;
                 if (a.SentActivityProgress.TryGetValue(id, out sent) && sent == now) continue;
                 a.SentActivityProgress[id] = now;
+                if ((int)act["activityType"] == 11 && PayLotteryTasks(a, act)) SendPurse(s);
                 JObject user = ActivityUser(a, act);
                 if ((int)act["activityType"] != 11) s.Send(Message_First_CMD.CMD_ACTIVITY_USER_PROGRESS_UPD, user.ToString(Formatting.None));
                 else
@@ -341,19 +342,12 @@ namespace GameServerStandIn
                     return o;
                 case 11:
                     {
-                        // each task's progress; a task reached pays its reward once (rewardGetStatus)
+                        // each task's progress and whether its reward is paid (rewardGetStatus, PayLotteryTasks)
                         JArray tasks = new JArray();
                         foreach (JToken t in cfg["task"])
                         {
                             int tid = (int)t["taskId"];
-                            bool done = a.CatchCount >= (int)t["requirNum"];
-                            if (done && !got.Contains(tid.ToString()))
-                            {
-                                got.Add(tid.ToString());
-                                a.ActivityRewardsTaken[id] = string.Join("|", got);
-                                a.AddReward((string)t["rewardList"]);
-                            }
-                            tasks.Add(new JObject(new JProperty("taskId", tid), new JProperty("targetNum", Math.Min(a.CatchCount, (int)t["requirNum"])), new JProperty("rewardGetStatus", done)));
+                            tasks.Add(new JObject(new JProperty("taskId", tid), new JProperty("targetNum", Math.Min(a.CatchCount, (int)t["requirNum"])), new JProperty("rewardGetStatus", got.Contains(tid.ToString()))));
                         }
                         o["config"] = tasks;
                         return o;
@@ -372,6 +366,28 @@ namespace GameServerStandIn
                     return o;
             }
             return null;
+        }
+
+        /// <summary>
+        /// The wheel's tasks (11) that the catches have reached pay their rewards once, as the
+        /// progress that reaches them is told (the client claims none: Lottery spins only). True
+        /// when one was paid.
+        /// </summary>
+        static bool PayLotteryTasks(Account a, JObject act)
+        {
+            int id = (int)act["id"];
+            List<string> got = Taken(a, id);
+            bool paid = false;
+            foreach (JToken t in JToken.Parse((string)act["config"])["task"])
+            {
+                string tid = t["taskId"].ToString();
+                if (a.CatchCount < (int)t["requirNum"] || got.Contains(tid)) continue;
+                got.Add(tid);
+                a.AddReward((string)t["rewardList"]);
+                paid = true;
+            }
+            a.ActivityRewardsTaken[id] = string.Join("|", got);
+            return paid;
         }
 
         /// <summary>

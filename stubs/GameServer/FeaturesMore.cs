@@ -25,14 +25,14 @@ namespace GameServerStandIn
             Account a = s.Account;
             switch (cmd)
             {
-                // ------------------------------------------------ novice 7 days: day N asks for 10 x N fish
+                // ------------------------------------------------ novice 7 days: a task a day (content.sevenDayTasks)
                 case Message_First_CMD.CMD_TASK_7DAYS_CONFIG_REQ:
-                    s.SendList(Message_First_CMD.CMD_TASK_7DAYS_CONFIG_REP, SevenDays(a));
+                    s.SendList(Message_First_CMD.CMD_TASK_7DAYS_CONFIG_REP, SevenDays(server, a));
                     return true;
                 case Message_First_CMD.CMD_TASK_7DAYS_REWARD_REQ:
                     {
                         // only the current day's task: the days before show as run out (Window_NoviceSevenDayPanel.setSevenDayData)
-                        Task7days t = SevenDays(a).FirstOrDefault(x => !x.status && x.days == x.daysFromReg && x.completeNum >= x.requirNum);
+                        Task7days t = SevenDays(server, a).FirstOrDefault(x => !x.status && x.days == x.daysFromReg && x.completeNum >= x.requirNum);
                         ResultResponse rep;
                         if (t.days == 0) rep = FishRoom.Ok(false, "没有可领取的奖励");
                         else
@@ -43,7 +43,7 @@ namespace GameServerStandIn
                             rep.reasonCode = t.days;
                         }
                         s.Send(Message_First_CMD.CMD_TASK_7DAYS_REWARD_REP, rep);
-                        s.SendList(Message_First_CMD.CMD_TASK_7DAYS_CONFIG_REP, SevenDays(a));
+                        s.SendList(Message_First_CMD.CMD_TASK_7DAYS_CONFIG_REP, SevenDays(server, a));
                         if (rep.isSuccessed) SendPurse(s);
                     }
                     return true;
@@ -381,7 +381,7 @@ namespace GameServerStandIn
             return list;
         }
 
-        public static List<Task7days> SevenDays(Account a)
+        public static List<Task7days> SevenDays(GameServer server, Account a)
         {
             int fromReg = (int)(DateTime.Now.Date - new DateTime(a.CreateTicks).Date).TotalDays + 1;
             List<Task7days> list = new List<Task7days>();
@@ -389,14 +389,10 @@ namespace GameServerStandIn
             if (fromReg > 7) return list;
             for (int d = 1; d <= 7; d++)
             {
-                Task7days t = new Task7days();
-                t.taskType = 1;
+                Task7days t = server.Content.sevenDayTasks[d - 1];
                 t.days = d;
                 t.daysFromReg = fromReg;
-                t.requirNum = 10 * d;
                 t.completeNum = Math.Min(t.requirNum, a.CatchCount);
-                t.description = "累计捕获" + t.requirNum + "条鱼";
-                t.rewardList = "1:" + (2000 * d);
                 t.status = a.SevenDaysTaken.Contains(d);
                 t.taskDate = new DateTime(a.CreateTicks).Date.AddDays(d - 1).Ticks;
                 list.Add(t);

@@ -195,6 +195,7 @@ namespace GameServerStandIn
             s.Send(Message_First_CMD.CMD_USEROTHERINFO_GET_REP, OtherInfo(a));
             s.Send(Message_First_CMD.CMD_SIGNUP_USERDETAIL_REP, SignDetail(a));
             s.Send(Message_First_CMD.CMD_DAILY_TEHUI_STATUS_REP, server.Content.dailyTehuiOpen);
+            s.Send(Message_First_CMD.CMD_BINDPHONE_STATUS_REP, server.Content.bindPhoneOpen);
             s.Send(Message_First_CMD.CMD_SYSTIME_GET_REP, DateTime.Now.Ticks);
             Features.AfterLogin(s);
             Pushes.AfterLogin(s);

@@ -49,7 +49,7 @@ namespace GameServerStandIn
         {
             Account a = s.Account;
             int unread = a.Mails.FindAll(m => !m.Read).Count;
-            if (unread > 0) Tip(s, "您有" + unread + "封未读邮件");
+            if (unread > 0) Tip(s, string.Format(s.Server.Content.mailTipText, unread));
             int claimable = 0;
             if (s.Server.Content.dailyTasks != null)
             {
@@ -58,7 +58,7 @@ namespace GameServerStandIn
                     if (a.Progress(t.taskType) >= t.requirNum && !a.TaskRewarded.Contains(t.taskId)) claimable++;
                 }
             }
-            if (claimable > 0) Tip(s, "您有" + claimable + "个任务奖励可领取");
+            if (claimable > 0) Tip(s, string.Format(s.Server.Content.taskTipText, claimable));
         }
 
         private static void Tip(Session s, string text)

@@ -175,6 +175,7 @@ namespace GameServerStandIn
                         server.Held[Account.Id] = this;
                     }
                     else LeaveGame();
+                    if (Account != null) Features.TellFriends(this);
                 }
                 catch (Exception e)
                 {

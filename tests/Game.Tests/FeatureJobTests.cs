@@ -391,7 +391,10 @@ namespace Game.Tests
                     Assert.True(c.Until(() => c.Active(pm + "messageItem(Clone)"), 5f));
                     Assert.Equal("hello b", Text(c, pm + "messageItem(Clone)/mySelfMsgLabel"));
                     Assert.True(c.Until(() => pb.Received.Contains((uint)Message_First_CMD.CMD_CHAT_PERSONAL_REP), 5f));
+                    c.Do("click " + Chat + "friendsBtn");
                 }
+                // the friend who leaves is shown offline, as he was shown online
+                Assert.True(c.Until(() => Text(c, FriendRow(c, b) + "friendGameStatus") == "离线", 5f));
             }
         }
 
@@ -431,6 +434,9 @@ namespace Game.Tests
                 Assert.Equal("登录游戏", Text(c, Tasks + "/aaaaaa/taskNames"));
                 Assert.Equal("1/1", Text(c, Tasks + "/aaaaaa/TaskJinDuNum"));
                 Assert.Equal("0/100", Text(c, Tasks + "/cccc/TaskJinDuNum"));
+                // the five activity boxes of the content, none reached yet
+                Assert.Equal("50", Text(c, Tasks + "/TreasureBox[4]/labelActivePoint"));
+                for (int i = 0; i < 5; i++) Assert.False(c.Active(Tasks + "/TreasureBox[" + i + "]/spriteCanGet"));
                 c.Do("click " + Tasks + "/aaaaaa/TaskSubmit");
                 Assert.True(c.Until(() => c.Active(Res + "openGift(Clone)"), 5f));
                 Assert.Equal(21000, a.Gold);
@@ -510,6 +516,8 @@ namespace Game.Tests
                 string info = Res + "UserInfoPanel(Clone)/";
                 Assert.True(Shown(c, info));
                 Assert.Equal(a.Nick, Text(c, info + "userName"));
+                // the bind-phone switch came at login (content bindPhoneOpen)
+                Assert.True(c.Active(info + "ButtonPhoneBind"));
                 c.Do("click " + info + "ButtonChangeNick");
                 string nick = Res + "ChangeNickPanel(Clone)/";
                 Assert.True(c.Active(nick));
@@ -1155,6 +1163,10 @@ namespace Game.Tests
                 Assert.True(c.Until(() => ((KillFishModel)Singleton<ActivityBaseModel>.Instance.activityModelMap[1]).GetTargetNum() == 3, 5f));
                 // the lucky wheel's tasks count the fish too, one task a push
                 Assert.True(c.Until(() => LotteryModel.GetOne(11).GetDicTaskInfo().Values.All(t => t.targetNum == 3), 5f));
+                // a wheel task reached pays its reward then, and the bag shows it
+                lock (c.Server.Sync) a.CatchCount = 50;
+                PackSender.Send_CMD_GET_BAGITEM_REQ();
+                Assert.True(c.Until(() => LotteryModel.GetOne(11).GetDicTaskInfo()[1].rewardGetStatus && UserItems.GetCountById(15) == 1, 5f));
             }
         }
 
@@ -1190,6 +1202,10 @@ namespace Game.Tests
                 OpenActivityFromHall(c, 11);
                 string wheel = Res + "ActivitiesPanel(Clone)/ContentBg/Lottery(Clone)/";
                 Assert.True(Shown(c, wheel + "CJBtn"));
+                // the ten prizes and two tasks of the content, the crystals to spin with
+                Assert.Equal("1", Text(c, wheel + "jiangpinNumList[9]"));
+                Assert.Equal("捕获200条鱼", Text(c, wheel + "taskList[1]"));
+                Assert.Equal("1", Text(c, wheel + "CJNums"));
                 Func<long> worth = () => a.Gold + a.Diamond + a.Items.Where(kv => kv.Key != 15).Sum(kv => kv.Value);
                 long before = worth();
                 c.Do("click " + wheel + "CJBtn");

@@ -509,14 +509,14 @@ namespace Game.Tests
                 long gold;
                 lock (fixture.Server.Sync)
                 {
-                    a.Exp = 1999;
+                    a.Exp = 519999;   // a level past the first five of the client's table
                     gold = a.Gold;
                 }
                 c.Do("mouse 960 700");
                 DateTime end = DateTime.Now.AddSeconds(10);
-                while (DateTime.Now < end && a.Exp < 2000) c.Do("click " + Res + "2DUI/MousePos");
-                Assert.True(c.Until(() => LabelShown("恭喜您升到 1 级"), 10f), "no level-up window" + Dump(c));
-                lock (fixture.Server.Sync) Assert.Equal(gold + 1000 - (a.Exp - 1999), a.Gold);
+                while (DateTime.Now < end && a.Exp < 520000) c.Do("click " + Res + "2DUI/MousePos");
+                Assert.True(c.Until(() => LabelShown("恭喜您升到 6 级"), 10f), "no level-up window" + Dump(c));
+                lock (fixture.Server.Sync) Assert.Equal(gold + 20000 - (a.Exp - 519999), a.Gold);
 
                 Assert.Equal("sent", fixture.Server.Operator("close " + a.Name));
                 Assert.True(c.Until(() => SceneName() == "main" && c.Active(Res + "MainPanel"), 30f), "not back in the hall" + Dump(c));
