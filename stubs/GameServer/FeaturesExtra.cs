@@ -386,7 +386,7 @@ namespace GameServerStandIn
                 a.AddReward((string)t["rewardList"]);
                 paid = true;
             }
-            a.ActivityRewardsTaken[id] = string.Join("|", got);
+            if (paid) a.ActivityRewardsTaken[id] = string.Join("|", got);
             return paid;
         }
 
