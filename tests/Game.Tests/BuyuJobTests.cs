@@ -200,7 +200,8 @@ namespace Game.Tests
         {
             using (Client c = new Client(fixture))
             {
-                Account a = EnterRoom(c, "bycatch");
+                // one catch short of the lucky wheel's first task
+                Account a = EnterRoom(c, "bycatch", x => x.CatchCount = 49);
                 int mark = Mark(c);
                 long big = c.Server.Content.noticeMinGold;
                 c.Server.Content.noticeMinGold = 1;   // any catch is big enough for the notice marquee
@@ -219,15 +220,18 @@ namespace Game.Tests
                         }
                         return a.Caught.Count > 0;
                     }, 15000));
+                    // the catch runs on the notice marquee
+                    Sure(c, c.Until(() => c.Active("UI Root/Resolution/NoticePanel(Clone)")
+                        && c.Do("tree UI Root/Resolution/NoticePanel(Clone)").Contains("恭喜" + a.Nick), 5f));
                 }
                 Assert.True(Count(c, mark, Packet(271)) > 0);
-                // the catch runs on the notice marquee
-                Sure(c, c.Until(() => c.Active("UI Root/Resolution/NoticePanel(Clone)")
-                    && c.Do("tree UI Root/Resolution/NoticePanel(Clone)").Contains("恭喜" + a.Nick), 5f));
                 long paid = a.Gold - (c.Server.Content.newUser.gold - GameCommonMultiple() * Count(c, mark, Packet(214)));
                 Assert.True(paid > 0);
                 // the label follows the coins: the payout shows once they have flown (3 s)
                 Sure(c, Wait(c, () => Label(RolePao().gameObject, "labelCurrGold") == a.Gold.ToString(), 6000));
+                // the catch reaches the wheel's first task: done, and its crystal is in the bag
+                Sure(c, c.Until(() => Demo.Common.Activity.LotteryModel.GetOne(11).GetDicTaskInfo()[1].rewardGetStatus
+                    && UserItems.GetCountById(15) == 1, 5f));
             }
         }
 
