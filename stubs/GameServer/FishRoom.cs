@@ -530,6 +530,8 @@ namespace GameServerStandIn
             msg.userId = s.Account != null ? s.Account.Id : 0;
             if (IsDaJiang) FinishRace(s, s.Seat);
             if (IsRace || IsPk2) RaceLeave(s);
+            // the room's purse (crystals) stood in the hall's gold (Proc_EXCHANGE_LONGjING_RESPONSE)
+            if (IsPetRoom) s.Send(Message_First_CMD.CMD_GET_SELF_INFO_REP, Hall.SelfInfo(s.Account));
             if (tellSelf) s.SendGame(LeftReportSec, msg);
             Players[s.Seat.SeatId] = null;
             s.Room = null;

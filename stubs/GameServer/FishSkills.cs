@@ -129,11 +129,12 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The cost factor of a shot under a power lock (Pao.SendFireCMD: 103 x2, 104 x3).
+        /// The cost factor of a shot under a power lock (Pao.SendFireCMD: 103 x2, 104 x3), once a
+        /// fish is locked with it (222 sets the client's flags).
         /// </summary>
         private static int LockFactor(FishSeat seat)
         {
-            return seat.LockType == 104 ? 3 : seat.LockType == 103 ? 2 : 1;
+            return seat.LockFishId < 0 ? 1 : seat.LockType == 104 ? 3 : seat.LockType == 103 ? 2 : 1;
         }
 
         /// <summary>

@@ -254,18 +254,29 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheLockItemThenATapLocksThatFishAndTheCannonFiresAtItByItself()
+        public void ThePowerLockItemThenATapLocksThatFishAndTheCannonFiresAtItByItselfAtTwiceTheCost()
         {
             using (Client c = new Client(fixture))
             using (Catching(c, 0))   // the locked fish stays
             {
-                Account a = EnterRoom(c, "bylock");
+                Account a = EnterRoom(c, "bylock", x => x.Items[103] = 1);
+                int m = GameCommonMultiple();
                 int mark = Mark(c);
-                long items = a.Items[96];
-                c.Do("click " + Ui + "/SkillPanel/buttonSuoDing");
+                c.Do("click " + Ui + "/KuangBaoPanel/buttonKuangBaos[0]");
                 Sure(c, c.Until(() => User.Role.IsLocked, 5f));
-                Assert.Equal(items - 1, a.Items[96]);
-                Assert.Equal(0, Count(c, mark, Packet(221)));   // no fish chosen yet: pick mode
+                Assert.Equal(0, a.Items[103]);
+                // no fish chosen yet (pick mode): a tap on empty water fires at the plain cost
+                Vector3 water = new Vector3(20, 20, 0);
+                c.Do(MouseOn(water));
+                Sure(c, Wait(c, () =>
+                {
+                    if (FishBase.GetFishByPos(water) == null) c.Do("click " + Ui + "/MousePos");
+                    return Count(c, mark, Packet(214)) > 0;
+                }, 3000));
+                Assert.Equal(0, Count(c, mark, Packet(221)));
+                Sure(c, Wait(c, () => a.Gold < c.Server.Content.newUser.gold, 2000));
+                long plain = c.Server.Content.newUser.gold - m * Count(c, mark, Packet(214));
+                Sure(c, c.Until(() => Label(RolePao().gameObject, "labelCurrGold") == plain.ToString(), 5f));
                 Sure(c, Wait(c, () =>
                 {
                     FishBase fish = FishOnScreen();
@@ -281,9 +292,13 @@ namespace Game.Tests
                 Assert.Equal(s.Seat.LockFishId, User.Role.lockFishId);
                 // the fish under the tap (or the nearest one, FishBase.GetFishByPos), live on screen
                 Assert.NotNull(FishBase.GetOne(User.Role.lockFishId));
-                // with no more presses the cannon keeps firing at the locked fish
-                int shots = Count(c, mark, Packet(214));
+                // with no more presses the cannon keeps firing at the locked fish, each shot at x2
+                Assert.True(User.Role.isBigLocked);
+                long gold;
+                int shots;
+                lock (c.Server.Sync) { gold = a.Gold; shots = Count(c, mark, Packet(214)); }
                 Sure(c, Wait(c, () => Count(c, mark, Packet(214)) > shots + 2, 3000));
+                lock (c.Server.Sync) { Assert.Equal(gold - 2L * m * (Count(c, mark, Packet(214)) - shots), a.Gold); }
             }
         }
 
@@ -1113,7 +1128,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ThePetRoomSeatsThePlayerWithCrystalsAndAWarheadBuysMore()
+        public void ThePetRoomSeatsThePlayerWithCrystalsAWarheadBuysMoreAndTheHallGetsItsGoldBack()
         {
             using (Client c = new Client(fixture))
             using (Catching(c, 0))
@@ -1129,6 +1144,12 @@ namespace Game.Tests
                 Assert.Equal(0, a.Items[102]);
                 Assert.Equal(c.Server.Content.petRoom.exchangeCrystals, a.Items[15]);
                 Assert.Equal(a.Items[15], User.Role.Gold);
+                // back in the hall the purse is the account's gold again
+                c.Do("click " + Ui + "/MenuPanel/buttonBack");
+                Sure(c, c.Until(() => c.Active("UI Root/Resolution/MessageBox(Clone)/buttonConfirm"), 5f));
+                c.Do("click UI Root/Resolution/MessageBox(Clone)/buttonConfirm");
+                Sure(c, c.Until(() => SceneName() == "main" && c.Active("UI Root/Resolution/MainPanel"), 30f));
+                Sure(c, Wait(c, () => UserInfo.Role.Gold == a.Gold, 3000));
             }
         }
 
