@@ -85,6 +85,8 @@ namespace GameServerStandIn
         public long gold, diamond, pearl;
         public int vipLevel, avatar, maxMultiple;
         public Dictionary<string, long> items;
+        // cannon skins owned from the start (the client shows no other way to get one)
+        public int[] skins;
     }
 
     /// <summary>

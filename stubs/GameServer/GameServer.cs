@@ -214,6 +214,7 @@ namespace GameServerStandIn
             {
                 foreach (var kv in nu.items) a.Items[int.Parse(kv.Key)] = kv.Value;
             }
+            if (nu.skins != null) a.Skins.UnionWith(nu.skins);
             if (Content.welcomeMails != null)
             {
                 foreach (MailConfig m in Content.welcomeMails) AddMail(a, m.type, m.title, m.contentText, m.itemList);

@@ -666,11 +666,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSkinTabPutsAnOwnedSkinOnTheCannon()
+        public void TheSkinTabPutsANewUsersSkinOnTheCannon()
         {
             using (Client c = new Client(fixture))
             {
-                Account a = EnterRoom(c, "byskin", x => x.Skins.Add(84));
+                Account a = EnterRoom(c, "byskin");
                 Sure(c, c.Until(() => Demo.Common.Model.UserCannons.skinList.Contains(84), 5f));
                 c.Do("click " + Ui + "/ButtonPanel/ChangePaoButton");
                 Sure(c, c.Until(() => c.Active("UI Root/Resolution/PaoChange/buttonSkinTab"), 5f));
