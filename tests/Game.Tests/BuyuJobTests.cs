@@ -931,7 +931,7 @@ namespace Game.Tests
                         Sure(c, Wait(c, () => (boss = FishBase.fishMap.Values.FirstOrDefault(f => f != null && f.fishType == 404)) != null, 4000));
                         // with its notice (225)
                         Sure(c, c.Until(() => c.Find("UI Root/Resolution/3DGameObject/Water").transform.Cast<Transform>()
-                            .Any(t => t.GetComponents<FishNotice>().Length > 0 && Label(t.gameObject, "labelFishName") == "冰龙"), 3f));
+                            .Any(t => t.GetComponents<FishNotice>().Length > 0 && Label(t.gameObject, "labelFishName") == "寒冰龙"), 3f));
                         // its time left (279 -> 280) runs on the countdown
                         Sure(c, Wait(c, () => BossCountDownPanel.GetOne() != null && BossCountDownPanel.GetOne().GetRestSeconds() > 0, 3000));
                         Assert.True(Count(c, mark, Packet(279)) > 0);

@@ -125,6 +125,7 @@ namespace Game.Tests
             c.Do("click " + Menu + "ButtonVipDesc");
             c.Do("click " + Res + "VipDescriptionPanel(Clone)/ChargeButton");
             Assert.True(c.Until(() => c.Active(Res + "bydjsLiBaoPanel(Clone)"), 2f));
+            Assert.Equal("礼品原价：10元宝", Text(c, Res + "bydjsLiBaoPanel(Clone)/iconNum1[4]"));
             c.Do("click " + Res + "bydjsLiBaoPanel(Clone)/CloseBtn[0]");
             Assert.True(c.Until(() => c.Active(Mall), 2f));
         }
@@ -1175,7 +1176,7 @@ namespace Game.Tests
                 c.Do("click " + Res + "MessageBox(Clone)/buttonConfirm");
                 Assert.True(c.Until(() => c.Active(Res + "openGift(Clone)"), 5f));
                 Assert.Equal(15000, a.Gold);
-                Assert.Equal(8, a.Items[95]);
+                Assert.Equal(5, a.Items[97]);
                 Assert.Equal("2", a.ActivityRewardsTaken[4]);
             }
         }
