@@ -687,15 +687,21 @@ namespace Game.Tests
                 }, 10f));
                 c.Do("click UI Root/Resolution/jingDianPanel/ButtonXinShou");
                 const string guide = "UI Root/Resolution/BeginnersGuide(Clone)/";
-                // each step's panel (some come after a delay, GlobalTaskQueue), then its button
+                // each step's panel (some come after a delay, GlobalTaskQueue) with its tip's text,
+                // then its button
                 Action<int> step = n =>
                 {
                     Sure(c, Wait(c, () => c.Active(guide + "step" + n), 10000));
+                    Sure(c, c.Until(() => c.Find(guide + "tipsLabel").GetComponent<UILabel>().text.Length > 0, 5f));
                     c.Step(2);   // a new guide window wires its buttons in Start
                     c.Do("click " + guide + "step" + n + "Button");
                 };
+                // the player takes a while: the next multiple's tab, opened on entering, stays open
+                // past its 3 s (NextBeishuPanel.autoCloseDetail)
+                Sure(c, Wait(c, () => c.Active(guide + "step1"), 10000));
+                Sure(c, c.Until(() => c.Find(Ui + "/NextBeishu/buttonJieSuo").transform.localPosition.x == -320, 10f));
+                c.Step(100);
                 step(1);   // shoot the guide's fish: 258 -> 259 pays it
-                Sure(c, c.Until(() => c.Find(guide + "tipsLabel").GetComponent<UILabel>().text.Length > 0, 10f));
                 step(2);   // unlock the next multiple
                 step(3);   // the gold fish: lock
                 step(4);   // tap it: locked fire, 258 -> 259

@@ -26,6 +26,12 @@ public class TypewriterEffect : MonoBehaviour
         mActive = true;
     }
 
+    // hidden or destroyed while typing, it leaves the label its whole text, not a cut-off one
+    void OnDisable()
+    {
+        if (mActive && !mReset && mLabel != null) mLabel.text = mFullText;
+    }
+
     void TakeText()
     {
         mReset = false;

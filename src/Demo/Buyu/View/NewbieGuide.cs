@@ -10,8 +10,8 @@ namespace Demo.Buyu.View
     /// <summary>
     /// The newbie guide's part in the fishing room, step by step with Window_BeginnerGuide's tips
     /// and buttons: 1 on entering, a small fish comes and a tip says fire (tips1) -> on a hit, ask
-    /// for the kill (258), 259 brings the coins -> open the next cannon multiple; with enough
-    /// diamonds Step2 tips to upgrade (tips2) -> multiple raised tip (tips3) -> Step4 a bonus shark
+    /// for the kill (258), 259 brings the coins -> the next cannon multiple's tab opens (if shut) and
+    /// Step2 tips to upgrade (tips2) -> multiple raised tip (tips3) -> Step4 a bonus shark
     /// comes (tips4) -> Step5 tip to lock (tips5) -> Step5_1 tap the fish (tips5_1) -> LockGoldFish
     /// locks and auto fires, after a while asks for the kill (258) -> Step6 coins and draw tip
     /// (tips6) -> Step7 done (tips7) -> SetNewbieState(false).
@@ -175,7 +175,7 @@ namespace Demo.Buyu.View
         }
 
         /// <summary>
-        /// Enough diamonds for the next cannon multiple (NextBeishuPanel): tips to upgrade.
+        /// After the first kill (Step6; NextBeishuPanel again with enough diamonds): tips to upgrade.
         /// </summary>
         public static void Step2()
         {
@@ -238,6 +238,7 @@ namespace Demo.Buyu.View
                 {
                     next.OpenDetail();
                 }
+                Step2();
             }
             else if (phase == Phase.WaitGoldKill)
             {
