@@ -279,11 +279,13 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// After a catch: the bounty's count; the mech boss caught ends its event.
+        /// After a catch: the bounty's count; the boss fish caught has no time left (280); the mech
+        /// boss caught ends its event.
         /// </summary>
         private void OnCaught(Session s, LiveFish f)
         {
             BountyCatch(s, f);
+            if (f.Type == 404 || f.Type == 405) Broadcast(280, 0f);
             if (f.Type == 450 && MechBossUntil != DateTime.MaxValue) EndMechBoss();
         }
 
