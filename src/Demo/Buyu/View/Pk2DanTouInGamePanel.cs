@@ -8,8 +8,10 @@ namespace Demo.Buyu.View
 {
     /// <summary>
     /// Head-to-head (warhead race) panel in the fishing room: total bullets and race length come
-    /// from the race info (4); no more firing once the countdown hits 0 or the server pushes race
-    /// end (25). During the race it asks every few seconds for time left and ranking (26/28).
+    /// from the race info (4); it shows the bullets left, which the shots count down on
+    /// DaJiangInGamePanel as in the big prize (Pao.SendFireCMD, 216); no more firing once the
+    /// countdown hits 0 or the server pushes race end (25). During the race it asks every few
+    /// seconds for time left and ranking (26/28).
     /// </summary>
     public class Pk2DanTouInGamePanel : MonoBehaviour
     {
@@ -53,9 +55,10 @@ namespace Demo.Buyu.View
             {
                 finishPanel.SetActive(false);
             }
-            if (labelBulletNum != null)
+            if (DaJiangInGamePanel.GetOne() != null)
             {
-                labelBulletNum.text = TotalBulletNum.ToString();
+                DaJiangInGamePanel.GetOne().currentBulletNum = TotalBulletNum;
+                DaJiangInGamePanel.GetOne().UpdateBulletNumInfo();
             }
             InvokeRepeating("RequestRaceState", 1f, RefreshInterval);
         }
@@ -88,6 +91,10 @@ namespace Demo.Buyu.View
 
         void Update()
         {
+            if (labelBulletNum != null && DaJiangInGamePanel.GetOne() != null)
+            {
+                labelBulletNum.text = DaJiangInGamePanel.GetOne().currentBulletNum.ToString();
+            }
             int remain = GetRemainSeconds();
             if (remain != lastRemain)
             {
