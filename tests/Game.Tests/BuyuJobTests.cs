@@ -931,15 +931,39 @@ namespace Game.Tests
                         bot.Hit(9, id);
                         Sure(c, Wait(c, () => !FishBase.fishMap.ContainsKey(id) || FishBase.fishMap[id].m_dead, 3000));
                         Assert.True(bot.Account.Caught.ContainsKey(404));
+                        Sure(c, c.Until(() => BossCountDownPanel.GetOne().GetRestSeconds() == 0 && !BossCountDownPanel.GetOne().panel.activeSelf, 3f));
                     }
-                    // a tide, then the horn's window; a bounty for the table
+                    // a tide (its wave over the background), then the horn's window; a bounty for the
+                    // table, its three fish listed
                     lock (c.Server.Sync) { room.NextTide = DateTime.Now; room.NextBounty = DateTime.Now; }
                     Sure(c, Wait(c, () => Demo.Buyu.View.WaterWave.isWaving() && Demo.Common.View.JiXieBossPanel.GetOne().CanCallBoss
-                        && c.Active(Ui + "/TaskXuanShang/step1"), 3000));
+                        && c.Active(Ui + "/TaskXuanShang/step1") && c.Find(Ui + "/backgroundParent").transform.Cast<Transform>()
+                        .Any(t => t.GetComponents<UISprite>().Any(x => (x.spriteName ?? "").StartsWith("waterWave_"))), 3000));
+                    string[] bounty = c.Server.Content.events.bounty.requir.Split('|');
+                    Assert.Equal("0/" + bounty[2].Split(':')[1], Label(c.Find(Ui + "/TaskXuanShang"), "step4_fish_num[2]"));
+                    // the other player, at a seat past the first, catches the bounty's first fish: the
+                    // ranking marks their seat
+                    lock (c.Server.Sync)
+                    {
+                        int type = int.Parse(bounty[0].Split(':')[0]);
+                        LiveFish f = room.SpawnAs(c.Server.Content.fish.First(x => x.type == type), type, DateTime.Now.Ticks);
+                        room.Broadcast(207, FishRoom.FishMsg(f));
+                        room.Catch(c.Server.SessionOf(bot.Account.Id), f, 10);
+                    }
+                    int pit = User.GetInstance(bot.Account.Id, false).Pit;
+                    Assert.True(pit > 0);
+                    Sure(c, Wait(c, () => c.Active(Ui + "/TaskXuanShang/step4_site[" + pit + "]")
+                        && Label(c.Find(Ui + "/TaskXuanShang"), "step4_site_num[" + pit + "]") == "1", 3000));
                     c.Do("click " + Ui + "/JiXieBossPanel/buttonCallSRY");
                     Sure(c, Wait(c, () => c.Active(Ui + "/JiXieBossPanel/JixieBossGameObjects") && FishOfType(450) && FishOfType(451), 4000));
                     Assert.Equal(0, a.Items[105]);
                     Assert.False(Demo.Common.View.JiXieBossPanel.GetOne().CanCallBoss);
+                    // a hit on a minion: it eats the shot and grows
+                    JixieXiao minion = FishBase.fishMap.Values.OfType<JixieXiao>().FirstOrDefault(f => !f.m_dead && f.fishType == 451);
+                    Sure(c, minion != null);
+                    bot.Fire(1.2f, 10);
+                    bot.Hit(10, minion.id);
+                    Sure(c, Wait(c, () => minion.fishType == 452 && minion.jinbi.activeSelf, 3000));
                     // its time is up: the boss and its minions go
                     lock (c.Server.Sync) { room.MechBossUntil = DateTime.Now; }
                     Sure(c, Wait(c, () => !c.Active(Ui + "/JiXieBossPanel/JixieBossGameObjects") && !FishOfType(451), 4000));
@@ -1007,7 +1031,8 @@ namespace Game.Tests
                     c.Do("mouse 960 700");
                     Sure(c, Wait(c, () => { c.Do("click " + Ui + "/MousePos"); return Count(c, mark, Packet(214)) > 0; }, 3000));
                     const string bullets = Ui + "/DaJiangInGamePanel/widgetBulletNum/labelCurrent";
-                    Sure(c, Wait(c, () => c.Find(bullets).GetComponent<UILabel>().text == s.Seat.BulletsLeft.ToString(), 3000));
+                    Sure(c, Wait(c, () => c.Find(bullets).GetComponent<UILabel>().text == s.Seat.BulletsLeft.ToString()
+                        && Label(c.Find(Ui + "/Pk2DanTouInGamePanel"), "labelBulletNum") == s.Seat.BulletsLeft.ToString(), 3000));
                     Assert.Equal(c.Server.Content.pk2.bulletCount - Count(c, mark, Packet(214)), s.Seat.BulletsLeft);
                     Sure(c, c.Until(() => c.Find(Ui + "/Pk2DanTouRankListPanel/labelMyRank").GetComponent<UILabel>().text == "1", 10f));
                     // the round's time is up: ranked (both 0: the first account wins), the rank reward paid
