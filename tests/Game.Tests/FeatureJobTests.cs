@@ -1062,9 +1062,11 @@ namespace Game.Tests
                 Assert.True(c.Until(() => { c.Do("click " + Menu + "ButtonTask"); return c.Active(Tasks); }, 5f));
                 c.Do("click " + Tasks + "/aaaaaa/TaskSubmit");
                 Assert.True(c.Until(() => Text(c, Tasks + "/labelDailyActivePointNum") == "10" && c.Active(Tasks + "/zzzzz/Geted"), 5f));
-                // the first box (more points) is not yet reached
-                Assert.True(int.Parse(Text(c, Tasks + "/TreasureBox[0]/labelActivePoint")) > 10);
-                Assert.False(c.Active(Tasks + "/TreasureBox[0]/spriteCanGet"));
+                // the first box (10 points) is reached, the second (more points) not yet
+                Assert.Equal("10", Text(c, Tasks + "/TreasureBox[0]/labelActivePoint"));
+                Assert.True(c.Active(Tasks + "/TreasureBox[0]/spriteCanGet"));
+                Assert.True(int.Parse(Text(c, Tasks + "/TreasureBox[1]/labelActivePoint")) > 10);
+                Assert.False(c.Active(Tasks + "/TreasureBox[1]/spriteCanGet"));
             }
             using (Client c = new Client(fixture))
             {
