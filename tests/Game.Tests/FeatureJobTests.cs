@@ -878,8 +878,9 @@ namespace Game.Tests
                 c.Server.Content.forgeChance = 0;
                 try
                 {
-                    Assert.True(c.Until(() => c.Active(forge + "CatalystNumCheckBox/Sprite"), 5f));
-                    c.Do("click " + forge + "CatalystNumCheckBox");
+                    // the window ticks the box once it shows enough catalyst in the bag
+                    Assert.True(c.Until(() => Text(c, forge + "Catalyst/num").StartsWith("[FFF272FF]1000002/"), 5f));
+                    Assert.True(c.Until(() => { c.Do("click " + forge + "CatalystNumCheckBox"); return !c.Active(forge + "CatalystNumCheckBox/Sprite"); }, 5f));
                     c.Do("click " + forge + "submit");
                     Assert.True(c.Until(() => c.Active(Res + "ForgePaoResultPane(Clone)") && a.Diamond == 300, 5f));
                 }
@@ -1114,8 +1115,7 @@ namespace Game.Tests
                 c.Do("click " + win + "widget");
                 Assert.Equal("领取奖励", Text(c, win + "ButtonSubmit/Label"));
                 c.Do("click " + win + "ButtonSubmit");
-                Assert.True(c.Until(() => a.TomorrowTaken.Contains(2), 5f));
-                Assert.Equal(22000, a.Gold);
+                Assert.True(c.Until(() => a.TomorrowTaken.Contains(2) && a.Gold == 22000, 5f));
                 // the next is day 3's behind the countdown
                 Assert.True(c.Until(() => Text(c, win + "ButtonSubmit/Label") == "我知道了", 5f));
             }
