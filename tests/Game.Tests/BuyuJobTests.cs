@@ -125,17 +125,17 @@ namespace Game.Tests
 
         // The mouse on a point of the table: the console's mouse is in screen pixels, the fish in the
         // 1920x1080 design space (the loading scene sets the window to 1600x900; PositionUtil.RealPos2Default).
-        static string MouseOn(Vector3 p)
+        internal static string MouseOn(Vector3 p)
         {
             return "mouse " + (int)(p.x * Screen.width / Demo.Lib.PositionUtil.DefaultWidth) + " " + (int)(p.y * Screen.height / Demo.Lib.PositionUtil.DefaultHeight);
         }
 
-        // A live fish well inside the screen, or null.
-        static FishBase FishOnScreen()
+        // A live fish (of those kept by which) well inside the screen, or null.
+        internal static FishBase FishOnScreen(Func<FishBase, bool> which = null)
         {
             foreach (FishBase f in FishBase.fishMap.Values)
             {
-                if (f == null || f.m_dead) continue;
+                if (f == null || f.m_dead || which != null && !which(f)) continue;
                 Vector3 p = f.GetFishPos();
                 if (p.x > 300 && p.x < 1620 && p.y > 300 && p.y < 900) return f;
             }
@@ -803,7 +803,7 @@ namespace Game.Tests
             return new Restore(() => c.Server.CatchScale = old);
         }
 
-        sealed class Restore : IDisposable
+        internal sealed class Restore : IDisposable
         {
             readonly Action undo;
             public Restore(Action undo) { this.undo = undo; }

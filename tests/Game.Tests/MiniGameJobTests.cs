@@ -601,38 +601,48 @@ namespace Game.Tests
                 Assert.True(c.Until(() => UserInfo.Role.Gold == Gold(c, a), 10f), "gold not taken from the server");
                 // my gold on the cannon
                 Assert.True(c.Until(() => Label(c, Pt + "Pao/labelCurrGold") == Gold(c, a).ToString(), 5f), "gold not shown");
-                // the fishing run is the client's alone (no server): the task count stands for the fish shot
-                var asm = typeof(Demo.PaTa.View.Director).Assembly;
-                Func<string, object> model = n => asm.GetType(n).BaseType.GetProperty("Instance").GetValue(null);
-                object game = model("Demo.PaTa.Model.PaTaGameModel");
-                long goal = (long)model("Demo.PaTa.Model.PaTaConfigModel").GetType().GetMethod("GetTaskFishNum").Invoke(model("Demo.PaTa.Model.PaTaConfigModel"), new object[] { 0 });
-                game.GetType().GetMethod("SetTaskNum").Invoke(game, new object[] { (int)goal });
-                Assert.True(Wait(c, () => c.Active(Pt + "panelAward/itemPrefab(Clone)/SpriteBox"), 10), "no award boxes");
+                // the floor's task as its panel shows it: the fish to catch, and caught/goal
+                string target = c.Find(Pt + "panelTask/spriteTargetFish").GetComponent<UISprite>().spriteName;
+                Assert.StartsWith("0/", Label(c, Pt + "panelTask/labelProgress"));
+                string goal = Label(c, Pt + "panelTask/labelProgress").Substring(2);
+                // aim at a task fish and fire (each hit kills at the floor's chance, client-side)
+                // until the floor is cleared and its award boxes come. The fire rate is kept on the
+                // wall clock (MousePos.Fire), which the frames outrun: raised, a shot goes at each
+                // of the fire loop's polls (0.05 s of game time)
+                int rate = Demo.PaTa.View.MousePos.bulletPerSec;
+                Demo.PaTa.View.MousePos.bulletPerSec = 100;
+                using (new BuyuJobTests.Restore(() => Demo.PaTa.View.MousePos.bulletPerSec = rate))
+                    Assert.True(c.Until(() =>
+                    {
+                        Demo.Buyu.View.FishBase f = BuyuJobTests.FishOnScreen(x => Demo.Buyu.View.FishBase.FishImg[(FishType)x.GetFishType()] == target);
+                        if (f != null)
+                        {
+                            c.Do(BuyuJobTests.MouseOn(f.GetFishPos()));
+                            c.Do("click " + Pt + "MousePos");
+                        }
+                        return c.Active(Pt + "panelAward/itemPrefab(Clone)/SpriteBox");
+                    }, 180f), "no award boxes");
+                Assert.Equal(goal + "/" + goal, Label(c, Pt + "panelTask/labelProgress"));
                 c.Do("click " + Pt + "panelAward/itemPrefab(Clone)/SpriteBox");
                 Assert.True(Wait(c, () => c.Active(Pt + "panelAward/ButtonBiBei"), 10), "box not opened");
-                MiniGames.AwardPick pick;
-                lock (c.Server.Sync) pick = c.Server.MiniTables.Values.SelectMany(t => t.Players).Single(p => p.Account == a).MiniRound.PaTaAward;
+                // the opened box shows what it holds: "x" and its number
+                long num = long.Parse(Label(c, Pt + "panelAward/itemPrefab(Clone)/icon/num").Substring(1));
                 // double-up: the box flies up and the dice open on it
                 c.Do("click " + Pt + "panelAward/ButtonBiBei");
                 Assert.True(Wait(c, () => c.Active(Pt + "panelBiBei/YaZhuButtons/buttonDa"), 10), "the double-up never opened");
-                Assert.Equal("+" + pick.Num, Label(c, Pt + "panelBiBei/labelNum"));
+                Assert.Equal("+" + num, Label(c, Pt + "panelBiBei/labelNum"));
                 c.Do("click " + Pt + "panelBiBei/YaZhuButtons/buttonDa");
                 Assert.False(c.Active(Pt + "panelBiBei/YaZhuButtons"));
-                int multi = 0;
-                Assert.True(Wait(c, () =>
+                Assert.True(Wait(c, () => c.Active(Pt + "panelMen") || c.Active(Pt + "panelBiBei/buttonGet"), 15), "no double-up result");
+                if (c.Active(Pt + "panelBiBei/buttonGet"))
                 {
-                    lock (c.Server.Sync) multi = c.Server.MiniTables.Values.SelectMany(t => t.Players).Single(p => p.Account == a).MiniRound.PaTaMulti;
-                    return multi == 0 ? c.Active(Pt + "panelMen") : c.Active(Pt + "panelBiBei/buttonGet");
-                }, 15), "no double-up result");
-                if (multi > 0)
-                {
-                    // collect: the doubled box is paid and the doors come
-                    Assert.Equal("+" + pick.Num * multi, Label(c, Pt + "panelBiBei/labelNum"));
-                    long before;
-                    lock (c.Server.Sync) before = pick.ItemId == 1 ? a.Gold : pick.ItemId == 3 ? a.Diamond : a.Items.TryGetValue(pick.ItemId, out long n) ? n : 0;
+                    // won: the box doubled; collect: it is paid (gold, diamonds or an item) and the doors come
+                    Assert.Equal("+" + num * 2, Label(c, Pt + "panelBiBei/labelNum"));
+                    Func<long> holdings = () => { lock (c.Server.Sync) return a.Gold + a.Diamond + a.Items.Values.Sum(); };
+                    long before = holdings();
                     c.Do("click " + Pt + "panelBiBei/buttonGet");
                     Assert.True(Wait(c, () => c.Active(Pt + "panelMen"), 10), "no doors");
-                    lock (c.Server.Sync) Assert.Equal(before + pick.Num * multi, pick.ItemId == 1 ? a.Gold : pick.ItemId == 3 ? a.Diamond : a.Items[pick.ItemId]);
+                    Assert.Equal(before + num * 2, holdings());
                 }
                 // a door: the server's next floor starts
                 c.Do("click " + Pt + "panelMen/menArray[1]");
