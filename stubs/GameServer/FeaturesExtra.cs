@@ -20,7 +20,7 @@ namespace GameServerStandIn
         {
             Account a = s.Account;
             GameServer server = s.Server;
-            s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.SentCrystals = Have(a, server.Content.petRoom.crystalItem + ":0"));
+            s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.SentCrystals = Crystals(server, a));
             s.SendList(Message_First_CMD.CMD_TASK_7DAYS_CONFIG_REP, SevenDays(server, a));
             s.Send(Message_First_CMD.CMD_ACTIVITY_HAPPYSEVENDAYS_CONFIG_REP, Tomorrow(server, a));
             EnsureTitles(server, a);
@@ -37,6 +37,14 @@ namespace GameServerStandIn
             foreach (JObject act in server.Content.activities) a.SentActivityProgress[(int)act["id"]] = ActivityProgress(a, act);
         }
 
+        // the dragon crystals: the bag's petRoom.crystalItem
+        static long Crystals(GameServer server, Account a)
+        {
+            long n;
+            a.Items.TryGetValue(server.Content.petRoom.crystalItem, out n);
+            return n;
+        }
+
         /// <summary>
         /// After each package of the user: the dragon crystals, daily-task and activity progress that
         /// changed (CMD_LONGJING_REMIAN_REP, CMD_DAILYTASK_COMPLETE, CMD_ACTIVITY_USER_PROGRESS_UPD).
@@ -46,7 +54,7 @@ namespace GameServerStandIn
             Account a = s.Account;
             if (a == null) return;
             GameServer server = s.Server;
-            long crystals = Have(a, server.Content.petRoom.crystalItem + ":0");
+            long crystals = Crystals(server, a);
             if (crystals != a.SentCrystals) s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.SentCrystals = crystals);
             foreach (DailyTaskEntry t in server.Content.dailyTasks)
             {
@@ -88,10 +96,10 @@ namespace GameServerStandIn
                 // ------------------------------------------------ dragon crystal (the bag's petRoom.crystalItem):
                 // exchangeCrystals make one platinum warhead (Window_ForgePao.OnBtuGuidedMissile, MoJingModel.BaiJinDaoDanItemId)
                 case Message_First_CMD.CMD_LONGJING_REMIAN_REQ:
-                    s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.SentCrystals = Have(a, c.petRoom.crystalItem + ":0"));
+                    s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.SentCrystals = Crystals(server, a));
                     return true;
                 case Message_First_CMD.CMD_LONGJING_TO_DAODAN_REQ:
-                    if (Have(a, c.petRoom.crystalItem + ":0") < c.petRoom.exchangeCrystals) s.Send(Message_First_CMD.CMD_LONGJING_TO_DAODAN_REP, FishRoom.Ok(false, "龙晶不足"));
+                    if (Crystals(server, a) < c.petRoom.exchangeCrystals) s.Send(Message_First_CMD.CMD_LONGJING_TO_DAODAN_REP, FishRoom.Ok(false, "龙晶不足"));
                     else
                     {
                         a.AddItem(c.petRoom.crystalItem, -c.petRoom.exchangeCrystals);

@@ -51,6 +51,14 @@ namespace GameServerStandIn
             }
 
             protected virtual void TickExtra(DateTime now) { }
+            /// <summary>
+            /// When results held back for the client's phase of seconds go out: within the result
+            /// phase, a second before its end at the latest.
+            /// </summary>
+            protected static DateTime SettleAfter(int seconds)
+            {
+                return DateTime.Now.AddSeconds(Math.Min(seconds, Math.Max(0, ResultSeconds - 1)));
+            }
             protected abstract void StartBet();
             protected abstract void Settle();
             /// <summary>
@@ -238,7 +246,7 @@ namespace GameServerStandIn
                 Records.Add(rec);
                 foreach (Session p in Players) p.SendGameList(208, deal);
                 // the results after the client's compare phase, and the pause after them
-                settleAt = DateTime.Now.AddSeconds(Math.Min(CompareSeconds, Math.Max(0, ResultSeconds - 1)));
+                settleAt = SettleAfter(CompareSeconds);
                 PhaseEnd = settleAt.AddSeconds(ResultSeconds);
             }
 
@@ -526,7 +534,7 @@ namespace GameServerStandIn
                 r.zxhType = Server.Rng.Next(10) == 0 ? 2 : Server.Rng.Next(2);
                 r.isNormal = r.colorType < 3 && r.animalType < 4 ? 1 : 0;
                 pending = r;
-                settleAt = DateTime.Now.AddSeconds(Math.Min(SettleDelaySeconds, Math.Max(0, ResultSeconds - 1)));
+                settleAt = SettleAfter(SettleDelaySeconds);
                 foreach (Session p in Players) p.SendGameList(208, new List<FB.GameResult> { r });
                 Records.Add(new FB.GameResultLog { colorType = r.colorType, animalType = r.animalType, zxhType = r.zxhType });
             }

@@ -876,7 +876,7 @@ namespace Game.Tests
                 // without the catalyst a failure (the content's chance set to none) takes the rest and gives none back
                 int chance = c.Server.Content.forgeChance;
                 c.Server.Content.forgeChance = 0;
-                try
+                using (new BuyuJobTests.Restore(() => c.Server.Content.forgeChance = chance))
                 {
                     // the window ticks the box once it shows enough catalyst in the bag
                     Assert.True(c.Until(() => Text(c, forge + "Catalyst/num").StartsWith("[FFF272FF]1000002/"), 5f));
@@ -884,7 +884,6 @@ namespace Game.Tests
                     c.Do("click " + forge + "submit");
                     Assert.True(c.Until(() => c.Active(Res + "ForgePaoResultPane(Clone)") && a.Diamond == 300, 5f));
                 }
-                finally { c.Server.Content.forgeChance = chance; }
                 Assert.Equal(string.Empty, Text(c, Res + "ForgePaoResultPane(Clone)/Rebate1"));
                 Assert.Equal(1000002, a.Items[15]);
                 Assert.Equal(1000, a.MaxMultiple);
