@@ -265,7 +265,7 @@ namespace Demo.Lib
                 case OPTION_TYPE.open_jingjichang:
                     {
                         UniWebDemo.OnOutClose();
-                        // The arena, head-to-head and race cases all go through the hall controller
+                        // The arena, 1v1 and race cases all go through the hall controller
                         // singleton.
                         HallController.GetOne().ShowJingJiChangPanel();
                     } break;

@@ -91,7 +91,7 @@ namespace Demo.Common.Network
     };
 
     /// <summary>
-    /// Race codes are explicit and continuous from 0 to 25. REPORT_USER_INFO is 25 here
+    /// Tournament codes are explicit and continuous from 0 to 25. REPORT_USER_INFO is 25 here
     /// against 9 and 11 in the other enums.
     /// </summary>
     public enum Message_BuYu_Race

@@ -6,7 +6,7 @@ using Demo.Lib;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// In-game overlay for the big prize: score, bullets left and the daily reward marker.
+    /// In-game overlay for the tournament: score, bullets left and the daily reward marker.
     /// </summary>
     public class DaJiangInGamePanel : MonoBehaviour
     {

@@ -9,7 +9,7 @@ using System;
 namespace Demo.Common.View
 {
     /// <summary>
-    /// Big prize lobby: the player's score and rank, last winner, entry cost and paged prize list,
+    /// Tournament lobby: the player's score and rank, last winner, entry cost and paged prize list,
     /// three per page.
     /// </summary>
     public class DaJiangPanel : MonoBehaviour
@@ -175,7 +175,7 @@ namespace Demo.Common.View
         void enterGame(GameObject go)
         {
 
-            // 300 is the game id passed for the big prize room.
+            // 300 is the game id passed for the tournament room.
             GameListPanel.enterGame(300);
         }
 

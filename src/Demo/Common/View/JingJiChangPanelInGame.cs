@@ -34,7 +34,7 @@ namespace Demo.Common.View
         }
         void on8Ren(GameObject go)
         {
-            // Leaves the table and sets needShowPanel so that the hall opens the race
+            // Leaves the table and sets needShowPanel so that the hall opens the eight-player
             // panel when it loads.
             GameCommonRequestSender.Request_LEAVE_GAME_TABLE_REQUEST();
             HallController.needShowPanel = ShowPanel.ShowPanel_JJC8Ren;
@@ -50,7 +50,7 @@ namespace Demo.Common.View
         void onDaJiang(GameObject go)
         {
             GameCommonRequestSender.Request_LEAVE_GAME_TABLE_REQUEST();
-            // Same as on8Ren, but the hall opens the big prize panel.
+            // Same as on8Ren, but the hall opens the grand-prix panel.
             HallController.needShowPanel = ShowPanel.ShowPanel_DaJiangSai;
             UserCommitBtn.CommitCheckBtn(CommitButtonType.GrandPrixBtn, 1);
         }
