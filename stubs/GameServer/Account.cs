@@ -66,9 +66,6 @@ namespace GameServerStandIn
         public int TitleId;
         // coin goods whose first-purchase double was paid
         public readonly HashSet<int> MallDoubled = new HashSet<int>();
-        // yuanbao and the first-charge goods bought: only a payment brings them, never here
-        public long PcYuanbao;
-        public readonly List<int> FirstChargeBought = new List<int>();
         // daily-task (by task id) and activity (by id) progress the client was last told
         public readonly Dictionary<int, int> SentTaskProgress = new Dictionary<int, int>();
         public readonly Dictionary<int, int> SentActivityProgress = new Dictionary<int, int>();

@@ -83,12 +83,6 @@ namespace GameServerStandIn
                     a.PayRequests.Add(cmd.ToString());
                     s.Send(Message_First_CMD.CMD_DEP_GOT_SIGN_FAILED_REP, FishRoom.Ok(false, "订单未支付"));
                     return true;
-                case Message_First_CMD.CMD_YUANBAO_PC_GETNUM_REQ:
-                    s.Send(Message_First_CMD.CMD_YUANBAO_PC_GETNUM_REP, a.PcYuanbao);
-                    return true;
-                case Message_First_CMD.CMD_GET_FIRSTCHARGE_LIST_REQ:
-                    s.SendList(Message_First_CMD.CMD_GET_FIRSTCHARGE_LIST_REP, a.FirstChargeBought);
-                    return true;
 
                 case Message_First_CMD.CMD_REALNAME_VERIFY_REQ:
                     {

@@ -46,16 +46,15 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// After each package of the user: the dragon crystals, daily-task and activity progress that
-        /// changed (CMD_LONGJING_REMIAN_REP, CMD_DAILYTASK_COMPLETE, CMD_ACTIVITY_USER_PROGRESS_UPD).
+        /// After each package of the user: daily-task and activity progress, then the dragon crystals
+        /// (a wheel task can pay them), that changed (CMD_DAILYTASK_COMPLETE,
+        /// CMD_ACTIVITY_USER_PROGRESS_UPD, CMD_LONGJING_REMIAN_REP).
         /// </summary>
         public static void AfterPacket(Session s)
         {
             Account a = s.Account;
             if (a == null) return;
             GameServer server = s.Server;
-            long crystals = Crystals(server, a);
-            if (crystals != a.SentCrystals) s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.SentCrystals = crystals);
             foreach (DailyTaskEntry t in server.Content.dailyTasks)
             {
                 int now = Math.Min(t.requirNum, a.Progress(t.taskType)), sent;
@@ -81,6 +80,8 @@ namespace GameServerStandIn
                     }
                 }
             }
+            long crystals = Crystals(server, a);
+            if (crystals != a.SentCrystals) s.Send(Message_First_CMD.CMD_LONGJING_REMIAN_REP, a.SentCrystals = crystals);
         }
 
         /// <summary>

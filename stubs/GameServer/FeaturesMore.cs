@@ -298,9 +298,6 @@ namespace GameServerStandIn
                 case Message_First_CMD.CMD_GET_USERACTION_REQ:
                     s.Send(Message_First_CMD.CMD_GET_USERACTION_REP, server.Content.userActionReport);
                     return true;
-                case Message_First_CMD.CMD_BINDPHONE_STATUS_REQ:
-                    s.Send(Message_First_CMD.CMD_BINDPHONE_STATUS_REP, server.Content.bindPhoneOpen);
-                    return true;
                 case Message_First_CMD.CMD_XIAOYOUXI_STATUS_REQ:
                     s.SendList(Message_First_CMD.CMD_XIAOYOUXI_STATUS_REP, server.Content.games.Where(g => g.gameType >= 10000).Select(g => g.gameType));
                     return true;

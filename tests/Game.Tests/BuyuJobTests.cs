@@ -229,9 +229,9 @@ namespace Game.Tests
                 Assert.True(paid > 0);
                 // the label follows the coins: the payout shows once they have flown (3 s)
                 Sure(c, Wait(c, () => Label(RolePao().gameObject, "labelCurrGold") == a.Gold.ToString(), 6000));
-                // the catch reaches the wheel's first task: done, and its crystal is in the bag
+                // the catch reaches the wheel's first task: done, and its crystal is in the bag and the count
                 Sure(c, c.Until(() => Demo.Common.Activity.LotteryModel.GetOne(11).GetDicTaskInfo()[1].rewardGetStatus
-                    && UserItems.GetCountById(15) == 1, 5f));
+                    && UserItems.GetCountById(15) == 1 && MoJingModel.Instance.MoJingNum == 1, 5f));
             }
         }
 
