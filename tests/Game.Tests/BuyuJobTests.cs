@@ -659,9 +659,16 @@ namespace Game.Tests
                 c.Step(2);
                 c.Do("click UI Root/Resolution/PaoChange/buttonSkinTab");
                 Sure(c, c.Until(() => c.Active("UI Root/Resolution/PaoChange/grid/skin_84"), 5f));
+                Assert.Equal("花仙子", Label(c.Find("UI Root/Resolution/PaoChange/grid/skin_84"), "LabelName"));
                 c.Do("click UI Root/Resolution/PaoChange/grid/skin_84");
                 Sure(c, c.Until(() => RolePao().skinId == 84, 5f));
                 Assert.Equal(84, a.SkinId);
+                // the plain cannon in the tab puts it off
+                c.Do("click " + Ui + "/ButtonPanel/ChangePaoButton");
+                c.Do("click UI Root/Resolution/PaoChange/buttonSkinTab");
+                Assert.Equal("默认炮台", Label(c.Find("UI Root/Resolution/PaoChange/grid/skin_0"), "LabelName"));
+                c.Do("click UI Root/Resolution/PaoChange/grid/skin_0");
+                Sure(c, c.Until(() => RolePao().skinId == 0 && RolePao().spritePaotai.spriteName == "bottom_1", 5f));
             }
         }
 

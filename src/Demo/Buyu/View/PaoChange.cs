@@ -9,9 +9,10 @@ namespace Demo.Buyu.View
 {
     /// <summary>
     /// Cannon change window: the "cannon" tab lists owned cannons (default cannon 1 plus
-    /// UserCannons), picking one sends 208; the "skin" tab lists owned skins (the 261 list),
-    /// picking one sends 264. The server pushes the result to the cannon as 210 / 266. The unlock
-    /// button opens the cannon shop (UnlockPaoPanel) to buy cannons not owned.
+    /// UserCannons), picking one sends 208; the "skin" tab lists the plain cannon (skin 0) and the
+    /// owned skins (the 261 list), picking one sends 264. The server pushes the result to the
+    /// cannon as 210 / 266. The unlock button opens the cannon shop (UnlockPaoPanel) to buy
+    /// cannons not owned.
     /// </summary>
     public class PaoChange : MonoBehaviour
     {
@@ -109,9 +110,10 @@ namespace Demo.Buyu.View
             }
             else
             {
+                AddRow("skin_0", Cannons.getCannonById(Pao.GetRolePao().GetCannonId()).name, 0);
                 foreach (int skinId in UserCannons.skinList)
                 {
-                    AddRow("skin_" + skinId, "皮肤 " + skinId, skinId);
+                    AddRow("skin_" + skinId, Cannons.getSkinById(skinId).skinName, skinId);
                 }
             }
             if (grid != null && grid.GetComponent<UIGrid>() != null)
