@@ -26,6 +26,9 @@ namespace GameServerStandIn
             EnsureTitles(server, a);
             s.SendList(Message_First_CMD.CMD_TITLE_CONFIG_REP, TitleList(server));
             s.SendList(Message_First_CMD.CMD_TITLE_USERINFO_REP, a.Titles.Select(kv => new UserTitleInfo { titleId = kv.Key, limitTime = kv.Value }));
+            // the title in use, after the user's info (its handler puts it on the role)
+            s.Send(Message_First_CMD.CMD_GET_SELF_INFO_REP, Hall.SelfInfo(a));
+            s.Send(Message_First_CMD.CMD_TITLE_USER_NOW_USE_REP, a.TitleId);
             // The lucky bag is offered for luckyBagSeconds from the account's first day (the
             // client opens it and counts down; -1 closes it).
             long left = server.Content.luckyBagSeconds - (DateTime.Now.Ticks - a.CreateTicks) / TimeSpan.TicksPerSecond;

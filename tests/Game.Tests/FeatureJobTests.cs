@@ -916,10 +916,11 @@ namespace Game.Tests
         [Fact]
         public void TheUserInfoWindowChangesTheTitleAndATakenNickIsRefused()
         {
+            Account a;
             using (Client c = new Client(fixture))
             {
                 Account b = OtherAccount(c, "占名");
-                Account a = Login(c, "title", x => { x.Items[31] = 1; x.VipLevel = 1; });
+                a = Login(c, "title", x => { x.Items[31] = 1; x.VipLevel = 1; });
                 c.Server.Operator("window " + a.Name + " 21");
                 string info = Res + "UserInfoPanel(Clone)/";
                 Assert.True(Shown(c, info));
@@ -952,6 +953,13 @@ namespace Game.Tests
                 Assert.True(c.Until(() => HallJobTests.ToastShown("昵称已被使用"), 5f));
                 Assert.Equal(1, a.Items[31]);
                 Assert.NotEqual(b.Nick, a.Nick);
+            }
+            // a new login: the hall shows the title worn
+            using (Client c = new Client(fixture))
+            {
+                HallJobTests.Login(c, a.Name, "secret1");
+                Assert.True(c.Until(() => c.Active(Menu + "Sprite_UserTitle")
+                    && c.Find(Menu + "Sprite_UserTitle").GetComponent<UISprite>().spriteName == "userTitle_2", 5f));
             }
         }
 
