@@ -827,8 +827,8 @@ namespace GameServerStandIn
             UserGameInfo u = new UserGameInfo();
             u.userId = a.Id;
             u.nick = a.Nick;
-            u.title = string.Empty;
-            u.titleId = 0;
+            u.title = Server.Content.titles.Where(t => t.titleId == a.TitleId).Select(t => t.titleName).FirstOrDefault() ?? string.Empty;
+            u.titleId = a.TitleId;
             u.headImg = (uint)a.Avatar;
             u.gold = Purse(a);
             u.Diamond = a.Diamond;

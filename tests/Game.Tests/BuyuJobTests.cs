@@ -147,13 +147,14 @@ namespace Game.Tests
         {
             using (Client c = new Client(fixture))
             {
-                Account a = EnterRoom(c, "byin");
+                Account a = EnterRoom(c, "byin", x => x.TitleId = 1);
                 Session s;
                 lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
                 Assert.NotNull(s.Room);
                 Assert.Equal("Buyu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
                 GameObject seat = RolePao().gameObject;
                 Assert.Equal(a.Nick, RolePao().labelNick.text);
+                Assert.Equal("userTitle_1", RolePao().spriteTitle.spriteName);   // the title worn
                 Assert.Equal(a.Diamond.ToString(), Label(seat, "labelCurrZuan"));
                 int multiple = c.Server.Content.cannonMultiples[s.Seat.BulletType];
                 Sure(c, c.Until(() => Label(seat, "paoTypeScore") == multiple.ToString(), 5f));
