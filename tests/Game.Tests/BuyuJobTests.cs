@@ -147,13 +147,14 @@ namespace Game.Tests
         {
             using (Client c = new Client(fixture))
             {
-                Account a = EnterRoom(c, "byin");
+                Account a = EnterRoom(c, "byin", x => x.TitleId = 1);
                 Session s;
                 lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
                 Assert.NotNull(s.Room);
                 Assert.Equal("Buyu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
                 GameObject seat = RolePao().gameObject;
                 Assert.Equal(a.Nick, RolePao().labelNick.text);
+                Assert.Equal("userTitle_1", RolePao().spriteTitle.spriteName);   // the title worn
                 Assert.Equal(a.Diamond.ToString(), Label(seat, "labelCurrZuan"));
                 int multiple = c.Server.Content.cannonMultiples[s.Seat.BulletType];
                 Sure(c, c.Until(() => Label(seat, "paoTypeScore") == multiple.ToString(), 5f));
@@ -659,9 +660,16 @@ namespace Game.Tests
                 c.Step(2);
                 c.Do("click UI Root/Resolution/PaoChange/buttonSkinTab");
                 Sure(c, c.Until(() => c.Active("UI Root/Resolution/PaoChange/grid/skin_84"), 5f));
+                Assert.Equal("花仙子", Label(c.Find("UI Root/Resolution/PaoChange/grid/skin_84"), "LabelName"));
                 c.Do("click UI Root/Resolution/PaoChange/grid/skin_84");
                 Sure(c, c.Until(() => RolePao().skinId == 84, 5f));
                 Assert.Equal(84, a.SkinId);
+                // the plain cannon in the tab puts it off
+                c.Do("click " + Ui + "/ButtonPanel/ChangePaoButton");
+                c.Do("click UI Root/Resolution/PaoChange/buttonSkinTab");
+                Assert.Equal("默认炮台", Label(c.Find("UI Root/Resolution/PaoChange/grid/skin_0"), "LabelName"));
+                c.Do("click UI Root/Resolution/PaoChange/grid/skin_0");
+                Sure(c, c.Until(() => RolePao().skinId == 0 && RolePao().spritePaotai.spriteName == "bottom_1", 5f));
             }
         }
 
