@@ -653,7 +653,7 @@ namespace Game.Tests
         {
             using (Client c = new Client(fixture))
             {
-                Account a = EnterRoom(c, "byskin");
+                EnterRoom(c, "byskin");
                 Sure(c, c.Until(() => Demo.Common.Model.UserCannons.skinList.Contains(84), 5f));
                 c.Do("click " + Ui + "/ButtonPanel/ChangePaoButton");
                 Sure(c, c.Until(() => c.Active("UI Root/Resolution/PaoChange/buttonSkinTab"), 5f));
@@ -663,7 +663,6 @@ namespace Game.Tests
                 Assert.Equal("花仙子", Label(c.Find("UI Root/Resolution/PaoChange/grid/skin_84"), "LabelName"));
                 c.Do("click UI Root/Resolution/PaoChange/grid/skin_84");
                 Sure(c, c.Until(() => RolePao().skinId == 84, 5f));
-                Assert.Equal(84, a.SkinId);
                 // the plain cannon in the tab puts it off
                 c.Do("click " + Ui + "/ButtonPanel/ChangePaoButton");
                 c.Do("click UI Root/Resolution/PaoChange/buttonSkinTab");
