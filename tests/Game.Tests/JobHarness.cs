@@ -81,10 +81,6 @@ namespace Game.Tests
             Demo.Common.Model.UserInfo.isChongLian = false;
             Demo.Common.View.Window_Guest.autoLogin = false;
             typeof(Demo.Main).GetField("isForce", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-            // a new process has no server clock offset (ServerTime.TimeSycn); any second command 204
-            // sets one (RecvPool), and ShuiHuZhuan's gold reply is one: the tower's fish, sent on the
-            // local clock (PaTa FishCreator.sendFish), would then wait that offset to swim
-            typeof(Demo.Lib.ServerTime).GetField("offsetTicks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0L);
             // a test may end in a fishing room: its fish go as leaving the room empties the pool and the
             // fish lists (Director.CollectAll, FishBase.ClearAll); left there, they would be found for a new
             // fish of their id (FishBase.Create keeps the listed one) and by a tap (FishBase.GetFishByPos)

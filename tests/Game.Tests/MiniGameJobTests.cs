@@ -38,12 +38,18 @@ namespace Game.Tests
             c.Step(30);
             c.Do("click " + Res + "MainPanel/GameListPanel/GameObjectList[2]");
             Assert.True(c.Until(() => c.Active(Res + "SmallGamePanel"), 10f), "small-game panel not shown");
+            Open(c, type, root);
+            return a;
+        }
+
+        /// <summary>Enters the mini-game of this type from the hall's small-game panel; waits for its root in "SmallGame".</summary>
+        static void Open(Client c, GameType type, string root)
+        {
             string button = type == GameType.NiuNiu ? "ButtonNiuNiu" : type == GameType.NiuZai ? "ButtonNiuZai"
                 : type == GameType.SHZ ? "ButtonShuiHuZhuan" : type == GameType.ForestBall ? "ButtonForestBall" : "ButtonPaTa";
             c.Step(2);   // the panel's Start gives the buttons their handlers
             c.Do("click " + Res + "SmallGamePanel/" + button);
             Assert.True(c.Until(() => c.Active(Res + root), 30f), root + " not shown");
-            return a;
         }
 
         /// <summary>Runs frames until cond holds or realSeconds of wall time pass (the timed rounds are in real time).</summary>
@@ -589,7 +595,17 @@ namespace Game.Tests
         {
             using (Client c = new Client(fixture))
             {
-                Account a = Enter(c, GameType.PaTa, "PaTa");
+                // a ShuiHuZhuan win collected first: its reply (second command 204) is no time check,
+                // and the tower's fish, sent on the client's clock, swim at once
+                Account a = Enter(c, GameType.SHZ, "ShuiHuZhuan");
+                SpinUntil(c, a, "PanelRewardScore");
+                long won = Gold(c, a) + Demo.ShuiHuZhuan.View.ShuiHuZhuanController.Instance.winGold;
+                c.Do("click " + Shz + "PanelRewardScore/buttonGain");
+                Assert.True(c.Until(() => UserInfo.Role.Gold == won, 10f), "win not paid");
+                c.Do("click " + Shz + "panelUI/buttonExit");
+                AssertBackInHall(c, a);
+                Open(c, GameType.PaTa, "PaTa");
+                long gold = Gold(c, a);
                 Assert.True(c.Until(() => c.Active(Pt + "panelStart"), 10f));
                 c.Step(2);
                 c.Do("click " + Pt + "panelStart/ButtonStart");
@@ -597,7 +613,7 @@ namespace Game.Tests
                 Assert.True(c.Until(() => director.isBuYuing, 10f), "the floor did not start");
                 // the start pays the floor's fee
                 Assert.False(c.Active(Pt + "panelStart"));
-                Assert.Equal(20000 - MiniGames.Table.PaTaCost(1), Gold(c, a));
+                Assert.Equal(gold - MiniGames.Table.PaTaCost(1), Gold(c, a));
                 Assert.True(c.Until(() => UserInfo.Role.Gold == Gold(c, a), 10f), "gold not taken from the server");
                 // my gold on the cannon
                 Assert.True(c.Until(() => Label(c, Pt + "Pao/labelCurrGold") == Gold(c, a).ToString(), 5f), "gold not shown");

@@ -63,9 +63,9 @@ namespace Demo.Lib
                         continue;
                     }
                     NetPackage pack = new NetPackage(content);
-                    // Secondary command 204 carries a time check. The server clock is updated
-                    // before the packet reaches Manager and the heartbeat handler.
-                    if (pack.GetSecCmd() == 204)
+                    // In the fishing game secondary command 204 carries a time check. The server
+                    // clock is updated before the packet reaches Manager and the heartbeat handler.
+                    if (pack.GetSecCmd() == 204 && Demo.Common.Model.Game.GetOne().isPlayingBuyu())
                     {
                         CMDSTimeCheck uu = (CMDSTimeCheck)NetUtil.BytesToStruct(pack.GetContent(), 0, typeof(CMDSTimeCheck));
                         ServerTime.TimeSycn(uu);
