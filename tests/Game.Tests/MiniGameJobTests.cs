@@ -622,9 +622,9 @@ namespace Game.Tests
                 Assert.StartsWith("0/", Label(c, Pt + "panelTask/labelProgress"));
                 string goal = Label(c, Pt + "panelTask/labelProgress").Substring(2);
                 // aim at a task fish and fire (each hit kills at the floor's chance, client-side)
-                // until the floor is cleared and its award boxes come. The fire rate is kept on the
-                // wall clock (MousePos.Fire), which the frames outrun: raised, a shot goes at each
-                // of the fire loop's polls (0.05 s of game time)
+                // until the floor is cleared and its award boxes come. Raising the fire rate only
+                // speeds the test: it is kept on the wall clock (MousePos.Fire), which the frames
+                // outrun; raised, a shot goes at each of the fire loop's polls (0.05 s of game time)
                 int rate = Demo.PaTa.View.MousePos.bulletPerSec;
                 Demo.PaTa.View.MousePos.bulletPerSec = 100;
                 using (new BuyuJobTests.Restore(() => Demo.PaTa.View.MousePos.bulletPerSec = rate))
