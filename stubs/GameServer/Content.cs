@@ -143,7 +143,7 @@ namespace GameServerStandIn
 
     public class ItemEntry
     {
-        public int ID, ImgID, WorthGold, UseType, MaxCount, SortID;
+        public int ID, ImgID, WorthGold, UseType, MaxCount, SortID, GoodsId;
         public bool AllowTrade, AllowHecheng;
         public int TradeLimitVip, TradeCount;
         public string HechengCailiao;

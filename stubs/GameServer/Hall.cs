@@ -425,6 +425,7 @@ namespace GameServerStandIn
                 info.UseType = i.UseType;
                 info.MaxCount = i.MaxCount;
                 info.SortID = i.SortID;
+                info.GoodsId = i.GoodsId;
                 info.AllowTrade = i.AllowTrade;
                 info.TradeLimitVip = i.TradeLimitVip;
                 info.TradeCount = i.TradeCount;

@@ -673,9 +673,18 @@ namespace Game.Tests
             using (Client c = new Client(fixture))
             {
                 // floor 19's ticket is item 61 (the start panel's map)
-                Account a = Enter(c, GameType.PaTa, "PaTa", 61);
+                Account a = Enter(c, GameType.PaTa, "PaTa");
                 Assert.True(c.Until(() => c.Active(Pt + "panelStart"), 10f));
                 c.Step(2);
+                // with no ticket the box offers to buy one: the ticket's goods, for diamonds
+                c.Do("click " + Pt + "panelStart/ButtonBossEnter[4]");
+                Assert.True(c.Until(() => c.Active(Res + "MessageBoxA(Clone)"), 5f), "no buy offered");
+                Assert.Equal("您当前拥有的挑战券不足，是否前往购买？", Label(c, Res + "MessageBoxA(Clone)/labelContent"));
+                long diamonds = UserInfo.Role.shell;
+                c.Step(2);
+                c.Do("click " + Res + "MessageBoxA(Clone)/buttonConfirm");
+                Assert.True(c.Until(() => UserItems.GetCountById(61) == 1 && UserInfo.Role.shell < diamonds, 5f), "the ticket not bought");
+                Assert.True(c.Until(() => !c.Active(Res + "MessageBoxA(Clone)"), 5f));
                 c.Do("click " + Pt + "panelStart/ButtonBossEnter[4]");
                 Assert.True(c.Until(() => c.Active(Res + "MessageBoxA(Clone)"), 5f), "no confirmation asked");
                 string ticket;
