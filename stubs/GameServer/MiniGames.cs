@@ -14,7 +14,8 @@ namespace GameServerStandIn
     public static partial class MiniGames
     {
         /// <summary>
-        /// Seconds of the bet phase and of the result phase of the timed games.
+        /// Seconds of the bet phase and of the result phase of the timed games (NiuNiu's phases
+        /// after the deal: NiuNiuTable.PhaseSeconds).
         /// </summary>
         public static int BetSeconds = 15;
         public static int ResultSeconds = 12;

@@ -25,6 +25,7 @@ namespace GameServerStandIn
                 {
                     Betting = false;
                     PhaseEnd = DateTime.MinValue;
+                    DropHeld();
                     return;
                 }
                 if (PhaseEnd == DateTime.MinValue)
@@ -51,6 +52,10 @@ namespace GameServerStandIn
             }
 
             protected virtual void TickExtra(DateTime now) { }
+            /// <summary>
+            /// Drops the results held back for the players at the table (it has emptied).
+            /// </summary>
+            protected virtual void DropHeld() { }
             /// <summary>
             /// When results held back for the client's phase of seconds go out: within the result
             /// phase, a second before its end at the latest.
@@ -124,12 +129,15 @@ namespace GameServerStandIn
         public class NiuNiuTable : TimedTable
         {
             /// <summary>
-            /// The client turns the banker's cards a second after the deal and each area's 1.5 s
-            /// later (NiuNiu/View/sitePanel.cs), then compares.
+            /// The client's compare and settlement clocks run 15 s each (OtherUIPanel.setclock2,
+            /// setclock3): the results go out that long after the deal, the next bet as long after them.
             /// </summary>
-            public const int CompareSeconds = 8;
-            private int[][] hands;
-            private bool[] siteWins;
+            public static int PhaseSeconds = 15;
+            /// <summary>
+            /// Each player's area results and settlement (218, 209), paid at the deal and held back
+            /// for the compare phase.
+            /// </summary>
+            private Dictionary<Session, Action> pending;
             private DateTime settleAt;
 
             public static int HandType(int[] cards)
@@ -229,7 +237,7 @@ namespace GameServerStandIn
             protected override void Settle()
             {
                 List<int> deck = Deck(Server.Rng);
-                hands = new int[6][];
+                int[][] hands = new int[6][];
                 List<NN.SysUserPokers> deal = new List<NN.SysUserPokers>();
                 for (int site = 1; site <= 5; site++)
                 {
@@ -237,24 +245,17 @@ namespace GameServerStandIn
                     deal.Add(new NN.SysUserPokers { userId = site, pokers = hands[site], pokerType = HandType(hands[site]) });
                 }
                 NN.GameWinLostRecord rec = new NN.GameWinLostRecord { isWinLost = new int[4] };
-                siteWins = new bool[6];
+                bool[] siteWins = new bool[6];
                 for (int site = 2; site <= 5; site++)
                 {
                     siteWins[site] = Beats(hands[site], hands[1]);
                     rec.isWinLost[site - 2] = siteWins[site] ? 1 : 0;
                 }
                 Records.Add(rec);
-                foreach (Session p in Players) p.SendGameList(208, deal);
-                // the results after the client's compare phase, and the pause after them
-                settleAt = SettleAfter(CompareSeconds);
-                PhaseEnd = settleAt.AddSeconds(ResultSeconds);
-            }
-
-            protected override void TickExtra(DateTime now)
-            {
-                if (hands == null || now < settleAt) return;
+                pending = new Dictionary<Session, Action>();
                 foreach (Session p in Players)
                 {
+                    p.SendGameList(208, deal);
                     Account a = p.Account;
                     List<NN.SelfBetResult> mine = new List<NN.SelfBetResult>();
                     long betTotal = 0, winTotal = 0;
@@ -269,12 +270,23 @@ namespace GameServerStandIn
                         mine.Add(new NN.SelfBetResult { betUserId = site, isWinLost = siteWins[site] ? 1 : 0, multiple = mult, winGold = win });
                     }
                     a.Gold = Math.Max(0, a.Gold + betTotal + winTotal);
-                    p.SendGameList(218, mine);
-                    p.SendGame(209, new NN.GameWinLostResult { myBetGold = betTotal, myWinGold = winTotal, myGold = a.Gold });
+                    NN.GameWinLostResult result = new NN.GameWinLostResult { myBetGold = betTotal, myWinGold = winTotal, myGold = a.Gold };
+                    pending[p] = () => { p.SendGameList(218, mine); p.SendGame(209, result); };
                     p.MiniRound.Bets.Clear();
                 }
-                hands = null;
+                settleAt = DateTime.Now.AddSeconds(PhaseSeconds);
+                PhaseEnd = settleAt.AddSeconds(PhaseSeconds);
             }
+
+            protected override void TickExtra(DateTime now)
+            {
+                if (pending == null || now < settleAt) return;
+                Action send;
+                foreach (Session p in Players) if (pending.TryGetValue(p, out send)) send();
+                pending = null;
+            }
+
+            protected override void DropHeld() { pending = null; }
         }
 
         // ================================================================ NiuZai
@@ -538,6 +550,8 @@ namespace GameServerStandIn
                 foreach (Session p in Players) p.SendGameList(208, new List<FB.GameResult> { r });
                 Records.Add(new FB.GameResultLog { colorType = r.colorType, animalType = r.animalType, zxhType = r.zxhType });
             }
+
+            protected override void DropHeld() { pending = null; }
 
             protected override void TickExtra(DateTime now)
             {

@@ -22,6 +22,7 @@ namespace Game.Tests
             // the timed rounds (NiuNiu, NiuZai, ForestBall) run in real seconds on the server
             MiniGames.BetSeconds = 2;
             MiniGames.ResultSeconds = 3;
+            MiniGames.NiuNiuTable.PhaseSeconds = 3;
         }
 
         /// <summary>Logs a new account (with one of this item in the bag) in and enters the mini-game of this type; waits for its root in "SmallGame".</summary>
