@@ -22,6 +22,7 @@ namespace Game.Tests
             // the timed rounds (NiuNiu, NiuZai, ForestBall) run in real seconds on the server
             MiniGames.BetSeconds = 2;
             MiniGames.ResultSeconds = 3;
+            MiniGames.NiuNiuTable.PhaseSeconds = 3;
         }
 
         /// <summary>Logs a new account (with one of this item in the bag) in and enters the mini-game of this type; waits for its root in "SmallGame".</summary>
@@ -38,12 +39,18 @@ namespace Game.Tests
             c.Step(30);
             c.Do("click " + Res + "MainPanel/GameListPanel/GameObjectList[2]");
             Assert.True(c.Until(() => c.Active(Res + "SmallGamePanel"), 10f), "small-game panel not shown");
+            Open(c, type, root);
+            return a;
+        }
+
+        /// <summary>Enters the mini-game of this type from the hall's small-game panel; waits for its root in "SmallGame".</summary>
+        static void Open(Client c, GameType type, string root)
+        {
             string button = type == GameType.NiuNiu ? "ButtonNiuNiu" : type == GameType.NiuZai ? "ButtonNiuZai"
                 : type == GameType.SHZ ? "ButtonShuiHuZhuan" : type == GameType.ForestBall ? "ButtonForestBall" : "ButtonPaTa";
             c.Step(2);   // the panel's Start gives the buttons their handlers
             c.Do("click " + Res + "SmallGamePanel/" + button);
             Assert.True(c.Until(() => c.Active(Res + root), 30f), root + " not shown");
-            return a;
         }
 
         /// <summary>Runs frames until cond holds or realSeconds of wall time pass (the timed rounds are in real time).</summary>
@@ -589,7 +596,17 @@ namespace Game.Tests
         {
             using (Client c = new Client(fixture))
             {
-                Account a = Enter(c, GameType.PaTa, "PaTa");
+                // a ShuiHuZhuan win collected first: its reply (second command 204) is no time check,
+                // and the tower's fish, sent on the client's clock, swim at once
+                Account a = Enter(c, GameType.SHZ, "ShuiHuZhuan");
+                SpinUntil(c, a, "PanelRewardScore");
+                long won = Gold(c, a) + Demo.ShuiHuZhuan.View.ShuiHuZhuanController.Instance.winGold;
+                c.Do("click " + Shz + "PanelRewardScore/buttonGain");
+                Assert.True(c.Until(() => UserInfo.Role.Gold == won, 10f), "win not paid");
+                c.Do("click " + Shz + "panelUI/buttonExit");
+                AssertBackInHall(c, a);
+                Open(c, GameType.PaTa, "PaTa");
+                long gold = Gold(c, a);
                 Assert.True(c.Until(() => c.Active(Pt + "panelStart"), 10f));
                 c.Step(2);
                 c.Do("click " + Pt + "panelStart/ButtonStart");
@@ -597,7 +614,7 @@ namespace Game.Tests
                 Assert.True(c.Until(() => director.isBuYuing, 10f), "the floor did not start");
                 // the start pays the floor's fee
                 Assert.False(c.Active(Pt + "panelStart"));
-                Assert.Equal(20000 - MiniGames.Table.PaTaCost(1), Gold(c, a));
+                Assert.Equal(gold - MiniGames.Table.PaTaCost(1), Gold(c, a));
                 Assert.True(c.Until(() => UserInfo.Role.Gold == Gold(c, a), 10f), "gold not taken from the server");
                 // my gold on the cannon
                 Assert.True(c.Until(() => Label(c, Pt + "Pao/labelCurrGold") == Gold(c, a).ToString(), 5f), "gold not shown");
@@ -606,9 +623,9 @@ namespace Game.Tests
                 Assert.StartsWith("0/", Label(c, Pt + "panelTask/labelProgress"));
                 string goal = Label(c, Pt + "panelTask/labelProgress").Substring(2);
                 // aim at a task fish and fire (each hit kills at the floor's chance, client-side)
-                // until the floor is cleared and its award boxes come. The fire rate is kept on the
-                // wall clock (MousePos.Fire), which the frames outrun: raised, a shot goes at each
-                // of the fire loop's polls (0.05 s of game time)
+                // until the floor is cleared and its award boxes come. Raising the fire rate only
+                // speeds the test: it is kept on the wall clock (MousePos.Fire), which the frames
+                // outrun; raised, a shot goes at each of the fire loop's polls (0.05 s of game time)
                 int rate = Demo.PaTa.View.MousePos.bulletPerSec;
                 Demo.PaTa.View.MousePos.bulletPerSec = 100;
                 using (new BuyuJobTests.Restore(() => Demo.PaTa.View.MousePos.bulletPerSec = rate))
@@ -657,9 +674,18 @@ namespace Game.Tests
             using (Client c = new Client(fixture))
             {
                 // floor 19's ticket is item 61 (the start panel's map)
-                Account a = Enter(c, GameType.PaTa, "PaTa", 61);
+                Account a = Enter(c, GameType.PaTa, "PaTa");
                 Assert.True(c.Until(() => c.Active(Pt + "panelStart"), 10f));
                 c.Step(2);
+                // with no ticket the box offers to buy one: the ticket's goods, for diamonds
+                c.Do("click " + Pt + "panelStart/ButtonBossEnter[4]");
+                Assert.True(c.Until(() => c.Active(Res + "MessageBoxA(Clone)"), 5f), "no buy offered");
+                Assert.Equal("您当前拥有的挑战券不足，是否前往购买？", Label(c, Res + "MessageBoxA(Clone)/labelContent"));
+                long diamonds = UserInfo.Role.shell;
+                c.Step(2);
+                c.Do("click " + Res + "MessageBoxA(Clone)/buttonConfirm");
+                Assert.True(c.Until(() => UserItems.GetCountById(61) == 1 && UserInfo.Role.shell < diamonds, 5f), "the ticket not bought");
+                Assert.True(c.Until(() => !c.Active(Res + "MessageBoxA(Clone)"), 5f));
                 c.Do("click " + Pt + "panelStart/ButtonBossEnter[4]");
                 Assert.True(c.Until(() => c.Active(Res + "MessageBoxA(Clone)"), 5f), "no confirmation asked");
                 string ticket;
