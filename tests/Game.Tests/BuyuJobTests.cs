@@ -684,12 +684,13 @@ namespace Game.Tests
                 }, 10f));
                 c.Do("click UI Root/Resolution/jingDianPanel/ButtonXinShou");
                 const string guide = "UI Root/Resolution/BeginnersGuide(Clone)/";
-                // each step's panel (some come after a delay, GlobalTaskQueue) with its tip's text,
-                // then its button
+                // each step's panel (some come after a delay, GlobalTaskQueue) with its tip's text (7
+                // and 8 have none: the tip is hidden), then its button
                 Action<int> step = n =>
                 {
                     Sure(c, Wait(c, () => c.Active(guide + "step" + n), 10000));
-                    Sure(c, c.Until(() => c.Find(guide + "tipsLabel").GetComponent<UILabel>().text.Length > 0, 5f));
+                    Sure(c, c.Until(() => n < 7 ? c.Active(guide + "tips/tipsLabel") && c.Find(guide + "tips/tipsLabel").GetComponent<UILabel>().text.Length > 0
+                        : !c.Active(guide + "tips"), 5f));
                     c.Step(2);   // a new guide window wires its buttons in Start
                     c.Do("click " + guide + "step" + n + "Button");
                 };
@@ -933,19 +934,21 @@ namespace Game.Tests
                         Sure(c, c.Until(() => c.Find("UI Root/Resolution/3DGameObject/Water").transform.Cast<Transform>()
                             .Any(t => t.GetComponents<FishNotice>().Length > 0 && Label(t.gameObject, "labelFishName") == "寒冰龙"), 3f));
                         // its time left (279 -> 280) runs on the countdown
-                        Sure(c, Wait(c, () => BossCountDownPanel.GetOne() != null && BossCountDownPanel.GetOne().GetRestSeconds() > 0, 3000));
+                        const string countDown = Ui + "/BossCountDownPanel/panel/labelTime";
+                        Sure(c, Wait(c, () => c.Active(countDown) && c.Find(countDown).GetComponent<UILabel>().text != "", 3000));
                         Assert.True(Count(c, mark, Packet(279)) > 0);
                         int id = boss.id;
                         bot.Fire(1.2f, 9);
                         bot.Hit(9, id);
                         Sure(c, Wait(c, () => !FishBase.fishMap.ContainsKey(id) || FishBase.fishMap[id].m_dead, 3000));
                         Assert.True(bot.Account.Caught.ContainsKey(404));
-                        Sure(c, c.Until(() => BossCountDownPanel.GetOne().GetRestSeconds() == 0 && !BossCountDownPanel.GetOne().panel.activeSelf, 3f));
+                        Sure(c, c.Until(() => !c.Active(countDown), 3f));
                     }
-                    // a tide (its wave over the background), then the horn's window; a bounty for the
-                    // table, its three fish listed
+                    // a tide (its wave over the background, its banner), then the horn's window; a bounty
+                    // for the table, its three fish listed
+                    const string banner = "UI Root/Resolution/3DGameObject/Water/YuChaoLaiLin(Clone)";
                     lock (c.Server.Sync) { room.NextTide = DateTime.Now; room.NextBounty = DateTime.Now; }
-                    Sure(c, Wait(c, () => Demo.Buyu.View.WaterWave.isWaving() && Demo.Common.View.JiXieBossPanel.GetOne().CanCallBoss
+                    Sure(c, Wait(c, () => Demo.Buyu.View.WaterWave.isWaving() && c.Active(banner) && Demo.Common.View.JiXieBossPanel.GetOne().CanCallBoss
                         && c.Active(Ui + "/TaskXuanShang/step1") && c.Find(Ui + "/backgroundParent").transform.Cast<Transform>()
                         .Any(t => t.GetComponents<UISprite>().Any(x => (x.spriteName ?? "").StartsWith("waterWave_"))), 3000));
                     string[] bounty = c.Server.Content.events.bounty.requir.Split('|');
@@ -976,6 +979,8 @@ namespace Game.Tests
                     // its time is up: the boss and its minions go
                     lock (c.Server.Sync) { room.MechBossUntil = DateTime.Now; }
                     Sure(c, Wait(c, () => !c.Active(Ui + "/JiXieBossPanel/JixieBossGameObjects") && !FishOfType(451), 4000));
+                    // the tide's banner is gone (3.5 s after it came)
+                    Sure(c, c.Until(() => c.Find(banner) == null, 4f));
                 }
             }
         }
