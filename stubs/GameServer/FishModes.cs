@@ -279,14 +279,23 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// After a catch: the bounty's count; the boss fish caught has no time left (280); the mech
-        /// boss caught ends its event.
+        /// After a catch: the bounty's count; a boss fish caught, the time left of the boss fish still
+        /// alive (280); the mech boss caught ends its event.
         /// </summary>
         private void OnCaught(Session s, LiveFish f)
         {
             BountyCatch(s, f);
-            if (f.Type == 404 || f.Type == 405) Broadcast(280, 0f);
+            if (f.Type == 404 || f.Type == 405) Broadcast(280, BossSecondsLeft());
             if (f.Type == 450 && MechBossUntil != DateTime.MaxValue) EndMechBoss();
+        }
+
+        /// <summary>
+        /// Seconds the boss fish (404/405) still alive has left; 0 when none is.
+        /// </summary>
+        private float BossSecondsLeft()
+        {
+            LiveFish boss = Fish.Values.Where(f => f.Type == 404 || f.Type == 405).OrderByDescending(f => f.EndTicks).FirstOrDefault();
+            return boss == null ? 0f : Math.Max(0f, (float)((boss.EndTicks - DateTime.Now.Ticks) / (double)TimeSpan.TicksPerSecond));
         }
 
         /// <summary>
@@ -313,11 +322,7 @@ namespace GameServerStandIn
                     }
                     return true;
                 case 279: // seconds the boss fish (404/405) has left
-                    {
-                        LiveFish boss = Fish.Values.Where(f => f.Type == 404 || f.Type == 405).OrderByDescending(f => f.EndTicks).FirstOrDefault();
-                        float left = boss == null ? 0f : Math.Max(0f, (float)((boss.EndTicks - DateTime.Now.Ticks) / (double)TimeSpan.TicksPerSecond));
-                        s.SendGame(280, left);
-                    }
+                    s.SendGame(280, BossSecondsLeft());
                     return true;
                 case 277: // pet room: a platinum warhead for dragon crystals; the new count, or -1
                     {
