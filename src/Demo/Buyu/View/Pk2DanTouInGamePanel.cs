@@ -29,6 +29,7 @@ namespace Demo.Buyu.View
         private static Pk2DanTouInGamePanel instance = null;
         private long startTick;
         private int lastRemain = -1;
+        private bool bulletsHanded = false;
 
         public static Pk2DanTouInGamePanel GetOne()
         {
@@ -54,11 +55,6 @@ namespace Demo.Buyu.View
             if (finishPanel != null)
             {
                 finishPanel.SetActive(false);
-            }
-            if (DaJiangInGamePanel.GetOne() != null)
-            {
-                DaJiangInGamePanel.GetOne().currentBulletNum = TotalBulletNum;
-                DaJiangInGamePanel.GetOne().UpdateBulletNumInfo();
             }
             InvokeRepeating("RequestRaceState", 1f, RefreshInterval);
         }
@@ -91,6 +87,13 @@ namespace Demo.Buyu.View
 
         void Update()
         {
+            // on the first Update: DaJiangInGamePanel's instance is set in its own Start
+            if (!bulletsHanded && DaJiangInGamePanel.GetOne() != null)
+            {
+                bulletsHanded = true;
+                DaJiangInGamePanel.GetOne().currentBulletNum = TotalBulletNum;
+                DaJiangInGamePanel.GetOne().UpdateBulletNumInfo();
+            }
             if (labelBulletNum != null && DaJiangInGamePanel.GetOne() != null)
             {
                 labelBulletNum.text = DaJiangInGamePanel.GetOne().currentBulletNum.ToString();
