@@ -279,7 +279,8 @@ namespace Game.Tests
                 }, 3000));
                 Assert.Equal(0, Count(c, mark, Packet(221)));
                 Sure(c, Wait(c, () => a.Gold < c.Server.Content.newUser.gold, 2000));
-                long plain = c.Server.Content.newUser.gold - m * Count(c, mark, Packet(214));
+                int plainShots = Count(c, mark, Packet(214));
+                long plain = c.Server.Content.newUser.gold - m * plainShots;
                 Sure(c, c.Until(() => Label(RolePao().gameObject, "labelCurrGold") == plain.ToString(), 5f));
                 Sure(c, Wait(c, () =>
                 {
@@ -296,13 +297,14 @@ namespace Game.Tests
                 Assert.Equal(s.Seat.LockFishId, User.Role.lockFishId);
                 // the fish under the tap (or the nearest one, FishBase.GetFishByPos), live on screen
                 Assert.NotNull(FishBase.GetOne(User.Role.lockFishId));
-                // with no more presses the cannon keeps firing at the locked fish, each shot at x2
+                // with no more presses the cannon keeps firing at the locked fish, each shot at x2:
+                // unlocked, it stops, and the seat shows the purse less twice the multiple a shot
                 Assert.True(User.Role.isBigLocked);
-                long gold;
-                int shots;
-                lock (c.Server.Sync) { gold = a.Gold; shots = Count(c, mark, Packet(214)); }
-                Sure(c, Wait(c, () => Count(c, mark, Packet(214)) > shots + 2, 3000));
-                lock (c.Server.Sync) { Assert.Equal(gold - 2L * m * (Count(c, mark, Packet(214)) - shots), a.Gold); }
+                Sure(c, Wait(c, () => Count(c, mark, Packet(214)) > plainShots + 2, 3000));
+                c.Do("click " + Ui + "/SkillPanel/buttonSuoDing");
+                Sure(c, c.Until(() => !User.Role.IsLocked, 5f));
+                Sure(c, Wait(c, () => Label(RolePao().gameObject, "labelCurrGold")
+                    == (plain - 2L * m * (Count(c, mark, Packet(214)) - plainShots)).ToString(), 3000));
             }
         }
 
@@ -955,13 +957,15 @@ namespace Game.Tests
                     Assert.Equal("0/" + bounty[2].Split(':')[1], Label(c.Find(Ui + "/TaskXuanShang"), "step4_fish_num[2]"));
                     // the other player, at a seat past the first, catches the bounty's first fish: the
                     // ranking marks their seat
+                    LiveFish first;
                     lock (c.Server.Sync)
                     {
                         int type = int.Parse(bounty[0].Split(':')[0]);
-                        LiveFish f = room.SpawnAs(c.Server.Content.fish.First(x => x.type == type), type, DateTime.Now.Ticks);
-                        room.Broadcast(207, FishRoom.FishMsg(f));
-                        room.Catch(c.Server.SessionOf(bot.Account.Id), f, 10);
+                        first = room.SpawnAs(c.Server.Content.fish.First(x => x.type == type), type, DateTime.Now.Ticks);
+                        room.Broadcast(207, FishRoom.FishMsg(first));
                     }
+                    bot.Fire(1.2f, 11);
+                    bot.Hit(11, first.Id);
                     int pit = User.GetInstance(bot.Account.Id, false).Pit;
                     Assert.True(pit > 0);
                     Sure(c, Wait(c, () => c.Active(Ui + "/TaskXuanShang/step4_site[" + pit + "]")
