@@ -280,7 +280,8 @@ namespace Game.Tests
                 }, 3000));
                 Assert.Equal(0, Count(c, mark, Packet(221)));
                 Sure(c, Wait(c, () => a.Gold < c.Server.Content.newUser.gold, 2000));
-                long plain = c.Server.Content.newUser.gold - m * Count(c, mark, Packet(214));
+                int plainShots = Count(c, mark, Packet(214));
+                long plain = c.Server.Content.newUser.gold - m * plainShots;
                 Sure(c, c.Until(() => Label(RolePao().gameObject, "labelCurrGold") == plain.ToString(), 5f));
                 Sure(c, Wait(c, () =>
                 {
@@ -297,13 +298,14 @@ namespace Game.Tests
                 Assert.Equal(s.Seat.LockFishId, User.Role.lockFishId);
                 // the fish under the tap (or the nearest one, FishBase.GetFishByPos), live on screen
                 Assert.NotNull(FishBase.GetOne(User.Role.lockFishId));
-                // with no more presses the cannon keeps firing at the locked fish, each shot at x2
+                // with no more presses the cannon keeps firing at the locked fish, each shot at x2:
+                // unlocked, it stops, and the seat shows the purse less twice the multiple a shot
                 Assert.True(User.Role.isBigLocked);
-                long gold;
-                int shots;
-                lock (c.Server.Sync) { gold = a.Gold; shots = Count(c, mark, Packet(214)); }
-                Sure(c, Wait(c, () => Count(c, mark, Packet(214)) > shots + 2, 3000));
-                lock (c.Server.Sync) { Assert.Equal(gold - 2L * m * (Count(c, mark, Packet(214)) - shots), a.Gold); }
+                Sure(c, Wait(c, () => Count(c, mark, Packet(214)) > plainShots + 2, 3000));
+                c.Do("click " + Ui + "/SkillPanel/buttonSuoDing");
+                Sure(c, c.Until(() => !User.Role.IsLocked, 5f));
+                Sure(c, Wait(c, () => Label(RolePao().gameObject, "labelCurrGold")
+                    == (plain - 2L * m * (Count(c, mark, Packet(214)) - plainShots)).ToString(), 3000));
             }
         }
 
@@ -691,12 +693,13 @@ namespace Game.Tests
                 }, 10f));
                 c.Do("click UI Root/Resolution/jingDianPanel/ButtonXinShou");
                 const string guide = "UI Root/Resolution/BeginnersGuide(Clone)/";
-                // each step's panel (some come after a delay, GlobalTaskQueue) with its tip's text,
-                // then its button
+                // each step's panel (some come after a delay, GlobalTaskQueue) with its tip's text (7
+                // and 8 have none: the tip is hidden), then its button
                 Action<int> step = n =>
                 {
                     Sure(c, Wait(c, () => c.Active(guide + "step" + n), 10000));
-                    Sure(c, c.Until(() => c.Find(guide + "tipsLabel").GetComponent<UILabel>().text.Length > 0, 5f));
+                    Sure(c, c.Until(() => n < 7 ? c.Active(guide + "tips/tipsLabel") && c.Find(guide + "tips/tipsLabel").GetComponent<UILabel>().text.Length > 0
+                        : !c.Active(guide + "tips"), 5f));
                     c.Step(2);   // a new guide window wires its buttons in Start
                     c.Do("click " + guide + "step" + n + "Button");
                 };
@@ -940,32 +943,36 @@ namespace Game.Tests
                         Sure(c, c.Until(() => c.Find("UI Root/Resolution/3DGameObject/Water").transform.Cast<Transform>()
                             .Any(t => t.GetComponents<FishNotice>().Length > 0 && Label(t.gameObject, "labelFishName") == "寒冰龙"), 3f));
                         // its time left (279 -> 280) runs on the countdown
-                        Sure(c, Wait(c, () => BossCountDownPanel.GetOne() != null && BossCountDownPanel.GetOne().GetRestSeconds() > 0, 3000));
+                        const string countDown = Ui + "/BossCountDownPanel/panel/labelTime";
+                        Sure(c, Wait(c, () => c.Active(countDown) && c.Find(countDown).GetComponent<UILabel>().text != "", 3000));
                         Assert.True(Count(c, mark, Packet(279)) > 0);
                         int id = boss.id;
                         bot.Fire(1.2f, 9);
                         bot.Hit(9, id);
                         Sure(c, Wait(c, () => !FishBase.fishMap.ContainsKey(id) || FishBase.fishMap[id].m_dead, 3000));
                         Assert.True(bot.Account.Caught.ContainsKey(404));
-                        Sure(c, c.Until(() => BossCountDownPanel.GetOne().GetRestSeconds() == 0 && !BossCountDownPanel.GetOne().panel.activeSelf, 3f));
+                        Sure(c, c.Until(() => !c.Active(countDown), 3f));
                     }
-                    // a tide (its wave over the background), then the horn's window; a bounty for the
-                    // table, its three fish listed
+                    // a tide (its wave over the background, its banner), then the horn's window; a bounty
+                    // for the table, its three fish listed
+                    const string banner = "UI Root/Resolution/3DGameObject/Water/YuChaoLaiLin(Clone)";
                     lock (c.Server.Sync) { room.NextTide = DateTime.Now; room.NextBounty = DateTime.Now; }
-                    Sure(c, Wait(c, () => Demo.Buyu.View.WaterWave.isWaving() && Demo.Common.View.JiXieBossPanel.GetOne().CanCallBoss
+                    Sure(c, Wait(c, () => Demo.Buyu.View.WaterWave.isWaving() && c.Active(banner) && Demo.Common.View.JiXieBossPanel.GetOne().CanCallBoss
                         && c.Active(Ui + "/TaskXuanShang/step1") && c.Find(Ui + "/backgroundParent").transform.Cast<Transform>()
                         .Any(t => t.GetComponents<UISprite>().Any(x => (x.spriteName ?? "").StartsWith("waterWave_"))), 3000));
                     string[] bounty = c.Server.Content.events.bounty.requir.Split('|');
                     Assert.Equal("0/" + bounty[2].Split(':')[1], Label(c.Find(Ui + "/TaskXuanShang"), "step4_fish_num[2]"));
                     // the other player, at a seat past the first, catches the bounty's first fish: the
                     // ranking marks their seat
+                    LiveFish first;
                     lock (c.Server.Sync)
                     {
                         int type = int.Parse(bounty[0].Split(':')[0]);
-                        LiveFish f = room.SpawnAs(c.Server.Content.fish.First(x => x.type == type), type, DateTime.Now.Ticks);
-                        room.Broadcast(207, FishRoom.FishMsg(f));
-                        room.Catch(c.Server.SessionOf(bot.Account.Id), f, 10);
+                        first = room.SpawnAs(c.Server.Content.fish.First(x => x.type == type), type, DateTime.Now.Ticks);
+                        room.Broadcast(207, FishRoom.FishMsg(first));
                     }
+                    bot.Fire(1.2f, 11);
+                    bot.Hit(11, first.Id);
                     int pit = User.GetInstance(bot.Account.Id, false).Pit;
                     Assert.True(pit > 0);
                     Sure(c, Wait(c, () => c.Active(Ui + "/TaskXuanShang/step4_site[" + pit + "]")
@@ -983,6 +990,8 @@ namespace Game.Tests
                     // its time is up: the boss and its minions go
                     lock (c.Server.Sync) { room.MechBossUntil = DateTime.Now; }
                     Sure(c, Wait(c, () => !c.Active(Ui + "/JiXieBossPanel/JixieBossGameObjects") && !FishOfType(451), 4000));
+                    // the tide's banner is gone (3.5 s after it came)
+                    Sure(c, c.Until(() => c.Find(banner) == null, 4f));
                 }
             }
         }
