@@ -696,7 +696,7 @@ namespace Game.Tests
                 var director = Demo.PaTa.View.Director.Instance;
                 Assert.True(c.Until(() => director.isBuYuing, 10f), "the boss floor did not start");
                 Assert.Equal("第19层", Label(c, Pt + "panelTask/labelLevel"));
-                lock (c.Server.Sync) Assert.Equal(0, a.Items[61]);
+                Assert.True(c.Until(() => UserItems.GetCountById(61) == 0, 5f), "the ticket still in the bag");
                 Assert.Equal(20000, Gold(c, a));
             }
         }
