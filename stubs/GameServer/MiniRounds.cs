@@ -17,6 +17,9 @@ namespace GameServerStandIn
             public bool Betting;
             public DateTime PhaseEnd = DateTime.MinValue;
             public readonly List<object> Records = new List<object>();
+            // results held back for the client's phase (Hold), dropped when the table empties
+            private Action held;
+            private DateTime heldUntil;
 
             public override void Tick()
             {
@@ -25,7 +28,7 @@ namespace GameServerStandIn
                 {
                     Betting = false;
                     PhaseEnd = DateTime.MinValue;
-                    DropHeld();
+                    held = null;
                     return;
                 }
                 if (PhaseEnd == DateTime.MinValue)
@@ -33,7 +36,12 @@ namespace GameServerStandIn
                     PhaseEnd = now.AddSeconds(1);
                     return;
                 }
-                TickExtra(now);
+                if (held != null && now >= heldUntil)
+                {
+                    Action send = held;
+                    held = null;
+                    send();
+                }
                 if (now < PhaseEnd) return;
                 if (!Betting)
                 {
@@ -51,11 +59,15 @@ namespace GameServerStandIn
                 }
             }
 
-            protected virtual void TickExtra(DateTime now) { }
             /// <summary>
-            /// Drops the results held back for the players at the table (it has emptied).
+            /// Holds results back: send runs at until, unless the table empties first.
             /// </summary>
-            protected virtual void DropHeld() { }
+            protected void Hold(DateTime until, Action send)
+            {
+                held = send;
+                heldUntil = until;
+            }
+            protected bool Holding { get { return held != null; } }
             /// <summary>
             /// When results held back for the client's phase of seconds go out: within the result
             /// phase, a second before its end at the latest.
@@ -133,12 +145,6 @@ namespace GameServerStandIn
             /// setclock3): the results go out that long after the deal, the next bet as long after them.
             /// </summary>
             public static int PhaseSeconds = 15;
-            /// <summary>
-            /// Each player's area results and settlement (218, 209), paid at the deal and held back
-            /// for the compare phase.
-            /// </summary>
-            private Dictionary<Session, Action> pending;
-            private DateTime settleAt;
 
             public static int HandType(int[] cards)
             {
@@ -252,7 +258,9 @@ namespace GameServerStandIn
                     rec.isWinLost[site - 2] = siteWins[site] ? 1 : 0;
                 }
                 Records.Add(rec);
-                pending = new Dictionary<Session, Action>();
+                // each player's area results and settlement (218, 209), paid at the deal and held
+                // back for the compare phase
+                Dictionary<Session, Action> pending = new Dictionary<Session, Action>();
                 foreach (Session p in Players)
                 {
                     p.SendGameList(208, deal);
@@ -274,19 +282,14 @@ namespace GameServerStandIn
                     pending[p] = () => { p.SendGameList(218, mine); p.SendGame(209, result); };
                     p.MiniRound.Bets.Clear();
                 }
-                settleAt = DateTime.Now.AddSeconds(PhaseSeconds);
+                DateTime settleAt = DateTime.Now.AddSeconds(PhaseSeconds);
+                Hold(settleAt, () =>
+                {
+                    Action send;
+                    foreach (Session p in Players) if (pending.TryGetValue(p, out send)) send();
+                });
                 PhaseEnd = settleAt.AddSeconds(PhaseSeconds);
             }
-
-            protected override void TickExtra(DateTime now)
-            {
-                if (pending == null || now < settleAt) return;
-                Action send;
-                foreach (Session p in Players) if (pending.TryGetValue(p, out send)) send();
-                pending = null;
-            }
-
-            protected override void DropHeld() { pending = null; }
         }
 
         // ================================================================ NiuZai
@@ -469,8 +472,6 @@ namespace GameServerStandIn
             public static readonly int[,] Odds = { { 46, 23, 13, 8 }, { 40, 20, 11, 7 }, { 35, 17, 10, 6 } };
             public static readonly int[] ZxhOdds = { 2, 2, 8 };
             public const int SettleDelaySeconds = 8;
-            private FB.GameResult? pending;
-            private DateTime settleAt;
 
             protected override bool ValidSpot(int spot)
             {
@@ -486,7 +487,7 @@ namespace GameServerStandIn
             private List<FB.GameData> Data()
             {
                 List<FB.GameData> list = new List<FB.GameData>();
-                list.Add(new FB.GameData { dateType = 0, data = Betting ? 1 : pending.HasValue ? 2 : 0 });
+                list.Add(new FB.GameData { dateType = 0, data = Betting ? 1 : Holding ? 2 : 0 });
                 list.Add(new FB.GameData { dateType = 1, data = Math.Max(0, (long)(PhaseEnd - DateTime.Now).TotalSeconds) });
                 for (int c = 0; c < 3; c++)
                     for (int an = 0; an < 4; an++) list.Add(new FB.GameData { dateType = 10 + c * 4 + an, data = Odds[c, an] });
@@ -545,19 +546,13 @@ namespace GameServerStandIn
                 r.animalType = Server.Rng.Next(r.colorType == 3 ? 4 : 5);
                 r.zxhType = Server.Rng.Next(10) == 0 ? 2 : Server.Rng.Next(2);
                 r.isNormal = r.colorType < 3 && r.animalType < 4 ? 1 : 0;
-                pending = r;
-                settleAt = SettleAfter(SettleDelaySeconds);
+                Hold(SettleAfter(SettleDelaySeconds), () => Pay(r));
                 foreach (Session p in Players) p.SendGameList(208, new List<FB.GameResult> { r });
                 Records.Add(new FB.GameResultLog { colorType = r.colorType, animalType = r.animalType, zxhType = r.zxhType });
             }
 
-            protected override void DropHeld() { pending = null; }
-
-            protected override void TickExtra(DateTime now)
+            private void Pay(FB.GameResult r)
             {
-                if (!pending.HasValue || now < settleAt) return;
-                FB.GameResult r = pending.Value;
-                pending = null;
                 List<FB.GameUserResult> results = new List<FB.GameUserResult>();
                 foreach (Session p in Players)
                 {
