@@ -574,7 +574,7 @@ namespace GameServerStandIn
             int multiple = Multiple(seat.BulletType) * LockFactor(seat);
             if (UsesRaceBullets)
             {
-                if (seat.BulletsLeft <= 0)
+                if (seat.BulletsLeft <= 0 || raceOver)
                 {
                     s.SendGame(215, Ok(false, "子弹已用完"));
                     return;

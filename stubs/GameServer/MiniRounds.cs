@@ -259,8 +259,8 @@ namespace GameServerStandIn
                 }
                 Records.Add(rec);
                 // each player's area results and settlement (218, 209), paid at the deal and held
-                // back for the compare phase
-                Dictionary<Session, Action> pending = new Dictionary<Session, Action>();
+                // back for the compare phase, for the seats dealt this round
+                Dictionary<Round, Action> pending = new Dictionary<Round, Action>();
                 foreach (Session p in Players)
                 {
                     p.SendGameList(208, deal);
@@ -279,14 +279,14 @@ namespace GameServerStandIn
                     }
                     a.Gold = Math.Max(0, a.Gold + betTotal + winTotal);
                     NN.GameWinLostResult result = new NN.GameWinLostResult { myBetGold = betTotal, myWinGold = winTotal, myGold = a.Gold };
-                    pending[p] = () => { p.SendGameList(218, mine); p.SendGame(209, result); };
+                    pending[p.MiniRound] = () => { p.SendGameList(218, mine); p.SendGame(209, result); };
                     p.MiniRound.Bets.Clear();
                 }
                 DateTime settleAt = DateTime.Now.AddSeconds(PhaseSeconds);
                 Hold(settleAt, () =>
                 {
                     Action send;
-                    foreach (Session p in Players) if (pending.TryGetValue(p, out send)) send();
+                    foreach (Session p in Players) if (pending.TryGetValue(p.MiniRound, out send)) send();
                 });
                 PhaseEnd = settleAt.AddSeconds(PhaseSeconds);
             }
@@ -546,12 +546,19 @@ namespace GameServerStandIn
                 r.animalType = Server.Rng.Next(r.colorType == 3 ? 4 : 5);
                 r.zxhType = Server.Rng.Next(10) == 0 ? 2 : Server.Rng.Next(2);
                 r.isNormal = r.colorType < 3 && r.animalType < 4 ? 1 : 0;
-                Hold(SettleAfter(SettleDelaySeconds), () => Pay(r));
                 foreach (Session p in Players) p.SendGameList(208, new List<FB.GameResult> { r });
                 Records.Add(new FB.GameResultLog { colorType = r.colorType, animalType = r.animalType, zxhType = r.zxhType });
+                // paid at the draw; the settlement (209) held back for the wheel, for the seats of this draw
+                List<FB.GameUserResult> results = Pay(r);
+                HashSet<Round> drawn = new HashSet<Round>(Players.Select(p => p.MiniRound));
+                // the rank rows: the client lists the winners in the order given (ForestBall/View/ResultPanel.cs)
+                Hold(SettleAfter(SettleDelaySeconds), () =>
+                {
+                    foreach (Session p in Players) if (drawn.Contains(p.MiniRound)) p.SendGameList(209, results.OrderByDescending(x => x.winGold));
+                });
             }
 
-            private void Pay(FB.GameResult r)
+            private List<FB.GameUserResult> Pay(FB.GameResult r)
             {
                 List<FB.GameUserResult> results = new List<FB.GameUserResult>();
                 foreach (Session p in Players)
@@ -574,8 +581,7 @@ namespace GameServerStandIn
                     results.Add(new FB.GameUserResult { userId = a.Id, nick = a.Nick, betGold = bet, winGold = paid - bet, userGold = a.Gold });
                     p.MiniRound.Bets.Clear();
                 }
-                // the rank rows: the client lists the winners in the order given (ForestBall/View/ResultPanel.cs)
-                foreach (Session p in Players) p.SendGameList(209, results.OrderByDescending(x => x.winGold));
+                return results;
             }
         }
     }

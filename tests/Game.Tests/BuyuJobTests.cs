@@ -1028,9 +1028,15 @@ namespace Game.Tests
                         && Label(c.Find(Ui + "/Pk2DanTouInGamePanel"), "labelBulletNum") == s.Seat.BulletsLeft.ToString(), 3000));
                     Assert.Equal(c.Server.Content.pk2.bulletCount - Count(c, mark, Packet(214)), s.Seat.BulletsLeft);
                     Sure(c, c.Until(() => c.Find(Ui + "/Pk2DanTouRankListPanel/labelMyRank").GetComponent<UILabel>().text == "1", 10f));
-                    // the round's time is up: ranked (both 0: the first account wins), the rank reward paid
+                    // the bot's shot after that ranking, then the round's time is up: ranked (both 0: the
+                    // first account wins), the rank reward paid; the finish shows the final ranking
+                    int pk2Bullets = c.Server.Content.pk2.bulletCount;
+                    bot.Fire(0f, 1);
+                    Sure(c, Wait(c, () => { lock (c.Server.Sync) return c.Server.SessionOf(bot.Account.Id).Seat.BulletsLeft < pk2Bullets; }, 3000));
                     lock (c.Server.Sync) { s.Room.RaceEndsAt = DateTime.Now; }
                     Sure(c, Wait(c, () => Pk2DanTouInGamePanel.GetOne().raceState == Demo.Common.View.Pk2DanTouState.finished, 3000));
+                    Sure(c, Wait(c, () => Label(c.Find(Ui + "/Pk2DanTouRankListPanel"), "labelRankList")
+                        == "1  " + a.Nick + "  0  " + s.Seat.BulletsLeft + "\n2  " + bot.Account.Nick + "  0  " + (pk2Bullets - 1), 3000));
                     Sure(c, Wait(c, () => a.Gold == before + c.Server.Content.pk2.rewards[0].itemNum, 3000));
                     c.Do("click " + Ui + "/MenuPanel/buttonBack");
                     Sure(c, c.Until(() => c.Active("UI Root/Resolution/MessageBox(Clone)/buttonConfirm"), 5f));

@@ -456,14 +456,23 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ForestBallExitLeavesTheTableForTheHallSmallGamePanel()
+        public void ForestBallExitAfterTheDrawKeepsThePayoutAndLeavesForTheHallSmallGamePanel()
         {
             using (Client c = new Client(fixture))
             {
                 Account a = Enter(c, GameType.ForestBall, "ForestBall");
-                c.Step(2);
-                c.Do("click " + Res + "ForestBall/funcMenuPanel/buttonExit");
+                string fb = Res + "ForestBall/";
+                EndPhase(c, a, false);
+                Assert.True(Wait(c, () => Demo.ForestBall.View.ForestBallController.instance.betPanel.canBet, 10), "betting never opened");
+                // 100 each on banker, player and tie; out right after the draw: the winning bet is paid all the same
+                c.Do("click " + fb + "betPanel/chipButtons[0]");
+                for (int i = 0; i < 3; i++) c.Do("click " + fb + "betPanel/zxhBets[" + i + "]");
+                Assert.True(c.Until(() => Label(c, fb + "betPanel/zxhBets[2]/myBet") == "100", 10f), "bets not shown");
+                EndPhase(c, a, true);
+                Assert.True(Wait(c, () => Label(c, fb + "labelTips") == "开奖中...", 10), "no draw");
+                c.Do("click " + fb + "funcMenuPanel/buttonExit");
                 AssertBackInHall(c, a);
+                Assert.True(c.Until(() => UserInfo.Role.Gold == 19900 || UserInfo.Role.Gold == 20500, 5f), "gold " + UserInfo.Role.Gold);
             }
         }
 
