@@ -615,6 +615,7 @@ namespace GameServerStandIn
         private void Hit(Session s, CMDCFishCollision hit)
         {
             FishSeat seat = s.Seat;
+            if (UsesRaceBullets && raceOver) return;
             int multiple;
             if (!seat.Bullets.TryGetValue(hit.bulletId, out multiple))
             {

@@ -1709,6 +1709,8 @@ namespace Demo.Buyu.Controller
             if (Pk2DanTouInGamePanel.GetOne() != null)
             {
                 Pk2DanTouInGamePanel.GetOne().raceState = Pk2DanTouState.finished;
+                RequestSender.Pk2Dantou_Send_GET_RACE_LEAVE_TIME_REQUEST();
+                RequestSender.Pk2Dantou_Send_GET_RACE_RANK_ARRAY_REQUEST();
             }
         }
         #endregion

@@ -11,7 +11,7 @@ namespace Demo.Buyu.View
     /// from the race info (4); it shows the bullets left, which the shots count down on
     /// DaJiangInGamePanel as in the big prize (Pao.SendFireCMD, 216); auto fire stops once the
     /// countdown hits 0 or the server pushes race end (25). During the race it asks every few
-    /// seconds for time left and ranking (26/28), and for the ranking once more at the end.
+    /// seconds for time left and ranking (26/28); the race end (25) asks for both once more.
     /// </summary>
     public class Pk2DanTouInGamePanel : MonoBehaviour
     {
@@ -30,7 +30,6 @@ namespace Demo.Buyu.View
         private long startTick;
         private int lastRemain = -1;
         private bool bulletsHanded = false;
-        private bool finalRankAsked = false;
 
         public static Pk2DanTouInGamePanel GetOne()
         {
@@ -114,11 +113,6 @@ namespace Demo.Buyu.View
             }
             if (raceState == Pk2DanTouState.finished)
             {
-                if (!finalRankAsked)
-                {
-                    finalRankAsked = true;
-                    RequestSender.Pk2Dantou_Send_GET_RACE_RANK_ARRAY_REQUEST();
-                }
                 MousePos.SetAutoFire(false);
                 MousePos.SetLockAutoFire(false);
                 if (finishPanel != null && !finishPanel.activeSelf)
