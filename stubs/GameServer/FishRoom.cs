@@ -670,7 +670,8 @@ namespace GameServerStandIn
             r.Rank = 1 + Server.Accounts.Values.Count(x => x != a && x.BigRaceBest > a.BigRaceBest);
             RaceRewardEntry rw = Server.Content.bigRace.rewards.FirstOrDefault(x => r.Rank >= x.rankBegin && r.Rank <= x.rankEnd);
             r.RewardItem = rw != null ? rw.itemId : 1;
-            r.RewardNum = rw != null && seat.Jifen > 0 ? rw.itemNum : 0;
+            // the finish panel's rule: rank 100 or better and a best of at least 2500
+            r.RewardNum = rw != null && r.Rank <= 100 && a.BigRaceBest >= 2500 ? rw.itemNum : 0;
             if (r.RewardNum > 0) a.AddItem(r.RewardItem, r.RewardNum);
             a.LastBigRace = r;
             seat.BulletsLeft = -1;

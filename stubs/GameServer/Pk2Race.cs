@@ -137,7 +137,7 @@ namespace GameServerStandIn
                 case 26:
                     {
                         FishRoom r = s.Room;
-                        int left = r == null || r.RaceEndsAt == DateTime.MaxValue ? 0 : Math.Max(0, (int)(r.RaceEndsAt - DateTime.Now).TotalSeconds);
+                        int left = r == null || r.RaceEndsAt == DateTime.MaxValue || r.raceOver ? 0 : Math.Max(0, (int)(r.RaceEndsAt - DateTime.Now).TotalSeconds);
                         s.SendGame(27, new SLeaveTime { seconds = left });
                     }
                     return true;

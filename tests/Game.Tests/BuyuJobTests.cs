@@ -1112,7 +1112,7 @@ namespace Game.Tests
                 long before;
                 lock (c.Server.Sync)
                 {
-                    c.Server.SessionOf(a.Id).Seat.Jifen = 100;   // a score so far
+                    c.Server.SessionOf(a.Id).Seat.Jifen = 2500;   // a score so far that the rule rewards
                     before = a.Gold;
                 }
                 c.Do("click " + Ui + "/MenuPanel/buttonBack");

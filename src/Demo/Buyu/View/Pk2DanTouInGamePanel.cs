@@ -98,7 +98,7 @@ namespace Demo.Buyu.View
             {
                 labelBulletNum.text = DaJiangInGamePanel.GetOne().currentBulletNum.ToString();
             }
-            int remain = GetRemainSeconds();
+            int remain = raceState == Pk2DanTouState.finished ? 0 : GetRemainSeconds();
             if (remain != lastRemain)
             {
                 lastRemain = remain;
