@@ -111,10 +111,7 @@ namespace GameServerStandIn
                     s.SendGame(18, Ok(true, string.Empty));
                     return true;
                 case 20:
-                    {
-                        int left = s.Room == null || s.Room.RaceEndsAt == DateTime.MaxValue ? 0 : Math.Max(0, (int)(s.Room.RaceEndsAt - DateTime.Now).TotalSeconds);
-                        s.SendGame(21, new SLeaveTime { seconds = left });
-                    }
+                    s.SendGame(21, new SLeaveTime { seconds = s.Room == null ? 0 : s.Room.LeftSeconds() });
                     return true;
                 case 22:
                     if (s.Room != null) s.SendGameList(23, s.Room.Ranking().Select(p => new SRaceRank { userId = p.Account.Id, nick = p.Account.Nick, leaveBulletCount = Math.Max(0, p.Seat.BulletsLeft), raceGold = p.Seat.Jifen }));
@@ -138,6 +135,14 @@ namespace GameServerStandIn
             bool allSpent = Players.Where(p => p != null).All(p => p.Seat.BulletsLeft <= 0 && p.Seat.RaceOverAt <= now);
             if (!allSpent && now < RaceEndsAt) return;
             FinishRaceTable();
+        }
+
+        /// <summary>
+        /// Seconds left in the race (race 20, head-to-head 26): none before it starts or once it is over.
+        /// </summary>
+        public int LeftSeconds()
+        {
+            return raceOver || RaceEndsAt == DateTime.MaxValue ? 0 : Math.Max(0, (int)(RaceEndsAt - DateTime.Now).TotalSeconds);
         }
 
         private void RaceLeave(Session s)

@@ -135,11 +135,7 @@ namespace GameServerStandIn
                     }
                     return true;
                 case 26:
-                    {
-                        FishRoom r = s.Room;
-                        int left = r == null || r.RaceEndsAt == DateTime.MaxValue || r.raceOver ? 0 : Math.Max(0, (int)(r.RaceEndsAt - DateTime.Now).TotalSeconds);
-                        s.SendGame(27, new SLeaveTime { seconds = left });
-                    }
+                    s.SendGame(27, new SLeaveTime { seconds = s.Room == null ? 0 : s.Room.LeftSeconds() });
                     return true;
                 case 28:
                     if (s.Room != null) s.SendGameList(29, s.Room.Ranking().Select(p => new SRaceRank { userId = p.Account.Id, nick = p.Account.Nick, leaveBulletCount = Math.Max(0, p.Seat.BulletsLeft), raceGold = p.Seat.Jifen }));
