@@ -303,8 +303,8 @@ namespace GameServerStandIn
                 s.Send(Message_First_CMD.CMD_USER_SELECTGAMETYPE_REP_FALSE, why);
                 return;
             }
-            // A race with a sign-up fee takes it on entry.
-            if (g.signupGold > 0)
+            // A race with a sign-up fee takes it on the first entry, when the big prize's lobby shows it (newMatch).
+            if (g.signupGold > 0 && a.LastBigRace == null)
             {
                 if (a.Gold < g.signupGold)
                 {

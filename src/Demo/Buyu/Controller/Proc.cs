@@ -1076,6 +1076,8 @@ namespace Demo.Buyu.Controller
                 {
                     RacePanel.GetOne().raceState = RaceState.finished;
                     RacePanel.GetOne().raceAward.Show(cmd);
+                    RequestSender.Send_GET_RACE_LEAVE_TIME_REQUEST();
+                    RequestSender.Send_GET_RACE_RANK_ARRAY_REQUEST();
                 }
             }
         }
