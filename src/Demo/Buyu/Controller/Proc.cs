@@ -1319,7 +1319,11 @@ namespace Demo.Buyu.Controller
 
 
             DanTouCatchFish cmd = (DanTouCatchFish)NetUtil.BytesToStruct(response, 0, typeof(DanTouCatchFish));
-            DanTou.Show(FishBase.GetOne(cmd.fishId).gameObject, cmd.userId,cmd.dantouType);
+            FishBase fish = FishBase.GetOne(cmd.fishId);
+            if (fish != null)
+            {
+                DanTou.Show(fish.gameObject, cmd.userId,cmd.dantouType);
+            }
             DebugLog.Info("=-------Proc_REPORT_USE_DANTOU_ITEM  弹头");
         }
         /// <summary>

@@ -105,6 +105,8 @@ namespace Demo.Common.Controller
             ResultResponse result = (ResultResponse)NetUtil.BytesToStruct(response, 0, typeof(ResultResponse));
             if (!result.isSuccessed)
             {
+                Window_Waiting.Close();
+                Window_Loading.OnClose(0, 75);
                 MessageBox.ShowResultReasonCode(result, string.Empty);
             }
         }

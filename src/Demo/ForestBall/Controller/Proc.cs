@@ -123,6 +123,7 @@ namespace Demo.ForestBall.Controller
             ResultResponse resp = (ResultResponse)NetUtil.BytesToStruct(response, 0, typeof(ResultResponse));
             if (!resp.isSuccessed)
             {
+                Window_Loading.OnClose();
                 MessageBox.ShowResultReasonCode(resp, "进入游戏失败");
             }
             else

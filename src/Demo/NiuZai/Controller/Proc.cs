@@ -95,6 +95,8 @@ namespace Demo.NiuZai.Controller
             ResultResponse result = (ResultResponse)NetUtil.BytesToStruct(response, 0, typeof(ResultResponse));
             if (!result.isSuccessed)
             {
+                Common.View.Window_Waiting.Close();
+                Common.View.Window_Loading.OnClose();
                 Common.View.MessageBox.ShowResultReasonCode(result, "进入游戏失败");
             }
             else

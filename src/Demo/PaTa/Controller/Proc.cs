@@ -111,6 +111,7 @@ namespace Demo.PaTa.Controller
             ResultResponse resultResponse = (ResultResponse)NetUtil.BytesToStruct(response, 0, typeof(ResultResponse));
             if (!resultResponse.isSuccessed)
             {
+                Window_Loading.OnClose(0.0f, 75);
                 MessageBox.ShowResultReasonCode(resultResponse, "进入游戏失败");
                 return;
             }

@@ -114,6 +114,7 @@ namespace Demo.ShuiHuZhuan.Controller
 			if (!result.isSuccessed)
 			{
 
+				Window_Loading.OnClose();
 				MessageBox.ShowResultReasonCode(result, "进入游戏失败");
 				return;
 			}
