@@ -23,6 +23,7 @@ namespace Demo.Buyu.View
 		
 		void Start()
 		{
+			StartCoroutine(lateKill()) ;
 			// The message must be "name|multiplier|award". Fewer than three parts makes the
 			// indexing throw.
 			string[] mess = fishMessage.Split('|');
