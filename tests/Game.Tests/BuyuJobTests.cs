@@ -310,6 +310,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ALockedShotThePurseCannotPayForIsNotFired()
+        {
+            using (Client c = new Client(fixture))
+            using (Catching(c, 0))
+            {
+                EnterRoom(c, "bylockpoor", x => { x.Items[103] = 1; x.Gold = 3000; x.MaxMultiple = 900; });
+                int m = GameCommonMultiple();
+                int mark = Mark(c);
+                c.Do("click " + Ui + "/KuangBaoPanel/buttonKuangBaos[0]");
+                Sure(c, c.Until(() => User.Role.IsLocked, 5f));
+                Sure(c, Wait(c, () =>
+                {
+                    FishBase fish = FishOnScreen();
+                    if (fish == null) return false;
+                    c.Do(MouseOn(fish.GetFishPos()));
+                    c.Do("click " + Ui + "/MousePos");
+                    return Count(c, mark, Packet(221)) > 0;
+                }, 8000));
+                Sure(c, c.Until(() => User.Role.isBigLocked && User.Role.lockFishId != -1, 5f));
+                // what the tap's shot left pays a plain shot, not a locked one at twice the cost
+                int shots = Count(c, mark, Packet(214));
+                long gold = User.Role.Gold;
+                Assert.True(m <= gold && gold < 2 * m);
+                c.Step(30);
+                Assert.Equal(shots, Count(c, mark, Packet(214)));
+                Assert.Equal(gold, User.Role.Gold);
+            }
+        }
+
+        [Fact]
         public void LeavingThroughTheMenuFreesTheSeatAndBringsBackTheHall()
         {
             using (Client c = new Client(fixture))

@@ -645,7 +645,7 @@ namespace Demo.Buyu.View
                 // If the bullet costs more than the player's gold, auto-fire and lock auto-fire
                 // are both stopped, so they don't keep retrying. The switch panel is only offered
                 // when some gold is left.
-                if (GameCommon.BulletTypeArray[User.Role.CurrBulletType] > User.Role.Gold)
+                if ((User.Role.isBigLocked2 ? 3 : (User.Role.isBigLocked ? 2 : 1)) * GameCommon.BulletTypeArray[User.Role.CurrBulletType] > User.Role.Gold)
                 {
                     if (User.Role.Gold != 0)
                     {
@@ -658,7 +658,7 @@ namespace Demo.Buyu.View
                 // Gold is deducted locally before the request is sent. Cost is the bullet value
                 // times 3 for isBigLocked2, times 2 for isBigLocked, otherwise times 1. For
                 // example, a 100 bullet under BigLock2 costs 300. The affordability check above
-                // only compares against the single-shot cost.
+                // compares against this same multiplied cost.
                 if (User.Role.isBigLocked2)
                 {
                     User.Role.Gold -= 3 * GameCommon.BulletTypeArray[User.Role.CurrBulletType];
