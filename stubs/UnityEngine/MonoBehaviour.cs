@@ -46,6 +46,11 @@ namespace UnityEngine
                 if (c.owner == this && c.methodName == methodName) Engine.StopCoroutine(c);
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null && routine.owner == this) Engine.StopCoroutine(routine);
+        }
+
         public void StopAllCoroutines() => Engine.StopCoroutinesOf(this);
 
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);

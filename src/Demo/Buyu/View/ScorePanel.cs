@@ -32,6 +32,7 @@ namespace Demo.Buyu.View
 			public int lv = 0;
 			int itemId = 0;
             bool onGoing;
+            Coroutine hideRoutine;
 
             float currentScale = 0.1f;
             float maxScale = 1.5f;
@@ -112,9 +113,13 @@ namespace Demo.Buyu.View
 					spriteItemIcon.width = 200;
 					spriteItemIcon.height = 200;
 				}
-                // Every accepted call starts a new timer; an earlier timer still running can hide
-                // the panel sooner.
-                StartCoroutine(killself());
+                // Every accepted call restarts the timer, so the panel stays up for the newest
+                // result.
+                if (hideRoutine != null)
+                {
+                    StopCoroutine(hideRoutine);
+                }
+                hideRoutine = StartCoroutine(killself());
             }
 
 			public bool HaveZhuanPanByID()//有特殊转盘
