@@ -60,8 +60,9 @@ public class SuperLotto7DayModel : ActivityBaseModel
             curDayIndex = superLotto7Day.curDayIndex;
             resultNumber = superLotto7Day.resultNumber;
             mOperationType = superLotto7Day.operationType;
-            // Unlike SetInfo7DayConfig, this calls the window without a null check.
-            Window_SuperLotto7Day.GetOne().SetButtonState();
+            // As in SetInfo7DayConfig, the window is refreshed only when it exists.
+            if (Window_SuperLotto7Day.GetOne() != null)
+                Window_SuperLotto7Day.GetOne().SetButtonState();
             SetRedDotInfo();
         }
         else
