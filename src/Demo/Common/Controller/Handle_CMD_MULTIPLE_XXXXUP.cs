@@ -212,7 +212,10 @@ namespace Demo.Common.Controller {
                 // exchange.
                 PackSender.CMD_LONGJING_REMIAN_REQ();
                 PackSender.Send_CMD_GET_BAGITEM_REQ();
-                (Window_ForgePao.GetOne().mBtu_GuidedMissile.GetComponent<UnityEngine.BoxCollider>()).enabled = true;
+                if (Window_ForgePao.GetOne() != null)
+                {
+                    (Window_ForgePao.GetOne().mBtu_GuidedMissile.GetComponent<UnityEngine.BoxCollider>()).enabled = true;
+                }
             }
             else
             {
