@@ -274,7 +274,7 @@ namespace Demo.Common.FriendAndChat
         {
             // Only entries with onlineStatus 0 (offline) are switched. Online entries stay active
             // either way, so this must run after the items are created.
-            if (!isOnlyShowOnline)
+            if (!isOnlyShowOnline || currentFT == FriendType.FriendRequestBtn)
             {
                 foreach (var item in friendItemsList)
                 {
