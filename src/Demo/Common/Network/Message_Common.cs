@@ -21,12 +21,12 @@ namespace Demo.Common.Network
         /// Fixed 60-byte account buffer.
         /// </summary>
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 60)]
-        public byte bUserName;
+        public byte[] bUserName;
         /// <summary>
         /// Fixed 64-byte password buffer.
         /// </summary>
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
-        public byte bPassword;
+        public byte[] bPassword;
     }
     
     /// <summary>
