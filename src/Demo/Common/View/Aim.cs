@@ -40,6 +40,7 @@ namespace Demo.Common.View
 
 			var comp = instances[userId].GetComponent<Aim>() ;
 			comp.targetId = fishId ;
+			comp.pos = Vector3.zero ;
 			comp.ownerId = userId ;
 
 			// The lock-on animation plays only for the local player's own marker.
@@ -89,8 +90,8 @@ namespace Demo.Common.View
 		}
 		
 		/// <summary>
-		/// Pins the marker at a fixed point. Calling the fish-id version later leaves pos set, so
-		/// the marker stays pinned.
+		/// Pins the marker at a fixed point. Calling the fish-id version later clears pos, so
+		/// the marker follows the fish again.
 		/// </summary>
 		public static  void Show(Vector3 pos , uint userId)
 		{
