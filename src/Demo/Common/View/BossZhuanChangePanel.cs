@@ -177,7 +177,7 @@ namespace Demo.Common.View
         {
             if (tableLockList != null)
             {
-                // Reused across children, so its state is reset before each search.
+                // Reused across children; it only holds the entry being compared.
                 TableLockState newLockState = new TableLockState();
                 var i = 0;
 
@@ -189,19 +189,19 @@ namespace Demo.Common.View
                         continue;
                     }
 
-                    newLockState.state = 0;
-                    // If no entry matches, newLockState holds the last list entry, so the icon
-                    // follows that entry's state rather than staying off.
+                    bool locked = false;
+                    // If no entry matches, the icon stays off.
                     for (int j = 0; j < tableLockList.Count; j++)
                     {
                         newLockState = tableLockList[j];
                         if (newLockState.tableId == i)
                         {
+                            locked = newLockState.state == 1;
                             break;
                         }
                     }
 
-                    child.transform.Find("spLock").gameObject.SetActive(newLockState.state == 1 ? true : false);
+                    child.transform.Find("spLock").gameObject.SetActive(locked);
                     i++;
                 }
             }
@@ -273,12 +273,12 @@ namespace Demo.Common.View
             else if (tableInfoList.Count < gridNum)
             {
                 num = 0;
-                // Destroy takes effect at frame end, so the loop below still walks the rows being
+                // Destroy takes effect at frame end, so the loop below stops before the rows being
                 // removed during this frame.
                 foreach (Transform child in gridTable.transform)
                 {
                     ++num;
-                    if (num < tableInfoList.Count) continue;
+                    if (num <= tableInfoList.Count + 1) continue;
                     UnityEngine.Object.Destroy(child.gameObject);
                 }
             }
@@ -293,6 +293,7 @@ namespace Demo.Common.View
                 }
 
                 // Row index num is 1-based, so the state is read at num - 1.
+                if (num > arrlen) break;
                 var state = tableInfoList[num - 1];
                 child.transform.Find(("LabelDeskId")).GetComponent<UILabel>().text = num.ToString();
                 child.transform.Find(("spStateMan")).gameObject.SetActive(state == 4);
