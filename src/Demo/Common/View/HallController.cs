@@ -109,13 +109,13 @@ namespace Demo.Common.View
         //------- 隐藏 注册窗口 --------begin-------
         public void HideWindowRegister()
         {
-            // CPS ids 136 and 172 use WindowRegister, like the default channel; other non-default
+            // CPS ids 136 and 172 use WindowRegister2; other non-default
             // channels use WindowRegister01.
             if (SdkOthers.getCpsID() == 136 || SdkOthers.getCpsID() == 172)
             {
-                if (WindowRegister != null)
+                if (WindowRegister2 != null)
                 {
-                    WindowRegister.SetActive(false);
+                    WindowRegister2.SetActive(false);
                 }
             }
             else if (!SdkOthers.IsDefault())
@@ -186,6 +186,7 @@ namespace Demo.Common.View
         {
             HideAll();
             GuestPanel.SetActive(true);
+            currentShowPanel = GuestPanel;
         }
         /// <summary>
         /// When clearPass is true, automatic password fill is turned off before the login panel
@@ -200,6 +201,7 @@ namespace Demo.Common.View
             }
             HideAll();
             LoginPanel.SetActive(true);
+            currentShowPanel = LoginPanel;
         }
 
         /// <summary>
