@@ -120,6 +120,7 @@ namespace Demo.Common.View
         public void JixieBossHide()
         {
             goingTime = 0;
+            speechedOnce = 0;
             // Zeroing bossStartTicks stops the countdown in Update.
             bossStartTicks = 0;
             roleBossStartTicks = 0;
