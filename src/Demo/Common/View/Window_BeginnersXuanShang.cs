@@ -340,14 +340,16 @@ namespace Demo.Common.View {
 
 		IEnumerator goOnLoad() {
 
-			// Assumes the reward list holds at least one item, as it did when the window was
-			// shown.
-			CommonItemNum Tmp = ArrayUtil.GetItemList(currentTask.reward)[0];
+			// The reward list may be empty, in which case no gift window is shown.
+			List<CommonItemNum> rewardList = ArrayUtil.GetItemList(currentTask.reward);
+			CommonItemNum Tmp = rewardList.Count > 0 ? rewardList[0] : default(CommonItemNum);
 
-			List<CommonItemNum> itemList = new List<CommonItemNum>();
-			itemList.Add(Tmp);
-			Window_OpenGift.show(itemList, "悬赏奖励",
-				"恭喜您完成了悬赏任务，获得了");
+			if (rewardList.Count > 0) {
+				List<CommonItemNum> itemList = new List<CommonItemNum>();
+				itemList.Add(Tmp);
+				Window_OpenGift.show(itemList, "悬赏奖励",
+					"恭喜您完成了悬赏任务，获得了");
+			}
 
 			step4.SetActive(false);
 
