@@ -168,7 +168,7 @@ namespace Demo.Common.View
         {
             if (LoginNamesList.IndexOf(userNameTmp) != -1)
             {
-                if (SdkConnect.SdkOthers.getsdkSP() == "torvotecPC" && LocalStorage.GetInt("Login_" + userNameTmp + "_loginType") != SdkConnect.SdkLogin.loginType())
+                if (SdkConnect.SdkOthers.getsdkSP() == "torvotecPC" && LocalStorageUserName.GetInt("Login_" + userNameTmp + "_loginType") != SdkConnect.SdkLogin.loginType())
                 {
                     return;
                 }
