@@ -744,6 +744,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ClosingTheMailboxBeforeTheRewardIsAnsweredStillToastsTheAnswer()
+        {
+            using (Client c = new Client(fixture))
+            {
+                Login(c, "mailshut");
+                c.Do("click " + Menu + "ButtonMail");
+                // the claim and the close in one frame: the answer finds the mailbox gone
+                c.Console.Execute("click " + Mailbox + "singleBtnSp");
+                c.Do("click " + Mailbox + "closeBtn");
+                Assert.False(c.Active(Mailbox));
+                Assert.True(c.Until(() => HallJobTests.ToastShown("领取成功"), 5f));
+            }
+        }
+
+        [Fact]
         public void TakingAllMailRewardsCreditsEveryMailAndShowsTheirGiftsOneAfterAnother()
         {
             using (Client c = new Client(fixture))

@@ -38,10 +38,11 @@ namespace Demo.Common.MailBox
 			GetMailRep getMailRep = (GetMailRep)NetUtil.BytesToStruct(np.GetContent(), 0, typeof(GetMailRep));
 			if (getMailRep.result)
 			{
-				// An id of 0 means the claim-all reply; any other id names one mail.
-				if (getMailRep.id == 0)
+				// An id of 0 means the claim-all reply; any other id names one mail. The panel
+				// shows it only while it is open.
+				if (getMailRep.id == 0 && Window_MailBoxPanel.GetOne() != null)
 				{ Window_MailBoxPanel.GetOne().GetedAllMail(); }
-				else
+				else if (Window_MailBoxPanel.GetOne() != null)
 				{ Window_MailBoxPanel.GetOne().GetedSingleMail(getMailRep.id); }
 				//领取完后去请求UserInfo
 				PackSender.GetUserInfo(true);

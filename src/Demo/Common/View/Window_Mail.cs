@@ -235,19 +235,33 @@ namespace Demo.Common.View
                     #region 一键已领取
                     foreach (MailList mObj in Window_Mail.mailList)
                     {
-                        Window_Mail.GetOne().setMailReaded(mObj.ID);
-                        Window_Mail.GetOne().setMailuserReceived(mObj.ID);
+                        setMailReaded(mObj.ID);
+                        setMailuserReceived(mObj.ID);
                     }
                     // show() rebuilds the rows from the updated flags and recomputes hasNewMail.
-                    Window_Mail.show();
+                    if (Window_Mail.instance != null)
+                    {
+                        Window_Mail.show();
+                    }
+                    else
+                    {
+                        tisp();
+                    }
                     #endregion
                 }
                 else
                 {
-                    Window_Mail.GetOne().setMailReaded(getMailRep.id);
-                    Window_Mail.GetOne().setMailuserReceived(getMailRep.id);
-                    Window_Mail.GetOne().showMailReward(getMailRep.id);
-                    Window_Mail.show();
+                    setMailReaded(getMailRep.id);
+                    setMailuserReceived(getMailRep.id);
+                    if (Window_Mail.instance != null)
+                    {
+                        Window_Mail.GetOne().showMailReward(getMailRep.id);
+                        Window_Mail.show();
+                    }
+                    else
+                    {
+                        tisp();
+                    }
                 }
                 // Profile and bag are refreshed after any successful claim because the rewards
                 // have changed both.
@@ -276,7 +290,7 @@ namespace Demo.Common.View
             }
         }
 
-        void setMailReaded(int id)
+        static void setMailReaded(int id)
         {
             // MailList may be a struct, so the changed copy is written back into the list at index
             // i.
@@ -293,7 +307,7 @@ namespace Demo.Common.View
             }
         }
 
-        void setMailuserReceived(int id)
+        static void setMailuserReceived(int id)
         {
             MailList mailObj = new MailList();
             for (int i = 0; i < Window_Mail.mailList.Count; i++)
