@@ -124,12 +124,16 @@ namespace Demo.Common.View
                 contentNormalType.SetActive(false);
             }
             contentPhoneType.SetActive(true);
-            buttonNormalType.GetComponent<UISprite>().spriteName = "anniu-qiehuanbiaoti";
+            if (buttonNormalType) {
+                buttonNormalType.GetComponent<UISprite>().spriteName = "anniu-qiehuanbiaoti";
+            }
             buttonPhoneType.GetComponent<UISprite>().spriteName = "anxiaanniu-qiehuanbiaoti";
 
 
-            buttonNormalType.transform.Find("spriteLeft").gameObject.SetActive(false);
-            buttonNormalType.transform.Find("spriteRight").gameObject.SetActive(false);
+            if (buttonNormalType) {
+                buttonNormalType.transform.Find("spriteLeft").gameObject.SetActive(false);
+                buttonNormalType.transform.Find("spriteRight").gameObject.SetActive(false);
+            }
 
             buttonPhoneType.transform.Find("spriteLeft").gameObject.SetActive(true);
             buttonPhoneType.transform.Find("spriteRight").gameObject.SetActive(true);
