@@ -108,7 +108,7 @@ namespace Demo.Common.View
                 AllNum = Num;
             }
             // The bar is 450 px at 100%, so 3 of 6 gives 225.
-            float rate = (float)Num / (float)AllNum;
+            float rate = AllNum == 0 ? 1f : (float)Num / (float)AllNum;
             TaskJinDuNum.GetComponent<UILabel>().text = Num + "/"+ AllNum;
             TaskJindu.transform.GetComponent<UISprite>().width = System.Convert.ToInt32(rate * 450);
         }
