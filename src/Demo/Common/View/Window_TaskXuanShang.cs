@@ -236,6 +236,9 @@ namespace Demo.Common.View
                 // at once without showing the winner.
                 if (pit == 0 && data.userId != UserInfo.Role.Id)
                 {
+                    GetOne().isTasking = false;
+                    GetOne().step4.SetActive(false);
+                    GetOne().step1.SetActive(false);
                     GetOne().onClose();
                     return;
                 }
@@ -369,6 +372,7 @@ namespace Demo.Common.View
             yield return new WaitForSeconds(3f);
             step5.SetActive(false);
             step6.SetActive(true);
+            step6_xiangzi.SetActive(true);
             step6_site[site].SetActive(true);
             
             // The local winner sees the item-drop effect, capped at 10 pieces; UpdateUserInfo then
