@@ -150,7 +150,7 @@ namespace Demo.Common.View
                     instance = GameObject.Instantiate(cell);
                     if (Main.IsBuyuGaming())
                     {
-                        Transform trans = GOManager.getOne().Get("UI Root/Resolution").transform;
+                        Transform trans = GOManager.getOne().Get("UI Root/Resolution") != null ? GOManager.getOne().Get("UI Root/Resolution").transform : null;
                         // If the parent is not ready yet, the new copy is destroyed and show() is
                         // retried 0.2 s later. This repeats until the parent exists.
                         if (trans == null)
