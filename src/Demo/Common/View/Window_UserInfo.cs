@@ -301,8 +301,10 @@ namespace Demo.Common.View
 				MessageToast.Show (result.reason, MessageToast.speed.normal, "[73BDEE]");
 
 				// Runs as a static callback, so it goes through GetOne(); if the window was closed
-				// before the reply arrives, instance is null and this throws.
-				GetOne ().Avatar.transform.GetComponent<UISprite>().spriteName = GetOne ().my_avatar.ToString ();
+				// before the reply arrives, instance is null and only the user info is refreshed.
+				if (instance != null) {
+					GetOne ().Avatar.transform.GetComponent<UISprite>().spriteName = GetOne ().my_avatar.ToString ();
+				}
 
 				PackSender.GetUserInfo (true);
 
