@@ -150,8 +150,10 @@ namespace Demo.Lib{
             long key = triggerSecCmd;
 			Game.GetOne().GetGameType ();
 			lock(TaskQueue){
-				// Throws if no list exists yet for this key, since only the first overload creates
-				// one.
+				// Creates the list for this key when none exists yet.
+				if (!TriggerTaskList.ContainsKey(key)) {
+					TriggerTaskList[key] = new List<DelegateTask>();
+				}
 				TriggerTaskList[key].Add(task);
 			}
 		}
@@ -161,6 +163,9 @@ namespace Demo.Lib{
 		public static void AddTriggerTask(uint triggerFirstCmd, uint triggerSecCmd,DelegateTask task){
             long key = triggerFirstCmd * 10000000L + triggerSecCmd;
 			lock(TaskQueue){
+				if (!TriggerTaskList.ContainsKey(key)) {
+					TriggerTaskList[key] = new List<DelegateTask>();
+				}
 				TriggerTaskList[key].Add(task);
 			}
 		}
