@@ -36,10 +36,14 @@ namespace Demo.LongGong.View
             yield return new WaitForSeconds(1.0f);
             List<GameObject> itemGOList = new List<GameObject>();
             // 掉落物品的位置
-            Vector3 endPos = (SitePanel.GetOne().GetSiteByUserId(userId).transform.localPosition - new Vector3(960, 540, 0));
-            // GetSiteByUserId returns null when no seat has this owner, so the lookup above throws
+            var site = SitePanel.GetOne().GetSiteByUserId(userId);
+            // GetSiteByUserId returns null when no seat has this owner, so the drops are skipped
             // for a user not seated in SitePanel.
-            FishDropItems(userId, itemInfoList, transform.localPosition, endPos);
+            if (site != null)
+            {
+                Vector3 endPos = (site.transform.localPosition - new Vector3(960, 540, 0));
+                FishDropItems(userId, itemInfoList, transform.localPosition, endPos);
+            }
             yield return new WaitForSeconds(0.6f);
 
             Destroy(this.gameObject);
