@@ -66,11 +66,11 @@ namespace Demo.LongGong.View
         public void UpdateUserInfo()
         {
             // Shows only what was won here: the total minus what the player had outside, floored
-            // at 0. Mathf.Max goes through float, so very large values lose precision.
-            long gold = (long)Mathf.Max(0, (_owner.Gold - _owner.OutsideCoin));
+            // at 0. The comparison stays in long, so large values keep full precision.
+            long gold = System.Math.Max(0L, (_owner.Gold - _owner.OutsideCoin));
             labelGold.text = gold.ToString();
 
-            long diamond = (long)Mathf.Max(0, (_owner.Diamond - _owner.OutsideDiamond));
+            long diamond = System.Math.Max(0L, (_owner.Diamond - _owner.OutsideDiamond));
             labelDiamond.text = diamond.ToString();
             labelNick.text = _owner.NickName;
             vip.setVipLv(_owner.VipLevel);
