@@ -101,6 +101,8 @@ namespace Demo.NiuNiu.Controller
             ResultResponse result = (ResultResponse)NetUtil.BytesToStruct(response, 0, typeof(ResultResponse));
             if (!result.isSuccessed)
             {//进入失败
+                Common.View.Window_Waiting.Close();
+                Common.View.Window_Loading.OnClose();
                 Common.View.MessageBox.ShowResultReasonCode(result, "进入游戏失败");
             }
             else
