@@ -272,7 +272,8 @@ namespace Demo.PaTa.View
                     continue;
                 }
                 //未选中的
-                if (list[listIndex].itemId == awardItem.itemId && list[listIndex].itemNum == awardItem.itemNum)
+                if (list.Count - listIndex > itemGOList.Count - BoxIndex - (lastSelectedBoxIndex > BoxIndex ? 1 : 0)
+                    && list[listIndex].itemId == awardItem.itemId && list[listIndex].itemNum == awardItem.itemNum)
                 {
                     listIndex++;
                 }
