@@ -169,7 +169,7 @@ namespace Demo.PaTa.View
             float delt = -960;
             float curr = scrollview.transform.localPosition.x;
             //边界检查
-            if (curr <= delt * 2-50) return;
+            if (curr <= delt * 2+50) return;
             if (scrollview.GetComponent<SpringPanel>().enabled) return;
 
             float target = curr + delt;
