@@ -116,6 +116,7 @@ public class TopVipComing : MonoBehaviour
         else
         {
             // While a banner is up, the request is retried after 5 s through the same checks.
+            userShowedMap.Remove(userId);
             GlobalTaskQueue.AddTask(delegate
             {
                 Show(vipLv, userNick, userId);
@@ -125,7 +126,7 @@ public class TopVipComing : MonoBehaviour
     }
     public static bool isShowing()
     {
-        // instance must exist, so a Show must have created it first.
-        return instance.activeSelf;
+        // No banner counts as not showing.
+        return instance != null && instance.activeSelf;
     }
 }
