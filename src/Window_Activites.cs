@@ -134,9 +134,9 @@ public class Window_Activites : MonoBehaviour {
 			}
 
 		}
-		else
+		else if(GetOne().activityList.Count > 0)
 		{
-			// With no showable activity, activityList is empty and this index throws.
+			// With no showable activity, activityList is empty and nothing is selected.
 			activityId = (int)Demo.Lib.GameObjectData.Get(GetOne().activityList[0]).GetValue();
 			GetOne().SetActivityInfo(activityId);
 			GetOne().tempBtu = GetOne().activityList[0];
