@@ -75,20 +75,19 @@ public class Window_MoJingTransform : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each frame the first label is overwritten from the role's Gold, not from MoJingNum, so the
-    /// value set in SetInfo lasts only until the next frame.
+    /// Each frame both labels are refreshed from the model, the same way SetInfo sets them.
     /// </summary>
     void Update()
     {
         if (instance != null)
         {
-            if (Demo.Buyu.Model.User.Role.Gold <= 0)
+            if (Singleton<MoJingModel>.Instance.MoJingNum <= 0)
             {
                 mLabel_MoJingNum.text = "0";
             }
             else
             {
-                mLabel_MoJingNum.text = Demo.Buyu.Model.User.Role.Gold.ToString();
+                mLabel_MoJingNum.text = Singleton<MoJingModel>.Instance.MoJingNum.ToString();
             }
             mLabel_DaoDanNum.text = Singleton<MoJingModel>.Instance.GetBaiJinDaoDanNum().ToString(); 
         }
