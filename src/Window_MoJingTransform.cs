@@ -75,21 +75,13 @@ public class Window_MoJingTransform : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each frame both labels are refreshed from the model, the same way SetInfo sets them.
+    /// Each frame both labels are refreshed from the model through SetInfo.
     /// </summary>
     void Update()
     {
         if (instance != null)
         {
-            if (Singleton<MoJingModel>.Instance.MoJingNum <= 0)
-            {
-                mLabel_MoJingNum.text = "0";
-            }
-            else
-            {
-                mLabel_MoJingNum.text = Singleton<MoJingModel>.Instance.MoJingNum.ToString();
-            }
-            mLabel_DaoDanNum.text = Singleton<MoJingModel>.Instance.GetBaiJinDaoDanNum().ToString(); 
+            SetInfo();
         }
     }
 
