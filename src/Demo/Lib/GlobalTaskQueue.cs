@@ -134,14 +134,7 @@ namespace Demo.Lib{
             // Key is the first command times 10^7 plus a second command of 0; the other overloads
             // must build keys the same way to match DoTriggerTask.
             long key = (int)triggerFirstCmd * 10000000L + triggerSecCmd;
-            lock (TaskQueue)
-            {
-                if (!TriggerTaskList.ContainsKey(key))
-                {
-                    TriggerTaskList[key] = new List<DelegateTask>();
-                }
-                TriggerTaskList[key].Add(task);
-            }
+            AddToTriggerList(key, task);
         }
 		/// <summary>
 		/// 添加触发任务  比如发送了网络请求以后触发
@@ -149,19 +142,19 @@ namespace Demo.Lib{
 		public static void AddTriggerTask(int gameType, uint triggerSecCmd,DelegateTask task){
             long key = triggerSecCmd;
 			Game.GetOne().GetGameType ();
-			lock(TaskQueue){
-				// Creates the list for this key when none exists yet.
-				if (!TriggerTaskList.ContainsKey(key)) {
-					TriggerTaskList[key] = new List<DelegateTask>();
-				}
-				TriggerTaskList[key].Add(task);
-			}
+			AddToTriggerList(key, task);
 		}
         /// <summary>
 		/// 添加触发任务  比如发送了网络请求以后触发
 		/// </summary>
 		public static void AddTriggerTask(uint triggerFirstCmd, uint triggerSecCmd,DelegateTask task){
             long key = triggerFirstCmd * 10000000L + triggerSecCmd;
+			AddToTriggerList(key, task);
+		}
+		/// <summary>
+		/// Adds the task to the list for key, creating the list when none exists yet.
+		/// </summary>
+		static void AddToTriggerList(long key, DelegateTask task){
 			lock(TaskQueue){
 				if (!TriggerTaskList.ContainsKey(key)) {
 					TriggerTaskList[key] = new List<DelegateTask>();
