@@ -67,6 +67,19 @@ namespace Game.Tests
             return a;
         }
 
+        // Taps a fish on screen until the lock request for it (221) goes out.
+        static void TapAFishToLock(Client c, int mark)
+        {
+            Sure(c, Wait(c, () =>
+            {
+                FishBase fish = FishOnScreen();
+                if (fish == null) return false;
+                c.Do(MouseOn(fish.GetFishPos()));
+                c.Do("click " + Ui + "/MousePos");
+                return Count(c, mark, Packet(221)) > 0;
+            }, 8000));
+        }
+
         static Pao RolePao()
         {
             return User.Role == null ? null : Pao.GetRolePao();
@@ -283,15 +296,7 @@ namespace Game.Tests
                 int plainShots = Count(c, mark, Packet(214));
                 long plain = c.Server.Content.newUser.gold - m * plainShots;
                 Sure(c, c.Until(() => Label(RolePao().gameObject, "labelCurrGold") == plain.ToString(), 5f));
-                Sure(c, Wait(c, () =>
-                {
-                    FishBase fish = FishOnScreen();
-                    if (fish == null) return false;
-                    Vector3 p = fish.GetFishPos();
-                    c.Do(MouseOn(p));
-                    c.Do("click " + Ui + "/MousePos");
-                    return Count(c, mark, Packet(221)) > 0;
-                }, 8000));
+                TapAFishToLock(c, mark);
                 Session s;
                 lock (c.Server.Sync) { s = c.Server.SessionOf(a.Id); }
                 Sure(c, c.Until(() => User.Role.lockFishId != -1, 5f));
@@ -320,14 +325,7 @@ namespace Game.Tests
                 int mark = Mark(c);
                 c.Do("click " + Ui + "/KuangBaoPanel/buttonKuangBaos[0]");
                 Sure(c, c.Until(() => User.Role.IsLocked, 5f));
-                Sure(c, Wait(c, () =>
-                {
-                    FishBase fish = FishOnScreen();
-                    if (fish == null) return false;
-                    c.Do(MouseOn(fish.GetFishPos()));
-                    c.Do("click " + Ui + "/MousePos");
-                    return Count(c, mark, Packet(221)) > 0;
-                }, 8000));
+                TapAFishToLock(c, mark);
                 Sure(c, c.Until(() => User.Role.isBigLocked && User.Role.lockFishId != -1, 5f));
                 // what the tap's shot left pays a plain shot, not a locked one at twice the cost
                 int shots = Count(c, mark, Packet(214));
