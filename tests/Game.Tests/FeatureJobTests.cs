@@ -375,7 +375,7 @@ namespace Game.Tests
             using (Client c = new Client(fixture))
             {
                 Account b = OtherAccount(c, "密友");
-                Login(c, "pm", x => { x.Friends.Add(b.Id); b.Friends.Add(x.Id); });
+                Account a = Login(c, "pm", x => { x.Friends.Add(b.Id); b.Friends.Add(x.Id); });
                 using (OtherPlayer pb = new OtherPlayer(c, b))
                 {
                     c.Do("click " + Menu + "ButtonFriendAndChat");
@@ -396,6 +396,15 @@ namespace Game.Tests
                 }
                 // the friend who leaves is shown offline, as he was shown online
                 Assert.True(c.Until(() => Text(c, FriendRow(c, b) + "friendGameStatus") == "离线", 5f));
+                // he deletes us (the server's push): the chat with him goes, and with it the partner shown
+                FriendsAnswer gone = new FriendsAnswer();
+                gone.answerType = (byte)FriendsAnswer.Type.DEL_FRIENDS;
+                gone.Friends.UserId = b.Id;
+                c.Server.SessionOf(a.Id).Send(Message_First_CMD.CMD_FRIENDS_ANSWER_REPOTR, gone);
+                Assert.True(c.Until(() => !MonoSingleton<FriendAndChatModel>.Instance.friendsListDic.ContainsKey(b.Id), 5f));
+                c.Do("click " + Chat + "privateBtn");
+                Assert.True(c.Active(Chat + "privateChatPanel"));
+                Assert.False(c.Active(Chat + "privateChatPanel/chattingFriend"));
             }
         }
 

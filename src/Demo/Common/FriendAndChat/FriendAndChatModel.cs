@@ -209,6 +209,24 @@ namespace Demo.Common.FriendAndChat
         }
 
         /// <summary>
+        /// Drops the private chat with someone who is no longer a friend, since its rows look him
+        /// up in friendsListDic. A current chat with him moves to the newest one left, or to none.
+        /// </summary>
+        public void DropPrivateChat(uint friendId)
+        {
+            if (privateFriendsLst.ContainsKey(friendId))
+            {
+                privateFriendsLst.Remove(friendId);
+                SortLstFromDic();
+                if (Window_PrivateChat.currentChattingID == friendId)
+                {
+                    Window_PrivateChat.currentChattingID = sortByIdLst.Count > 0 ? sortByIdLst[0].privateUserId : 0;
+                }
+                NewPrivateChatTisp();
+            }
+        }
+
+        /// <summary>
         /// 按最新聊天排序
         /// </summary>
         public List<PrivateFriendStruct> SortLstFromDic()

@@ -49,14 +49,10 @@ namespace Demo.Common.FriendAndChat
                     case 2: //FriendsAction.Type.DELETE_FRIENDS:
                         lst = MonoSingleton<FriendAndChatModel>.Instance.friendsListDic;
                         MonoSingleton<FriendAndChatModel>.Instance.DeleteFriendFromDic(fc.targetUserId, lst);
-                        // Dropping a deleted friend from the private chat list and re-sorting
-                        // keeps sortByIdLst free of someone no longer in friendsListDic, which
+                        // Dropping a deleted friend's private chat keeps sortByIdLst and the
+                        // current partner free of someone no longer in friendsListDic, which
                         // AddPrivateChat and SortPrivateFriendsLst index directly.
-                        if(MonoSingleton<FriendAndChatModel>.Instance.privateFriendsLst.ContainsKey(fc.targetUserId))
-                        {
-                            MonoSingleton<FriendAndChatModel>.Instance.privateFriendsLst.Remove(fc.targetUserId);
-                            MonoSingleton<FriendAndChatModel>.Instance.SortLstFromDic();
-                        }
+                        MonoSingleton<FriendAndChatModel>.Instance.DropPrivateChat(fc.targetUserId);
                         break;
                     case 3: //FriendsAction.Type.AGREE_FRIENDS:
                         lst = MonoSingleton<FriendAndChatModel>.Instance.friendsRequestDic;
@@ -77,6 +73,7 @@ namespace Demo.Common.FriendAndChat
                         // The target leaves the friend list and enters the blacklist; later scene
                         // chat from this id is filtered by AddItemToChattingLst.
                         MonoSingleton<FriendAndChatModel>.Instance.friendBlacklistDic[currentFriend.UserId] = currentFriend;
+                        MonoSingleton<FriendAndChatModel>.Instance.DropPrivateChat(fc.targetUserId);
                         break;
                     case 6: //FriendsAction.Type.RELEASE_FROM_BLACKLIST:
                         lst = MonoSingleton<FriendAndChatModel>.Instance.friendBlacklistDic;

@@ -43,6 +43,9 @@ namespace Demo.Common.FriendAndChat
                         MonoSingleton<FriendAndChatModel>.Instance.DeleteFriendFromDic(currentFriend.UserId, lst);
                     if (MonoSingleton<FriendAndChatModel>.Instance.friendsRequestDic.ContainsKey(currentFriend.UserId))
                         MonoSingleton<FriendAndChatModel>.Instance.DeleteFriendFromDic(currentFriend.UserId, MonoSingleton<FriendAndChatModel>.Instance.friendsRequestDic);
+                    // As when we delete a friend: the private chat with him goes too, so the
+                    // private chat tab never looks him up in friendsListDic.
+                    MonoSingleton<FriendAndChatModel>.Instance.DropPrivateChat(currentFriend.UserId);
                     break;
                 case (byte)FriendsAnswer.Type.BE_AGREED: //别人已被我添加为好友
                     MonoSingleton<FriendAndChatModel>.Instance.friendsListDic[currentFriend.UserId] = currentFriend;
