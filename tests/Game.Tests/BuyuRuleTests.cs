@@ -93,6 +93,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APooledFishJoinedTooLateIsKilledAndNotRegistered()
+        {
+            FishBase caught = Spawn(14, Now(), Diagonal(600, 500), 0f);
+            caught.Kill();
+            int type = (int)FishType.Fish_XiaoHongYu;
+            for (int i = 0; i < 300 && !(FishBase.fishPool.ContainsKey(type) && FishBase.fishPool[type].Contains(caught)); i++) Engine.Step();
+            Assert.Contains(caught, FishBase.fishPool[type]);
+            // sent 7 s ago: the 6.5 s path has no four points left, so Start kills the reused fish
+            Assert.Null(Spawn(15, Now() - 7 * TicksPerSecond, Diagonal(600, 500), 0f));
+        }
+
+        [Fact]
         public void BulletHitsTheTurnedBoxOfAFishInItsOrTheNextCell()
         {
             FishBase fish = Spawn(9, Now(), Diagonal(490, 500), 0f);   // (490, 500): cell 2, box 75 x 45 turned 45 degrees

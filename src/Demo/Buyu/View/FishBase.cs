@@ -875,6 +875,11 @@ namespace Demo.Buyu.View
                 {
                     testCalcTimes = pathPos_offset.Count - 1;
                 }
+                // A fish still waiting out its delay is not on its path yet; it starts at point 0.
+                if (testCalcTimes < 0)
+                {
+                    testCalcTimes = 0;
+                }
                 fishPos = pathPos_offset[testCalcTimes];
             }
             
@@ -1079,8 +1084,14 @@ namespace Demo.Buyu.View
             // Start from Unity again, so it is called by hand here. Its dead flag, normal
             // animation and shadow animation are reset too.
             if(!isCreate){
-                fish.Start();
                 fish.m_dead = false;
+                fish.Start();
+                // Start kills a fish that arrives too late to leave four path points; it goes
+                // back to the pool and is not registered below.
+                if (fish.m_dead)
+                {
+                    return;
+                }
                 if(fish.m_animation!=null){
                     string action = "normal";
                     AnimationClip ac = fish.m_animation.GetClip(action);
