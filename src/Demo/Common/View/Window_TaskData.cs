@@ -69,7 +69,8 @@ namespace Demo.Common.View
                 
                 for(int i = 0; i < CurrentTask.Count; i++)
                 {
-                    if(CurrentTask[i].taskId == data.taskId)
+                    // A refused claim leaves the task as it was, so it can be claimed again.
+                    if(data.result && CurrentTask[i].taskId == data.taskId)
                     {
                         DailyTaskConfig tmp = CurrentTask[i];
                         // -1 marks a claimed task. It is below any positive requirement, so
