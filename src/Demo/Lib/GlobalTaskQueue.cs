@@ -140,7 +140,7 @@ namespace Demo.Lib{
 		/// 添加触发任务  比如发送了网络请求以后触发
 		/// </summary>
 		public static void AddTriggerTask(int gameType, uint triggerSecCmd,DelegateTask task){
-            long key = triggerSecCmd;
+            long key = gameType * 10000000L + triggerSecCmd;
 			Game.GetOne().GetGameType ();
 			AddToTriggerList(key, task);
 		}
