@@ -57,8 +57,8 @@ namespace Demo.Common.FriendAndChat
                 case (byte)FriendsAnswer.Type.UPDATE_FRIENDS: //好友信息更新
                     MonoSingleton<FriendAndChatModel>.Instance.friendsListDic[currentFriend.UserId] = currentFriend;
                     // Only redraws when the friend list tab is visible; otherwise the new data
-                    // shows the next time the tab opens.
-                    if (Window_FriendAndChat.currentOpenType == OpenType.onlineFriends && Window_OnlineFriends.currentFT == FriendType.FriendListBtn)
+                    // shows the next time the tab opens. In a game the hall's window is gone.
+                    if (Window_FriendAndChat.GetOne() && Window_FriendAndChat.currentOpenType == OpenType.onlineFriends && Window_OnlineFriends.currentFT == FriendType.FriendListBtn)
                         Window_FriendAndChat.GetOne().onlineFriendsPanel.ShowListContent(MonoSingleton<FriendAndChatModel>.Instance.friendsListDic);
                     break; 
                 default:
